@@ -1,0 +1,12 @@
+using System.ComponentModel;
+
+namespace RepCommon.Formats
+{
+    /// <summary>
+    /// The Description text gives the French label shown for each name order.
+    /// </summary>
+    public enum TypeMembre { [Description ("Nom et prénom")] NomPremom, [Description ("Prénom et nom" )]  PrenomNom}
+    public enum TypePhone { [Description("Français")] Francais, [Description("International")] International }
+
+   
+}

@@ -1,0 +1,11 @@
+namespace RepCommon
+{
+    public enum TypeMailingMembre
+    {
+        /// <summary>
+        /// Zero is the enum default, so unset values mean included.
+        /// </summary>
+        Mailling = 0,
+        PasMailling = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace Mouvements
+{
+    class ListeTransferts : ListeMouvements
+    {
+        public ListeTransferts()
+        {
+            // Reuses the movement list and only switches the displayed slip type to transfers.
+            CurrentShow = RepCommon.TypeBon.Transfert;
+        }
+    }
+}

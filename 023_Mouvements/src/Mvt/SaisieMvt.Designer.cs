@@ -1,0 +1,6 @@
+namespace Mouvements.Mvt
+{
+	partial class SaisieMvt
+    {
+    }
+}

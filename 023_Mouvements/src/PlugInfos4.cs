@@ -1,0 +1,52 @@
+using AvForm;
+using IOLicence;
+using LoadResources;
+using LogFile;
+using Mouvements;
+using Mouvements.Entetes;
+using Mouvements.Recuperation;
+using PlugIns;
+using RepCommon;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using TemplateObjet.ParamsControl;
+
+namespace Mouvements
+{
+	public class PlugInfos4 : Plugin
+	{
+		protected override string GetName()
+		{
+			return "Valorisation";
+		}
+
+		public override void SetParamsList(ParamsSet Params)
+		{
+			base.SetParamsList(Params);
+		}
+
+		protected override PluginEntry[] GetEntries()
+		{
+			string prefixeGestion = LoadPack.Translate("&Stock") + "|";
+			string prefixeCdes = prefixeGestion + LoadPack.Translate("&Commandes") + "|";
+			string prefixeRecep = prefixeGestion + LoadPack.Translate("&Livraisons && corrections de stock") + "|";
+			string prefixeTransf = prefixeGestion + LoadPack.Translate("&Transferts") + "|";
+			string prefixeNego = prefixeGestion + LoadPack.Translate("&Négoce") + "|";
+			string prefixeAlerte = prefixeGestion + LoadPack.Translate("Stock d'&alerte") + "|";
+			List<PluginEntry> plugInEntries = new List<PluginEntry>();
+			// The same Valorisation form is registered twice, once in the delivery menu and once
+			// as a model-selection entry; both use the same right, so changing one right without
+			// the other gives the two entry points different access.
+			plugInEntries.Add(new VFormPluginEntry("", prefixeRecep + LoadPack.Translate("&Revalorisation du stock"), "livraison", typeof(Valorisation), CSTRights.accesGetstockValorisation));
+			plugInEntries.Add(new PluginSelectModele(LoadPack.Translate("Revalorisation du stock"), typeof(Valorisation), CSTRights.accesGetstockValorisation));
+			return plugInEntries.ToArray();
+		}
+
+		protected override int GetPriority()
+		{
+			// 201 places this plugin just before the transfer plugin at 202; keep the two values
+			// distinct and in this order if the menu order matters.
+			return 201;
+		}
+	}
+}

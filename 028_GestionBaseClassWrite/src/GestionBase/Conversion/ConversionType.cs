@@ -1,0 +1,11 @@
+namespace GestionBase.Conversion
+{
+    using RepGestionBase.Replication;
+
+    public class ConversionType
+    {
+        public ConversionType()
+        {
+        }
+    }
+}
