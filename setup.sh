@@ -8,8 +8,8 @@ command -v mono >/dev/null || need+=(mono-devel)
 command -v Xvfb >/dev/null || need+=(xvfb xauth)
 ls /usr/lib/libgdiplus.so* /usr/lib/*/libgdiplus.so* >/dev/null 2>&1 || need+=(libgdiplus)
 command -v pg_ctlcluster >/dev/null || need+=(postgresql)
-python3 -c 'import aiosmtpd' 2>/dev/null || need+=(python3-aiosmtpd)
-python3 -c 'import pyftpdlib' 2>/dev/null || need+=(python3-pyftpdlib)
+/usr/bin/python3 -c 'import aiosmtpd' 2>/dev/null || need+=(python3-aiosmtpd)
+/usr/bin/python3 -c 'import pyftpdlib' 2>/dev/null || need+=(python3-pyftpdlib)
 if [ ${#need[@]} -gt 0 ]; then
   apt-get update -q
   DEBIAN_FRONTEND=noninteractive apt-get install -y -q "${need[@]}"
