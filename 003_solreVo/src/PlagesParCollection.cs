@@ -23,6 +23,7 @@ namespace solreVo
                 // each log line names the collection its codes came from.
                 if (Plage != "") _Journal.Add(LoadResources.LoadPack.StringFormat(headerTxt, lastCollection) + Plage);
                 lastCollection = NoCollection;
+                Clear();
             }
 
             base.AddCode(Code);

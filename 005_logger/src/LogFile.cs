@@ -18,6 +18,7 @@ namespace logger
 
         private Boolean _IsLocked;
         private Byte[] _LastSign;
+        internal Byte[] LastSign { get { return _LastSign; } }
         private StreamWriter _LogStream;
         public StreamWriter LogStream
         {

@@ -7,8 +7,9 @@ namespace RepCommon {
 	public enum Sexe { 
 		[Description ("Inconnu")] Inconnu,
 		[Description ("Homme")] Homme,
-		[Description ("Femme")]Femme
+		[Description ("Femme")]Femme,
+		Mme = Femme
 	}
 
-	public enum TypeCompte {Famille,Membre}
+	public enum TypeCompte {Famille,Membre,Rabais}
 }

@@ -4,7 +4,6 @@ using System.Net.NetworkInformation;
 using TemplateObjet;
 using Npgsql;
 using NetworkLayer;
-using Logger;
 using LoadResources;
 
 namespace RepCommon

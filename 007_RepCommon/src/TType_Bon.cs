@@ -37,7 +37,33 @@ namespace RepCommon
         /// Acompte
         /// </summary>
         [Description("Acompte")]
-        Acompte
+        Acompte,
+
+        [Description("Bon d'acompte")]
+        BonAcompte,
+
+        [Description("Bon de commande")]
+        BonDeCommande,
+
+        [Description("Espèces")]
+        Especes,
+
+        [Description("Cerfa")]
+        Cerfa,
+
+        [Description("Résidence")]
+        Residence,
+
+        [Description("Ticket restaurant")]
+        TR,
+
+        [Description("Bon fidélité")]
+        BonFidelite,
+
+        [Description("Carte")]
+        Carte,
+
+        BonScadeaux = BonCadeaux
     }
 }
 #endregion

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using VegaControl;
+using AvForm;
 using IOLicence;
 using RepCommon;
 using RepGestionBase;
@@ -31,11 +32,11 @@ namespace LanveTo
         public MsgLogin MsgLogin { get { return _MsgLogin; } }
 
         [System.ComponentModel.Description("Droit associé pour vérification")]
-        [System.ComponentModel.DefaultValue(CSTRights.Aucun)]
+        [System.ComponentModel.DefaultValue(typeof(CSTRights), "Aucun")]
         [System.ComponentModel.Category("Droit")]
         public CSTRights Droit { get { return _Droit; } set { _Droit = value; } }
         [System.ComponentModel.Description("Question associée pour vérification")]
-        [System.ComponentModel.DefaultValue(CSTRights.Aucun)]
+        [System.ComponentModel.DefaultValue(typeof(CSTRights), "Aucun")]
         [System.ComponentModel.Category("Droit")]
         public CSTRights Question { get { return _Question; } set { _Question = value; } }
 

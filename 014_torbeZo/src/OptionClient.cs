@@ -1,13 +1,8 @@
 using System;
-using norroZo;
 using RepGestionBase;
-using RepGestionBase.Classes;
 using RepCommon;
 using RepCommon.Classes;
-using RepCommon.Interfaces;
 using RepGestionSQL;
-using RepGestionSQL.Classes;
-using ObjetClientServeur;
 using RepMetier;
 using Filters;
 using RepCommon.Formats;

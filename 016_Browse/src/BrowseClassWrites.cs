@@ -9,7 +9,6 @@ using GestionBase;
 using GestionBase.ClassWrite;
 using Filters;
 
-using AvForm.Windows.Forms;
 
 using System.Drawing.Design;
 

@@ -1,11 +1,8 @@
 using System;
 using GestionBase.ClassWrite.StuctureTable;
-using GestionBase.Common;
 using System.Runtime.Serialization.Formatters.Binary;
 using RepGestionSQL;
 using Microsoft.Win32;
-using GestionBase.Enumeration;
-using GestionBase.Objet;
 using RepCommon;
 
 namespace GestionBase.ClassWrite

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using GestionBase.ClassWrite.StuctureTable;
-using GestionBase.Common;
 using System.Runtime.Serialization.Formatters.Binary;
 using RepGestionSQL;
 using Microsoft.Win32;
-using GestionBase.Enumeration;
-using GestionBase.Objet;
 using RepGestionBase.Replication;
 
 namespace GestionBase.ClassWrite
@@ -87,7 +84,7 @@ namespace GestionBase.ClassWrite
         {
             Instructions Inss = new Instructions();
             // Moving into the same household does nothing and returns an empty instruction list.
-            if (NewFamilleClient.No_FamilleClient != _C_No_FamilleClient)
+            if (NewFamilleClient.No_FamilleClient != _I_No_FamilleClient)
             {
                 TMembre TM = Membres.RetClassWrite(No_Membre);
                 TM.Chef = false;

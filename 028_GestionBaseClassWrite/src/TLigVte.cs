@@ -2351,7 +2351,7 @@ namespace GestionBase.ClassWrite
             // methods.
             if (DetVte.DonneeCarteInterne != null && DetVte.DonneeCarteInterne.ModReg != null && DetVte.DonneeCarteInterne.ModReg.Quarantaine == TypeQuarantaine.AConserver)
             {
-                this.SuppressionReglement(DetVte.DonneeCarteInterne.ModReg);
+                this.SuppressionReglement((TModReg)DetVte.DonneeCarteInterne.ModReg);
             }
 
             if (EvRefrechDetail != null)
@@ -2395,7 +2395,7 @@ namespace GestionBase.ClassWrite
                 msgreg.MsgBonEmit.Date_Validite = ModReg.BonEmit.Date_Validite;
                 if (ModReg.BonEmit.Code.Instruction != null)
                 {
-                    msgreg.MsgBonEmit.IdInstruction = ModReg.BonEmit.Code.Instruction.IdInsttruction;
+                    uint.TryParse(ModReg.BonEmit.Code.Instruction.IdInsttruction, out msgreg.MsgBonEmit.IdInstruction);
                 }
             }
             if (ModReg.BonRetour != null && ModReg.BonRetour.ReadOk())

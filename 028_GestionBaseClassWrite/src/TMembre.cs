@@ -2,7 +2,6 @@ using System;
 using System.Data.SqlClient;
 using TemplateObjet;
 using RepCommon;
-using RepGestionBase.Actif;
 using GestionBase.ClassRead;
 using RepGestionSQL;
 using GestionBase.ClassWrite.StuctureTable;

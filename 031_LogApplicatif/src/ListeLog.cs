@@ -10,7 +10,7 @@ using Listes;
 using LoadResources;
 using logger;
 using RepCommon;
-using RepCommon.ProcedureFormatage;
+using static RepCommon.ProcedureFormatage;
 using RepGestionBase.Replication;
 using RepGestionBase.Utilitaire;
 using RepGestionSQL;
@@ -75,7 +75,7 @@ namespace LogApplicatif
             items[items.Count - 1].data[0].Apparence = (Reader.GetInt32(_pos) & 0x3F) + 2;
         }
 
-        private string Transformedate(ParamsControl.IParamsValues UserParam, IDonneeTransform IDonneeTransform, object[] Reader)
+        private string Transformedate(TemplateObjet.ParamsControl.IParamsValues UserParam, IDonneeTransform IDonneeTransform, object[] Reader)
         {
             DateTime dt = Convert.ToDateTime(Reader[0]);
 

@@ -18,12 +18,10 @@ using RepMetier;
 
 using RepCommon;
 
-using RepGestionBase.Utilitaire.MessageLog.MsgDebit;
+using static RepGestionBase.Utilitaire.MessageLog.MsgDebit;
 
 using RepGestionBase;
 using RepGestionBase.Replication;
-using RepGestionBase.Transit.Flux;
-using RepGestionBase.Instructions;
 
 using RepGestionSQL;
 
@@ -32,13 +30,9 @@ using norteRo;
 using norteRo.Metier;
 using norteRo.Metier.BaseSetup;
 using norteRo.QueVeuxTu;
-using norteRo.InterFaces;
-using norteRo.TypeSetup.Comportement.Vente;
 
 using IOLicence;
 using LoadResources;
-using norteRo.SQLQueryUtilities;
-using IOLogger;
 
 namespace evroBex
 {

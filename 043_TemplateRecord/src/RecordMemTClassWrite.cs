@@ -13,7 +13,6 @@ using GestionBase.ClassWrite.Code;
 using System.Resources;
 using LoadResources;
 using PlugIns;
-using Parametre.Generic;
 using System.Reflection;
 using PlugIns.Addons;
 

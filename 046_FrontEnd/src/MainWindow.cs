@@ -1,5 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
+using Parametre;
+using PlugIns;
 
 namespace FrontEnd
 {
@@ -7,6 +9,8 @@ namespace FrontEnd
     public class MainWindow : Form
     {
         public readonly MenuStrip MainMenu = new MenuStrip();
+        public readonly StatusStrip BarreStatut = new StatusStrip();
+        public readonly ToolStripStatusLabel TexteStatut = new ToolStripStatusLabel();
 
         public MainWindow()
         {
@@ -14,7 +18,17 @@ namespace FrontEnd
             Size = new Size(1024, 700);
             IsMdiContainer = true;
             MainMenuStrip = MainMenu;
+            BarreStatut.Items.Add(TexteStatut);
+            Controls.Add(BarreStatut);
             Controls.Add(MainMenu);
+        }
+
+        /// <summary>Les menus des entrées des plug-ins chargés auxquelles l'utilisateur a droit.</summary>
+        public MainWindow(PluginManager Manager, Profil Profil, string Statut)
+            : this()
+        {
+            PluginMenus.Construire(MainMenu, Manager, Profil.Rights);
+            TexteStatut.Text = Statut;
         }
     }
 }

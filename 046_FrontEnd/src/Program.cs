@@ -1,9 +1,16 @@
 using System;
+using System.Data;
 using System.Windows.Forms;
+using Parametre;
+using PlugIns;
+using RepGestionSQL;
 
 namespace FrontEnd
 {
-    /// <summary>The front end's start: shows the main window.</summary>
+    /// <summary>
+    /// The front end's start: reads the settings, takes the user they name and the rights of the user's profile,
+    /// loads the plug-ins beside the program that the licence allows, and shows the main window with their menus.
+    /// </summary>
     static class Program
     {
         [STAThread]
@@ -11,7 +18,35 @@ namespace FrontEnd
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new MainWindow());
+            Profil profil = new Profil();
+            string statut;
+            try
+            {
+                SqlSettings reglages = SqlSettings.Current;
+                SqlConnectionsPool pool = SqlConnectionsPool.Default;
+                IDbConnection c = pool.GetConnection();
+                try
+                {
+                    profil = Profil.Charger(c, reglages.UserName);
+                }
+                finally
+                {
+                    pool.ReleaseConnection(c);
+                }
+                statut = string.Format("{0} ({1}@{2}/{3})", profil.Utilisateur, reglages.User, reglages.Host, reglages.Database);
+            }
+            catch (Exception ex)
+            {
+                // Without the database the window still opens, with no rights and so no menus.
+                Console.Error.WriteLine(ex);
+                statut = ex.Message;
+            }
+            CurrentUser.Profil = profil;
+            PluginManager manager = new PluginManager(new IOLicence.IOLicence(), AppDomain.CurrentDomain.BaseDirectory);
+            PluginManager.DefaultManager = manager;
+            foreach (string erreur in manager.Erreurs)
+                Console.Error.WriteLine(erreur);
+            Application.Run(new MainWindow(manager, profil, statut));
         }
     }
 }

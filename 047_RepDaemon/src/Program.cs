@@ -1,20 +1,41 @@
 using System;
 using System.Threading;
+using logger;
+using RepCommon;
+using UnixSpecs;
 
 namespace RepDaemon
 {
-    /// <summary>The scheduling service's start: runs until stopped.</summary>
+    /// <summary>The scheduling service's start: runs until stopped (SIGUSR1 through HandlePosixSignals, or Ctrl-C).</summary>
     static class Program
     {
         static readonly ManualResetEvent Stop = new ManualResetEvent(false);
 
         static int Main(string[] args)
         {
+            ISignalHandler signals = new HandlePosixSignals();
+            signals.Start(() => Stop.Set());
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; Stop.Set(); };
+            ULog logs = ULog.AppLog;
+            Service service = new Service(logs);
             Console.WriteLine("RepDaemon started");
-            while (!Stop.WaitOne(TimeSpan.FromSeconds(30)))
+            logs.Info("RepDaemon démarré ({0})", service.ServiceName);
+            // One pass at the start, then one every 30 seconds: a task is due once its next execution has passed.
+            do
             {
+                try
+                {
+                    service.RunDueTasks(DateTime.Now);
+                }
+                catch (Exception ex)
+                {
+                    logs.Error(ex, "Passage du planificateur");
+                    Console.WriteLine(ex.Message);
+                }
             }
+            while (!Stop.WaitOne(TimeSpan.FromSeconds(30)));
+            signals.Stop();
+            logs.Info("RepDaemon arrêté");
             Console.WriteLine("RepDaemon stopped");
             return 0;
         }

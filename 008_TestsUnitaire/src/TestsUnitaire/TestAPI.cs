@@ -26,7 +26,7 @@ namespace TestsUnitaire
         public void TestService()
         {
             // Passes unless this call throws; the returned name is not checked.
-            string name =DatabaseUpgrader._GetPostgreSQLServiceWithPath("");
+            string name =DatabaseUpgrader._GetPostgreSQLServiceWithPath("")?.ServiceName;
         }
 
     }

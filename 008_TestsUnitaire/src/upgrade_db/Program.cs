@@ -21,7 +21,7 @@ using Npgsql;
 
 namespace upgrade_db
 {
-    class Program
+    public class DatabaseUpgrader
     {
         public class UpgradeDbArgs
         {
@@ -670,7 +670,7 @@ namespace upgrade_db
 
                     // Cleany
                     if (!Params.IsMinorInstall && !_repConfigs.RepServices[0].IsMasterRep)
-                        UninstallPostgreSQL(log, uArgs.CurrentPgPath);
+                        UninstallPostgreSQL(log, Params.CurrentPgPath);
 
                     if (Resync && !Params.IsMinorInstall)
                     {
@@ -863,7 +863,7 @@ namespace upgrade_db
             string[] values = {"",""};
 
             NpgsqlConnectionStringBuilder sb = new NpgsqlConnectionStringBuilder();
-            sb.UserName = User;
+            sb.Username = User;
             sb.Password = Password;
             sb.Host = Host;
             if (Port == 0)
@@ -1042,14 +1042,14 @@ namespace upgrade_db
             }
         }
 
-        private static ServiceInfos _GetPostgreSQLServiceWithPath(string PostgreSqlPath)
+        public static ServiceInfos _GetPostgreSQLServiceWithPath(string PostgreSqlPath)
         {
             SelectQuery sQuery = new SelectQuery("Win32_Service");
             ManagementObjectSearcher mgmtSearcher = new ManagementObjectSearcher(sQuery);
 
             foreach (ManagementObject mgmtObj in mgmtSearcher.Get())
             {
-                string path = mgmtObj["PathName"].ToString().Replace('/', '\\');
+                string path = mgmtObj["PathName"].ToString().Replace('/', Path.DirectorySeparatorChar);
                 if (path.Contains(PostgreSqlPath))
                 {
                     int SubStr = path.IndexOf("pg_ctl.exe");

@@ -4,7 +4,6 @@ using System.Text;
 using System;
 using System.Xml.Serialization;
 using IOLicence;
-using TemplateObjet.Langue;
 using TemplateObjet.API;
 using TemplateObjet;
 using TemplateObjet.ParamsControl;

@@ -11,7 +11,6 @@ using NetworkLayer.Utilitaires;
 using NetworkLayer.Utilitaires.MailClients;
 using norroZo.Utilitaire;
 using NetworkLayer.Comm;
-using NetworkLayer.Utilitaires.HTTPClients;
 
 namespace norroZo.Utilitaire
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using RepGestionBase;
 using RepMetier;
-using RepCommon.Constantes;
+using static RepCommon.Constantes;
 
 namespace norteRo.Metier
 {

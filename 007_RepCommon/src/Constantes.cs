@@ -1,0 +1,33 @@
+namespace RepCommon
+{
+    /// <summary>
+    /// Constantes de la réplication.
+    /// </summary>
+    public static class Constantes
+    {
+        /// <summary>
+        /// Priorité d'un envoi au réplicateur, de la plus faible à la plus forte; Local reste sur
+        /// ce poste, WEB et RepPhotosActuel sont des files à part.
+        /// </summary>
+        public enum RepPriorities
+        {
+            Low = 0,
+            Medium = 1,
+            High = 2,
+            realtime = 3,
+            Local = 4,
+            WEB = 5,
+            RepPhotosActuel = 6
+        }
+
+        /// <summary>
+        /// Nature d'un travail de réplication.
+        /// </summary>
+        public enum JobTypes
+        {
+            Priority = 0,
+            /// <summary>Travail prioritaire à reprendre (réessayé) s'il échoue.</summary>
+            PriorityRit = 1
+        }
+    }
+}

@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+
+namespace RepGestionBase.Utilitaire.IMessage
+{
+    /// <summary>
+    /// Priorité d'un message interne.
+    /// </summary>
+    public enum IMailPriorities
+    {
+        Low = 0,
+        Normal = 1,
+        High = 2,
+        Eav_ImpressionsMails = 3
+    }
+
+    /// <summary>
+    /// État de lecture d'un message chez un profil.
+    /// </summary>
+    public enum IMessageMode
+    {
+        NonLu = 0,
+        Lu = 1
+    }
+
+    /// <summary>
+    /// Pièce jointe d'un message interne : un fichier ou un flux à envoyer, ou une pièce déjà en base (NoAttachment).
+    /// </summary>
+    public class MetierMsgAttachement
+    {
+        public string Name = "";
+        /// <summary>
+        /// Numéro de la pièce jointe en base ("" : pas encore enregistrée).
+        /// </summary>
+        public string NoAttachment = "";
+        public long Size = -1;
+        /// <summary>
+        /// Flux des données à envoyer (sinon AttachmentDataSourceFilename).
+        /// </summary>
+        public Stream AttachmentDataSource;
+        public string AttachmentDataSourceFilename = "";
+        /// <summary>
+        /// Copie locale des données téléchargées de la base.
+        /// </summary>
+        public string AttachmentDataTmpFilename = "";
+        private bool _DeleteSource;
+
+        public static MetierMsgAttachement CreateFromFile(string Filename, string Name, bool DeleteAfterSent)
+        {
+            MetierMsgAttachement a = new MetierMsgAttachement();
+            a.Name = string.IsNullOrEmpty(Name) ? Path.GetFileName(Filename) : Name;
+            a.AttachmentDataSourceFilename = Filename;
+            a.Size = new FileInfo(Filename).Length;
+            a._DeleteSource = DeleteAfterSent;
+            return a;
+        }
+
+        public static MetierMsgAttachement CreateFromBytes(byte[] Datas, string Name)
+        {
+            MetierMsgAttachement a = new MetierMsgAttachement();
+            a.Name = Name;
+            a.AttachmentDataSource = new MemoryStream(Datas, false);
+            a.Size = Datas.Length;
+            return a;
+        }
+
+        public static MetierMsgAttachement CreateFromDatabase(string NoAttachment, string Name, int Size)
+        {
+            MetierMsgAttachement a = new MetierMsgAttachement();
+            a.NoAttachment = NoAttachment;
+            a.Name = Name;
+            a.Size = Size;
+            return a;
+        }
+
+        /// <summary>
+        /// Fin d'usage : ferme le flux et supprime le fichier source s'il était à supprimer après envoi.
+        /// </summary>
+        public void Finished()
+        {
+            if (AttachmentDataSource != null) AttachmentDataSource.Dispose();
+            AttachmentDataSource = null;
+            if (_DeleteSource && AttachmentDataSourceFilename != "" && File.Exists(AttachmentDataSourceFilename)) File.Delete(AttachmentDataSourceFilename);
+        }
+    }
+}

@@ -1,0 +1,161 @@
+using System;
+using System.Data;
+using Npgsql;
+using TemplateObjet;
+
+namespace RepGestionSQL
+{
+    /// <summary>
+    /// Résultat d'une requête: le lecteur ouvert et le texte de la requête.
+    /// </summary>
+    public class SQLReaderResult
+    {
+        private readonly IDataReader _DataReader;
+        private readonly string _Query;
+
+        public SQLReaderResult(IDataReader DataReader, string Query)
+        {
+            _DataReader = DataReader;
+            _Query = Query;
+        }
+
+        public IDataReader DataReader
+        {
+            get { return _DataReader; }
+        }
+
+        public string Query
+        {
+            get { return _Query; }
+        }
+    }
+
+    /// <summary>
+    /// Traitement qui lit la base: il prend une connexion (du pool, ou celle donnée), lève
+    /// RawTraitement (la connexion est alors dans SQLConnection, pour des lectures imbriquées),
+    /// puis exécute la requête et passe ses lignes à DatasTraitment.
+    /// </summary>
+    public class SQLDirectReader : ProgressTraitment
+    {
+        public delegate void DataTraitmentEventHandler(SQLDirectReader Reader, SQLReaderResult SqlDataResult);
+        public delegate void RawTraitementEventHandler(SQLDirectReader Reader);
+
+        /// <summary>
+        /// Reçoit le résultat de la requête.
+        /// </summary>
+        public event DataTraitmentEventHandler DatasTraitment;
+
+        /// <summary>
+        /// Reçoit le lecteur pendant que sa connexion est ouverte, avant la requête.
+        /// </summary>
+        public event RawTraitementEventHandler RawTraitement;
+
+        private readonly ISqlConnectionsPool _Pool;
+        private readonly IDbConnection _Connexion;
+        private IDbConnection _SQLConnection;
+        private string _Query;
+
+        public SQLDirectReader(ISqlConnectionsPool Pool) : this(Pool, null) { }
+
+        public SQLDirectReader(ISqlConnectionsPool Pool, string SQL) : base()
+        {
+            if (Pool == null) throw new ArgumentNullException("Pool");
+            _Pool = Pool;
+            _Query = SQL;
+        }
+
+        public SQLDirectReader(IDbConnection Connexion) : this(Connexion, null) { }
+
+        public SQLDirectReader(IDbConnection Connexion, string SQL) : base()
+        {
+            if (Connexion == null) throw new ArgumentNullException("Connexion");
+            _Connexion = Connexion;
+            _Query = SQL;
+        }
+
+        /// <summary>
+        /// Texte de la requête.
+        /// </summary>
+        public string Query
+        {
+            get { return _Query; }
+            set { _Query = value; }
+        }
+
+        /// <summary>
+        /// Connexion ouverte pendant le traitement (null en dehors).
+        /// </summary>
+        public IDbConnection SQLConnection
+        {
+            get { return _SQLConnection ?? _Connexion; }
+        }
+
+        protected override void OnTraitmentProc(ProgressStats Stats)
+        {
+            IDbConnection Connexion;
+            bool Rendre = false, Fermer = false;
+            if (_Connexion == null)
+            {
+                Connexion = _Pool.GetConnection();
+                Rendre = true;
+            }
+            else if (EstOccupee(_Connexion))
+            {
+                // Lecture imbriquée pendant qu'un lecteur parcourt déjà cette connexion :
+                // une connexion sœur sur la même base.
+                Connexion = new NpgsqlConnection(((NpgsqlConnection)_Connexion).ConnectionString);
+                Connexion.Open();
+                Fermer = true;
+            }
+            else
+            {
+                Connexion = _Connexion;
+                if (Connexion.State == ConnectionState.Closed)
+                {
+                    Connexion.Open();
+                    Fermer = true;
+                }
+            }
+            IDbConnection Avant = _SQLConnection;
+            _SQLConnection = Connexion;
+            try
+            {
+                base.OnTraitmentProc(Stats);
+                CancelCheck();
+                if (RawTraitement != null) RawTraitement(this);
+                if (!string.IsNullOrEmpty(_Query))
+                {
+                    CancelCheck();
+                    using (IDbCommand Cmd = Connexion.CreateCommand())
+                    {
+                        Cmd.CommandText = _Query;
+                        Cmd.CommandTimeout = 0;
+                        if (DatasTraitment == null)
+                        {
+                            Cmd.ExecuteNonQuery();
+                        }
+                        else
+                        {
+                            using (IDataReader Rd = Cmd.ExecuteReader())
+                            {
+                                DatasTraitment(this, new SQLReaderResult(Rd, _Query));
+                            }
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                _SQLConnection = Avant;
+                if (Rendre) _Pool.ReleaseConnection(Connexion);
+                else if (Fermer) Connexion.Dispose();
+            }
+        }
+
+        private static bool EstOccupee(IDbConnection Connexion)
+        {
+            NpgsqlConnection c = Connexion as NpgsqlConnection;
+            return c != null && (c.FullState & (ConnectionState.Executing | ConnectionState.Fetching)) != 0;
+        }
+    }
+}

@@ -1,0 +1,120 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Xml;
+using logger;
+using NetworkLayer.Comm;
+using NetworkLayer.Utilitaires;
+using norroZo.Utilitaire;
+using RepGestionBase;
+using RepGestionBase.Utilitaire.IMessage;
+using RepGestionSQL;
+using TemplateObjet;
+
+namespace RepDaemon
+{
+    /// <summary>
+    /// Le service : ses réglages (Settings.xml), et un passage qui exécute les tâches de crontab arrivées à échéance.
+    /// </summary>
+    public class Service : VNWDaemon
+    {
+        public readonly ULog Logs;
+        public readonly string ServiceName = "RepDaemon@" + Environment.MachineName;
+
+        public Service(ULog Logs)
+        {
+            this.Logs = Logs;
+            XmlDocument doc = new XmlDocument();
+            doc.Load(SqlSettings.Current.FileName);
+            Config.Smtp = VNWURL.FromString(_Lire(doc, "Smtp", Config.Smtp.ToString()));
+            Config.MailFrom = _Lire(doc, "MailFrom", Config.MailFrom);
+            Config.Proxy = VNWURL.FromString(_Lire(doc, "Proxy", ""));
+            Config.TempFolder = _Lire(doc, "TempFolder", Config.TempFolder);
+        }
+
+        private static string _Lire(XmlDocument doc, string Nom, string Defaut)
+        {
+            XmlNode n = doc.DocumentElement.SelectSingleNode(Nom);
+            return n == null || n.InnerText.Trim() == "" ? Defaut : n.InnerText.Trim();
+        }
+
+        /// <summary>
+        /// Les messages internes passent par norroZo.IMail.MetierMsg, qui n'est pas encore dans la construction.
+        /// </summary>
+        public override void SendIMessage(ProgressTraitment Traitment, RepEnvironment Environment, IDbConnection SqlConnection, string SenderName, string[] NoProfils, string Destinataires, string Subject, string Body, string Dossier, MetierMsgAttachement[] Attachments)
+        {
+            throw new NotSupportedException("Messages internes indisponibles : norroZo.IMail.MetierMsg n'est pas construit");
+        }
+
+        /// <summary>
+        /// Charge les tâches vivantes de crontab et exécute celles dont l'exécution est due à l'heure donnée.
+        /// Renvoie le nombre de tâches exécutées.
+        /// </summary>
+        public int RunDueTasks(DateTime Now)
+        {
+            List<CronTache> taches = new List<CronTache>();
+            using (ProgressTraitment pt = new ProgressTraitment(Logs))
+            {
+                SQLDirectReader lecteur = new SQLDirectReader(SqlPool, "SELECT " + CronTache.GetSQLFields("c") + " FROM crontab AS c WHERE c.quarantaine = 0 ORDER BY c.no_crontab");
+                lecteur.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult Result)
+                {
+                    while (Result.DataReader.Read())
+                    {
+                        try
+                        {
+                            taches.Add(CronTache.LoadCronFromDataReader(Result.DataReader, "c"));
+                        }
+                        catch (Exception ex)
+                        {
+                            Logs.Error(ex, "Tâche planifiée n° " + Result.DataReader.GetValue(Result.DataReader.GetOrdinal("c_no_crontab")) + " illisible");
+                        }
+                    }
+                };
+                lecteur.Execute(pt);
+            }
+            int nb = 0;
+            foreach (CronTache t in taches)
+            {
+                if (!t.NeedExecute(t.LastExecution, Now)) continue;
+                nb++;
+                using (ProgressTraitment pt = new ProgressTraitment(Logs))
+                using (ContexteReplicateur ctx = new ContexteReplicateur(pt, SqlPool))
+                {
+                    ctx.Daemon = this;
+                    ctx.Rights = _Droits(ctx, t.NoProfil);
+                    Logs.Info("Tâche «{0}» ({1}) lancée", t.Libelle, t.PluginEntryName);
+                    try
+                    {
+                        string res = t.Run(ctx, ServiceName);
+                        Logs.Info("Tâche «{0}» finie : {1}", t.Libelle, res);
+                        Console.WriteLine("Tâche «" + t.Libelle + "» finie : " + res);
+                    }
+                    catch (Exception ex)
+                    {
+                        // The task's result is saved before its report is mailed: a failed report stops only this task.
+                        Logs.Error(ex, "Tâche «" + t.Libelle + "»");
+                        Console.WriteLine("Tâche «" + t.Libelle + "» : " + ex.Message);
+                    }
+                }
+            }
+            return nb;
+        }
+
+        /// <summary>
+        /// Droits du profil propriétaire de la tâche (aucun si le profil n'existe pas).
+        /// </summary>
+        private static IOLicence.Rights _Droits(ContexteReplicateur ctx, string NoProfil)
+        {
+            using (IDbCommand cmd = ctx.SqlConnection.CreateCommand())
+            {
+                cmd.CommandText = "SELECT rights FROM profil WHERE no_profil::text = @p";
+                IDbDataParameter p = cmd.CreateParameter();
+                p.ParameterName = "p";
+                p.Value = NoProfil ?? "";
+                cmd.Parameters.Add(p);
+                object r = cmd.ExecuteScalar();
+                return IOLicence.Rights.FromString(r == null || r is DBNull ? "" : (string)r, false);
+            }
+        }
+    }
+}
