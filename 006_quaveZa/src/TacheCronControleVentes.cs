@@ -4,7 +4,6 @@ using norroZo.Utilitaire;
 using RepGestionBase.Replication;
 using RepGestionBase;
 
-using norteRo.Metier.Mouvement;
 using RepGestionSQL;
 using System.Data.Common;
 using LoadResources;

@@ -17,7 +17,13 @@ namespace RepCommon
             realtime = 3,
             Local = 4,
             WEB = 5,
-            RepPhotosActuel = 6
+            RepPhotosActuel = 6,
+            /// <summary>Envoi d'insertions seules (étiquettes), en file normale.</summary>
+            InstructionInsert = 7,
+            Normal = Medium,
+            PRIORITY_NORMAL = Medium,
+            Prioritaire = High,
+            PRIORITY = High
         }
 
         /// <summary>
@@ -27,7 +33,11 @@ namespace RepCommon
         {
             Priority = 0,
             /// <summary>Travail prioritaire à reprendre (réessayé) s'il échoue.</summary>
-            PriorityRit = 1
+            PriorityRit = 1,
+            /// <summary>Travail d'un traitement utilitaire (mises à jour par fichier).</summary>
+            Utilitaire = 2,
+            /// <summary>Travail d'envoi (écritures à transmettre).</summary>
+            Sending = 3
         }
     }
 }

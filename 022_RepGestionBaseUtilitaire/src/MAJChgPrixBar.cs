@@ -3,11 +3,10 @@ using System.Text;
 using System.Data;
 using System.Data.Common;
 using RepCommon;
-using RepCommon.ClassLog;
 using logger;
 using RepGestionSQL;
 using RepGestionBase.Replication;
-using RepCommon.Constantes;
+using static RepCommon.Constantes;
 using TemplateObjet.API;
 using System.Collections.Generic;
 

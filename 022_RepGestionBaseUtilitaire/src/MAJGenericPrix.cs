@@ -78,7 +78,7 @@ namespace RepGestionBase.Utilitaire
       return value == null ? null : value.Replace("'", "''");
     }
 
-    private InfoArticle lecture(ContexteMetier ContexteMetier, StringBuilder queryReadPrix)
+    private InfoArticle lecture(ContexteReplicateur ContexteMetier, StringBuilder queryReadPrix)
     {
       // With no row, every field stays zero. The zero pa then makes GuessPrice run its fallback
       // query.

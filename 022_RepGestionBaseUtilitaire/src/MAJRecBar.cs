@@ -1,7 +1,7 @@
 using IOLicence;
 using logger;
 using RepCommon;
-using RepCommon.Constantes;
+using static RepCommon.Constantes;
 using RepGestionBase;
 using RepGestionBase.Replication;
 using RepGestionSQL;
@@ -422,7 +422,7 @@ namespace RepGestionBase.Utilitaire
                         log.Info(LoadPack.StringFormat("Création de l'article manquant : {0}", detail.cb));
 
                         // This call waits for the new item number, which is read from the result.
-                        NoReturns rep = ((ContexteMetier)_ContexteReplicateur).SendToReplicateur(creationArticle, RepPriorities.Prioritaire, JobTypes.Utilitaire);
+                        NoReturns rep = _ContexteReplicateur.SendToReplicateur(creationArticle, RepPriorities.Prioritaire, JobTypes.Utilitaire);
                         detail.No_Art = rep.ReturnNo_Interne("article");
                     }                    
                 }

@@ -5,7 +5,7 @@ using System.Data;
 using RepGestionSQL;
 using RepCommon;
 using RepGestionBase.Replication;
-using RepCommon.Constantes;
+using static RepCommon.Constantes;
 using IOLicence;
 
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using LoadResources;
 using RepCommon;
-using RepCommon.Constantes;
+using static RepCommon.Constantes;
 using RepGestionBase.Replication;
 using RepGestionSQL;
 using TemplateObjet;
@@ -517,7 +517,7 @@ namespace RepGestionBase.Utilitaire
 
 						if (instCreate != null)
 						{
-							var retArticle = ((ContexteMetier)_ContexteReplicateur).SendToReplicateur(instCreate, RepPriorities.Normal, JobTypes.Sending);
+							var retArticle = _ContexteReplicateur.SendToReplicateur(instCreate, RepPriorities.Normal, JobTypes.Sending);
 
 							// The new article number is read back so the detail can be merged into
 							// its line by article key.

@@ -2395,7 +2395,7 @@ namespace GestionBase.ClassWrite
                 msgreg.MsgBonEmit.Date_Validite = ModReg.BonEmit.Date_Validite;
                 if (ModReg.BonEmit.Code.Instruction != null)
                 {
-                    uint.TryParse(ModReg.BonEmit.Code.Instruction.IdInsttruction, out msgreg.MsgBonEmit.IdInstruction);
+                    msgreg.MsgBonEmit.IdInstruction = ModReg.BonEmit.Code.Instruction.IdInsttruction;
                 }
             }
             if (ModReg.BonRetour != null && ModReg.BonRetour.ReadOk())

@@ -6,7 +6,10 @@ using UnixSpecs;
 
 namespace RepDaemon
 {
-    /// <summary>The scheduling service's start: runs until stopped (SIGUSR1 through HandlePosixSignals, or Ctrl-C).</summary>
+    /// <summary>
+    /// The scheduling service's start: runs until stopped (SIGUSR1 through HandlePosixSignals, or Ctrl-C).
+    /// Arguments "Name=value" override the service's settings (Smtp, MailFrom, Proxy, TempFolder).
+    /// </summary>
     static class Program
     {
         static readonly ManualResetEvent Stop = new ManualResetEvent(false);
@@ -17,9 +20,12 @@ namespace RepDaemon
             signals.Start(() => Stop.Set());
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; Stop.Set(); };
             ULog logs = ULog.AppLog;
-            Service service = new Service(logs);
+            Service service = new Service(logs, args);
+            // The plug-ins beside the program, whose PluginCronTache entries name the tasks of crontab.
+            PlugIns.PluginManager plugins = PlugIns.PluginManager.DefaultManager;
+            foreach (string erreur in plugins.Erreurs) logs.Warning("Plug-in : {0}", erreur);
             Console.WriteLine("RepDaemon started");
-            logs.Info("RepDaemon démarré ({0})", service.ServiceName);
+            logs.Info("RepDaemon démarré ({0}), {1} plug-in(s)", service.ServiceName, plugins.Plugins.Count);
             // One pass at the start, then one every 30 seconds: a task is due once its next execution has passed.
             do
             {

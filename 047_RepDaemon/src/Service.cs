@@ -21,21 +21,28 @@ namespace RepDaemon
         public readonly ULog Logs;
         public readonly string ServiceName = "RepDaemon@" + Environment.MachineName;
 
-        public Service(ULog Logs)
+        /// <param name="Reglages">« Nom=valeur » qui l'emportent sur les éléments de Settings.xml (Smtp, MailFrom, Proxy, TempFolder)</param>
+        public Service(ULog Logs, params string[] Reglages)
         {
             this.Logs = Logs;
             XmlDocument doc = new XmlDocument();
             doc.Load(SqlSettings.Current.FileName);
-            Config.Smtp = VNWURL.FromString(_Lire(doc, "Smtp", Config.Smtp.ToString()));
-            Config.MailFrom = _Lire(doc, "MailFrom", Config.MailFrom);
-            Config.Proxy = VNWURL.FromString(_Lire(doc, "Proxy", ""));
-            Config.TempFolder = _Lire(doc, "TempFolder", Config.TempFolder);
-        }
-
-        private static string _Lire(XmlDocument doc, string Nom, string Defaut)
-        {
-            XmlNode n = doc.DocumentElement.SelectSingleNode(Nom);
-            return n == null || n.InnerText.Trim() == "" ? Defaut : n.InnerText.Trim();
+            Dictionary<string, string> r = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            foreach (string nom in new[] { "Smtp", "MailFrom", "Proxy", "TempFolder" })
+            {
+                XmlNode n = doc.DocumentElement.SelectSingleNode(nom);
+                if (n != null && n.InnerText.Trim() != "") r[nom] = n.InnerText.Trim();
+            }
+            foreach (string a in Reglages)
+            {
+                int i = a.IndexOf('=');
+                if (i > 0) r[a.Substring(0, i)] = a.Substring(i + 1);
+            }
+            string v;
+            if (r.TryGetValue("Smtp", out v)) Config.Smtp = VNWURL.FromString(v);
+            if (r.TryGetValue("MailFrom", out v)) Config.MailFrom = v;
+            if (r.TryGetValue("Proxy", out v)) Config.Proxy = VNWURL.FromString(v);
+            if (r.TryGetValue("TempFolder", out v)) Config.TempFolder = v;
         }
 
         /// <summary>

@@ -1,3 +1,5 @@
+// STAND-IN for the product's licence: it refuses. It holds no option, no specific, no date and no shop;
+// no key, setting or date can make it pass.
 using System;
 
 namespace IOLicence

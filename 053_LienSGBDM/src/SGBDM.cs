@@ -58,7 +58,7 @@ namespace LienSGBDM
         {
             try
             {
-                using (ContexteMetier c = new ContexteMetier(Source as ProgressTraitment, ListeConnexions))
+                using (ContexteMetier c = new ContexteFrontEnd(Source))
                 {
                     NoReturns r = c.SendToReplicateur(Instructions);
                     return new RepMessage(RepAnswerStatus.Succeed, r.ToXml());
@@ -198,12 +198,30 @@ namespace LienSGBDM
         }
 
         /// <summary>
-        /// Requête de traitement au serveur ("TRAITMENT &lt;Nom&gt; &lt;args&gt;", "LAUNCHCRON" ...) : les
-        /// traitements côté serveur ne sont pas reconstruits dans ce poste ; la réponse est 500 (SyntaxError).
+        /// Requête de traitement au réplicateur ("TRAITMENT &lt;Nom&gt; &lt;args&gt;", "MAJVTE &lt;ParameCaisse&gt;",
+        /// "LAUNCHCRON new &lt;args&gt;"), exécutée au nom de l'utilisateur courant : 250 (Succeed) avec les
+        /// numéros écrits dont le journal du traitement (NoReturns en XML), 500 (SyntaxError) pour une
+        /// commande ou un traitement inconnu, 451 (ActionAborted) avec l'erreur.
         /// </summary>
         public RepMessage Send(Traitment Source, object Requete)
         {
-            return new RepMessage(RepAnswerStatus.SyntaxError, Convert.ToString(Requete));
+            NetworkLayer.Comm.VNWPacket p = Requete as NetworkLayer.Comm.VNWPacket;
+            try
+            {
+                using (ContexteFrontEnd c = new ContexteFrontEnd(Source))
+                {
+                    NoReturns r = RepGestionBase.Utilitaire.ServeurTraitements.Executer(c, p != null ? p.Command : Convert.ToString(Requete), p != null ? p.Args : "");
+                    return new RepMessage(RepAnswerStatus.Succeed, r.ToXml());
+                }
+            }
+            catch (RepGestionBase.Utilitaire.TraitementInconnuException e)
+            {
+                return new RepMessage(RepAnswerStatus.SyntaxError, e.Message);
+            }
+            catch (Exception e)
+            {
+                return new RepMessage(RepAnswerStatus.ActionAborted, e.Message);
+            }
         }
     }
 }

@@ -77,6 +77,13 @@ namespace Listes
             return Nouveau;
         }
 
+        /// <summary>La ligne choisie devient la référence à retrouver après une reconstruction.</summary>
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            if (SelectValide()) _SelectReference = ChampDeReference;
+            base.OnSelectedIndexChanged(e);
+        }
+
         private void EtatBoutons(Control Nouveau = null)
         {
             bool sel = SelectValide();
@@ -171,7 +178,6 @@ namespace Listes
         {
             if (EventAvantGesliste != null) EventAvantGesliste(this, EventArgs.Empty);
             AnnuleSaisie();
-            if (SelectValide() && _SelectReference == null) _SelectReference = ChampDeReference;
             BListViewItemCollection items = new BListViewItemCollection();
             BListViewItem selection = null;
             ClearMonnaies();

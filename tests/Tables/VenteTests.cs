@@ -219,6 +219,34 @@ namespace Tests.Tables
         }
 
         /// <summary>
+        /// A prepaid card made from its settings: the amount is capped, then the bonus added; it
+        /// gets a barcode from the mask "27<id>______<key>" and an end date, and is valid only in its
+        /// settings' shops until then.
+        /// </summary>
+        [Fact]
+        public void PrepaidCardCappedWithBonusAndValidUntilItsEndDate()
+        {
+            string magasin = Ligne("magasin", "nom", Unique("mag"));
+            OptionCPXml xml = new OptionCPXml();
+            xml.OptionCP = new OptionCP { ValeurMax = true, MaxValue = 100m, ActiverBonus = true, P100 = 10m, DebordementPlaton = true, TypeValidite = Validite.Offset, NombreDeJour = 30 };
+            string param = Ligne("cp_param", "libelle, paramobject", Unique("cadeau"), xml.ToXml());
+            Scalaire("INSERT INTO cp_magasin (no_cp_param, no_magasin) VALUES (@p0, @p1)", long.Parse(param), long.Parse(magasin));
+            DateTime jour = new DateTime(2024, 7, 1);
+
+            TCP_Param lu = Lire(s => TCP_Param.CreateCP_Param(param, s));
+            TCP_Carte carte = TCP_Carte.CreateCP_Carte(lu.OptionCarte, param, 150m, jour, jour, "1234abc", "", null);
+            string no = Envoie(carte.InstructionWrite()).ReturnNo_Interne("cp_carte");
+
+            TCP_Carte relue = Lire(s => TCP_Carte.CreateCP_Carte(no, s));
+            Assert.Equal(110m, relue.Valeur);
+            Assert.Equal("1234", relue.Code);
+            Assert.Equal(jour.AddDays(30), relue.Date_Validite);
+            Assert.StartsWith("27", relue.CodeBarre.Code);
+            Assert.True(relue.IsValide(magasin, jour.AddDays(29)));
+            Assert.False(relue.IsValide(magasin, jour.AddDays(31)));
+        }
+
+        /// <summary>
         /// A detail on the card, saved as applied (maj Annulation: reversed when its line is rewritten).
         /// </summary>
         internal static TDetVte Detail(decimal Pv, int Qte)

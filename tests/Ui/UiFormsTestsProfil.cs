@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using AvForm;
 using IOLicence;
@@ -127,6 +128,58 @@ namespace Tests.Ui
             Assert.Null(VCtrlHotSpot.Sur(rech));
             Assert.True(rech.CheckMustExist(false));
             Assert.False(rech.CheckMustExist(true));
+            f.Close();
+        }
+    
+
+        private static string Magasin(int Code, string Nom)
+        {
+            IDbConnection c = SqlConnectionsPool.Default.GetConnection();
+            try
+            {
+                using (IDbCommand cmd = c.CreateCommand())
+                {
+                    cmd.CommandText = "INSERT INTO magasin (code_magasin, nom) VALUES (" + Code + ", @n) RETURNING no_magasin";
+                    IDbDataParameter p = cmd.CreateParameter();
+                    p.ParameterName = "n";
+                    p.Value = Nom;
+                    cmd.Parameters.Add(p);
+                    return Convert.ToString(cmd.ExecuteScalar());
+                }
+            }
+            finally
+            {
+                SqlConnectionsPool.Default.ReleaseConnection(c);
+            }
+        }
+
+        /// <summary>
+        /// The shop chooser lists the shops of the database; once restricted to the active shops,
+        /// another shop can't be chosen and an empty choice is refused unless "all shops" is checked.
+        /// </summary>
+        [Fact]
+        public void AvMagasinOffersOnlyTheActiveShops()
+        {
+            int code = new Random().Next(100000, 900000);
+            string nord = Magasin(code, "Nord"), sud = Magasin(code + 1, "Sud");
+            Form f = new Form();
+            AvTextBox.AvMagasin mag = new AvTextBox.AvMagasin();
+            f.Controls.Add(mag);
+            f.Show();
+            Application.DoEvents();
+            Assert.Contains(mag.Lignes, l => l.Cle == sud && l.Nom == "Sud");
+
+            mag.SetActivity(new[] { nord });
+            Assert.Equal(new[] { nord }, mag.Lignes.Select(l => l.Cle).ToArray());
+            mag.SetNoMagasin(sud);
+            Assert.Equal("", mag.Choix);
+            Assert.False(mag.CheckMustExist(true));
+
+            mag.Checked = true;
+            Assert.True(mag.CheckMustExist(true));
+            mag.Checked = false;
+            mag.SetNoMagasin(nord);
+            Assert.Equal(nord, mag.Choix);
             f.Close();
         }
     }

@@ -59,7 +59,14 @@ namespace Tests.UpgradeDb
         {
             string work = Path.Combine(Path.GetTempPath(), "upgrade_db-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(work);
-            return _Run("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "upgrade_db.exe") + "\" " + Args, work, out Output);
+            try
+            {
+                return _Run("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "upgrade_db.exe") + "\" " + Args, work, out Output);
+            }
+            finally
+            {
+                Directory.Delete(work, true);
+            }
         }
 
         private static object _Scalar(string Sql, string Key)

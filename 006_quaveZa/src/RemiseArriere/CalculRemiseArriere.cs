@@ -1,11 +1,9 @@
 using logger;
 using RepGestionBase.Replication;
-using RepGestionBase.Replication.Controller;
 using RepGestionSQL;
 using System.Text;
 using System.Collections.Generic;
 using System.Linq;
-using RepGestionSQL.SQLUpdates;
 using TemplateObjet;
 using System;
 using LoadResources;

@@ -120,6 +120,32 @@ namespace RepGestionBase
         /// </summary>
         public NoReturns SendToReplicateur(Instructions Instructions)
         {
+            ContexteReplicateur avant = _Courant;
+            _Courant = this;
+            try
+            {
+                return Envoyer(Instructions);
+            }
+            finally
+            {
+                _Courant = avant;
+            }
+        }
+
+        [ThreadStatic]
+        private static ContexteReplicateur _Courant;
+
+        /// <summary>
+        /// Le contexte dont les instructions s'appliquent en ce moment sur ce fil (null hors d'un envoi) :
+        /// les tâches du réplicateur (InstructionTache) y lisent l'utilisateur et la progression.
+        /// </summary>
+        public static ContexteReplicateur Courant
+        {
+            get { return _Courant; }
+        }
+
+        private NoReturns Envoyer(Instructions Instructions)
+        {
             Operation op = new Operation();
             op.Instructions.Add(Instructions);
             if (_Transaction == null)
@@ -148,16 +174,19 @@ namespace RepGestionBase
         public object SQLReader(string SQL)
         {
             object valeur = null;
+            bool lu = false;
             SQLReader(SQL, delegate(SQLReaderResult r)
             {
-                if (r.DataReader.Read() && !r.DataReader.IsDBNull(0))
+                if (!lu && !r.DataReader.IsDBNull(0))
                     valeur = r.DataReader.GetValue(0);
+                lu = true;
             });
             return valeur;
         }
 
         /// <summary>
-        /// Exécute la requête sur la connexion du contexte et passe son résultat au traitement.
+        /// Exécute la requête sur la connexion du contexte et passe chacune de ses lignes au traitement
+        /// (lecteur LecteurLigne : NULL se lit null ou 0, un numéro se lit aussi en texte).
         /// </summary>
         public void SQLReader(string SQL, Action<SQLReaderResult> Traitement)
         {
@@ -167,8 +196,13 @@ namespace RepGestionBase
         public void SQLDirectReader(string SQL, Action<SQLReaderResult> Traitement)
         {
             SQLDirectReader reader = new SQLDirectReader(SqlConnection, SQL);
-            if (Traitement != null)
-                reader.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult Result) { Traitement(Result); };
+            reader.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult Result)
+            {
+                LecteurLigne ligne = new LecteurLigne(Result.DataReader);
+                while (Result.DataReader.Read())
+                    if (Traitement != null)
+                        Traitement(new SQLReaderResult(ligne, Result.Query));
+            };
             reader.Execute(_ProgressTraitment);
         }
 

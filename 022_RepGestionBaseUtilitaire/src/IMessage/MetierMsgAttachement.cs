@@ -84,3 +84,35 @@ namespace RepGestionBase.Utilitaire.IMessage
         }
     }
 }
+
+namespace RepGestionBase.Utilitaire.IMessage
+{
+    /// <summary>
+    /// Groupe de diffusion des messages système : son nom en minuscules est groupe_profils.groupname.
+    /// Le code ne nomme aucun groupe.
+    /// </summary>
+    public enum TypeInfoSyst
+    {
+    }
+}
+
+namespace RepGestionBase.Utilitaire.IMessage.Compatibilty
+{
+    /// <summary>
+    /// Pièce jointe d'un message de l'ancien format XML (données en base64).
+    /// </summary>
+    public class PolarisMsgAttachment
+    {
+        public string Name = "";
+        public string B64Encoded = "";
+    }
+
+    /// <summary>
+    /// Corps d'un message interne de l'ancien format (XML) : texte et pièces jointes incluses.
+    /// </summary>
+    public class PolarisIMailBody : TemplateObjet.SerializableXml<PolarisIMailBody>
+    {
+        public string RawBody = "";
+        public PolarisMsgAttachment[] RawAttachments = new PolarisMsgAttachment[0];
+    }
+}

@@ -21,10 +21,10 @@ namespace RepGestionBase.Replication
         private readonly NpgsqlConnection _Connexion;
         private readonly NpgsqlTransaction _Transaction;
         private readonly Dictionary<string, Dictionary<string, string>> _Colonnes = new Dictionary<string, Dictionary<string, string>>();
-        private readonly Dictionary<string, Instruction> _Index = new Dictionary<string, Instruction>();
-        private readonly Dictionary<string, string> _Cles = new Dictionary<string, string>();
-        private readonly Dictionary<string, List<KeyValuePair<string, string>>> _EnAttente = new Dictionary<string, List<KeyValuePair<string, string>>>();
-        private readonly HashSet<string> _Faites = new HashSet<string>();
+        private readonly Dictionary<uint, Instruction> _Index = new Dictionary<uint, Instruction>();
+        private readonly Dictionary<uint, string> _Cles = new Dictionary<uint, string>();
+        private readonly Dictionary<uint, List<KeyValuePair<string, string>>> _EnAttente = new Dictionary<uint, List<KeyValuePair<string, string>>>();
+        private readonly HashSet<uint> _Faites = new HashSet<uint>();
         private readonly Dictionary<string, object> _ValeursAuto = new Dictionary<string, object>();
         private readonly NoReturns _Retours = new NoReturns();
 
@@ -112,7 +112,7 @@ namespace RepGestionBase.Replication
                 {
                     _Cles[i.IdInsttruction] = no;
                     _Retours.Add(new NoReturn(i.Table, no));
-                    foreach (string lien in i.Liens)
+                    foreach (uint lien in i.Liens)
                         Lier(i, no, lien);
                 }
                 AppliquerListe(i.Instructions, i, no);
@@ -134,7 +134,7 @@ namespace RepGestionBase.Replication
         /// L'instruction liée reçoit la clé (colonne no_&lt;table&gt;) : avant d'être appliquée, ou par une
         /// mise à jour si elle l'a déjà été.
         /// </summary>
-        private void Lier(Instruction Source, string No, string IdLiee)
+        private void Lier(Instruction Source, string No, uint IdLiee)
         {
             Instruction liee;
             if (!_Index.TryGetValue(IdLiee, out liee) || !Recoit(liee, Source))

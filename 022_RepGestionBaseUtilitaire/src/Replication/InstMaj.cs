@@ -36,6 +36,24 @@ namespace RepGestionBase.Replication
             : base(Table, Fields, No_Interne)
         {
         }
+
+        /// <summary>
+        /// Ligne repérée par le champ magique de sa clé (numéro connu une fois la ligne insérée).
+        /// </summary>
+        public MagicField Magic;
+
+        public InsUpdateMagic(string Table, Field[] Fields, MagicField Magic)
+            : base(Table, Fields, null)
+        {
+            this.Magic = Magic;
+        }
+
+        internal override string Appliquer(ContexteApplication Contexte)
+        {
+            if (Magic != null)
+                No_Interne = Field.ValeurSQL(Magic.Value);
+            return base.Appliquer(Contexte);
+        }
     }
 
     /// <summary>

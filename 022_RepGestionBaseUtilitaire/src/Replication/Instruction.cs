@@ -12,9 +12,10 @@ namespace RepGestionBase.Replication
     public abstract partial class Instruction
     {
         private string _Table;
-        private readonly string _IdInsttruction = Guid.NewGuid().ToString("N");
+        private static int _Compteur;
+        private readonly uint _IdInsttruction = (uint)System.Threading.Interlocked.Increment(ref _Compteur);
         private readonly Instructions _Instructions = new Instructions();
-        private readonly List<string> _Liens = new List<string>();
+        private readonly List<uint> _Liens = new List<uint>();
 
         /// <summary>
         /// Une instruction qui ne touche aucune ligne annule le lot si Erreur est vrai.
@@ -42,7 +43,7 @@ namespace RepGestionBase.Replication
             get { return "no_" + _Table; }
         }
 
-        public string IdInsttruction
+        public uint IdInsttruction
         {
             get { return _IdInsttruction; }
         }
@@ -52,7 +53,7 @@ namespace RepGestionBase.Replication
             get { return _Instructions; }
         }
 
-        public List<string> Liens
+        public List<uint> Liens
         {
             get { return _Liens; }
         }
@@ -159,7 +160,11 @@ namespace RepGestionBase.Replication
             foreach (AutoCalCul auto in AutoCalCuls ?? new AutoCalCul[0])
                 if (auto != null)
                     champs.SetValue(auto.Colonne, Contexte.CalculAuto(this, auto, champs));
-            return Contexte.Inserer(Table, champs);
+            string no = Contexte.Inserer(Table, champs);
+            foreach (MagicField m in _Fields.OfType<MagicField>())
+                if (m.Colonne == ColonneCle && string.IsNullOrEmpty(m.ValeurSQL()))
+                    m.Value = no;
+            return no;
         }
     }
 

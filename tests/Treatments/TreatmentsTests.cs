@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+using LienSGBDM;
+using NetworkLayer.Comm;
+using RepClient;
+using RepCommon;
+using RepGestionBase.Replication;
+using RepGestionBase.Utilitaire;
+using TemplateObjet;
+using Xunit;
+using static Tests.Tables.TablesTests;
+
+namespace Tests.Treatments
+{
+    /// <summary>
+    /// The server-side treatments the front end asks the replicator for by packet (TRAITMENT, MAJVTE)
+    /// or by instruction (InstructionTache), on rows the tests write themselves.
+    /// </summary>
+    public class TreatmentsTests
+    {
+        private static readonly Random _Hasard = new Random();
+
+        static TreatmentsTests()
+        {
+            // The user's settings as the sales tests set them (behaviour settings, 2 decimals).
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Tests.Tables.VenteTests).TypeHandle);
+        }
+
+        private static RepMessage Envoie(string Commande, string Args)
+        {
+            return SGBDM.Replicateur.Send(new ProgressTraitment(), VNWPacket.BuildQuery(Commande, Args));
+        }
+
+        /// <summary>
+        /// A store, a model (single price) with one size, its barcode and the store's article.
+        /// </summary>
+        private static void Article(out string Magasin, out string Critmod, out string Article, out string Code, decimal Pva, int Stock)
+        {
+            Magasin = Ligne("magasin", "code_magasin, nom, ville", _Hasard.Next(100000, 999999), Unique("Mag"), "Lyon");
+            Critmod = Ligne("critmod", "libelle, pm", Unique("Modele"), false);
+            string taille = Ligne("libtaille", "libelle, ordre", "M", 2);
+            Code = Unique("CB");
+            string noCode = Ligne("code", "code, type", Code, 0);
+            Ligne("critcode", "no_code, no_critmod, no_libtaille", long.Parse(noCode), long.Parse(Critmod), long.Parse(taille));
+            Article = Ligne("article", "no_critmod, no_libtaille, no_magasin, stock, pa, pa_hc, pamp, pva",
+                long.Parse(Critmod), long.Parse(taille), long.Parse(Magasin), Stock, 10m, 10m, 10m, Pva);
+        }
+
+        /// <summary>
+        /// A price-change file (entprixbar and its prixcode line) goes through "TRAITMENT MAJChgPrixBar":
+        /// the article takes the new selling price, a price-change slip (entmvt of type Prix) records the
+        /// article's stock at the new price, the file and its line are marked done, and the answer names
+        /// the treatment's log.
+        /// </summary>
+        [Fact]
+        public void PriceChangeFileGivesNewPricesAndAPriceChangeSlip()
+        {
+            string mag, critmod, art, code;
+            Article(out mag, out critmod, out art, out code, 20m, 3);
+            string collection = Ligne("collection", "libelle", Unique("Ete"));
+            string libelle = Unique("Prix");
+            string ent = Ligne("entprixbar", "date, no_magasin, no_collection, libelle, flag, ndemarque, maj",
+                DateTime.Today, long.Parse(mag), long.Parse(collection), libelle, (int)OpRec.Prix, 1, 0);
+            string ligne = Ligne("prixcode", "no_entprixbar, code, pv, maj", long.Parse(ent), code, 15m, 0);
+
+            RepMessage m = Envoie("TRAITMENT", "MAJChgPrixBar " + ent + " off");
+
+            Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
+            Assert.Equal(15m, Scalaire("SELECT pva FROM article WHERE no_article = @p0", long.Parse(art)));
+            Assert.Equal(1, Scalaire("SELECT maj FROM prixcode WHERE no_prixcode = @p0", long.Parse(ligne)));
+            Assert.Equal(1, Scalaire("SELECT maj FROM entprixbar WHERE no_entprixbar = @p0", long.Parse(ent)));
+            Assert.Equal((int)TypeMvt.Prix, Scalaire("SELECT flag_type FROM entmvt WHERE libelle = @p0", libelle));
+            Assert.Equal(3, Scalaire("SELECT d.qt_liv FROM detmvt AS d JOIN ligmvt AS l ON l.no_ligmvt = d.no_ligmvt JOIN entmvt AS e ON e.no_entmvt = l.no_entmvt WHERE e.libelle = @p0 AND d.no_article = @p1 AND d.pv = 15", libelle, long.Parse(art)));
+            NoReturns r = NoReturns.LoadFromXML(m.StrErr);
+            Assert.Equal("Mise à jour de fichier de changement de prix", Scalaire("SELECT titre FROM logapplicatif WHERE no_logapplicatif = @p0", long.Parse(r.ReturnNo_Interne("logapplicatif"))));
+        }
+
+        /// <summary>
+        /// A file line whose barcode nothing knows changes nothing: the treatment still answers 250, its
+        /// log is flagged with a warning that names the code, and the line stays to do (maj 0).
+        /// </summary>
+        [Fact]
+        public void PriceChangeLineWithUnknownBarcodeIsOnlyLogged()
+        {
+            string mag = Ligne("magasin", "code_magasin, nom", _Hasard.Next(100000, 999999), Unique("Mag"));
+            string code = Unique("Inconnu");
+            string ent = Ligne("entprixbar", "date, no_magasin, libelle, flag, ndemarque, maj", DateTime.Today, long.Parse(mag), Unique("Prix"), (int)OpRec.Prix, 1, 0);
+            string ligne = Ligne("prixcode", "no_entprixbar, code, pv, maj", long.Parse(ent), code, 15m, 0);
+
+            RepMessage m = Envoie("TRAITMENT", "MAJChgPrixBar " + ent + " off");
+
+            Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
+            long log = long.Parse(NoReturns.LoadFromXML(m.StrErr).ReturnNo_Interne("logapplicatif"));
+            Assert.Equal((int)Typeligne.Avertissement, Scalaire("SELECT flag FROM logapplicatif WHERE no_logapplicatif = @p0", log));
+            Assert.Equal(1L, Scalaire("SELECT count(*) FROM detlog WHERE no_logapplicatif = @p0 AND type = 1 AND message LIKE '%' || @p1 || '%'", log, code));
+            Assert.Equal(0, Scalaire("SELECT maj FROM prixcode WHERE no_prixcode = @p0", long.Parse(ligne)));
+        }
+
+        /// <summary>
+        /// A treatment name that no MAJGeneric subclass bears is refused with 500 and writes nothing.
+        /// </summary>
+        [Fact]
+        public void UnknownTreatmentNameIsRefused()
+        {
+            object avant = Scalaire("SELECT count(*) FROM logapplicatif");
+            RepMessage m = Envoie("TRAITMENT", "MAJInexistant 1 off");
+            Assert.Equal(RepAnswerStatus.SyntaxError, m.AnswerCode);
+            Assert.Contains("MAJInexistant", m.StrErr);
+            Assert.Equal(avant, Scalaire("SELECT count(*) FROM logapplicatif"));
+        }
+
+        /// <summary>
+        /// "MAJVTE" with a ParameCaisse naming a store and a day reposts the day's sales: each detail
+        /// not yet posted adds its quantity to the article's sold quantity and is marked posted, and the
+        /// day counts its details as all posted. A posted detail is not counted twice.
+        /// </summary>
+        [Fact]
+        public void SalesDayRepostAddsUnpostedDetailsToArticles()
+        {
+            string mag, critmod, art, code;
+            Article(out mag, out critmod, out art, out code, 20m, 5);
+            DateTime jour = DateTime.Today.AddDays(-3);
+            string entvte = Ligne("entvte", "no_magasin, date_vte, caisse", long.Parse(mag), jour, 1);
+            string ligvte = Ligne("ligvte", "no_entvte", long.Parse(entvte));
+            string aReporter = Ligne("detvte", "no_ligvte, no_article, qt_vte, maj", long.Parse(ligvte), long.Parse(art), 2, 1);
+            Ligne("detvte", "no_ligvte, no_article, qt_vte, maj", long.Parse(ligvte), long.Parse(art), 4, 0);
+
+            ParameCaisse p = new ParameCaisse { DateDeb = jour, DateFin = jour, ListMagasin = new List<string> { mag }, AllCaisse = true };
+            RepMessage m = Envoie("MAJVTE", p.ToXml());
+
+            Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
+            Assert.Equal(2, Scalaire("SELECT qvt FROM article WHERE no_article = @p0", long.Parse(art)));
+            Assert.Equal(0, Scalaire("SELECT maj FROM detvte WHERE no_detvte = @p0", long.Parse(aReporter)));
+            Assert.Equal(2, Scalaire("SELECT n_maj FROM entvte WHERE no_entvte = @p0", long.Parse(entvte)));
+            Assert.Equal(2, Scalaire("SELECT n_detail FROM entvte WHERE no_entvte = @p0", long.Parse(entvte)));
+        }
+
+        /// <summary>
+        /// A supplier back-rebate sent as RemiseArriereFrom sends it (InstructionTache
+        /// "quaveZa.RemiseArriere.InsRemise") spreads over the period's receipts: 10 off 100 of purchases
+        /// gives the coefficient 0.9, so the receipt's purchase price 10 becomes 9 and the article's
+        /// weighted average cost follows.
+        /// </summary>
+        [Fact]
+        public void BackRebateLowersReceiptPricesAndAverageCost()
+        {
+            string mag, critmod, art, code;
+            Article(out mag, out critmod, out art, out code, 20m, 10);
+            string fournisseur = Ligne("fournisseur", "nom", Unique("Fourn"));
+            DateTime jour = DateTime.Today.AddDays(-10);
+            string entmvt = Ligne("entmvt", "no_fournisseur, no_magasin, date_ent, flag_type, pa", long.Parse(fournisseur), long.Parse(mag), jour, (int)TypeMvt.Achat, 100m);
+            string ligmvt = Ligne("ligmvt", "no_entmvt, no_critmod", long.Parse(entmvt), long.Parse(critmod));
+            string detmvt = Ligne("detmvt", "no_ligmvt, no_article, qt_liv, pa, flag_type", long.Parse(ligmvt), long.Parse(art), 10, 10m, (int)TypeMvt.Achat);
+
+            InstructionTache ct = new InstructionTache("quaveZa.RemiseArriere.InsRemise, piu-ChangePrices",
+                new object[] { fournisseur, jour.AddDays(-1).Date, DateTime.Today, 10m });
+            ct.InitialisationTable(new[] { "article", "detmvt", "mvtdet", "detvte" });
+            RepMessage m = SGBDM.SendToReplicateur(new ProgressTraitment(), ct);
+
+            Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
+            Assert.Equal(9m, Scalaire("SELECT pa FROM detmvt WHERE no_detmvt = @p0", long.Parse(detmvt)));
+            Assert.Equal(9m, Scalaire("SELECT pamp FROM article WHERE no_article = @p0", long.Parse(art)));
+        }
+    }
+}
