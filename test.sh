@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds everything and runs all tests: sets up PostgreSQL and a fresh database (setup.sh --recreate), builds the
-# solution, then runs the xunit tests under Mono and Xvfb.
+# solution, then runs the xunit tests and upgrade_db's MSTest test under Mono and Xvfb.
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
@@ -12,3 +12,4 @@ if [ -z "${DISPLAY:-}" ]; then
   export DISPLAY=:99
 fi
 dotnet test tests/Tests.csproj --no-build -nologo
+dotnet test 008_TestsUnitaire/src/TestsUnitaire/TestsUnitaire.csproj --no-build -nologo

@@ -152,6 +152,7 @@ ALTER TABLE prixcode
 CREATE TABLE IF NOT EXISTS entcde (no_entcde bigserial PRIMARY KEY);
 ALTER TABLE entcde
     ADD COLUMN IF NOT EXISTS no_fournisseur bigint,
+    ADD COLUMN IF NOT EXISTS code_ent bigint,
     ADD COLUMN IF NOT EXISTS no_magasin bigint,
     ADD COLUMN IF NOT EXISTS no_collection bigint,
     ADD COLUMN IF NOT EXISTS libelle text DEFAULT '',

@@ -284,7 +284,7 @@ namespace LanveTo
                     DesignThread.TraitmentProc += delegate (Traitment Source, ProgressStats Stats)
                     {
                         RepMessage Answer = SGBDM.SendToReplicateur(Source, insToLog, SGBDM.Replicateur.CurrentService.NoMagasin);
-                        if (Answer.AnswerCode != TCPServer.CSTAnswer.Ok)
+                        if (Answer.AnswerCode != RepAnswerStatus.Succeed)
                             throw new RepException(Answer);
                     };
 
@@ -339,7 +339,7 @@ namespace LanveTo
                     DesignThread.TraitmentProc += delegate(Traitment Source, ProgressStats Stats)
                     {
                         RepMessage Answer = SGBDM.SendToReplicateur(Source, insToLog, SGBDM.Replicateur.CurrentService.NoMagasin);
-                        if (Answer.AnswerCode != TCPServer.CSTAnswer.Ok)
+                        if (Answer.AnswerCode != RepAnswerStatus.Succeed)
                             throw new RepException(Answer);
                     };
 

@@ -16,7 +16,7 @@ namespace RepGestionBase.Utilitaire
     /// OBSOLETE
     /// </summary>
     [Obsolete]
-    public class LogWriter
+    public partial class LogWriter
     {
         #region Variables Public
         public string Titre;

@@ -1,14 +1,10 @@
 using AvForm;
 using Browse;
-using DataAccess;
-using EnhancedDataAccess;
 using LienSGBDM;
-using LienSGBDServeur;
 using Listes;
 using LoadResources;
 using norteRo.Metier.Mouvement;
 using RepGestionBase;
-using RepGestionSQL.Serveur;
 using System.Windows.Forms;
 using TemplateObjet;
 using VegaControl;
@@ -20,13 +16,8 @@ using RepClient;
 using InfosReaders;
 using TelleLio;
 using IOLicence;
-using RepCommon.Serveur;
 using LectureCodeBarres;
 
-using RepMetier.Serveur;
-using Message;
-using SerialisationMetier.Serveur;
-using LectureCodeBarres.Serveur;
 
 namespace Mouvements
 {

@@ -5,6 +5,7 @@ namespace Mouvements
     using TelleLio.Lieur;
     using AvTextBox;
     using Browse;
+    using Browse = global::Browse;
     using DesignProgress;
     using Filters;
     using Listes;
@@ -12,9 +13,7 @@ namespace Mouvements
     using Parametre;
     using norteRo.Metier;
     using norteRo.Metier.Mouvement;
-    using PlanAchat;
     using PlugIns;
-    using PlugIns.Filters;
     using RepClient;
     using RepGestionBase;
     using RepGestionSQL;
@@ -25,8 +24,6 @@ namespace Mouvements
     using VegaControl;
     using VegaControl.Block;
     using VegaControl.Templates;
-    using VegaFilter;
-    using VegaTools;
 
     public partial class ListeMouvements : VForm
     {

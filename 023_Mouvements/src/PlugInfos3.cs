@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using AvForm;
-using Mouvements.Entetes;
 using LoadResources;
-using LogFile;
-using Mouvements.Recuperation;
 using PlugIns;
 using RepCommon;
 using VegaControl;
@@ -12,7 +9,6 @@ using Mouvements.Editions;
 using TemplateObjet.ParamsControl;
 using IOLicence;
 using Mouvements.Etiquettes;
-using Mouvements.Suppressions;
 
 namespace Mouvements
 {
@@ -63,7 +59,7 @@ namespace Mouvements
             // A "-" caption with no form type, placed between the transfer screens and the
             // printing entries; it carries its own right, separate from those entries.
             plugInEntries.Add(new VFormPluginEntry("", prefixeTransf + "-", "", null, CSTRights.accesGable));
-            plugInEntries.Add(new VFormPluginEntry("", prefixeTransf + LoadPack.Translate("Edition des &bons"), "", typeof(BonsEditorTra), CSTRights.accesGetstockEditBonMvt));
+            plugInEntries.Add(new VFormPluginEntry("", prefixeTransf + LoadPack.Translate("Edition des &bons"), "", typeof(UIBonsTraEdit), CSTRights.accesGetstockEditBonMvt));
             plugInEntries.Add(new VFormPluginEntry("", prefixeTransf + LoadPack.Translate("Edition des &étiquettes"), "", typeof(UIEtiquettesMvtTra), CSTRights.accesGetstockEtiquetteMvt));
             // DIRECT
             plugInEntries.Add(new TransfertDirect(LoadPack.Translate("Saisie des transferts"), typeof(ListeTransfert), CSTRights.accesGetstockTransfertSgbdm));

@@ -1,10 +1,7 @@
 using AvForm;
 using IOLicence;
 using LoadResources;
-using LogFile;
 using Mouvements;
-using Mouvements.Entetes;
-using Mouvements.Recuperation;
 using PlugIns;
 using RepCommon;
 using System.Collections.Generic;

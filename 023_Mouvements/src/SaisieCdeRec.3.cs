@@ -12,7 +12,7 @@ using RepCommon;
 using AvForm;
 using TelleLio;
 using AvTextBox;
-using norteRo.Metier.Mouvement.MetierEntrer;
+using static norteRo.Metier.Mouvement.MetierEntrer;
 using norteRo.Metier.Mouvement.MetierModele;
 using VegaControl;
 using TemplateRecord;

@@ -27,7 +27,7 @@ using Mouvements.Filtres;
 using VReport.Datas;
 using Mouvements.Echanges;
 using Excel;
-using norteRo.Metier.Mouvement.MetierEntrer;
+using static norteRo.Metier.Mouvement.MetierEntrer;
 using norteRo.Metier.Mouvement.MetierModele;
 using norteRo.Metier.BaseSetup;
 

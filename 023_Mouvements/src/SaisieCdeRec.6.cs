@@ -22,7 +22,7 @@ using Mouvements.Saisie;
 using Mouvements.Utilitaires;
 using Mouvements.MagicSaisieLigne;
 using Mouvements.SaisieLignes;
-using norteRo.Metier.Mouvement.MetierEntrer;
+using static norteRo.Metier.Mouvement.MetierEntrer;
 using norteRo.Metier.Mouvement.MetierModele;
 using RepClient;
 using Mouvements.Extraction;

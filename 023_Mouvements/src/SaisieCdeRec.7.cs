@@ -26,8 +26,8 @@ using norteRo.QueVeuxTu;
 using norteRo.Metier.Entree;
 using norteRo.Metier.Mouvement;
 using norteRo.Metier.Mouvement.MetierModele;
-using norteRo.Metier.Mouvement.MetierEntrer;
-using norteRo.Metier.Mouvement.MetierMvt;
+using static norteRo.Metier.Mouvement.MetierEntrer;
+using static norteRo.Metier.Mouvement.MetierMvt;
 using norteRo.Metier.BaseSetup;
 using norteRo.Metier.Utilitaires;
 

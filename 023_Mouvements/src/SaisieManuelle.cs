@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using DesignProgress;
-using EnteteTransfert;
+using static Mouvements.EnteteTransfert;
 using Filters;
 using InfosReaders;
 using LoadResources;

@@ -14,7 +14,7 @@ namespace Mouvements
     using AvTextBox;
     using Browse;
     using DesignProgress;
-    using EnteteTransfert;
+    using static Mouvements.EnteteTransfert;
     using Filters;
     using Filters.Extractor;
     using ExtractionWindow;

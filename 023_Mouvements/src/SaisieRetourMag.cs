@@ -17,7 +17,7 @@ using AvTextBox;
 using Listes;
 using System.ComponentModel;
 using DesignProgress;
-using EnteteTransfert;
+using static Mouvements.EnteteTransfert;
 using TemplateRecord;
 using RepGestionBase.Replication;
 using TemplateObjet;

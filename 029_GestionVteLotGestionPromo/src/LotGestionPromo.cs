@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using RepGestionSQL;
 using TemplateObjet;
-using TemplateObjet.Thread;
 using GestionBase.ClassWrite;
 using Filters;
 using TemplateObjet.ParamsControl;
@@ -13,7 +12,6 @@ using MsgBox = AvForm.msgBox.MsgBox;
 using MsgBoxButtons = AvForm.msgBox.MsgBoxButtons;
 using MsgBoxResult = AvForm.msgBox.MsgBoxResult;
 using Parametre;
-using Templates;
 using ExtractionWindow;
 using quaveZa;
 
@@ -207,7 +205,7 @@ namespace GestionVte.Lot.GestionPromo
         /// The result replaces _PromoGroups in one assignment at the end, so readers never see a
         /// half-loaded set.
         /// </summary>
-        public void Load(ProgressTraitment Traitment, RepGestionSQL.ISqlConnectionsPool Pool, IParamsValues Params)
+        public void Load(DesignProgress.Traitment Traitment, RepGestionSQL.ISqlConnectionsPool Pool, IParamsValues Params)
         {
             StringBuilder SqlStr = new StringBuilder();
             SqlStr.Append("SELECT  ");
@@ -243,14 +241,14 @@ namespace GestionVte.Lot.GestionPromo
                 {
                     SQLDirectReader LoaderModele = new SQLDirectReader(Pool, PromoU.RequeteArticle);
                     LoaderModele.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(this.LoaderModele_DatasTraitment);
-                    LoaderModele.Execute(PromoU);
+                    LoaderModele.Execute(Traitment, PromoU);
                     // Sub-family codes are loaded only for groups flagged VteRFS, matching the
                     // only case where RequeteRFS is built.
                     if (Pg.VteRFS)
                     {
                         SQLDirectReader LoaderRFS = new SQLDirectReader(Pool, PromoU.RequeteRFS);
                         LoaderRFS.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(this.LoaderRFS_DatasTraitment);
-                        LoaderRFS.Execute(PromoU);
+                        LoaderRFS.Execute(Traitment, PromoU);
                     }
                 }
             }

@@ -138,7 +138,7 @@ namespace RepGestionSQL
                         {
                             using (IDataReader Rd = Cmd.ExecuteReader())
                             {
-                                DatasTraitment(this, new SQLReaderResult(Rd, _Query));
+                                DatasTraitment(this, new SQLReaderResult(new LecteurConverti(Rd), _Query));
                             }
                         }
                     }

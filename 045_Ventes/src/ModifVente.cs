@@ -19,7 +19,7 @@ using RepGestionBase.Utilitaire.MessageLog;
 using IOLicence;
 using RepGestionBase.Utilitaire;
 using Port;
-using evroBex.MetierVente;
+using static evroBex.MetierVente;
 using quaveZa;
 using LienSGBDM.UIs;
 using TelleLio;

@@ -5,7 +5,7 @@ using AvForm;
 using System.Windows.Forms;
 using Port;
 using LanveTo;
-using LienSGBDM.SGBDM;
+using static LienSGBDM.SGBDM;
 using LoadResources;
 using RepCommon;
 using DesignProgress;

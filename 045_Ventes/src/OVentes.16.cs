@@ -17,8 +17,6 @@ namespace Ventes
 {
 	public partial class OVentes : TelleLio.Lieur.IOVentes
 	{
-		public enum PhaseDeVente { EnAttente, CodeCassier, Vente };
-
 		private sealed partial class TFillObjetCodes_Traitment
 		{
 			public void Traitment(DesignProgress.Traitment Source, TemplateObjet.ProgressStats Stats)

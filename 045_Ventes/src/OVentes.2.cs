@@ -817,9 +817,11 @@ namespace Ventes
 
 		public enum PhaseDeVente
 		{
+			EnAttente = 0,
 			CodeCassier = 1,
 			Vente = 2,
-			Reglement = 3
+			Reglement = 3,
+			Recherche = 4
 		}
 
 		private void _ReCalculTotalReg()

@@ -7,12 +7,17 @@ namespace IOLicence
     /// Un droit d'utilisateur. Chaque droit porte son nom de code ; les profils (table profil, colonne rights)
     /// les listent par ce nom (voir <see cref="Rights.FromString"/>).
     /// </summary>
-    public sealed class CSTRights
+    public sealed class CSTRights : System.Xml.Serialization.IXmlSerializable
     {
         private static readonly Dictionary<string, CSTRights> _ParCode = new Dictionary<string, CSTRights>(StringComparer.OrdinalIgnoreCase);
 
         /// <summary>Nom de code du droit (p. ex. "MESDEVIS", "Mouvement.DecoteEtVisu").</summary>
-        public readonly string Code;
+        public string Code { get; private set; }
+
+        /// <summary>Pour la lecture XML des messages qui portent un droit (MsgLogin).</summary>
+        private CSTRights()
+        {
+        }
 
         private CSTRights(string Code)
         {
@@ -256,6 +261,43 @@ namespace IOLicence
         public override string ToString()
         {
             return Code;
+        }
+
+        // A right read back from XML is another object: rights compare by their code.
+        public override bool Equals(object obj)
+        {
+            CSTRights r = obj as CSTRights;
+            return r != null && string.Equals(r.Code, Code, StringComparison.OrdinalIgnoreCase);
+        }
+
+        public override int GetHashCode()
+        {
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(Code ?? "");
+        }
+
+        public static bool operator ==(CSTRights a, CSTRights b)
+        {
+            return ReferenceEquals(a, b) || (!ReferenceEquals(a, null) && a.Equals(b));
+        }
+
+        public static bool operator !=(CSTRights a, CSTRights b)
+        {
+            return !(a == b);
+        }
+
+        System.Xml.Schema.XmlSchema System.Xml.Serialization.IXmlSerializable.GetSchema()
+        {
+            return null;
+        }
+
+        void System.Xml.Serialization.IXmlSerializable.ReadXml(System.Xml.XmlReader reader)
+        {
+            Code = reader.ReadElementContentAsString();
+        }
+
+        void System.Xml.Serialization.IXmlSerializable.WriteXml(System.Xml.XmlWriter writer)
+        {
+            writer.WriteString(Code);
         }
     }
 }

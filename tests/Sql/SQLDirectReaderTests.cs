@@ -54,6 +54,25 @@ namespace Tests.Sql
         }
 
         /// <summary>
+        /// The code reads keys (bigint columns) with GetString and counts with GetInt32: the reader converts.
+        /// </summary>
+        [Fact]
+        public void KeysReadAsTextOrAsAnotherNumberTypeAreConverted()
+        {
+            string lu = null; int n = 0;
+            var lecture = new SQLDirectReader(SqlConnectionsPool.Default, "SELECT 9000000001::bigint, 42::bigint");
+            lecture.DatasTraitment += delegate (SQLDirectReader r, SQLReaderResult d)
+            {
+                d.DataReader.Read();
+                lu = d.DataReader.GetString(0);
+                n = d.DataReader.GetInt32(1);
+            };
+            lecture.Execute(new ProgressTraitment());
+            Assert.Equal("9000000001", lu);
+            Assert.Equal(42, n);
+        }
+
+        /// <summary>
         /// Bad SQL run by Execute: TraitmentComplete sees the server's error, and with no handler
         /// marking it handled, the caller gets it as an exception.
         /// </summary>

@@ -76,6 +76,77 @@ namespace Tests.Treatments
         }
 
         /// <summary>
+        /// A receipt file (entrecbar and its reccode lines) goes through "TRAITMENT MAJRecBar": one
+        /// receipt slip for the brand's supplier, the size missing in the store gets its article, the
+        /// stock grows by the quantities, the single-price model takes the file's prices and its weighted
+        /// average cost ((3 x 10 + 6 x 12) / 9), and the lines are marked moved.
+        /// </summary>
+        [Fact]
+        public void ReceiptFileGivesASupplierSlipNewArticleAndAverageCost()
+        {
+            string mag, critmod, art, code;
+            Article(out mag, out critmod, out art, out code, 20m, 3);
+            string fournisseur = Ligne("fournisseur", "nom", Unique("Fourn"));
+            string marque = Ligne("marque", "libelle", Unique("Marque"));
+            Scalaire("INSERT INTO lienfourmarque (no_marque, no_fournisseur) VALUES (@p0, @p1)", long.Parse(marque), long.Parse(fournisseur));
+            string modele = Ligne("modele", "code_modele, no_marque", Unique("M"), long.Parse(marque));
+            Scalaire("UPDATE critmod SET no_modele = @p0 WHERE no_critmod = @p1", long.Parse(modele), long.Parse(critmod));
+            string tailleL = Ligne("libtaille", "libelle, ordre", "L", 3);
+            string codeL = Unique("CB");
+            Ligne("critcode", "no_code, no_critmod, no_libtaille", long.Parse(Ligne("code", "code, type", codeL, 0)), long.Parse(critmod), long.Parse(tailleL));
+            string collection = Ligne("collection", "libelle", Unique("Ete"));
+            string libelle = Unique("Rec");
+            string ent = Ligne("entrecbar", "date, no_magasin, no_collection, libelle, coef_pa, flag, maj",
+                DateTime.Today, long.Parse(mag), long.Parse(collection), libelle, 1m, (int)OpRec.Reception, 0);
+            string ligne = Ligne("reccode", "no_entrecbar, code, qte_d, qte_m, pa, pv, maj", long.Parse(ent), code, 4, 0, 12m, 25m, 0);
+            Ligne("reccode", "no_entrecbar, code, qte_d, qte_m, pa, pv, maj", long.Parse(ent), codeL, 2, 0, 12m, 25m, 0);
+
+            RepMessage m = Envoie("TRAITMENT", "MAJRecBar " + ent + " off");
+
+            Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
+            Assert.Equal(long.Parse(fournisseur), Scalaire("SELECT no_fournisseur FROM entmvt WHERE libelle = @p0 AND flag_type = @p1", libelle, (int)TypeMvt.Achat));
+            object nouveau = Scalaire("SELECT no_article FROM article WHERE no_critmod = @p0 AND no_magasin = @p1 AND no_libtaille = @p2", long.Parse(critmod), long.Parse(mag), long.Parse(tailleL));
+            Assert.NotNull(nouveau);
+            Assert.Equal(2, Scalaire("SELECT stock FROM article WHERE no_article = @p0", nouveau));
+            Assert.Equal(7, Scalaire("SELECT stock FROM article WHERE no_article = @p0", long.Parse(art)));
+            Assert.Equal(25m, Scalaire("SELECT pva FROM article WHERE no_article = @p0", long.Parse(art)));
+            Assert.Equal(11.3333m, Scalaire("SELECT pamp FROM article WHERE no_article = @p0", long.Parse(art)));
+            Assert.Equal(6L, Scalaire("SELECT sum(d.qt_liv) FROM detmvt AS d JOIN ligmvt AS l ON l.no_ligmvt = d.no_ligmvt JOIN entmvt AS e ON e.no_entmvt = l.no_entmvt WHERE e.libelle = @p0", libelle));
+            Assert.Equal(4, Scalaire("SELECT qte_m FROM reccode WHERE no_reccode = @p0", long.Parse(ligne)));
+            Assert.Equal(1, Scalaire("SELECT maj FROM entrecbar WHERE no_entrecbar = @p0", long.Parse(ent)));
+        }
+
+        /// <summary>
+        /// A receipt file linked to a supplier order goes through "TRAITMENT MAJRecCdeBar": the scanned
+        /// quantity is delivered against the order's detail, a receipt-on-order slip records it, and the
+        /// article's stock grows.
+        /// </summary>
+        [Fact]
+        public void ReceiptAgainstOrderDeliversTheOrderDetail()
+        {
+            string mag, critmod, art, code;
+            Article(out mag, out critmod, out art, out code, 20m, 3);
+            string fournisseur = Ligne("fournisseur", "nom", Unique("Fourn"));
+            string collection = Ligne("collection", "libelle", Unique("Ete"));
+            string entcde = Ligne("entcde", "no_fournisseur, no_magasin, no_collection, libelle, date_ent, code_ent",
+                long.Parse(fournisseur), long.Parse(mag), long.Parse(collection), Unique("Cde"), DateTime.Today.AddDays(-5), 1L);
+            string ligcde = Ligne("ligcde", "no_entcde, no_critmod, date_liv", long.Parse(entcde), long.Parse(critmod), DateTime.Today);
+            string detcde = Ligne("detcde", "no_ligcde, no_article, qt_cde, pa, pa_hc, pv", long.Parse(ligcde), long.Parse(art), 5, 12m, 12m, 25m);
+            string ent = Ligne("entrecbar", "date, no_magasin, no_collection, libelle, coef_pa, flag, maj",
+                DateTime.Today, long.Parse(mag), long.Parse(collection), Unique("RecCde"), 1m, (int)OpRec.Reception, 0);
+            Scalaire("INSERT INTO lienrecbar (no_entrecbar, no_entcde) VALUES (@p0, @p1)", long.Parse(ent), long.Parse(entcde));
+            string ligne = Ligne("reccode", "no_entrecbar, code, qte_d, qte_m, pa, pv, maj", long.Parse(ent), code, 3, 0, 0m, 0m, 0);
+
+            RepMessage m = Envoie("TRAITMENT", "MAJRecCdeBar " + ent + " off");
+
+            Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
+            Assert.Equal(3, Scalaire("SELECT qt_liv FROM detcde WHERE no_detcde = @p0", long.Parse(detcde)));
+            Assert.Equal(3, Scalaire("SELECT d.qt_liv FROM detmvt AS d JOIN ligmvt AS l ON l.no_ligmvt = d.no_ligmvt JOIN entmvt AS e ON e.no_entmvt = l.no_entmvt WHERE d.no_article = @p0 AND e.flag_type = @p1", long.Parse(art), (int)TypeMvt.Reception_Sur_Commande));
+            Assert.Equal(6, Scalaire("SELECT stock FROM article WHERE no_article = @p0", long.Parse(art)));
+            Assert.Equal(3, Scalaire("SELECT qte_m FROM reccode WHERE no_reccode = @p0", long.Parse(ligne)));
+        }
+
+        /// <summary>
         /// A file line whose barcode nothing knows changes nothing: the treatment still answers 250, its
         /// log is flagged with a warning that names the code, and the line stays to do (maj 0).
         /// </summary>
@@ -84,7 +155,8 @@ namespace Tests.Treatments
         {
             string mag = Ligne("magasin", "code_magasin, nom", _Hasard.Next(100000, 999999), Unique("Mag"));
             string code = Unique("Inconnu");
-            string ent = Ligne("entprixbar", "date, no_magasin, libelle, flag, ndemarque, maj", DateTime.Today, long.Parse(mag), Unique("Prix"), (int)OpRec.Prix, 1, 0);
+            string collection = Ligne("collection", "libelle", Unique("Ete"));
+            string ent = Ligne("entprixbar", "date, no_magasin, no_collection, libelle, flag, ndemarque, maj", DateTime.Today, long.Parse(mag), long.Parse(collection), Unique("Prix"), (int)OpRec.Prix, 1, 0);
             string ligne = Ligne("prixcode", "no_entprixbar, code, pv, maj", long.Parse(ent), code, 15m, 0);
 
             RepMessage m = Envoie("TRAITMENT", "MAJChgPrixBar " + ent + " off");
@@ -92,7 +164,7 @@ namespace Tests.Treatments
             Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
             long log = long.Parse(NoReturns.LoadFromXML(m.StrErr).ReturnNo_Interne("logapplicatif"));
             Assert.Equal((int)Typeligne.Avertissement, Scalaire("SELECT flag FROM logapplicatif WHERE no_logapplicatif = @p0", log));
-            Assert.Equal(1L, Scalaire("SELECT count(*) FROM detlog WHERE no_logapplicatif = @p0 AND type = 1 AND message LIKE '%' || @p1 || '%'", log, code));
+            Assert.Equal(1L, Scalaire("SELECT count(*) FROM detlog WHERE no_logapplicatif = @p0 AND type = 1 AND message LIKE 'Pas de magasin trouvé%' || @p1 || '%'", log, code));
             Assert.Equal(0, Scalaire("SELECT maj FROM prixcode WHERE no_prixcode = @p0", long.Parse(ligne)));
         }
 
@@ -136,6 +208,23 @@ namespace Tests.Treatments
         }
 
         /// <summary>
+        /// "LAUNCHCRON new" with the CronTacheLaunchArgs of a plug-in's task runs that task now, with the
+        /// label and settings the arguments give, and answers with the task's log.
+        /// </summary>
+        [Fact]
+        public void LaunchCronRunsTheTaskNow()
+        {
+            string libelle = Unique("Lancement");
+            norroZo.Utilitaire.CronTacheLaunchArgs a = new norroZo.Utilitaire.CronTacheLaunchArgs(libelle, "Tests", typeof(TacheLancee), 0, "");
+
+            RepMessage m = SGBDM.Replicateur.Send(new ProgressTraitment(), a.GetQuery());
+
+            Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
+            Assert.Equal(libelle, TacheLancee.Lancee);
+            Assert.NotNull(NoReturns.LoadFromXML(m.StrErr).ReturnNo_Interne("logapplicatif"));
+        }
+
+        /// <summary>
         /// A supplier back-rebate sent as RemiseArriereFrom sends it (InstructionTache
         /// "quaveZa.RemiseArriere.InsRemise") spreads over the period's receipts: 10 off 100 of purchases
         /// gives the coefficient 0.9, so the receipt's purchase price 10 becomes 9 and the article's
@@ -160,6 +249,26 @@ namespace Tests.Treatments
             Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
             Assert.Equal(9m, Scalaire("SELECT pa FROM detmvt WHERE no_detmvt = @p0", long.Parse(detmvt)));
             Assert.Equal(9m, Scalaire("SELECT pamp FROM article WHERE no_article = @p0", long.Parse(art)));
+        }
+    }
+
+    /// <summary>A scheduled task that a test plug-in registers; it keeps the label it ran with.</summary>
+    public class TacheLancee : norroZo.Utilitaire.CronTache
+    {
+        public static string Lancee;
+
+        protected override void Run(RepGestionBase.ContexteReplicateur ctx, CronTacheRunOutArgs OutArgs)
+        {
+            Lancee = Libelle;
+            OutArgs.Message = "fait";
+        }
+    }
+
+    public class PluginTacheLancee : PlugIns.Plugin
+    {
+        protected override PlugIns.PluginEntry[] GetEntries()
+        {
+            return new PlugIns.PluginEntry[] { new PlugIns.PluginCronTache("Tâche lancée", typeof(TacheLancee), "", "Essai", IOLicence.CSTRights.Aucun) };
         }
     }
 }

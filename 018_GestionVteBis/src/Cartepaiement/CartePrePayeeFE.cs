@@ -4,7 +4,6 @@ using GestionBase.ClassWrite;
 using RepGestionSQL;
 using TemplateObjet;
 using GestionBase.ClassWrite.StuctureTable;
-using GestionVteBis.Totalisateur;
 using norteRo;
 using norteRo.QueVeuxTu;
 

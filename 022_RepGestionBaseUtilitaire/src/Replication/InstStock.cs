@@ -149,7 +149,8 @@ namespace RepGestionBase.Replication
 
     /// <summary>
     /// Prix d'achat moyen pondéré (pamp) des articles d'un modèle dans un magasin (d'une taille, si
-    /// donnée) après l'entrée de Qte pièces au prix PA ; le stock compte déjà l'entrée.
+    /// donnée) après l'entrée de Qte pièces au prix PA : le stock de ces articles compte déjà l'entrée,
+    /// l'ancien pamp est celui qu'ils partagent (le plus haut).
     /// </summary>
     [Serializable]
     public class InstMajPAMP : Instruction
@@ -175,13 +176,10 @@ namespace RepGestionBase.Replication
 
         internal override string Appliquer(ContexteApplication Contexte)
         {
-            string sql = "UPDATE article SET pamp = CASE WHEN stock > {3}::integer AND stock > 0 "
-                + "THEN round((COALESCE(pamp, 0) * (stock - {3}::integer) + {2}::numeric * {3}::integer) / stock, 4) ELSE {2}::numeric END "
-                + "WHERE no_critmod = {0}::bigint AND no_magasin = {1}::bigint";
-            if (string.IsNullOrEmpty(No_LibTaille))
-                Contexte.Executer(sql, No_Critmod, No_Magasin, PA, Qte);
-            else
-                Contexte.Executer(sql + " AND no_libtaille = {4}::bigint", No_Critmod, No_Magasin, PA, Qte, No_LibTaille);
+            string filtre = "no_critmod = {0}::bigint AND no_magasin = {1}::bigint" + (string.IsNullOrEmpty(No_LibTaille) ? "" : " AND no_libtaille = {4}::bigint");
+            Contexte.Executer("UPDATE article SET pamp = m.v FROM (SELECT CASE WHEN SUM(stock) > {3}::integer "
+                + "THEN round((MAX(COALESCE(pamp, 0)) * (SUM(stock) - {3}::integer) + {2}::numeric * {3}::integer) / SUM(stock), 4) ELSE {2}::numeric END AS v "
+                + "FROM article WHERE " + filtre + ") AS m WHERE " + filtre, No_Critmod, No_Magasin, PA, Qte, No_LibTaille ?? "");
             return null;
         }
     }

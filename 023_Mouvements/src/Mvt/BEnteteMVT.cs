@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using AvForm;
 using TelleLio;
 
-using LienSGBDM.SGBDM;
+using LienSGBDM;
 
 using Mouvements.Receptor;
 using Mouvements.Utilitaires;

@@ -3,7 +3,7 @@ using Browse;
 using Listes;
 using norteRo.Metier;
 using norteRo.Metier.Mouvement;
-using norteRo.Metier.Mouvement.MetierMvt;
+using static norteRo.Metier.Mouvement.MetierMvt;
 using RepCommon;
 using System;
 using System.Collections.Generic;

@@ -16,7 +16,7 @@ using static Listes.CouleurAnalyse;
 using static Mouvements.Mvt.BrowseTransfert;
 using RepCommon;
 using Browse;
-using norteRo.Metier.Mouvement.MetierMvt;
+using static norteRo.Metier.Mouvement.MetierMvt;
 using Metier = norteRo.Metier.Mouvement.MetierMvt;
 
 

@@ -14,7 +14,7 @@ using LienSGBDM;
 using LoadResources;
 
 using norteRo.Metier.Mouvement.MetierArt;
-using norteRo.Metier.Mouvement.MetierMvt;
+using static norteRo.Metier.Mouvement.MetierMvt;
 using static norteRo.Metier.Mouvement.MetierMvt.MajCde;
 #endregion
 

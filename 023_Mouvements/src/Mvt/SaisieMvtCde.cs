@@ -7,7 +7,7 @@ using LoadResources;
 
 using LienSGBDM;
 using RepCommon.Licenses;
-using norteRo.Metier.Mouvement.MetierMvt;
+using static norteRo.Metier.Mouvement.MetierMvt;
 using RepMetier;
 
 namespace Mouvements.Mvt

@@ -8,7 +8,7 @@ using RepCommon;
 using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
-using norteRo.Metier.Mouvement.MetierMvt;
+using static norteRo.Metier.Mouvement.MetierMvt;
 using Parametre.Config;
 
 namespace Mouvements.SaisieLignes

@@ -1,0 +1,17 @@
+namespace RepClient
+{
+    /// <summary>
+    /// Constantes des échanges avec le réplicateur.
+    /// </summary>
+    public static class Constantes
+    {
+        /// <summary>
+        /// Codes de réponse du réplicateur, sous leurs noms côté client.
+        /// </summary>
+        public static class NetAnswer
+        {
+            /// <summary>Requête exécutée (250).</summary>
+            public const RepAnswerStatus Client_Request_OK = RepAnswerStatus.Succeed;
+        }
+    }
+}
