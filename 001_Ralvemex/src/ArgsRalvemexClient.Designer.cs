@@ -72,7 +72,7 @@ namespace Ralvemex
             this.sendWorkControl1.Location = new System.Drawing.Point(0, 0);
             this.sendWorkControl1.Name = "sendWorkControl1";
             this.sendWorkControl1.SaisieFilename = false;
-            this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.toFTP;
+            this.sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.FTP;
             this.sendWorkControl1.Size = new System.Drawing.Size(369, 340);
             this.sendWorkControl1.Subject = "";
             this.sendWorkControl1.TabIndex = 27;

@@ -28,7 +28,7 @@ namespace Ralvemex
 			InitializeComponent();
             // This limits the send control to the three destinations the save switch below
             // handles.
-            this.sendWorkControl1.ConsiderOnly(RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.toFile | RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.toFTP | RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.toMail);
+            this.sendWorkControl1.ConsiderOnly(RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.File | RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.FTP | RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.EMail);
 		}
 
 		/// <summary>
@@ -69,16 +69,16 @@ namespace Ralvemex
             switch (_CronArgsRalvemexClient.URL.Protocol)
             {
                 case "file":
-                    sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.toFile;
+                    sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.File;
                     this.sendWorkControl1.FilePath = _CronArgsRalvemexClient.URL.Path;
                     break;
                 case "ftp":
                 case "pftp":
-                    sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.toFTP;
+                    sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.FTP;
                     break;
                 case "email":
                 default:
-                    sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.toMail;
+                    sendWorkControl1.SelectedMethod = RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.EMail;
                     this.sendWorkControl1.EMail = _CronArgsRalvemexClient.EmailAddress;
                     this.sendWorkControl1.Subject = _CronArgsRalvemexClient.EmailSubject;
                     break;
@@ -119,20 +119,20 @@ namespace Ralvemex
             // would save the arguments unchanged.
             switch ( this.sendWorkControl1.SelectedMethod )
             {
-                case RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.toFile:
+                case RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.File:
                     _CronArgsRalvemexClient.URL.Protocol = "file";
 				    // Backslashes are stored as slashes, so C:\Exports\clients becomes
 				    // C:/Exports/clients.
 				    _CronArgsRalvemexClient.URL.Path = sendWorkControl1.FilePath.Replace('\\','/');
                     break;
 
-                case RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.toFTP:
+                case RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.FTP:
                     // FTP replaces the whole URL object, while file and e-mail only change fields
                     // of the existing one, so the other URL fields stay as they were.
                     _CronArgsRalvemexClient.URL = sendWorkControl1.URLAddress;
                     break;
 
-                case RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.toMail:
+                case RepGestionBase.Utilitaire.TacheCron.SendWorkMethods.EMail:
                     _CronArgsRalvemexClient.URL.Protocol = "email";
                     _CronArgsRalvemexClient.EmailAddress = sendWorkControl1.EMail;
                     _CronArgsRalvemexClient.EmailSubject = sendWorkControl1.Subject;

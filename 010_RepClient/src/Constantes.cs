@@ -14,4 +14,13 @@ namespace RepClient
             public const RepAnswerStatus Client_Request_OK = RepAnswerStatus.Succeed;
         }
     }
+
+    /// <summary>
+    /// Codes de réponse du réplicateur attendus par les traitements (MAJVTE ...).
+    /// </summary>
+    public static class Code_Answer
+    {
+        /// <summary>Traitement exécuté (250).</summary>
+        public const RepAnswerStatus OK = RepAnswerStatus.Succeed;
+    }
 }

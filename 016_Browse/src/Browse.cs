@@ -173,6 +173,8 @@ namespace Browse
                         o += largeurs[i];
                     }
                     object refLigne = Valeur(rd, nbLues);
+                    // Les fiches lisent la référence en texte ((string)ChampDeReference).
+                    if (refLigne != null && !(refLigne is string)) refLigne = Convert.ToString(refLigne, System.Globalization.CultureInfo.InvariantCulture);
                     item.data[Columns.Count].donnee = refLigne;
                     if (_Quarantaine) item.data[Columns.Count + 1].donnee = "0";
                     if (nbAjout > 0)

@@ -6,6 +6,7 @@ using NetworkLayer.Utilitaires;
 using norroZo.Utilitaire;
 using System.Text;
 using RepGestionBase;
+using Replication = RepGestionBase.Replication;
 using TemplateObjet;
 using RepGestionSQL;
 using GestionBase;

@@ -7,7 +7,6 @@ using norroZo.Utilitaire;
 using RepGestionBase;
 using GestionBase;
 using GestionBase.ClassWrite;
-using GestionBase.Interface;
 using RepCommon;
 using LoadResources;
 using RepGestionSQL;

@@ -14,7 +14,6 @@ using GestionBase.ClassWrite.StuctureTable;
 using LoadResources;
 using norroZo.Utilitaire;
 using GestionBase;
-using GestionBase.Table.ReturnInfo;
 using ralrifen_Referencier;
 using ralrifen_Referencier.EDI;
 using ralrifen_Referencier.Common;

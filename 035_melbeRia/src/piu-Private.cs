@@ -2,7 +2,6 @@ using IOLicence;
 
 using norroZo;
 using GestionBase;
-using GestionBase.Shared;
 
 
 using System.Data.SqlClient;

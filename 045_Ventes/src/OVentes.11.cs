@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Ventes.HtmlFormat;
 using System.Drawing;
 using logger;
-using logger.Methodes;
 using Process = System.Diagnostics.Process;
 using Color = System.Drawing.Color;
 using ColumnHeaderStyle = System.Windows.Forms.ColumnHeaderStyle;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Protocoll;
 using Parametre;
 using Browse;
 using GestionBase.ClassWrite;

@@ -15,7 +15,6 @@ using RepClient;
 using RepCommon;
 using RepGestionSQL;
 using TemplateObjet;
-using Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using RepGestionBase.Utilitaire.MessageLog;

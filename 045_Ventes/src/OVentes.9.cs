@@ -1,6 +1,5 @@
 using LanveTo;
 using AvForm;
-using AvParam;
 using TelleLio;
 using AvTextBox;
 using DesignProgress;

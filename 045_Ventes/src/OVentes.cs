@@ -10,11 +10,9 @@ using AvTextBox;
 using Listes;
 using RepCommon;
 using TemplateObjet.API;
-using VegaControl.Composants;
 using VegaControl;
-using piu_VteControl;
 using logger;
-using logger.ULog;
+using static logger.ULog;
 
 
 namespace Ventes

@@ -74,7 +74,7 @@ namespace Listes
     /// Création, modification ou suppression demandée : la référence choisie, le contexte transmis à la
     /// fenêtre de saisie ; Cancel à true arrête l'action.
     /// </summary>
-    public class BrowseEventDataArgs : EventArgs
+    public class BrowseEventDataArgs : EventRecord
     {
         public object ChampDeSelection;
         public object BrowseContext = null;

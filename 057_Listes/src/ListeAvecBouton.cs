@@ -256,6 +256,7 @@ namespace Listes
             if (string.IsNullOrEmpty(TypeFormSaisie)) return false;
             Type t = Type.GetType(TypeFormSaisie, true);
             IBrowseRecordFormTemplate fiche = (IBrowseRecordFormTemplate)Activator.CreateInstance(t);
+            e.CtrlModif = fiche;
             AvForm.VForm fenetre = fiche.CreateRecordWindow(FindForm());
             if (e.BrowseContext != null) fiche.SetBrowseContext(e.BrowseContext);
             fenetre.ApresParentReactive += delegate

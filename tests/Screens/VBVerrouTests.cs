@@ -92,6 +92,7 @@ namespace Tests.Screens
                         Assert.False(champ.Enabled);
                         FormPW pw = Application.OpenForms.OfType<FormPW>().Last();
                         pw.DialogResult = DialogResult.Cancel;
+                        pw.Close();
                         Assert.True(Essai.Attendre(() => !verrou.Checked));
                         Assert.False(champ.Enabled);
                     }

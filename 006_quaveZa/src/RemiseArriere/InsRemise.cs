@@ -20,8 +20,8 @@ namespace quaveZa.RemiseArriere
         }
 
         /// <summary>
-        /// Connexions du pool dont les lectures se font par LecteurLigne (NULL lu null ou 0, numéros lus
-        /// aussi en texte), comme les lit CalculRemiseArriere.
+        /// Connexions du pool dont les lectures rendent NULL comme la valeur par défaut du type de la
+        /// colonne (0, faux, null), comme les lit CalculRemiseArriere (une somme sur aucune ligne vaut 0).
         /// </summary>
         private class PoolLignes : ISqlConnectionsPool
         {
@@ -66,11 +66,24 @@ namespace quaveZa.RemiseArriere
             public void Cancel() { _C.Cancel(); }
             public IDbDataParameter CreateParameter() { return _C.CreateParameter(); }
             public int ExecuteNonQuery() { return _C.ExecuteNonQuery(); }
-            public IDataReader ExecuteReader() { return new LecteurLigne(_C.ExecuteReader()); }
-            public IDataReader ExecuteReader(CommandBehavior behavior) { return new LecteurLigne(_C.ExecuteReader(behavior)); }
+            public IDataReader ExecuteReader() { return new LecteurNul(_C.ExecuteReader()); }
+            public IDataReader ExecuteReader(CommandBehavior behavior) { return new LecteurNul(_C.ExecuteReader(behavior)); }
             public object ExecuteScalar() { return _C.ExecuteScalar(); }
             public void Prepare() { _C.Prepare(); }
             public void Dispose() { _C.Dispose(); }
+        }
+
+        private class LecteurNul : LecteurLigne, IDataReader
+        {
+            public LecteurNul(IDataReader Reader) : base(Reader) { }
+
+            public new object GetValue(int i)
+            {
+                if (!IsDBNull(i))
+                    return base.GetValue(i);
+                Type t = GetFieldType(i);
+                return t.IsValueType ? Activator.CreateInstance(t) : null;
+            }
         }
     }
 }

@@ -7,7 +7,7 @@ using RepGestionBase.Replication;
 using GestionBase.ClassWrite;
 using GestionBase.ClassWrite.StuctureTable;
 using RepGestionSQL;
-using LectureCodeBarres.QueVeuxTuTA;
+using static LectureCodeBarres.QueVeuxTuTA;
 using TemplateObjet;
 using norteRo.QueVeuxTu;
 

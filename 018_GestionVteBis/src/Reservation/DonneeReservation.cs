@@ -1,6 +1,5 @@
 using System;
 using RepCommon;
-using Facturation;
 using sydaZo;
 using sydaZo.GestionCdes;
 using piu_Base;
