@@ -1,4 +1,4 @@
-using CronArgsPririfen;
+using static obraVel.CronArgsPririfen;
 using NetworkLayer.Utilitaires;
 using System.Collections.Generic;
 using System.Xml.Serialization;

@@ -19,7 +19,6 @@ using PlugIns;
 using IOLicence;
 using System.Xml.Serialization;
 using torbeZo;
-using RepGestionSQL.Bases;
 using ralrifen_Referencier.Utilitaire;
 using obraVel;
 

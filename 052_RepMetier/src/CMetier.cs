@@ -1,3 +1,4 @@
+using RepGestionBase;
 using System;
 using System.Collections.Generic;
 using System.Linq;

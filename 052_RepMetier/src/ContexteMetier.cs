@@ -4,7 +4,7 @@ using RepGestionBase.Replication;
 using RepGestionSQL;
 using TemplateObjet;
 
-namespace RepMetier
+namespace RepGestionBase
 {
     /// <summary>
     /// Contexte des objets métier : la base (Pool, connexion), la progression, l'utilisateur, le magasin

@@ -1,3 +1,4 @@
+using RepGestionBase;
 using System;
 using System.Data;
 using System.Windows.Forms;

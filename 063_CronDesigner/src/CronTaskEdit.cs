@@ -20,6 +20,8 @@ namespace CronDesigner
         /// <summary>La planification : « minutes heures jours mois années jours-de-la-semaine ».</summary>
         public readonly TextBox Planification = new TextBox();
         public readonly TextBox Rapport = new TextBox();
+        /// <summary>Les options de la tâche (CronTabOptions), hors tâche du service.</summary>
+        public readonly CheckedListBox Options = new CheckedListBox();
         /// <summary>Le contrôle des réglages de la tâche ; null si l'entrée n'en nomme aucun qui se charge.</summary>
         public readonly ICronConfControl Reglages;
 
@@ -27,12 +29,18 @@ namespace CronDesigner
         {
             this.Tache = Tache;
             Text = LoadPack.Translate("Tâche planifiée");
-            Size = new Size(760, 800);
+            Size = new Size(760, 700);
             StartPosition = FormStartPosition.CenterParent;
-            Panel haut = new Panel { Dock = DockStyle.Top, Height = 84 };
+            Panel haut = new Panel { Dock = DockStyle.Top, Height = 200 };
             Champ(haut, 0, "Libellé", Libelle, Tache.Libelle);
             Champ(haut, 1, "Planification", Planification, Tache.GetDateString());
             Champ(haut, 2, "Rapport à", Rapport, Tache.SendReportTo);
+            Options.Location = new Point(120, 82);
+            Options.Size = new Size(400, 112);
+            foreach (CronTabOptions o in Enum.GetValues(typeof(CronTabOptions)))
+                if (o != CronTabOptions.SystemTask) Options.Items.Add(o, (Tache.Flags & o) != 0);
+            haut.Controls.Add(new Label { Text = LoadPack.Translate("Options"), Location = new Point(6, 85), AutoSize = true });
+            haut.Controls.Add(Options);
             Panel bas = new Panel { Dock = DockStyle.Bottom, Height = 36 };
             Button ok = new Button { Text = "OK", Location = new Point(560, 6) };
             Button annuler = new Button { Text = LoadPack.Translate("Annuler"), Location = new Point(645, 6), DialogResult = DialogResult.Cancel };
@@ -113,6 +121,9 @@ namespace CronDesigner
             }
             Tache.Libelle = Libelle.Text.Trim();
             Tache.SendReportTo = Rapport.Text.Trim();
+            CronTabOptions f = Tache.Flags & CronTabOptions.SystemTask;
+            foreach (CronTabOptions o in Options.CheckedItems) f |= o;
+            Tache.Flags = f;
             if (args != null) Tache.Config = args;
             return CronTab.Envoyer(this, Tache.InstructionSave());
         }

@@ -75,7 +75,7 @@ namespace Tests.Screens
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if (!f.GetType().Name.Contains("MessageBox")) continue;
-                    Button b = Tous(f).OfType<Button>().FirstOrDefault(x => x.DialogResult == Reponse);
+                    Button b = Tous(f).OfType<Button>().FirstOrDefault(x => x.DialogResult == Reponse || x.Text.Replace("&", "") == Reponse.ToString());
                     if (b == null) continue;
                     t.Stop();
                     b.PerformClick();

@@ -95,7 +95,12 @@ namespace Tests.Screens
                     Assert.Contains("To: " + LoadResources.LoadPack.SupportEmail, mail);
                     Assert.Contains(mail, l => l.StartsWith("Subject: Rapport des traitements"));
                     Assert.Contains(mail, l => l.StartsWith("Part: |") && l.Contains("Licence ID : n/a"));
-                    Assert.Contains(mail, l => l.StartsWith("Part: Log.html|") && l.Contains("Premiere ligne de Courrier-" + g) && l.Contains("Mag-" + g));
+                    Assert.Contains(mail, l => l.StartsWith("Part: Log.html|"));
+                    string brut = System.IO.File.ReadAllText(System.IO.Directory.GetFiles(System.IO.Path.Combine(smtp.Dossier, "new")).Single());
+                    System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(brut, @"Log\.html.*?\r?\n\r?\n([A-Za-z0-9+/=\r\n]+)", System.Text.RegularExpressions.RegexOptions.Singleline);
+                    string page = System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(m.Groups[1].Value.Replace("\r", "").Replace("\n", "")));
+                    Assert.Contains("Premiere ligne de Courrier-" + g, page);
+                    Assert.Contains("Mag-" + g, page);
                 }
                 finally
                 {

@@ -96,6 +96,9 @@ namespace Tests.Tasks
                     ed.Libelle.Text = "Import " + cle;
                     ed.Planification.Text = "30 6 * * * 1,3";
                     ed.Rapport.Text = "ops-" + cle + "@example.test";
+                    // A new task reports only its errors, with its progress shown; the user adds DoNotIfInLate.
+                    Assert.Equal(new object[] { CronTabOptions.SendOnlyWhenError, CronTabOptions.OSDInform }, ed.Options.CheckedItems.Cast<object>().ToArray());
+                    ed.Options.SetItemChecked(ed.Options.Items.IndexOf(CronTabOptions.DoNotIfInLate), true);
                     Assert.True(ed.Valider());
                 }
                 no = Convert.ToString(Sql("SELECT no_crontab FROM crontab WHERE no_profil = @p0", profil));
@@ -104,6 +107,8 @@ namespace Tests.Tasks
                 string args = (string)Sql("SELECT args FROM crontab WHERE no_crontab = @p0", no);
                 Assert.Contains("ftp-" + cle + ".test", args);
                 Assert.Contains("<No_Magasin>" + mag + "</No_Magasin>", args);
+                Assert.Equal((int)(CronTabOptions.SendOnlyWhenError | CronTabOptions.OSDInform | CronTabOptions.DoNotIfInLate), Convert.ToInt32(Sql("SELECT options FROM crontab WHERE no_crontab = @p0", no)));
+                Assert.Equal("ops-" + cle + "@example.test", Sql("SELECT send_report_to FROM crontab WHERE no_crontab = @p0", no));
 
                 // The designer lists the profile's task and opens it with its settings loaded back.
                 using (CronTab designer = new CronTab(profil, null))
