@@ -6,7 +6,7 @@ namespace RepGestionSQL
 {
     /// <summary>
     /// Le lecteur passé aux DatasTraitment : celui de Npgsql, mais qui convertit la valeur quand le code la lit
-    /// sous un autre type que celui de la colonne (les clés bigint lues par GetString, par exemple).
+    /// sous un autre type que celui de la colonne (les clés bigint lues par GetString, par exemple) ; NULL se lit comme la valeur par défaut du type.
     /// </summary>
     internal sealed class LecteurConverti : IDataReader
     {
@@ -20,6 +20,7 @@ namespace RepGestionSQL
         private T Lire<T>(int i)
         {
             object v = _Lecteur.GetValue(i);
+            if (v is DBNull) return default(T);
             return v is T ? (T)v : (T)Convert.ChangeType(v, typeof(T), CultureInfo.InvariantCulture);
         }
 
