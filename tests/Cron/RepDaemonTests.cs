@@ -13,27 +13,6 @@ namespace Tests.Cron
     /// <summary>RepDaemon.exe, started as a user starts it: a crontab row that is due is run, saved and reported.</summary>
     public class RepDaemonTests
     {
-        private static object Lire(string Sql, string No)
-        {
-            IDbConnection cn = SqlConnectionsPool.Default.GetConnection();
-            try
-            {
-                using (IDbCommand cmd = cn.CreateCommand())
-                {
-                    cmd.CommandText = Sql;
-                    IDbDataParameter p = cmd.CreateParameter();
-                    p.ParameterName = "no";
-                    p.Value = No;
-                    cmd.Parameters.Add(p);
-                    return cmd.ExecuteScalar();
-                }
-            }
-            finally
-            {
-                SqlConnectionsPool.Default.ReleaseConnection(cn);
-            }
-        }
-
         [Fact]
         public void DueRowIsRunSavedAndReported()
         {
@@ -45,8 +24,8 @@ namespace Tests.Cron
             File.SetLastWriteTime(vieux, DateTime.Now.AddDays(-3));
             File.WriteAllText(recent, "x");
             string derniere = DateTime.UtcNow.AddHours(-2).ToString("yyyy-MM-dd HH:mm:ss");
-            string no = (string)Lire("INSERT INTO crontab (no_profil, libelle, operation, options, lastexecution, send_report_to) VALUES ('16384', 'purge ' || @no, "
-                + "'RepDaemon|RepDaemon.TachesCron.PurgeTempFiles', 0, '" + derniere + "', 'admin-' || @no || '@example.test') RETURNING no_crontab", cle);
+            string no = (string)BaseEssai.Sql("INSERT INTO crontab (no_profil, libelle, operation, options, lastexecution, send_report_to) VALUES ('16384', 'purge ' || @p0, "
+                + "'RepDaemon|RepDaemon.TachesCron.PurgeTempFiles', 0, '" + derniere + "', 'admin-' || @p0 || '@example.test') RETURNING no_crontab", cle);
             string exe = Path.Combine(Path.GetDirectoryName(SqlSettings.FindFile()), "bin", "RepDaemon.exe");
             using (ServeurEssai smtp = ServeurEssai.Smtp())
             {
@@ -62,9 +41,9 @@ namespace Tests.Cron
                     daemon.BeginOutputReadLine();
                     try
                     {
-                        for (int i = 0; i < 240 && (string)Lire("SELECT lastexecution FROM crontab WHERE no_crontab = @no", no) == derniere; i++) Thread.Sleep(250);
-                        DateTime last = DateTime.Parse((string)Lire("SELECT lastexecution FROM crontab WHERE no_crontab = @no", no));
-                        DateTime next = DateTime.Parse((string)Lire("SELECT nextexecution FROM crontab WHERE no_crontab = @no", no));
+                        for (int i = 0; i < 240 && (string)BaseEssai.Sql("SELECT lastexecution FROM crontab WHERE no_crontab = @p0", no) == derniere; i++) Thread.Sleep(250);
+                        DateTime last = DateTime.Parse((string)BaseEssai.Sql("SELECT lastexecution FROM crontab WHERE no_crontab = @p0", no));
+                        DateTime next = DateTime.Parse((string)BaseEssai.Sql("SELECT nextexecution FROM crontab WHERE no_crontab = @p0", no));
                         Assert.True(last > DateTime.UtcNow.AddMinutes(-2), "lastexecution " + last);
                         // Every minute: the next run is the minute after the last.
                         Assert.Equal(new DateTime(last.Year, last.Month, last.Day, last.Hour, last.Minute, 0).AddMinutes(1), next);
@@ -77,7 +56,7 @@ namespace Tests.Cron
                     {
                         Process.Start("kill", "-USR1 " + daemon.Id).WaitForExit();
                         Assert.True(daemon.WaitForExit(20000));
-                        Lire("DELETE FROM crontab WHERE no_crontab = @no", no);
+                        BaseEssai.Sql("DELETE FROM crontab WHERE no_crontab = @p0", no);
                     }
                     daemon.WaitForExit();
                     Assert.Equal(0, daemon.ExitCode);

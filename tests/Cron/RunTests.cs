@@ -14,32 +14,11 @@ namespace Tests.Cron
     /// <summary>CronTache.Run on its error path: the failure is returned, saved for the next slot and mailed.</summary>
     public class RunTests
     {
-        private static object Lire(string Sql, string Valeur)
-        {
-            IDbConnection cn = SqlConnectionsPool.Default.GetConnection();
-            try
-            {
-                using (IDbCommand cmd = cn.CreateCommand())
-                {
-                    cmd.CommandText = Sql;
-                    IDbDataParameter p = cmd.CreateParameter();
-                    p.ParameterName = "v";
-                    p.Value = Valeur;
-                    cmd.Parameters.Add(p);
-                    return cmd.ExecuteScalar();
-                }
-            }
-            finally
-            {
-                SqlConnectionsPool.Default.ReleaseConnection(cn);
-            }
-        }
-
         [Fact]
         public void TaskWithoutPluginFailsIsRescheduledAndReported()
         {
             string cle = Guid.NewGuid().ToString("N").Substring(0, 10);
-            string no = (string)Lire("INSERT INTO crontab (libelle, lastexecution) VALUES (@v, '') RETURNING no_crontab", "sans plugin " + cle);
+            string no = (string)BaseEssai.Sql("INSERT INTO crontab (libelle, lastexecution) VALUES (@p0, '') RETURNING no_crontab", "sans plugin " + cle);
             try
             {
                 CronTache t = new CronTache { NoTache = no, Libelle = "sans plugin " + cle, SendReportTo = "ops-" + cle + "@example.test", Flags = CronTabOptions.SendOnlyWhenError };
@@ -54,8 +33,8 @@ namespace Tests.Cron
                         res = t.Run(ctx, "service d'essai");
 
                     Assert.Contains("Aucun plugin indiqué pour la tâche «sans plugin " + cle + "»", res);
-                    DateTime last = StringSQL.FromSQLUDateTime((string)Lire("SELECT lastexecution FROM crontab WHERE no_crontab = @v", no));
-                    DateTime next = StringSQL.FromSQLUDateTime((string)Lire("SELECT nextexecution FROM crontab WHERE no_crontab = @v", no));
+                    DateTime last = StringSQL.FromSQLUDateTime((string)BaseEssai.Sql("SELECT lastexecution FROM crontab WHERE no_crontab = @p0", no));
+                    DateTime next = StringSQL.FromSQLUDateTime((string)BaseEssai.Sql("SELECT nextexecution FROM crontab WHERE no_crontab = @p0", no));
                     Assert.True((DateTime.Now - last).TotalMinutes < 2, "lastexecution " + last);
                     Assert.Equal(new DateTime(last.Year, last.Month, last.Day, last.Hour, 0, 0).AddHours(1), next);
 
@@ -68,7 +47,7 @@ namespace Tests.Cron
             }
             finally
             {
-                Lire("DELETE FROM crontab WHERE no_crontab = @v", no);
+                BaseEssai.Sql("DELETE FROM crontab WHERE no_crontab = @p0", no);
             }
         }
     }

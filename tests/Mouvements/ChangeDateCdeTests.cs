@@ -16,44 +16,20 @@ namespace Tests.Mouvements
     [Collection("UiLists")]
     public class ChangeDateCdeTests
     {
-        private static object Scalaire(string Sql, params object[] Valeurs)
-        {
-            IDbConnection c = SqlConnectionsPool.Default.GetConnection();
-            try
-            {
-                using (IDbCommand cmd = c.CreateCommand())
-                {
-                    cmd.CommandText = Sql;
-                    for (int i = 0; i < Valeurs.Length; i++)
-                    {
-                        IDbDataParameter p = cmd.CreateParameter();
-                        p.ParameterName = "p" + i;
-                        p.Value = Valeurs[i];
-                        cmd.Parameters.Add(p);
-                    }
-                    return cmd.ExecuteScalar();
-                }
-            }
-            finally
-            {
-                SqlConnectionsPool.Default.ReleaseConnection(c);
-            }
-        }
-
         private static long Critmod(string Code)
         {
-            long modele = Convert.ToInt64(Scalaire("INSERT INTO modele (code_modele) VALUES (@p0) RETURNING no_modele", Code));
-            return Convert.ToInt64(Scalaire("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, @p1) RETURNING no_critmod", modele, Code));
+            long modele = Convert.ToInt64(BaseEssai.Sql("INSERT INTO modele (code_modele) VALUES (@p0) RETURNING no_modele", Code));
+            return Convert.ToInt64(BaseEssai.Sql("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, @p1) RETURNING no_critmod", modele, Code));
         }
 
         private static long Ligne(long Entete, long Critmod, DateTime Livraison)
         {
-            return Convert.ToInt64(Scalaire("INSERT INTO ligcde (no_entcde, no_critmod, date_liv) VALUES (@p0, @p1, @p2) RETURNING no_ligcde", Entete, Critmod, Livraison));
+            return Convert.ToInt64(BaseEssai.Sql("INSERT INTO ligcde (no_entcde, no_critmod, date_liv) VALUES (@p0, @p1, @p2) RETURNING no_ligcde", Entete, Critmod, Livraison));
         }
 
         private static DateTime Livraison(long Ligne)
         {
-            return Convert.ToDateTime(Scalaire("SELECT date_liv FROM ligcde WHERE no_ligcde = @p0", Ligne));
+            return Convert.ToDateTime(BaseEssai.Sql("SELECT date_liv FROM ligcde WHERE no_ligcde = @p0", Ligne));
         }
 
         private static T Champ<T>(object Objet, string Nom)
@@ -71,9 +47,9 @@ namespace Tests.Mouvements
         {
             string cle = Guid.NewGuid().ToString("N");
             long retenu = Critmod("R" + cle), autre = Critmod("A" + cle);
-            long e1 = Convert.ToInt64(Scalaire("INSERT INTO entcde (libelle) VALUES (@p0) RETURNING no_entcde", cle));
-            long e2 = Convert.ToInt64(Scalaire("INSERT INTO entcde (libelle) VALUES (@p0) RETURNING no_entcde", cle));
-            long e3 = Convert.ToInt64(Scalaire("INSERT INTO entcde (libelle) VALUES (@p0) RETURNING no_entcde", cle));
+            long e1 = Convert.ToInt64(BaseEssai.Sql("INSERT INTO entcde (libelle) VALUES (@p0) RETURNING no_entcde", cle));
+            long e2 = Convert.ToInt64(BaseEssai.Sql("INSERT INTO entcde (libelle) VALUES (@p0) RETURNING no_entcde", cle));
+            long e3 = Convert.ToInt64(BaseEssai.Sql("INSERT INTO entcde (libelle) VALUES (@p0) RETURNING no_entcde", cle));
             DateTime jour = new DateTime(2031, 3, 14), veille = jour.AddDays(-1), nouveau = new DateTime(2031, 4, 2);
             long l1 = Ligne(e1, retenu, jour.AddHours(10));
             long l2 = Ligne(e1, autre, jour);

@@ -11,30 +11,6 @@ namespace Tests.Screens
     /// <summary>What the screen tests share: SQL on the test database, waiting with the message loop running.</summary>
     internal static class Essai
     {
-        public static object Sql(string Requete, params object[] Valeurs)
-        {
-            IDbConnection c = SqlConnectionsPool.Default.GetConnection();
-            try
-            {
-                using (IDbCommand cmd = c.CreateCommand())
-                {
-                    cmd.CommandText = Requete;
-                    for (int i = 0; i < Valeurs.Length; i++)
-                    {
-                        IDbDataParameter p = cmd.CreateParameter();
-                        p.ParameterName = "p" + i;
-                        p.Value = Valeurs[i];
-                        cmd.Parameters.Add(p);
-                    }
-                    return cmd.ExecuteScalar();
-                }
-            }
-            finally
-            {
-                SqlConnectionsPool.Default.ReleaseConnection(c);
-            }
-        }
-
         /// <summary>Runs the message loop until Condition holds (false after 15 s).</summary>
         public static bool Attendre(Func<bool> Condition)
         {
@@ -61,8 +37,8 @@ namespace Tests.Screens
         /// <summary>A profile (user, password, rights) on a new shop; returns the shop's number.</summary>
         public static string Profil(string Utilisateur, string MotDePasse, string Droits, int CodeMagasin, string NomMagasin)
         {
-            string mag = Convert.ToString(Sql("INSERT INTO magasin (code_magasin, nom) VALUES (@p0, @p1) RETURNING no_magasin", CodeMagasin, NomMagasin));
-            Sql("INSERT INTO profil (utilisateur, password, rights, no_magasin) VALUES (@p0, @p1, @p2, @p3)", Utilisateur, MotDePasse, Droits, Convert.ToInt64(mag));
+            string mag = Convert.ToString(BaseEssai.Sql("INSERT INTO magasin (code_magasin, nom) VALUES (@p0, @p1) RETURNING no_magasin", CodeMagasin, NomMagasin));
+            BaseEssai.Sql("INSERT INTO profil (utilisateur, password, rights, no_magasin) VALUES (@p0, @p1, @p2, @p3)", Utilisateur, MotDePasse, Droits, Convert.ToInt64(mag));
             return mag;
         }
 

@@ -19,13 +19,13 @@ namespace Tests.Screens
         /// <summary>Writes a log of one shop with two lines through the replicator; returns its number.</summary>
         private static string Journal(string Titre, int CodeMagasin, string NomMagasin)
         {
-            string mag = Convert.ToString(Essai.Sql("INSERT INTO magasin (code_magasin, nom) VALUES (@p0, @p1) RETURNING no_magasin", CodeMagasin, NomMagasin));
+            string mag = Convert.ToString(BaseEssai.Sql("INSERT INTO magasin (code_magasin, nom) VALUES (@p0, @p1) RETURNING no_magasin", CodeMagasin, NomMagasin));
             LogWriter lw = new LogWriter(Titre, TypeLogApplicatif.Information, SGBDM.ListeConnexions.BaseSchema);
             lw.Add("Premiere ligne de " + Titre);
             lw.Add("Alerte de " + Titre, Typeligne.Avertissement);
             RepMessage r = SGBDM.SendToReplicateur(null, lw.InstructionsWrite(mag));
             Assert.Equal(RepAnswerStatus.Succeed, r.AnswerCode);
-            return Convert.ToString(Essai.Sql("SELECT no_logapplicatif FROM logapplicatif WHERE titre = @p0", Titre));
+            return Convert.ToString(BaseEssai.Sql("SELECT no_logapplicatif FROM logapplicatif WHERE titre = @p0", Titre));
         }
 #pragma warning restore 0612
 
@@ -66,8 +66,8 @@ namespace Tests.Screens
             Assert.True(supp.Enabled);
             ((Button)supp).PerformClick();
             Application.DoEvents();
-            Assert.Equal(0L, Convert.ToInt64(Essai.Sql("SELECT count(*) FROM logapplicatif WHERE no_logapplicatif = " + Convert.ToInt64(no))));
-            Assert.Equal(0L, Convert.ToInt64(Essai.Sql("SELECT count(*) FROM detlog WHERE no_logapplicatif = " + Convert.ToInt64(no))));
+            Assert.Equal(0L, Convert.ToInt64(BaseEssai.Sql("SELECT count(*) FROM logapplicatif WHERE no_logapplicatif = " + Convert.ToInt64(no))));
+            Assert.Equal(0L, Convert.ToInt64(BaseEssai.Sql("SELECT count(*) FROM detlog WHERE no_logapplicatif = " + Convert.ToInt64(no))));
             Assert.DoesNotContain(b.Items.Cast<Listes.BListViewItem>(), i => Convert.ToString(b.GetChampDeReference(i)) == no);
             f.Close();
         }

@@ -43,9 +43,9 @@ namespace Tests.Screens
                 Assert.True(pw.Valider());
                 Assert.True(Essai.Attendre(() => valide));
 
-                string no = Convert.ToString(Essai.Sql("SELECT max(no_logapplicatif) FROM logapplicatif WHERE type = 3 AND no_magasin = " + Convert.ToInt64(mag)));
+                string no = Convert.ToString(BaseEssai.Sql("SELECT max(no_logapplicatif) FROM logapplicatif WHERE type = 3 AND no_magasin = " + Convert.ToInt64(mag)));
                 Assert.NotEqual("", no);
-                string message = Convert.ToString(Essai.Sql("SELECT message FROM detlog WHERE no_logapplicatif = " + Convert.ToInt64(no)));
+                string message = Convert.ToString(BaseEssai.Sql("SELECT message FROM detlog WHERE no_logapplicatif = " + Convert.ToInt64(no)));
                 Assert.Contains("responsable-" + g, message);
                 Assert.Contains("Drt_UpdDataVente", message);
             }

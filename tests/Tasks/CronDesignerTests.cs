@@ -37,30 +37,6 @@ namespace Tests.Tasks
     /// <summary>The task designer: a task created from a plug-in entry, saved into crontab, read back and edited through its control.</summary>
     public class CronDesignerTests
     {
-        internal static object Sql(string Requete, params object[] Valeurs)
-        {
-            IDbConnection cn = SqlConnectionsPool.Default.GetConnection();
-            try
-            {
-                using (IDbCommand cmd = cn.CreateCommand())
-                {
-                    cmd.CommandText = Requete;
-                    for (int i = 0; i < Valeurs.Length; i++)
-                    {
-                        IDbDataParameter p = cmd.CreateParameter();
-                        p.ParameterName = "p" + i;
-                        p.Value = Valeurs[i];
-                        cmd.Parameters.Add(p);
-                    }
-                    return cmd.ExecuteScalar();
-                }
-            }
-            finally
-            {
-                SqlConnectionsPool.Default.ReleaseConnection(cn);
-            }
-        }
-
         private static IEnumerable<Control> Tous(Control c)
         {
             foreach (Control e in c.Controls)
@@ -75,8 +51,8 @@ namespace Tests.Tasks
         {
             string cle = Guid.NewGuid().ToString("N").Substring(0, 10);
             string profil = "9" + new Random().Next(100000, 999999);
-            string mag = Convert.ToString(Sql("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "mag " + cle));
-            string carte = Convert.ToString(Sql("INSERT INTO typecarte (libelle) VALUES (@p0) RETURNING no_typecarte", "carte " + cle));
+            string mag = Convert.ToString(BaseEssai.Sql("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "mag " + cle));
+            string carte = Convert.ToString(BaseEssai.Sql("INSERT INTO typecarte (libelle) VALUES (@p0) RETURNING no_typecarte", "carte " + cle));
             try
             {
                 PluginCronTache entree = PluginManager.DefaultManager.SearchCronTaskByEntryName("Tests|Tests.Tasks.TacheEssaiReglages");
@@ -88,7 +64,7 @@ namespace Tests.Tasks
                     Control reglages = (Control)ed.Reglages;
                     // No shop nor card type chosen: the control refuses and nothing is written.
                     Assert.False(ed.Valider());
-                    Assert.Equal(0L, Convert.ToInt64(Sql("SELECT count(*) FROM crontab WHERE no_profil = @p0", profil)));
+                    Assert.Equal(0L, Convert.ToInt64(BaseEssai.Sql("SELECT count(*) FROM crontab WHERE no_profil = @p0", profil)));
 
                     Tous(reglages).OfType<FTPConfigurator>().Single().URL = new VNWURL { Protocol = "ftp", Host = "ftp-" + cle + ".test", Port = 2121, User = "u", Password = "pw", Path = "/clients" };
                     Tous(reglages).OfType<AvRechFile>().Single(c => c.Name == "avMagasin").Choix = mag;
@@ -101,14 +77,14 @@ namespace Tests.Tasks
                     ed.Options.SetItemChecked(ed.Options.Items.IndexOf(CronTabOptions.DoNotIfInLate), true);
                     Assert.True(ed.Valider());
                 }
-                no = Convert.ToString(Sql("SELECT no_crontab FROM crontab WHERE no_profil = @p0", profil));
-                Assert.Equal("Tests|Tests.Tasks.TacheEssaiReglages", Sql("SELECT operation FROM crontab WHERE no_crontab = @p0", no));
-                Assert.Equal("30|6|1,3", Sql("SELECT minutes || '|' || heures || '|' || jos FROM crontab WHERE no_crontab = @p0", no));
-                string args = (string)Sql("SELECT args FROM crontab WHERE no_crontab = @p0", no);
+                no = Convert.ToString(BaseEssai.Sql("SELECT no_crontab FROM crontab WHERE no_profil = @p0", profil));
+                Assert.Equal("Tests|Tests.Tasks.TacheEssaiReglages", BaseEssai.Sql("SELECT operation FROM crontab WHERE no_crontab = @p0", no));
+                Assert.Equal("30|6|1,3", BaseEssai.Sql("SELECT minutes || '|' || heures || '|' || jos FROM crontab WHERE no_crontab = @p0", no));
+                string args = (string)BaseEssai.Sql("SELECT args FROM crontab WHERE no_crontab = @p0", no);
                 Assert.Contains("ftp-" + cle + ".test", args);
                 Assert.Contains("<No_Magasin>" + mag + "</No_Magasin>", args);
-                Assert.Equal((int)(CronTabOptions.SendOnlyWhenError | CronTabOptions.OSDInform | CronTabOptions.DoNotIfInLate), Convert.ToInt32(Sql("SELECT options FROM crontab WHERE no_crontab = @p0", no)));
-                Assert.Equal("ops-" + cle + "@example.test", Sql("SELECT send_report_to FROM crontab WHERE no_crontab = @p0", no));
+                Assert.Equal((int)(CronTabOptions.SendOnlyWhenError | CronTabOptions.OSDInform | CronTabOptions.DoNotIfInLate), Convert.ToInt32(BaseEssai.Sql("SELECT options FROM crontab WHERE no_crontab = @p0", no)));
+                Assert.Equal("ops-" + cle + "@example.test", BaseEssai.Sql("SELECT send_report_to FROM crontab WHERE no_crontab = @p0", no));
 
                 // The designer lists the profile's task and opens it with its settings loaded back.
                 using (CronTab designer = new CronTab(profil, null))
@@ -128,14 +104,14 @@ namespace Tests.Tasks
                         Assert.True(ed.Valider());
                     }
                 }
-                Assert.Equal("0|22|*", Sql("SELECT minutes || '|' || heures || '|' || jos FROM crontab WHERE no_crontab = @p0", no));
-                Assert.Contains("ftp-" + cle + ".test", (string)Sql("SELECT args FROM crontab WHERE no_crontab = @p0", no));
+                Assert.Equal("0|22|*", BaseEssai.Sql("SELECT minutes || '|' || heures || '|' || jos FROM crontab WHERE no_crontab = @p0", no));
+                Assert.Contains("ftp-" + cle + ".test", (string)BaseEssai.Sql("SELECT args FROM crontab WHERE no_crontab = @p0", no));
             }
             finally
             {
-                Sql("DELETE FROM crontab WHERE no_profil = @p0", profil);
-                Sql("DELETE FROM magasin WHERE no_magasin = @p0::bigint", mag);
-                Sql("DELETE FROM typecarte WHERE no_typecarte = @p0::bigint", carte);
+                BaseEssai.Sql("DELETE FROM crontab WHERE no_profil = @p0", profil);
+                BaseEssai.Sql("DELETE FROM magasin WHERE no_magasin = @p0::bigint", mag);
+                BaseEssai.Sql("DELETE FROM typecarte WHERE no_typecarte = @p0::bigint", carte);
             }
         }
     }

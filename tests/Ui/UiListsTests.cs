@@ -18,30 +18,6 @@ namespace Tests.Ui
     [Collection("UiLists")]
     public class UiListsTests
     {
-        private static void Sql(string Requete, params object[] Valeurs)
-        {
-            IDbConnection c = SqlConnectionsPool.Default.GetConnection();
-            try
-            {
-                using (IDbCommand cmd = c.CreateCommand())
-                {
-                    cmd.CommandText = Requete;
-                    for (int i = 0; i < Valeurs.Length; i++)
-                    {
-                        IDbDataParameter p = cmd.CreateParameter();
-                        p.ParameterName = "p" + i;
-                        p.Value = Valeurs[i];
-                        cmd.Parameters.Add(p);
-                    }
-                    cmd.ExecuteNonQuery();
-                }
-            }
-            finally
-            {
-                SqlConnectionsPool.Default.ReleaseConnection(c);
-            }
-        }
-
         private static object Scalaire(string Requete)
         {
             IDbConnection c = SqlConnectionsPool.Default.GetConnection();
@@ -63,10 +39,10 @@ namespace Tests.Ui
         private static string TableArticles()
         {
             string t = "h8_art_" + Guid.NewGuid().ToString("N").Substring(0, 10);
-            Sql("CREATE TABLE " + t + " (no_art text PRIMARY KEY, libelle text, montant numeric, code text)");
-            Sql("INSERT INTO " + t + " VALUES (@p0, @p1, @p2, @p3)", "1", "chemise", 12.50m, "C1");
-            Sql("INSERT INTO " + t + " VALUES (@p0, @p1, @p2, @p3)", "2", "bonnet", 3.00m, "B2");
-            Sql("INSERT INTO " + t + " VALUES (@p0, @p1, @p2, @p3)", "3", "anorak", 80.25m, "A3");
+            BaseEssai.Sql("CREATE TABLE " + t + " (no_art text PRIMARY KEY, libelle text, montant numeric, code text)");
+            BaseEssai.Sql("INSERT INTO " + t + " VALUES (@p0, @p1, @p2, @p3)", "1", "chemise", 12.50m, "C1");
+            BaseEssai.Sql("INSERT INTO " + t + " VALUES (@p0, @p1, @p2, @p3)", "2", "bonnet", 3.00m, "B2");
+            BaseEssai.Sql("INSERT INTO " + t + " VALUES (@p0, @p1, @p2, @p3)", "3", "anorak", 80.25m, "A3");
             return t;
         }
 
@@ -115,7 +91,7 @@ namespace Tests.Ui
 
                     b.SelectReference = "1";
                     Assert.Equal("chemise", b.SelectedItem.data[libelle.Index].donnee);
-                    Sql("INSERT INTO " + table + " VALUES (@p0, @p1, @p2, @p3)", "4", "blouson", 45m, "B4");
+                    BaseEssai.Sql("INSERT INTO " + table + " VALUES (@p0, @p1, @p2, @p3)", "4", "blouson", 45m, "B4");
                     b.GeneListe();
                     Assert.Equal(3, b.Items.Count);
                     Assert.Equal("1", b.ChampDeReference);
@@ -131,7 +107,7 @@ namespace Tests.Ui
             }
             finally
             {
-                Sql("DROP TABLE " + table);
+                BaseEssai.Sql("DROP TABLE " + table);
             }
         }
 
@@ -144,11 +120,11 @@ namespace Tests.Ui
         public void FilterIncludeRestrictsTheListToTheChosenRows()
         {
             string schema = "h8_f_" + Guid.NewGuid().ToString("N").Substring(0, 10);
-            Sql("CREATE SCHEMA " + schema);
+            BaseEssai.Sql("CREATE SCHEMA " + schema);
             try
             {
-                Sql("CREATE TABLE " + schema + ".marque (no_marque text, nom text)");
-                Sql("INSERT INTO " + schema + ".marque VALUES ('1', 'Alpha'), ('2', 'Beta'), ('3', 'Gamma'), ('x''y', 'Quote')");
+                BaseEssai.Sql("CREATE TABLE " + schema + ".marque (no_marque text, nom text)");
+                BaseEssai.Sql("INSERT INTO " + schema + ".marque VALUES ('1', 'Alpha'), ('2', 'Beta'), ('3', 'Gamma'), ('x''y', 'Quote')");
                 Browse.Browse b = new Browse.Browse();
                 b.Columns.Add(new Browse.BrowseColumnHeader { Text = "Marque", ChampSQL = "ma.nom" });
                 b.SqlAddTable = schema + ".marque AS ma";
@@ -177,7 +153,7 @@ namespace Tests.Ui
             }
             finally
             {
-                Sql("DROP SCHEMA " + schema + " CASCADE");
+                BaseEssai.Sql("DROP SCHEMA " + schema + " CASCADE");
             }
         }
 
@@ -211,12 +187,12 @@ namespace Tests.Ui
 
             protected override void WritingData(Traitment WritingTraitment, object Data)
             {
-                Sql("UPDATE " + Table + " SET libelle = @p0 WHERE no_art = @p1", Libelle.Text, Convert.ToString(_Reference));
+                BaseEssai.Sql("UPDATE " + Table + " SET libelle = @p0 WHERE no_art = @p1", Libelle.Text, Convert.ToString(_Reference));
             }
 
             protected override void DeletingData(Traitment DeleteTraitment, object[] reference, object[] Quarantaine)
             {
-                foreach (object r in reference) Sql("DELETE FROM " + Table + " WHERE no_art = @p0", Convert.ToString(r));
+                foreach (object r in reference) BaseEssai.Sql("DELETE FROM " + Table + " WHERE no_art = @p0", Convert.ToString(r));
             }
         }
 
@@ -280,7 +256,7 @@ namespace Tests.Ui
             }
             finally
             {
-                Sql("DROP TABLE " + table);
+                BaseEssai.Sql("DROP TABLE " + table);
             }
         }
 
@@ -295,7 +271,7 @@ namespace Tests.Ui
             string table = TableArticles();
             try
             {
-                Sql("INSERT INTO " + table + " VALUES (@p0, @p1, @p2, @p3)", "4", "blouson", 45m, "A3");
+                BaseEssai.Sql("INSERT INTO " + table + " VALUES (@p0, @p1, @p2, @p3)", "4", "blouson", 45m, "A3");
                 Browse.BrowseColumnHeader libelle, montant;
                 Browse.Browse b = NouvelleListe(table, out libelle, out montant);
                 Browse.BrowseColumnHeader arbre = new Browse.BrowseColumnHeader { Text = "Organisation" };
@@ -320,7 +296,7 @@ namespace Tests.Ui
             }
             finally
             {
-                Sql("DROP TABLE " + table);
+                BaseEssai.Sql("DROP TABLE " + table);
             }
         }
 
@@ -362,7 +338,7 @@ namespace Tests.Ui
         public void LogListDeletesTheSelectedLogThroughTheReplicator()
         {
             string titre = "h8-" + Guid.NewGuid().ToString("N").Substring(0, 12);
-            Sql("INSERT INTO logapplicatif (titre, type, flag) VALUES (@p0, 0, 0), (@p1, 2, 1)", titre + "-a", titre + "-b");
+            BaseEssai.Sql("INSERT INTO logapplicatif (titre, type, flag) VALUES (@p0, 0, 0), (@p1, 2, 1)", titre + "-a", titre + "-b");
             Browse.Browse b = new Browse.Browse();
             Browse.BrowseColumnHeader colTitre = new Browse.BrowseColumnHeader { Text = "Titre", ChampSQL = "l.titre" };
             b.Columns.Add(colTitre);
