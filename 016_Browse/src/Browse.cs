@@ -17,7 +17,7 @@ namespace Browse
     /// colonnes ajoutées (SqlAddColSelect) FROM SqlAddTable WHERE SqlAddWhere ORDER BY SqlAddOrder ;
     /// GeneListe lance la requête par RepGestionSQL.SQLDirectReader et remplit les lignes.
     /// </summary>
-    public class Browse : ListeAvecBouton
+    public partial class Browse : ListeAvecBouton
     {
         /// <summary>Mise en forme de chaque ligne lue.</summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -12,7 +12,7 @@ namespace LoadResources
     /// Textes, formats et images de l'application. Les textes français du code sont la langue
     /// source : aucun catalogue n'est chargé, Translate rend le texte tel qu'il est écrit.
     /// </summary>
-    public static class LoadPack
+    public static partial class LoadPack
     {
         private static CultureInfo _CurrentCulture;
 

@@ -12,7 +12,7 @@ namespace RepMetier
     /// Objet métier : un arbre de lignes (TClassTable) bâti par NewClass, lu par Load, vérifié par
     /// ListCheckData / CheckData et écrit par Sauvegarde en instructions envoyées au réplicateur.
     /// </summary>
-    public abstract class CMetier
+    public abstract partial class CMetier
     {
         #region Contextes et arguments
         /// <summary>

@@ -10,7 +10,7 @@ namespace RepGestionBase
     /// Contexte des objets métier : la base (Pool, connexion), la progression, l'utilisateur, le magasin
     /// et la caisse de ce poste, et les écritures par le réplicateur local.
     /// </summary>
-    public class ContexteMetier : ContexteReplicateur
+    public partial class ContexteMetier : ContexteReplicateur
     {
         /// <summary>
         /// Magasin et caisse au nom desquels le poste écrit.

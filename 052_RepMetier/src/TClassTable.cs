@@ -52,7 +52,7 @@ namespace RepMetier
     /// (ligne jointe par sa clé, ou liste des lignes filles : TClassTables), bâties par
     /// l'EvConstruction de sa TRefTable. Lue par Read / CMetier.Load, écrite par CMetier.Sauvegarde.
     /// </summary>
-    public class TClassTable : IEnumerable<TClassTable>
+    public partial class TClassTable : IEnumerable<TClassTable>
     {
         private static readonly Regex _Nom = new Regex("^[a-z_][a-z0-9_]*$");
 

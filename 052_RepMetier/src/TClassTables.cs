@@ -9,7 +9,7 @@ namespace RepMetier
     /// Les lignes filles d'une ligne (elles portent sa clé no_&lt;table&gt;), lues et écrites avec
     /// elle. Chaque ligne est bâtie par l'EvConstruction de la TRefTable.
     /// </summary>
-    public class TClassTables : TClassTable
+    public partial class TClassTables : TClassTable
     {
         private readonly List<TClassTable> _Lignes = new List<TClassTable>();
 

@@ -20,7 +20,7 @@ namespace RepMetier
     /// Description d'une table lue et écrite par un objet métier : son nom, son alias dans les
     /// requêtes, son comportement. EvConstruction bâtit les tables liées de chaque ligne.
     /// </summary>
-    public class TRefTable
+    public partial class TRefTable
     {
         /// <summary>
         /// Arguments de la construction d'une ligne : Parent est la ligne construite.

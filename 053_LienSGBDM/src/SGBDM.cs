@@ -15,7 +15,7 @@ namespace LienSGBDM
     /// <summary>
     /// Le lien du front end avec la base : connexions, réplicateur local (écritures), utilisateur courant.
     /// </summary>
-    public static class SGBDM
+    public static partial class SGBDM
     {
         private static ISqlConnectionsPool _ListeConnexions;
         private static ReplicateurLocal _Replicateur;

@@ -9,7 +9,7 @@ namespace PlugIns
     /// Le gestionnaire de plug-ins le trouve dans les assemblages à côté du programme et ne le charge que si la
     /// licence tient ce qu'il demande (options, spécifique, plusieurs magasins).
     /// </summary>
-    public abstract class Plugin
+    public abstract partial class Plugin
     {
         private PluginEntry[] _Entries = null;
 

@@ -17,7 +17,7 @@ namespace AvForm
     /// NomDeSauveGarde, et relus à l'ouverture. ShowOwned l'ouvre sans bloquer, sa fenêtre
     /// parente désactivée jusqu'à sa fermeture (ApresParentReactive).
     /// </summary>
-    public class VForm : ThemeForm
+    public partial class VForm : ThemeForm
     {
         private IContainer components;
         protected VTooltip vToolTip;

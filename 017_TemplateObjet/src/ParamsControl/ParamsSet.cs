@@ -55,7 +55,7 @@ namespace TemplateObjet.ParamsControl
     /// Le jeu des paramètres connus. Il contient d'office les champs des réglages de comportement
     /// (par magasin), de thème et de graphiques (par profil) ; les plug-ins y ajoutent les leurs.
     /// </summary>
-    public class ParamsSet : IEnumerable<Param>
+    public partial class ParamsSet : IEnumerable<Param>
     {
         private readonly Dictionary<string, Param> _Params = new Dictionary<string, Param>();
         private readonly List<Param> _Ordre = new List<Param>();

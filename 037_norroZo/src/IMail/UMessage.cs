@@ -23,7 +23,7 @@ namespace norroZo.IMail
     /// <summary>
     /// Courriel HTML envoyé par SMTP (serveur et expéditeur : réglages du service).
     /// </summary>
-    public class UMessage
+    public partial class UMessage
     {
         private class PieceJointe
         {

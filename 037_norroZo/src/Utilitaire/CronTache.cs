@@ -24,7 +24,7 @@ namespace norroZo.Utilitaire
     /// il gère des sauvegardes planifiées avec une périodicité établie et enregistre dans la base de données les fichiers ainsi 
     /// copiés ce qui est surtout utile pour la réplication
     /// </summary>
-    public class CronTache
+    public partial class CronTache
     {
         /// <summary>
         /// Argument en retour d'une tâche Cron lors du lancement de la tâche périodique

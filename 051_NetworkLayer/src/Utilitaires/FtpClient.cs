@@ -9,7 +9,7 @@ namespace NetworkLayer.Utilitaires
     /// <summary>
     /// Client FTP sur le dossier que désigne URL (ftp, ftps ; pftp, pftps en mode passif).
     /// </summary>
-    public class FtpClient
+    public partial class FtpClient
     {
         /// <summary>
         /// Le serveur refuse le fichier faute de place (réponses 452 et 552).
