@@ -63,7 +63,8 @@ namespace obraVel
     {
       return new PluginEntry[] {
         new PluginCronTache(LoadPack.Translate("Pririfen exportation"), typeof(TachePririfen), "Pririfen.ArgsPririfen"   , LoadPack.Translate(@"Import - Export/Pririfen"), CSTRights.GestionNF525_Admin_Auditeur),
-        new PluginCronTache(LoadPack.Translate("Pririfen importation client"), typeof(TachePririfenClient), "Pririfen.ArgsPririfenClient"   , LoadPack.Translate(@"Import - Export/Pririfen"), CSTRights.GestionNF525_Admin_Auditeur)
+        new PluginCronTache(LoadPack.Translate("Pririfen importation client"), typeof(TachePririfenClient), "Pririfen.ArgsPririfenClient"   , LoadPack.Translate(@"Import - Export/Pririfen"), CSTRights.GestionNF525_Admin_Auditeur),
+        new PluginCronTache(LoadPack.Translate("Pririfen importation ventes"), typeof(TacheVte), "", LoadPack.Translate(@"Import - Export/Pririfen"), CSTRights.GestionNF525_Admin_Auditeur)
       };
     }
   }

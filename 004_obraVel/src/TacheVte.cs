@@ -23,6 +23,7 @@ using RepCommon;
 using RepGestionBase.Replication;
 
 using RepGestionSQL;
+using InstructionWrite = RepGestionBase.Replication.Instructions;
 
 using TemplateObjet;
 

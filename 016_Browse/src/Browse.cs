@@ -96,6 +96,8 @@ namespace Browse
             if (!string.IsNullOrEmpty(SqlAddWhere) && SqlAddWhere.Trim() != "") where.Add("(" + SqlAddWhere + ")");
             if (!string.IsNullOrEmpty(SqlAddWhereAvancer) && SqlAddWhereAvancer.Trim() != "") where.Add("(" + SqlAddWhereAvancer + ")");
             if (!string.IsNullOrEmpty(SQLLien) && SQLLien.Trim() != "") where.Add("(" + SQLLien + ")");
+            string filtre = ConditionFiltre();
+            if (filtre != "") where.Add(filtre);
             if (where.Count > 0) sql.Append(" WHERE ").Append(string.Join(" AND ", where.ToArray()));
             if (ActiveGroupeBy && groupe.Count > 0) sql.Append(" GROUP BY ").Append(string.Join(", ", groupe.ToArray()));
             if (!string.IsNullOrEmpty(SqlHavingFiltre) && SqlHavingFiltre.Trim() != "") sql.Append(" HAVING ").Append(SqlHavingFiltre);

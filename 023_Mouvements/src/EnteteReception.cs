@@ -10,7 +10,6 @@ using LoadResources;
 using LienSGBDM;
 using LienSGBDM.Enumerations;
 using LienSGBDM.UIs;
-using LienSGBDM.Schema;
 using System.ComponentModel;
 using System;
 using System.Windows.Forms;

@@ -14,14 +14,12 @@ using RepCommon;
 using DesignProgress;
 using LoadResources;
 using Browse;
-using RepGestionBase.SchedulerManager;
 using SelectionUniversel;
 using TemplateRecord;
 using Parametre;
 using VegaControl;
 using AvForm;
 using IOLicence;
-using InfosReaders.Listing;
 using LienSGBDM;
 using TelleLio.Lieur;
 using System.Runtime.Remoting.Messaging;
@@ -333,7 +331,7 @@ namespace Mouvements
 			RepMessage wvb_trfMsg = SGBDM.SendToReplicateur(Source, _TransfertWork.Transfert.Enregistrer(Source, LienSGBDM.SGBDM.ListeConnexions));
 			// Any answer other than an executed plug-in is raised as an error, so the completion
 			// handler skips AppelSaisies and the header stays open.
-			if (wvb_trfMsg.AnswerCode != TalkerAnswerCode.PlugInExecuted)
+			if (wvb_trfMsg.AnswerCode != RepAnswerStatus.Succeed)
 			{
 				throw new RepGestionBase.RepException(wvb_trfMsg);
 			}

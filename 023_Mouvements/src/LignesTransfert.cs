@@ -159,7 +159,7 @@ namespace Mouvements
 		/// Opens the window from a single line number; NoMag "0" selects every receiving store and
 		/// an empty NoMag leaves the receiver filter unchanged.
 		/// </summary>
-		public void LoadMvt(string NoLig, string NoMag, Form Parent)
+		public void LoadMvt(string NoLig, string NoMag, AvForm.VForm Parent)
 		{
 			string noEnt = string.Empty;
 			EnteteTransfert.OverallWorkEnv traEnv = null;
@@ -1321,21 +1321,21 @@ namespace Mouvements
 			switch (_TransfertWork.Transfert.MethodeSaisie)
 			{
 				case RepCommon.TypeTra.M_a_M:
-					browseLig.TypeFormSaisie = "Mouvements.ModifTransfert, Mouvements";
+					browseLig.TypeFormSaisie = "Mouvements.SaisieManuelle, Mouvements";
 					// All keying methods use the same modification form, given the selected line
 					// number.
 					e.BrowseContext = new object[3] {_TransfertWork, browseLig.GetChampDeReference(browseLig.Selected).ToString(), this};
 					break;
 				case RepCommon.TypeTra.Editions:
-					browseLig.TypeFormSaisie = "Mouvements.ModifTransfert, Mouvements";
+					browseLig.TypeFormSaisie = "Mouvements.SaisieManuelle, Mouvements";
 				e.BrowseContext = new object[3] { _TransfertWork, browseLig.GetChampDeReference(browseLig.Selected).ToString(), this };
 				break;
 				case RepCommon.TypeTra.Multi_Mag:
-					browseLig.TypeFormSaisie = "Mouvements.ModifTransfert, Mouvements";
+					browseLig.TypeFormSaisie = "Mouvements.SaisieManuelle, Mouvements";
 							e.BrowseContext = new object[3] { _TransfertWork, browseLig.GetChampDeReference(browseLig.Selected).ToString(), this };
 					break;
                 case RepCommon.TypeTra.Retours_Fournisseur:
-                    browseLig.TypeFormSaisie = "Mouvements.ModifTransfert, Mouvements";
+                    browseLig.TypeFormSaisie = "Mouvements.SaisieManuelle, Mouvements";
                     e.BrowseContext = new object[3] { _TransfertWork, browseLig.GetChampDeReference(browseLig.Selected).ToString(), this };
                     break;
 			}

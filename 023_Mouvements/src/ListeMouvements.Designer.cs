@@ -587,7 +587,8 @@ namespace Mouvements
             else if (Cde > 0 && Fait < Cde) { icone = 8; style = 1; }
             else { icone = 2; style = 2; }
             Item.data[Colonne].donnee = icone;
-            foreach (BListViewModule m in Item.data) m.Apparence = style;
+            // Apparence 0 : normale, 1 : grisée, 2 et plus : StyleCase[Apparence - 2].
+            foreach (BListViewModule m in Item.data) if (m != null) m.Apparence = style + 2;
         }
 
         private static decimal Dec(object V)

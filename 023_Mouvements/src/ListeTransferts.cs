@@ -5,7 +5,7 @@ namespace Mouvements
         public ListeTransferts()
         {
             // Reuses the movement list and only switches the displayed slip type to transfers.
-            CurrentShow = RepCommon.TypeBon.Transfert;
+            CurrentShow = norteRo.Metier.Mouvement.MetierMvt.TypeRealMvt.TRANSFERT;
         }
     }
 }

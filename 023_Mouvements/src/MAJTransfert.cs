@@ -16,7 +16,6 @@ using Browse;
 
 using Parametre;
 using Parametrage;
-using ParamXml;
 
 
 using RepCommon;
@@ -36,7 +35,6 @@ using LienSGBDM;
 using RepMetier;
 using RepClient;
 
-using Utilitaire;
 
 using LoadResources;
 

@@ -1,4 +1,5 @@
 using System;
+using LanveTo.GrilleNiveau;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -7,7 +8,6 @@ using Mouvements.Utilitaires;
 
 using TemplateObjet;
 using TemplateRecord;
-using LanveTo.GrilleNiveau;
 using AvForm;
 using norteRo.Metier.Mouvement;
 

@@ -1,4 +1,8 @@
 using System;
+using LanveTo.Saison;
+using LanveTo.GrilleNiveau;
+using SqlPhotosCollection;
+using Templates;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -13,16 +17,12 @@ using AvForm;
 
 using Listes;
 using Browse;
-using LanveTo.Saison;
-using LanveTo.GrilleNiveau;
 
-using Templates;
 using TemplateRecord;
 
 using RepClient;
 using RepMetier;
 
-using SqlPhotosCollection;
 
 using logger;
 
@@ -33,7 +33,6 @@ using System.Data;
 
 using RepGestionSQL;
 
-using Editions;
 
 namespace Mouvements
 {

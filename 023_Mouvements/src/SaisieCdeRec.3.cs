@@ -1,4 +1,5 @@
 using System;
+using Echeancier;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -13,14 +14,12 @@ using AvForm;
 using TelleLio;
 using AvTextBox;
 using static norteRo.Metier.Mouvement.MetierEntrer;
-using norteRo.Metier.Mouvement.MetierModele;
+using static norteRo.Metier.Mouvement.MetierModele;
 using VegaControl;
 using TemplateRecord;
 using logger;
 
 using Mouvements.Utilitaires;
-using Mouvements.ListeObjets;
-using Echeancier;
 
 namespace Mouvements
 {

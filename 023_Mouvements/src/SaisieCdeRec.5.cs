@@ -1,11 +1,11 @@
 using System;
+using static norteRo.Metier.Mouvement.MetierModele;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Listes;
 using LanveTo;
 using AvForm;
 using TelleLio;
-using VegaControl.Classes;
 using AvTextBox;
 using Browse;
 using VegaControl;
@@ -15,20 +15,11 @@ using Declarations = Mouvements.Mouvements;
 using Mouvements;
 using TemplateRecord;
 using LoadResources;
-using Tools;
-using VReportEditor;
-using VReportPackage;
 using Mouvements.PopupTools;
 using Mouvements.Utilitaires;
-using Mouvements.PopupTools.PackCommissionelimit;
 using Mouvements.SaisieLignes;
 using TemplateObjet;
-using Mouvements.Filtres;
-using VReport.Datas;
-using Mouvements.Echanges;
-using Excel;
 using static norteRo.Metier.Mouvement.MetierEntrer;
-using norteRo.Metier.Mouvement.MetierModele;
 using norteRo.Metier.BaseSetup;
 
 namespace Mouvements

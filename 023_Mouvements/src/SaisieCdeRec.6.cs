@@ -1,4 +1,5 @@
 using System;
+using static norteRo.Metier.Mouvement.MetierModele;
 using System.Drawing;
 using System.Windows.Forms;
 using Listes;
@@ -8,7 +9,6 @@ using AvTextBox;
 using Browse;
 using LienSGBDM;
 using DesignProgress;
-using Alert;
 using RepGestionBase;
 using RepGestionSQL;
 using RepCommon;
@@ -16,16 +16,11 @@ using LoadResources;
 using TemplateRecord;
 using norteRo.Metier.Utilitaires;
 using Parametre;
-using norteRo.Metier.Exception;
 using GestionDepot = RepGestionBase.Metier.Utilitaires.GestionDepot;
-using Mouvements.Saisie;
 using Mouvements.Utilitaires;
-using Mouvements.MagicSaisieLigne;
 using Mouvements.SaisieLignes;
 using static norteRo.Metier.Mouvement.MetierEntrer;
-using norteRo.Metier.Mouvement.MetierModele;
 using RepClient;
-using Mouvements.Extraction;
 using norteRo.Metier.BaseSetup;
 
 namespace Mouvements

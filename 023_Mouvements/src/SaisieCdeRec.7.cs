@@ -17,22 +17,17 @@ using Listes;
 using AvForm.VirtualForms;
 using TelleLio.Lieur;
 
-using Mouvements.DonneeExtra;
 using norteRo;
-using norteRo.EditionFormulaire.Glacon;
 
 using norteRo.QueVeuxTu;
 
-using norteRo.Metier.Entree;
 using norteRo.Metier.Mouvement;
-using norteRo.Metier.Mouvement.MetierModele;
+using static norteRo.Metier.Mouvement.MetierModele;
 using static norteRo.Metier.Mouvement.MetierEntrer;
 using static norteRo.Metier.Mouvement.MetierMvt;
 using norteRo.Metier.BaseSetup;
-using norteRo.Metier.Utilitaires;
 
 using TemplateRecord;
-using Etat;
 using DesignProgress;
 
 using RepCommon;

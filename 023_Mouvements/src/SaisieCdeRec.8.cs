@@ -11,12 +11,10 @@ using RepMetier;
 using TemplateRecord;
 using AvTextBox;
 using Listes;
-using RepCommon.Tools;
 using TelleLio;
 using System.Windows;
 using DesignProgress;
 using TelleLio.Gencod;
-using Mouvements.Saisie;
 using Mouvements.SaisieLignes;
 
 namespace Mouvements

@@ -1,4 +1,6 @@
 using System;
+using Echeancier;
+using LienSGBDM.SqlCollection;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -6,7 +8,7 @@ using System.Data;
 
 using AvForm;
 using AvForm.VirtualForms;
-using TemplateObjet.ParamsControl.LocalComportement;
+using static TemplateObjet.ParamsControl.LocalComportement;
 using VegaControl;
 using Parametre;
 using Parametrage;
@@ -14,14 +16,13 @@ using RepGestionBase;
 using TemplateRecord;
 using RepGestionSQL;
 using LienSGBDM;
-using LienSGBDM.SqlCollection;
 using SqlPhotosCollection.MiniPhoto;
 using SqlPhotosCollection;
 using utilitaires;
 using LoadResources;
 using static norteRo.Metier.Mouvement.MetierEntrer;
 using static norteRo.Metier.Mouvement.MetierMvt;
-using norteRo.Metier.Mouvement.MetierModele;
+using static norteRo.Metier.Mouvement.MetierModele;
 using norteRo.Metier.BaseSetup;
 using AvTextBox;
 using TelleLio;
@@ -30,7 +31,6 @@ using Listes;
 using Mouvements.SaisieLignes;
 using Filters;
 using logger;
-using Echeancier;
 
 namespace Mouvements
 {

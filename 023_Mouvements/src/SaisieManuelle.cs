@@ -45,7 +45,7 @@ namespace Mouvements
 
         #region Chargement
 
-        private SaisieManuelle()
+        public SaisieManuelle()
         {
             InitializeComponent();
         }
@@ -152,6 +152,17 @@ namespace Mouvements
 
         #region Gestion des affichages
 
+        /// <summary>
+        /// Opened by the transfer lines list: { OverallWorkEnv, no_ligtra, list window }.
+        /// </summary>
+        public override void SetBrowseContext(object Data)
+        {
+            object[] values = (object[])Data;
+            _TransfertWork = (OverallWorkEnv)values[0];
+            _TransfertWork.Transfert.ModificationAvecAnnulation = true;
+            _No_LigTra = (string)values[1];
+        }
+
         protected override Instruction InstructionDelete(string reference, string Quarantaine)
         {
             return null;
@@ -228,7 +239,7 @@ namespace Mouvements
 
             RepMessage Message = SGBDM.SendToReplicateur(Source, _ManageTransfertLigne.TransfertParent.Enregistrer(Source, SGBDM.ListeConnexions));
 
-            if (Message.AnswerCode == MessageType.Ok)
+            if (Message.AnswerCode == RepAnswerStatus.Succeed)
             {
                 // Commit must come before the window closes, because FormClosed always calls
                 // Rollback.

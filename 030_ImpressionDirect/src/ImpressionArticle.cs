@@ -1,12 +1,8 @@
 using GestionBase.ClassWrite.StuctureTable;
 using GestionBase.ClassWrite;
 using GestionBase;
-using GestionBase.Enumeration;
 using System.Windows.Forms;
-using ManagedReports;
 using ImpressionDirect.Ticket;
-using ImpressionDirect.DataSources;
-using ImpressionDirect.ParamWindows;
 using System.ComponentModel;
 
 namespace ImpressionDirect

@@ -20,6 +20,9 @@ namespace evleNex
             return new PluginEntry[]
             {
                 new PluginCronTache(LoadPack.Translate("Ralvemex export ventes"), typeof(TacheRalvemexVente), "", groupe, CSTRights.Aucun),
+                new PluginCronTache(LoadPack.Translate("Ralvemex import ventes"), typeof(TacheRalvemexImportVente), "", groupe, CSTRights.Aucun),
+                new PluginCronTache(LoadPack.Translate("Ralvemex export clients"), typeof(TacheRalvemexClient), "Ralvemex.ArgsRalvemexClient, Ralvemex", groupe, CSTRights.Aucun),
+                new PluginCronTache(LoadPack.Translate("Ralvemex import clients"), typeof(TacheRalvemexImportClient), "Ralvemex.ArgsRalvemexImportClient, Ralvemex", groupe, CSTRights.Aucun),
             };
         }
     }

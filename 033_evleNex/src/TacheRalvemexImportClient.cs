@@ -14,6 +14,7 @@ using RepGestionBase.Replication;
 using ralrifen_Referencier.EDI;
 using ralrifen_Referencier.Common;
 using TemplateObjet;
+using Clients = torbeZo;
 
 
 
@@ -59,11 +60,9 @@ namespace evleNex
 
 				if(System.IO.Directory.Exists(Workpath))
 				{
-					dirinfo = new DirectoryInfo(Workpath);
-					// Directory.Delete removes the folder itself, so dirinfo then points to a path
-					// that no longer exists and GetFileSystemInfos further down would throw. The
-					// folder is only re-created when it did not exist at the start.
+					// Directory.Delete removes the folder itself, so it is created again empty.
 					DeleteDossier(Workpath);
+					dirinfo = System.IO.Directory.CreateDirectory(Workpath);
 				}
                 else dirinfo = System.IO.Directory.CreateDirectory(Workpath);
 

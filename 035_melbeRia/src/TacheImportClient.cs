@@ -5,6 +5,7 @@ using System.IO;
 using logger;
 using RepGestionSQL;
 using RepCommon;
+using RepCommon.TInstruction;
 using RepGestionBase;
 using RepGestionBase.Replication;
 using NetworkLayer.Utilitaires;
@@ -60,7 +61,7 @@ namespace melbeRia
                             foreach (String id_typecarte in no_cartes)
                             {
                                 tcarte = TTypeCarte.CreateTypeCarte(id_typecarte, Reader);
-                                if (tcarte.OptionCarte.ActionCarte == TypeCarte.TElectronique)
+                                if (tcarte.OptionCarte.ActionCarte == TypeCarte.Remise)
                                     _TypeCartes.Add(tcarte);
                             }
                         });

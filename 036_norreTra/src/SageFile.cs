@@ -216,7 +216,7 @@ namespace norreTra
         /// <param name="Contexte">Contexte pour récupérer les paramètres de configuration</param>
         /// <param name="Sw">Stream Writer</param>
         /// <param name="Reader">Reader SQL</param>
-        private void _WriteEnreg(ContexteMetier Contexte, StreamWriter Sw, SQLReaderResult Reader)
+        private void _WriteEnreg(ContexteReplicateur Contexte, StreamWriter Sw, SQLReaderResult Reader)
         {
             // Writes one line per dictionary entry in insertion order, so the order of the Add
             // calls sets the record layout.
@@ -277,7 +277,7 @@ namespace norreTra
         /// </summary>
         /// <param name="Contexte">Contexte</param>
         /// <param name="Sw">Stream Writer</param>
-        public void Load(ContexteMetier Contexte, StreamWriter Sw)
+        public void Load(ContexteReplicateur Contexte, StreamWriter Sw)
         {
             // Column indexes are recomputed on every Load, so changes made after construction
             // (designations, Where) are included.
@@ -294,12 +294,11 @@ namespace norreTra
                         bool Exists = false;
                         if (_FieldRef > 0)
                         {
-                            // Reads column _FieldRef, which is the result-set index, not the
-                            // record field number, so it depends on the number of columns before
-                            // it.
-                            string Ref = SqlDataResult.DataReader.GetString(_FieldRef);
+                            // Reads the column of record field _FieldRef (the invoice number for
+                            // CHEN), so the lines of one invoice share one header.
+                            string Ref = SqlDataResult.DataReader.GetString(_QueryFields[_FieldRef][0]);
                             if (Ref == PreviousID) Exists = true;
-                            PreviousID = SqlDataResult.DataReader.GetString(_FieldRef);
+                            PreviousID = SqlDataResult.DataReader.GetString(_QueryFields[_FieldRef][0]);
                         }
 
                         if (!Exists)

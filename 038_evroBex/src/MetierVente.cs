@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 
 using logger;
@@ -190,8 +191,7 @@ namespace evroBex
                         StringSQL.FormatSQLDate(dt), ContexteMetier.RepCaisse, no_magasin),
                     delegate(SQLReaderResult data)
                     {
-                        if (data.DataReader.GetInt32(1) == 1)
-                            no_entvte = data.DataReader.GetInt64(0);
+                        no_entvte = data.DataReader.GetInt64(0);
 
                     }
                 );
@@ -774,6 +774,7 @@ namespace evroBex
                 new ChampWhere("entvte", string.Format("entvte.no_entvte IN(SELECT no_entvte FROM ligvte WHERE no_ligvte = {0})", no_ligvte), "", ""),
                 new ChampWhere("ligvte", string.Format("ligvte.no_ligvte = {0}", no_ligvte), "", "")
                 );
+            metiervente._LigVte = metiervente._EntVte.GetTables("ligvte").A_Afficher.FirstOrDefault();
 
             return metiervente;
         }

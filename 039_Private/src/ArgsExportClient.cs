@@ -12,7 +12,6 @@ using melbeRia;
 using TemplateObjet;
 using VegaControl;
 using GestionBase.ClassWrite;
-using Clients;
 
 namespace Private
 {

@@ -21,6 +21,8 @@ namespace RepGestionSQL
         {
             object v = _Lecteur.GetValue(i);
             if (v is DBNull) return default(T);
+            // Une date lue en texte s'écrit comme PostgreSQL l'écrit (année d'abord), que StringSQL.FromSQLDateTime relit.
+            if (v is DateTime && typeof(T) == typeof(string)) return (T)(object)((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss.FFFFFF", CultureInfo.InvariantCulture);
             return v is T ? (T)v : (T)Convert.ChangeType(v, typeof(T), CultureInfo.InvariantCulture);
         }
 

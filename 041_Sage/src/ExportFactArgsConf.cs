@@ -25,6 +25,11 @@ namespace Sage
     public class ExportFactArgsConf : VUserControl,
                                       RepGestionBase.Utilitaire.TacheCron.ICronConfControl
     {
+        /// <summary>
+        /// Nom du type de ce contrôle, que l'entrée de la tâche (PluginSage) donne au concepteur des tâches.
+        /// </summary>
+        public const string XCLIENTARG_ARGTYPENAME2 = "Sage.ExportFactArgsConf, Sage";
+
         #region Constructeurs
 
         /// <summary>

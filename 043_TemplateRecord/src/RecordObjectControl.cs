@@ -16,7 +16,7 @@ namespace TemplateRecord
     /// DataLoaded) ; Save prépare (PrepareData, CheckData, PrepareSaving) puis écrit (WritingData) ;
     /// Delete supprime (DeletingData).
     /// </summary>
-    public class RecordObjectControl : VegaControl.VUserControl, IBrowseRecordFormTemplate
+    public partial class RecordObjectControl : VegaControl.VUserControl, IBrowseRecordFormTemplate
     {
         [Description("Evènement généré lorsque une nouvelle donnée enregistré correctement en création ou modification")]
         public event EventHandler AfterEnregistrement;

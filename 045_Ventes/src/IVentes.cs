@@ -84,6 +84,15 @@ namespace Ventes
             set;
         }
 
+        /// <summary>
+        /// Shows an information message to the cashier (for example: no sale under this number).
+        /// </summary>
+        void MessageInformation(string Message);
+        /// <summary>
+        /// Shows a message next to the scanner input (for example: a new sale could not start).
+        /// </summary>
+        void MessageScanner(string Message);
+
         void SelectAllRecherche();
         void ShowOwned();
         void ShowOwned(Form Owner);

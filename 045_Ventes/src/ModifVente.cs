@@ -20,6 +20,7 @@ using IOLicence;
 using RepGestionBase.Utilitaire;
 using Port;
 using static evroBex.MetierVente;
+using TemplateRecord;
 using quaveZa;
 using LienSGBDM.UIs;
 using TelleLio;
@@ -228,9 +229,9 @@ namespace Ventes
 						                               	                    LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse,
 						                               	                    TypeLogApplicatif.msg,
 						                               	                    new RepGestionBase.Replication.Field("Datetime",StringSQL.FormatSQLDateTime(DateTime.UtcNow)),
-						                               	                    new RepGestionBase.Replication.Field("type",((int)MSGLogTypeData.fondcaisse).ToString()),
-						                               	                    new RepGestionBase.Replication.Field("TypeMessage",((int)MessageType.FondCaisse).ToString()),
-						                               	                    new RepGestionBase.Replication.Field("Message",new MsgLogin.MsgSerialliseur(msg).ToXml())
+						                               	                    new RepGestionBase.Replication.Field("type",((int)TypeLogLog.Applicatif).ToString()),
+						                               	                    new RepGestionBase.Replication.Field("TypeMessage",((int)TypeMessageLog.HTML).ToString()),
+						                               	                    new RepGestionBase.Replication.Field("Message",new MsgSerialliseur(msg).ToXml())
 															   );
 						Instruction.Instructions.Add(Insertlogap);
 						//FinLogApplicatif
@@ -259,9 +260,9 @@ namespace Ventes
 					                               	                    LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse,
 					                               	                    TypeLogApplicatif.msg,
 					                               	                    new RepGestionBase.Replication.Field("Datetime",StringSQL.FormatSQLDateTime(DateTime.UtcNow)),
-					                               	                    new RepGestionBase.Replication.Field("type",((int)MSGLogTypeData.fondcaisse).ToString()),
-					                               	                    new RepGestionBase.Replication.Field("TypeMessage",((int)MessageType.FondCaisse).ToString()),
-					                               	                    new RepGestionBase.Replication.Field("Message",new MsgLogin.MsgSerialliseur(vbVerrouDate.MsgLogin).ToXml())
+					                               	                    new RepGestionBase.Replication.Field("type",((int)TypeLogLog.Applicatif).ToString()),
+					                               	                    new RepGestionBase.Replication.Field("TypeMessage",((int)TypeMessageLog.HTML).ToString()),
+					                               	                    new RepGestionBase.Replication.Field("Message",new MsgSerialliseur(vbVerrouDate.MsgLogin).ToXml())
 														   );
 
 				Instruction.Instructions.Add(InsertLogAp);
@@ -296,9 +297,9 @@ namespace Ventes
 								                               	                    LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse,
 								                               	                    TypeLogApplicatif.msg,
 								                               	                    new RepGestionBase.Replication.Field("Datetime",StringSQL.FormatSQLDateTime(DateTime.UtcNow)),
-								                               	                    new RepGestionBase.Replication.Field("type",((int)MSGLogTypeData.fondcaisse).ToString()),
-								                               	                    new RepGestionBase.Replication.Field("TypeMessage",((int)MessageType.FondCaisse).ToString()),
-								                               	                    new RepGestionBase.Replication.Field("Message",new MsgLogin.MsgSerialliseur(msg).ToXml())
+								                               	                    new RepGestionBase.Replication.Field("type",((int)TypeLogLog.Applicatif).ToString()),
+								                               	                    new RepGestionBase.Replication.Field("TypeMessage",((int)TypeMessageLog.HTML).ToString()),
+								                               	                    new RepGestionBase.Replication.Field("Message",new MsgSerialliseur(msg).ToXml())
 																   );
 							Instruction.Instructions.Add(InsertLogAp);
 							_ListMsgLogin.Add(msg);

@@ -6,7 +6,6 @@ using logger;
 using Process = System.Diagnostics.Process;
 using Color = System.Drawing.Color;
 using ColumnHeaderStyle = System.Windows.Forms.ColumnHeaderStyle;
-using ResourcesExceptions;
 using LoadResources;
 using GestionBase.ClassWrite;
 using Browse;

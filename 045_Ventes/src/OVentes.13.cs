@@ -10,7 +10,6 @@ using Listes;
 using Browse;
 using RepCommon;
 using PlugIns;
-using Clients;
 using Base = GestionBase.ClassWrite;
 
 using DL = LoadResources.LoadPack;
@@ -42,6 +41,22 @@ namespace Ventes
             public DateTime Date_Vte = DateTime.MinValue;
             public int Code_Magasin = 0;
             public string No_Pays = "";
+            /// <summary>
+            /// A debit that blocks the close: suspended (true) or still in a transaction (false),
+            /// and whether its lock was freed.
+            /// </summary>
+            public bool DebitEnAttente = false;
+            public bool Liberated = false;
+
+            public InfoDebit()
+            {
+            }
+
+            public InfoDebit(bool DebitEnAttente, bool Liberated)
+            {
+                this.DebitEnAttente = DebitEnAttente;
+                this.Liberated = Liberated;
+            }
         }
 
         private class TypeSA

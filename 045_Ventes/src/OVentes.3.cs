@@ -48,7 +48,6 @@ using quaveZa;
 using torbeZo;
 using LectureCodeBarres;
 
-using TRuleBarcode = RepCommon.Barcode.SystemCodeBarRule.TRuleBarcode;
 
 
 

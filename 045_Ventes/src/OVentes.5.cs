@@ -500,7 +500,7 @@ namespace Ventes {
         #endregion
 
         #region Financier
-        public static void VerifieEtCloture(Control Control, ParameCaisse ParameCaisse, TraitmentCompleteEventHandler CompleteEventHandler) {
+        public static void VerifieEtCloture(Control Control, ParameCaisse ParameCaisse, Traitment.TraitmentCompleteEventHandler CompleteEventHandler) {
             var Traitment = new Traitment();
             var listdebitAttente = new List<InfoDebit>();
             long count = 0, controle = 0;
@@ -586,7 +586,7 @@ namespace Ventes {
         /// </summary>
         private static void _ApresValisationAnnulation(params object[] Parametres) {
             var Control = (Control)Parametres[1];
-            var CompleteEventHandler = (TraitmentCompleteEventHandler)Parametres[2];
+            var CompleteEventHandler = (Traitment.TraitmentCompleteEventHandler)Parametres[2];
             var Traitment = new Traitment();
             var msgLogin = (MsgLogin)Parametres[4];
             Traitment.TraitmentComplete += CompleteEventHandler;
@@ -604,7 +604,7 @@ namespace Ventes {
             Traitment.BeginExecute(Control.FindForm(), Parametres[0], Control, CompleteEventHandler, Parametres[3], Parametres[4]);
         }
 
-        public static void RemiseBanque(Control Control, ParameCaisse ParameCaisse, TraitmentCompleteEventHandler CompleteEventHandler) {
+        public static void RemiseBanque(Control Control, ParameCaisse ParameCaisse, Traitment.TraitmentCompleteEventHandler CompleteEventHandler) {
             var Traitment = new Traitment();
             Traitment.TraitmentProc += delegate (Traitment Source, ProgressStats Stats) { };
             // The caller's handler is invoked with or without an error, if one was given.

@@ -14,8 +14,6 @@ using Port;
 using GestionBase;
 using GestionBase.ClassWrite;
 using GestionBase.ClassWrite.StuctureTable;
-using Tablename = GestionBase.ClassWrite.StuctureTable.MsSqlCLRClientCmptsDatabase.KTablename;
-using Fieldname = GestionBase.ClassWrite.StuctureTable.MsSqlCLRClientCmptsDatabase.KFieldname;
 using LanveTo;
 using LanveTo.FormatGlacier;
 using Listes;
@@ -32,7 +30,6 @@ using sydaZo;
 using torbeZo;
 using TemplateObjet;
 
-using IGestionBase = GestionBase.ClassWrite.IGestionBase;
 
 using piu_EditionsSpec.API;
 using GestionVteBis;

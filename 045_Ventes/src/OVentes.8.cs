@@ -28,6 +28,7 @@ using TemplateObjet.API;
 using DesignProgress;
 
 using norteRo;
+using QueVeuxTu = norteRo.QueVeuxTu;
 
 using LectureCodeBarres;
 
@@ -669,7 +670,7 @@ namespace Ventes
 		/// Depending on the sale option, either refuses the unknown code or adds it as an article
 		/// without model criteria or size.
 		/// </summary>
-		void _CodeBarresInexistant(QueVeuxTu queVeuxTu)
+		void _CodeBarresInexistant(QueVeuxTuTA queVeuxTu)
 		{
 			if(InfoVente.OptionsVente.RefuserLesArticleInexistant)
 			{

@@ -3,25 +3,18 @@ using AvForm;
 using TelleLio;
 using AvTextBox;
 using DesignProgress;
-using GestionBase.ClassRecord;
 using GestionBase.ClassWrite;
-using ListeGenerique;
-using LittleDesign;
 using LoadResources;
 using LogApplicatif;
 using logger;
-using LogProj;
 using NetworkLayer;
 using Parametre;
 using quaveZa;
 using torbeZo;
-using torbeZoRecord;
 using RepCommon;
-using RepGestionBase.ClientsCollection;
 using RepGestionBase.Utilitaire;
 using RepGestionBase.Utilitaire.MessageLog;
 using RepGestionSQL;
-using SqlPhotosCollection;
 using System;
 using System.Drawing;
 using System.Threading;
@@ -31,15 +24,9 @@ using TemplateRecord;
 using VegaControl;
 using LienSGBDM;
 using Filters;
-using Filters.Lieur;
-using FilterTools;
 using TelleLio.Lieur;
 using System.Runtime.CompilerServices;
-using TelleLio.DrawingObject;
-using RepGestionBase.AutoDiagnostic;
 using IOLicence;
-using IOLicence.CtrlVb;
-using RepGestionBase.CollectionCtrl;
 
 namespace Ventes
 {
@@ -573,7 +560,7 @@ namespace Ventes
             // its return data becomes the processing result.
             SQLDirectReader TReader = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions);
             TReader.ContextData = Source.ContextData;
-            TReader.RawTraitement += new SQLDirectReader.RawTraitementEventHandler(TraitmentFt_Proc);
+            TReader.RawTraitement += new SQLDirectReader.RawTraitementEventHandler(EnregistrerDebit);
             TReader.Execute(Source);
             Source.ContextReturnData = TReader.ContextReturnData;
         }

@@ -21,6 +21,10 @@ namespace Ventes
     {
         private const int PosStock = 7;
         /// <summary>
+        /// Mask of the payment type (bits 19 to 26) in ComportementReglement.
+        /// </summary>
+        private const RepCommon.ComportementReglement _CP = RepCommon.ComportementReglement.CompteID;
+        /// <summary>
         /// {0} is a flag bit mask, {1} the first number to use when no line matches, {2} the value
         /// the masked bits must equal, {3} the sale header id. The query returns the highest
         /// n_debit without the mask bits plus {1}, or {1} alone when no line matches, because max

@@ -5,11 +5,13 @@ using System.Xml;
 using logger;
 using NetworkLayer.Comm;
 using NetworkLayer.Utilitaires;
+using norroZo.Parametre;
 using norroZo.Utilitaire;
 using RepGestionBase;
 using RepGestionBase.Utilitaire.IMessage;
 using RepGestionSQL;
 using TemplateObjet;
+using TemplateObjet.ParamsControl;
 
 namespace RepDaemon
 {
@@ -20,6 +22,11 @@ namespace RepDaemon
     {
         public readonly ULog Logs;
         public readonly string ServiceName = "RepDaemon@" + Environment.MachineName;
+
+        /// <summary>
+        /// Le jeu des paramètres connus (ceux des réglages et des plug-ins chargés).
+        /// </summary>
+        public ParamsSet Set = new ParamsSet();
 
         /// <param name="Reglages">« Nom=valeur » qui l'emportent sur les éléments de Settings.xml (Smtp, MailFrom, Proxy, TempFolder)</param>
         public Service(ULog Logs, params string[] Reglages)
@@ -54,6 +61,31 @@ namespace RepDaemon
         }
 
         /// <summary>
+        /// Au démarrage : l'utilisateur que nomment les réglages (CurrentUser.Profil) et ses paramètres
+        /// (CurrentUser.Params), avec ceux que déclarent les plug-ins chargés ; les options de vente en
+        /// découlent et les plug-ins les reçoivent.
+        /// </summary>
+        public void ChargerUtilisateur(PlugIns.PluginManager Manager)
+        {
+            Set = ParametresUtilisateur.Jeu(Manager, new Param(quaveZa.ParamVente.Cle, new quaveZa.ParamVente(), ParamLocation.Magasin));
+            IDbConnection c = SqlPool.GetConnection();
+            try
+            {
+                Parametre.CurrentUser.Profil = Parametre.Profil.Charger(c, SqlSettings.Current.UserName);
+            }
+            finally
+            {
+                SqlPool.ReleaseConnection(c);
+            }
+            Parametre.Profil profil = Parametre.CurrentUser.Profil;
+            using (ProgressTraitment pt = new ProgressTraitment(Logs))
+            using (ContexteMetier ctx = new ContexteMetier(pt, SqlPool))
+                Parametre.CurrentUser.Params = ParametresUtilisateur.Charger(ctx, Manager.Licence, Set, profil.No_Magasin, profil.No_Profil);
+            quaveZa.ParamVente.Charger(Parametre.CurrentUser.Params);
+            Manager.ApplyOptions(Parametre.CurrentUser.Params);
+        }
+
+        /// <summary>
         /// Charge les tâches vivantes de crontab et exécute celles dont l'exécution est due à l'heure donnée.
         /// Renvoie le nombre de tâches exécutées.
         /// </summary>
@@ -85,10 +117,12 @@ namespace RepDaemon
                 if (!t.NeedExecute(t.LastExecution, Now)) continue;
                 nb++;
                 using (ProgressTraitment pt = new ProgressTraitment(Logs))
-                using (ContexteReplicateur ctx = new ContexteReplicateur(pt, SqlPool))
+                using (ContexteMetier ctx = new ContexteMetier(pt, SqlPool))
                 {
                     ctx.Daemon = this;
-                    ctx.Rights = _Droits(ctx, t.NoProfil);
+                    string noMagasin;
+                    ctx.Rights = _Droits(ctx, t.NoProfil, out noMagasin);
+                    ctx.RepNoMagasin = noMagasin;
                     Logs.Info("Tâche «{0}» ({1}) lancée", t.Libelle, t.PluginEntryName);
                     try
                     {
@@ -110,17 +144,24 @@ namespace RepDaemon
         /// <summary>
         /// Droits du profil propriétaire de la tâche (aucun si le profil n'existe pas).
         /// </summary>
-        private static IOLicence.Rights _Droits(ContexteReplicateur ctx, string NoProfil)
+        private static IOLicence.Rights _Droits(ContexteReplicateur ctx, string NoProfil, out string NoMagasin)
         {
             using (IDbCommand cmd = ctx.SqlConnection.CreateCommand())
             {
-                cmd.CommandText = "SELECT rights FROM profil WHERE no_profil::text = @p";
+                cmd.CommandText = "SELECT rights, no_magasin FROM profil WHERE no_profil::text = @p";
                 IDbDataParameter p = cmd.CreateParameter();
                 p.ParameterName = "p";
                 p.Value = NoProfil ?? "";
                 cmd.Parameters.Add(p);
-                object r = cmd.ExecuteScalar();
-                return IOLicence.Rights.FromString(r == null || r is DBNull ? "" : (string)r, false);
+                using (IDataReader r = cmd.ExecuteReader())
+                {
+                    NoMagasin = "";
+                    if (!r.Read())
+                        return IOLicence.Rights.FromString("", false);
+                    if (!r.IsDBNull(1))
+                        NoMagasin = Convert.ToString(r.GetValue(1));
+                    return IOLicence.Rights.FromString(r.IsDBNull(0) ? "" : r.GetString(0), false);
+                }
             }
         }
     }

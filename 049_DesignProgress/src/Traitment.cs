@@ -23,6 +23,8 @@ namespace DesignProgress
         public event TraitmentEventHandler TraitmentProc;
         /// <summary>Fin du traitement, avec l'erreur éventuelle (null si tout s'est bien passé).</summary>
         public event TraitmentCompleteEventHandler TraitmentComplete;
+        /// <summary>Levé sur le fil de la fenêtre après un travail réussi, avant TraitmentComplete.</summary>
+        public event TraitmentEventHandler GraphicProc;
 
         /// <summary>Titre de la fenêtre de progression.</summary>
         public string Title;
@@ -112,6 +114,13 @@ namespace DesignProgress
             _CancelRequested = true;
         }
 
+        /// <summary>Demande l'annulation sans l'attendre et ferme la fenêtre de progression.</summary>
+        public void BeginCancel()
+        {
+            _CancelRequested = true;
+            CloseProgressWindow();
+        }
+
         /// <summary>Lève OperationCanceledException si l'annulation a été demandée.</summary>
         public void CancelCheck()
         {
@@ -158,6 +167,7 @@ namespace DesignProgress
             _Parent = parent;
             if (context != null && context.Length > 0) _ContextDatas = context;
             Exception error = Run();
+            if (error == null) GraphicProc?.Invoke(this, Stats);
             if (!OnTraitmentComplete(error) && error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
         }
@@ -200,6 +210,11 @@ namespace DesignProgress
         private void Complete(Exception error)
         {
             CloseProgressWindow();
+            if (error == null && GraphicProc != null)
+            {
+                try { GraphicProc(this, Stats); }
+                catch (Exception ex) { error = ex; }
+            }
             if (OnTraitmentComplete(error) || error == null) return;
             if (error is OperationCanceledException) return;
             Trace.TraceError("{0} : {1}", Title, error);

@@ -113,10 +113,50 @@ namespace RepMetier
         public Constantes.RepPriorities RepPriorities = Constantes.RepPriorities.Medium;
         public Constantes.JobTypes JobTypes = Constantes.JobTypes.Priority;
 
+        /// <summary>
+        /// Vrai : les écritures de l'objet vont aux magasins de son segment. La réplication vers les
+        /// autres magasins n'est pas reconstruite : l'écriture locale est la même.
+        /// </summary>
+        public bool SegmentationMagasin = true;
+
+        /// <summary>
+        /// Nombre d'instructions au plus par envoi au réplicateur (0 : toutes en un envoi).
+        /// </summary>
+        public int TailleBlockInstructions;
+
         protected CMetier()
+            : this(true)
+        {
+        }
+
+        /// <summary>
+        /// Init faux : les lignes ne sont bâties qu'au NewMetier que la sous-classe appelle une fois
+        /// prête.
+        /// </summary>
+        protected CMetier(bool Init)
         {
             _ContexteCMetier = new ContexteCMetier(this);
-            _Tables = NewClass(null, _ContexteCMetier) ?? new TClassTable[0];
+            _Tables = new TClassTable[0];
+            if (Init)
+                NewMetier();
+        }
+
+        /// <summary>
+        /// Rebâtit l'objet à neuf (NewClass) : un objet en création, sans valeur lue.
+        /// </summary>
+        public void NewMetier()
+        {
+            lock (MutexRead)
+                _Tables = NewClass(null, _ContexteCMetier) ?? new TClassTable[0];
+        }
+
+        /// <summary>
+        /// Vrai si un nouvel envoi doit commencer avant InsEnCours (Bloc : les instructions pas encore
+        /// envoyées).
+        /// </summary>
+        protected virtual bool ConditionCoupureInstruction(Instructions InsTemp, Instruction InsEnCours)
+        {
+            return false;
         }
 
         /// <summary>
@@ -206,7 +246,9 @@ namespace RepMetier
                 foreach (TClassTable t in _Tables)
                 {
                     List<Dictionary<string, object>> lignes = TClassTable.Lire(lecture, t.RefTable, null, null);
-                    if (lignes.Count > 0)
+                    if (t is TClassTables)
+                        ((TClassTables)t).RemplirLignes(lignes, lecture);
+                    else if (lignes.Count > 0)
                         t.Remplir(lignes[0], lecture);
                 }
                 if (EvApresLoad != null)
@@ -217,66 +259,159 @@ namespace RepMetier
 
         #region Ecriture
         /// <summary>
+        /// Une sauvegarde en cours : BeginTransation l'ouvre, BlockSauvegarde écrit l'objet, Commit
+        /// la termine (d'autres envois peuvent se faire entre les deux, dans la même transaction).
+        /// </summary>
+        public class ContextTransaction
+        {
+            public readonly ContexteMetier ContexteMetier;
+            public readonly ContexteDeSauvegarde ContexteDeSauvegarde;
+            internal readonly bool Ouverte;
+            internal NoReturns NoReturns = new NoReturns();
+            internal List<TClassTable> Numerotees = new List<TClassTable>();
+            internal ContexteMetierNoReturnsEventArgs Args;
+
+            internal ContextTransaction(ContexteMetier ContexteMetier, bool Ouverte)
+            {
+                this.ContexteMetier = ContexteMetier;
+                this.Ouverte = Ouverte;
+                ContexteDeSauvegarde = new ContexteDeSauvegarde(ContexteMetier);
+            }
+        }
+
+        /// <summary>
         /// Ecrit les changements par le réplicateur (dans une transaction si TransactionClient) ;
         /// Reload relit ensuite l'objet.
         /// </summary>
         public virtual void Sauvegarde(ContexteMetier ContexteMetier, bool Reload = false)
         {
-            _Logs = ContexteMetier.ProgressTraitment.Logs;
+            ContextTransaction t = BeginTransation(ContexteMetier, TransactionClient);
             try
             {
-                ContexteDeSauvegarde sauvegarde = new ContexteDeSauvegarde(ContexteMetier);
+                BlockSauvegarde(t);
+            }
+            catch
+            {
+                if (t.Ouverte)
+                    ContexteMetier.RollBack();
+                foreach (TClassTable l in t.Numerotees)
+                    if (l.IsCreation)
+                        l.RetirerCle();
+                throw;
+            }
+            Commit(t, Reload);
+        }
+
+        /// <summary>
+        /// Ouvre une sauvegarde ; Transaction vrai : tout ce qui est envoyé jusqu'au Commit l'est en
+        /// une transaction (celle du contexte si elle est déjà ouverte).
+        /// </summary>
+        public ContextTransaction BeginTransation(ContexteMetier ContexteMetier, bool Transaction)
+        {
+            bool ouverte = Transaction && !ContexteMetier.InTransaction;
+            if (ouverte)
+                ContexteMetier.Transaction(true);
+            return new ContextTransaction(ContexteMetier, ouverte);
+        }
+
+        /// <summary>
+        /// Ecrit l'objet (EvAvantSauvegarde, instructions par blocs, numéros des lignes insérées,
+        /// EvApresSauvegardeAvantCommit).
+        /// </summary>
+        public void BlockSauvegarde(ContextTransaction Transaction)
+        {
+            ContexteMetier ctx = Transaction.ContexteMetier;
+            _Logs = ctx.ProgressTraitment.Logs;
+            try
+            {
                 if (EvAvantSauvegarde != null)
-                    EvAvantSauvegarde(this, new ContexteMetierEventArgs(ContexteMetier, sauvegarde));
+                    EvAvantSauvegarde(this, new ContexteMetierEventArgs(ctx, Transaction.ContexteDeSauvegarde));
 
                 Instructions instructions = new Instructions();
                 Dictionary<Instruction, TClassTable> plan = new Dictionary<Instruction, TClassTable>();
                 foreach (TClassTable t in _Tables)
-                    t.Ecrire(sauvegarde, instructions, plan);
+                    t.Ecrire(Transaction.ContexteDeSauvegarde, instructions, plan);
 
-                bool ouverte = TransactionClient && !ContexteMetier.InTransaction;
-                if (ouverte)
-                    ContexteMetier.Transaction(true);
-                List<TClassTable> numerotees = new List<TClassTable>();
-                ContexteMetierNoReturnsEventArgs e;
-                try
-                {
-                    NoReturns retours = instructions.Count > 0
-                        ? ContexteMetier.SendToReplicateur(instructions, RepPriorities, JobTypes)
-                        : new NoReturns();
-                    numerotees = Numeroter(instructions, plan, retours);
-                    e = new ContexteMetierNoReturnsEventArgs(ContexteMetier, sauvegarde, retours);
-                    if (EvApresSauvegardeAvantCommit != null)
-                        EvApresSauvegardeAvantCommit(this, e);
-                    if (ouverte)
-                        ContexteMetier.Commit();
-                }
-                catch
-                {
-                    if (ouverte)
-                        ContexteMetier.RollBack();
-                    foreach (TClassTable t in numerotees)
-                        t.RetirerCle();
-                    throw;
-                }
-
-                HashSet<TClassTable> inseres = new HashSet<TClassTable>(numerotees);
+                NoReturns retours = new NoReturns();
+                foreach (Instructions bloc in Blocs(instructions))
+                    retours.Add(ctx.SendToReplicateur(bloc, RepPriorities, JobTypes));
+                Transaction.NoReturns.Add(retours);
+                Transaction.Numerotees.AddRange(Numeroter(instructions, plan, retours));
+                foreach (TClassTable t in Transaction.Numerotees)
+                    ctx.NoteMagic(t.MagicNumber, t.No_Interne);
+                // Les lignes de liaison sans numéro sont écrites aussi.
+                Transaction.Numerotees.AddRange(plan.Where(kv => kv.Key is InstInsLien).Select(kv => kv.Value));
                 foreach (TClassTable t in _Tables)
-                    t.Valider(inseres, ContexteMetier.SqlConnection);
-                if (EvApresSauvegarde != null)
-                    EvApresSauvegarde(this, e);
-
-                if (Reload && _Tables.Length > 0 && _Tables[0].No_Interne != "")
-                {
-                    TClassTable racine = _Tables[0];
-                    Load(ContexteMetier, new ChampWhere(racine.Alias,
-                        racine.Alias + "." + racine.RefTable.ColonneCle + " = " + Convert.ToInt64(racine.No_Interne), "", ""));
-                }
+                    t.Propager(ctx.SqlConnection);
+                Transaction.Args = new ContexteMetierNoReturnsEventArgs(ctx, Transaction.ContexteDeSauvegarde, Transaction.NoReturns);
+                if (EvApresSauvegardeAvantCommit != null)
+                    EvApresSauvegardeAvantCommit(this, Transaction.Args);
             }
             finally
             {
                 _Logs = null;
             }
+        }
+
+        /// <summary>
+        /// Termine la sauvegarde : valide la transaction qu'elle a ouverte, l'objet devient tel
+        /// qu'écrit (EvApresSauvegarde) ; Reload le relit.
+        /// </summary>
+        public void Commit(ContextTransaction Transaction, bool Reload = false)
+        {
+            ContexteMetier ctx = Transaction.ContexteMetier;
+            if (Transaction.Ouverte)
+                ctx.Commit();
+            HashSet<TClassTable> inseres = new HashSet<TClassTable>(Transaction.Numerotees);
+            foreach (TClassTable t in _Tables)
+            {
+                t.Valider(inseres, ctx.SqlConnection);
+                if (t is TClassTables)
+                    ((TClassTables)t).RemoveRange(t.Where(l => l.A_Supprimer).ToList());
+            }
+            if (EvApresSauvegarde != null)
+                EvApresSauvegarde(this, Transaction.Args ?? new ContexteMetierNoReturnsEventArgs(ctx, Transaction.ContexteDeSauvegarde, Transaction.NoReturns));
+
+            if (Reload && _Tables.Length > 0 && !(_Tables[0] is TClassTables) && _Tables[0].No_Interne != "")
+            {
+                TClassTable racine = _Tables[0];
+                Load(ctx, new ChampWhere(racine.Alias,
+                    racine.Alias + "." + racine.RefTable.ColonneCle + " = " + Convert.ToInt64(racine.No_Interne), "", ""));
+            }
+        }
+
+        /// <summary>
+        /// Les envois : au plus TailleBlockInstructions instructions, coupés aussi là où
+        /// ConditionCoupureInstruction le demande, mais jamais entre une instruction et celles qui
+        /// attendent sa clé (Liens).
+        /// </summary>
+        private List<Instructions> Blocs(Instructions Toutes)
+        {
+            List<Instructions> blocs = new List<Instructions>();
+            Instructions bloc = new Instructions();
+            HashSet<uint> attendues = new HashSet<uint>();
+            foreach (Instruction i in Toutes)
+            {
+                if (bloc.Count > 0 && attendues.Count == 0
+                    && ((TailleBlockInstructions > 0 && bloc.Count >= TailleBlockInstructions) || ConditionCoupureInstruction(bloc, i)))
+                {
+                    blocs.Add(bloc);
+                    bloc = new Instructions();
+                }
+                bloc.Add(i);
+                List<Instruction> arbre = new List<Instruction>();
+                Parcourir(new Instructions { i }, arbre);
+                foreach (Instruction j in arbre)
+                {
+                    attendues.Remove(j.IdInsttruction);
+                    foreach (uint l in j.Liens)
+                        attendues.Add(l);
+                }
+                attendues.ExceptWith(arbre.Select(j => j.IdInsttruction));
+            }
+            if (bloc.Count > 0)
+                blocs.Add(bloc);
+            return blocs;
         }
 
         /// <summary>

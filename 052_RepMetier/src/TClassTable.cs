@@ -155,8 +155,9 @@ namespace RepMetier
 
         /// <summary>
         /// Valeur de la colonne ; une valeur absente ou nulle se lit comme la valeur de SetLecture.
+        /// Dynamique : elle se convertit au type attendu (texte, nombre, date) comme la base l'a rendue.
         /// </summary>
-        public object this[string Colonne]
+        public dynamic this[string Colonne]
         {
             get
             {
@@ -236,6 +237,27 @@ namespace RepMetier
         public virtual void Delete()
         {
             _Supprimer = true;
+        }
+
+        /// <summary>
+        /// Annule Delete : la ligne est de nouveau écrite à la prochaine sauvegarde.
+        /// </summary>
+        public void Restore()
+        {
+            _Supprimer = false;
+        }
+
+        /// <summary>
+        /// Champ de la clé d'une ligne en création (écrite par la sauvegarde en cours : son numéro est
+        /// alors connu), null pour une ligne déjà en base ou une autre colonne.
+        /// </summary>
+        public MagicField GetMagicField(string Colonne)
+        {
+            if (!_Creation || _Supprimer || !string.Equals(Colonne, _Ref.ColonneCle, StringComparison.OrdinalIgnoreCase))
+                return null;
+            object no;
+            _Valeurs.TryGetValue(_Ref.ColonneCle, out no);
+            return new MagicField(_Ref.ColonneCle, no);
         }
 
         /// <summary>
@@ -429,7 +451,7 @@ namespace RepMetier
         /// Ajoute à Liste les instructions qui écrivent la ligne et ses tables liées ; Plan garde
         /// la ligne de chaque instruction.
         /// </summary>
-        internal void Ecrire(ContexteDeSauvegarde Sauvegarde, Instructions Liste, Dictionary<Instruction, TClassTable> Plan)
+        internal virtual void Ecrire(ContexteDeSauvegarde Sauvegarde, Instructions Liste, Dictionary<Instruction, TClassTable> Plan)
         {
             if (_Ref.TypeRW == TypeRW.None)
                 return;
@@ -475,7 +497,15 @@ namespace RepMetier
             {
                 Fields f = AutoFields(Sauvegarde, false);
                 f.RemoveAll(c => clesAttendues.Contains(c.Name, StringComparer.OrdinalIgnoreCase));
-                if (f.Count > 0 || nouvelles.Count > 0)
+                if ((f.Count > 0 || nouvelles.Count > 0) && _Ref.TypeInsWrite == TypeInsWrite.Delete_Insert)
+                {
+                    // Réécrite : supprimée puis insérée avec toutes ses valeurs et le même numéro.
+                    Liste.Add(new RepGestionBase.Replication.InstructionDelete(_Ref.Table, No_Interne));
+                    f = AutoFields(Sauvegarde, true);
+                    f.RemoveAll(c => clesAttendues.Contains(c.Name, StringComparer.OrdinalIgnoreCase));
+                    mienne = new InstructionInsert(_Ref.Table, f);
+                }
+                else if (f.Count > 0 || nouvelles.Count > 0)
                     mienne = new InstructionUpdate(_Ref.Table, f, No_Interne);
             }
             if (mienne != null)
@@ -494,6 +524,10 @@ namespace RepMetier
                 TClassTables liste = t as TClassTables;
                 IEnumerable<TClassTable> filles = liste != null ? liste.Lignes : new TClassTable[] { t };
                 bool porteCle = Schema.Colonnes(cnx, t.Table).Contains(_Ref.ColonneCle);
+                // Lignes de liaison sans numéro d'une ligne supprimée : retirées par la clé de la ligne.
+                if (_Supprimer && !_Creation && porteCle && No_Interne != "" && !Schema.Colonnes(cnx, t.Table).Contains(t._Ref.ColonneCle)
+                    && t._Ref.TypeRW != TypeRW.None && t._Ref.TypeInsWrite != TypeInsWrite.read)
+                    Liste.Add(new InstDeleteLien(t.Table, No_Interne, _Ref.ColonneCle));
                 foreach (TClassTable fille in filles)
                 {
                     if (_Supprimer && porteCle)
@@ -514,24 +548,35 @@ namespace RepMetier
         /// Après une sauvegarde : la ligne devient telle qu'écrite, les lignes supprimées quittent
         /// leurs listes.
         /// </summary>
+        /// <summary>
+        /// Reporte les clés écrites par le réplicateur : celle de la ligne jointe dans cette ligne,
+        /// celle de cette ligne dans ses lignes filles nouvelles.
+        /// </summary>
+        internal virtual void Propager(IDbConnection Connexion)
+        {
+            foreach (TClassTable t in Liees.ToList())
+            {
+                string fk = ColonneVers(Connexion, t);
+                if (fk != null && !_Supprimer && t.No_Interne != "" && Convert.ToString(this[fk]) != t.No_Interne)
+                    _Valeurs[fk] = t[t._Ref.ColonneCle];
+                TClassTables liste = t as TClassTables;
+                if (fk == null && No_Interne != "" && Schema.Colonnes(Connexion, t.Table).Contains(_Ref.ColonneCle))
+                    foreach (TClassTable fille in liste != null ? liste.Lignes : new List<TClassTable> { t })
+                        if (fille._Creation && fille[_Ref.ColonneCle] == null)
+                            fille._Valeurs[_Ref.ColonneCle] = _Valeurs[_Ref.ColonneCle];
+                t.Propager(Connexion);
+            }
+        }
+
         internal virtual void Valider(HashSet<TClassTable> Inseres, IDbConnection Connexion)
         {
             if (Inseres.Contains(this))
                 _Creation = false;
             foreach (TClassTable t in Liees.ToList())
             {
-                // Les clés écrites par le réplicateur : celle de la ligne jointe, celle de cette ligne
-                // dans ses lignes filles.
-                string fk = ColonneVers(Connexion, t);
-                if (fk != null && !_Supprimer && t.No_Interne != "" && Convert.ToString(this[fk]) != t.No_Interne)
-                    _Valeurs[fk] = t[t._Ref.ColonneCle];
                 TClassTables liste = t as TClassTables;
                 if (liste != null)
                     liste.RemoveRange(liste.Lignes.Where(l => l._Supprimer).ToList());
-                if (fk == null && No_Interne != "" && Schema.Colonnes(Connexion, t.Table).Contains(_Ref.ColonneCle))
-                    foreach (TClassTable fille in liste != null ? liste.Lignes : new List<TClassTable> { t })
-                        if (Inseres.Contains(fille) && fille[_Ref.ColonneCle] == null)
-                            fille._Valeurs[_Ref.ColonneCle] = _Valeurs[_Ref.ColonneCle];
             }
             if (!_Creation)
                 _Originales = new Dictionary<string, object>(_Valeurs, StringComparer.OrdinalIgnoreCase);

@@ -18,6 +18,14 @@ namespace RepMetier
         {
         }
 
+        /// <summary>
+        /// Liste liée à Parent, ou liste racine d'un objet métier (Parent null).
+        /// </summary>
+        public TClassTables(TClassTable Parent, TRefTable Ref, CMetier.ContexteCMetier ContexteCMetier)
+            : base(Parent, Ref, ContexteCMetier ?? (Parent == null ? null : Parent._Contexte), false)
+        {
+        }
+
         internal void AjouterLigne(TClassTable Ligne)
         {
             _Lignes.Add(Ligne);
@@ -80,6 +88,20 @@ namespace RepMetier
         }
 
         /// <summary>
+        /// Déplace la ligne : à la place Position (Fixe), ou de Position places (sinon).
+        /// </summary>
+        public void SetTablePosition(MagicNumber MagicNumber, int Position, bool Fixe)
+        {
+            TClassTable l = this[MagicNumber];
+            if (l == null)
+                return;
+            int i = _Lignes.IndexOf(l);
+            int j = Math.Max(0, Math.Min(_Lignes.Count - 1, Fixe ? Position : i + Position));
+            _Lignes.RemoveAt(i);
+            _Lignes.Insert(j, l);
+        }
+
+        /// <summary>
         /// Retire les lignes de la liste (sans rien écrire).
         /// </summary>
         public void RemoveRange(IEnumerable<TClassTable> Lignes)
@@ -88,9 +110,31 @@ namespace RepMetier
                 _Lignes.Remove(l);
         }
 
+        /// <summary>
+        /// Lignes lues par Lecture (liste racine d'un objet métier).
+        /// </summary>
+        internal void RemplirLignes(List<Dictionary<string, object>> Lignes, ContexteDeLecture Lecture)
+        {
+            Vider();
+            foreach (Dictionary<string, object> l in Lignes)
+                new TClassTable(this, RefTable).Remplir(l, Lecture);
+        }
+
+        internal override void Ecrire(ContexteDeSauvegarde Sauvegarde, Instructions Liste, Dictionary<Instruction, TClassTable> Plan)
+        {
+            foreach (TClassTable l in _Lignes.ToList())
+                l.Ecrire(Sauvegarde, Liste, Plan);
+        }
+
         internal override bool EstModifiee()
         {
             return _Lignes.Any(l => l.EstModifiee());
+        }
+
+        internal override void Propager(System.Data.IDbConnection Connexion)
+        {
+            foreach (TClassTable l in _Lignes)
+                l.Propager(Connexion);
         }
 
         internal override void Valider(HashSet<TClassTable> Inseres, System.Data.IDbConnection Connexion)

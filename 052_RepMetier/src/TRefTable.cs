@@ -13,7 +13,9 @@ namespace RepMetier
         /// <summary>Les lignes ne sont que lues ; seules les colonnes forcées en écriture sont écrites.</summary>
         read = 1,
         /// <summary>Lignes de liaison, écrites sans préférence.</summary>
-        INDIF_MULTI = 2
+        INDIF_MULTI = 2,
+        /// <summary>Une ligne modifiée est réécrite : supprimée puis insérée de nouveau (même numéro).</summary>
+        Delete_Insert = 3
     }
 
     /// <summary>
@@ -70,10 +72,13 @@ namespace RepMetier
             _Alias = string.IsNullOrEmpty(Alias) ? _Table : Alias.ToLowerInvariant();
         }
 
+        /// <summary>
+        /// Table au comportement donné ; Cached (lue une fois, gardée) est une lecture seule.
+        /// </summary>
         public TRefTable(string Table, TypeRW TypeRW)
             : this(Table, Table)
         {
-            this.TypeRW = TypeRW;
+            this.TypeRW = TypeRW == TypeRW.Cached ? TypeRW.Read : TypeRW;
         }
 
         public string Table

@@ -13,6 +13,8 @@ namespace Parametre
         public string Utilisateur = "";
         /// <summary>Numéro du profil ("" : pas de profil).</summary>
         public string No_Profil = "";
+        /// <summary>Numéro du magasin du profil ("" : aucun).</summary>
+        public string No_Magasin = "";
         public Rights Rights = new Rights();
 
         /// <summary>Lit le profil (hors quarantaine) de l'utilisateur de ce nom ; sans profil, il n'a aucun droit.</summary>
@@ -22,7 +24,7 @@ namespace Parametre
             u.Utilisateur = Utilisateur;
             using (IDbCommand cmd = Connexion.CreateCommand())
             {
-                cmd.CommandText = "SELECT no_profil, rights FROM profil WHERE quarantaine = 0 AND lower(utilisateur) = lower(@nom) ORDER BY no_profil LIMIT 1";
+                cmd.CommandText = "SELECT no_profil, rights, no_magasin FROM profil WHERE quarantaine = 0 AND lower(utilisateur) = lower(@nom) ORDER BY no_profil LIMIT 1";
                 IDbDataParameter p = cmd.CreateParameter();
                 p.ParameterName = "nom";
                 p.Value = Utilisateur;
@@ -33,6 +35,7 @@ namespace Parametre
                     {
                         u.No_Profil = Convert.ToString(r.GetValue(0));
                         u.Rights = Rights.FromString(r.IsDBNull(1) ? "" : r.GetString(1), false);
+                        u.No_Magasin = r.IsDBNull(2) ? "" : Convert.ToString(r.GetValue(2));
                     }
                 }
             }

@@ -136,7 +136,7 @@ namespace AvForm
                 Size = new Size(Math.Max(taille.Width, MinimumSize.Width), Math.Max(taille.Height, MinimumSize.Height));
             }
             Point position = p.GetParam(nom, "Position", new Point(int.MinValue, int.MinValue));
-            if (position.X != int.MinValue && Array.Exists(Screen.AllScreens, s => s.WorkingArea.Contains(position)))
+            if (SauvePos && position.X != int.MinValue && Array.Exists(Screen.AllScreens, s => s.WorkingArea.Contains(position)))
             {
                 StartPosition = FormStartPosition.Manual;
                 Location = position;
@@ -177,7 +177,7 @@ namespace AvForm
             OnAvantSauvegardXml(EventArgs.Empty);
             Rectangle r = WindowState == FormWindowState.Normal ? Bounds : RestoreBounds;
             p.SetParam(nom, "Taille", r.Size);
-            p.SetParam(nom, "Position", r.Location);
+            if (SauvePos) p.SetParam(nom, "Position", r.Location);
             p.SetParam(nom, "Etat", WindowState == FormWindowState.Minimized ? FormWindowState.Normal : WindowState);
             foreach (Control c in Tous(this))
             {

@@ -42,7 +42,13 @@ namespace Listes
         public int Width
         {
             get { return _Width; }
-            set { _Width = value; Redessine(); }
+            set
+            {
+                bool change = _Width != value;
+                _Width = value;
+                Redessine();
+                if (change && _ListView != null) _ListView.OnColonneRedimensionnee(this);
+            }
         }
 
         /// <summary>Largeur à reprendre quand la colonne est montrée de nouveau.</summary>
@@ -101,7 +107,13 @@ namespace Listes
         public bool NonVisible
         {
             get { return _NonVisible; }
-            set { _NonVisible = value; Redessine(); }
+            set
+            {
+                bool change = _NonVisible != value;
+                _NonVisible = value;
+                Redessine();
+                if (change && _ListView != null) _ListView.OnColonneVisible(this);
+            }
         }
 
         public bool IsCacher { get { return _NonVisible; } }

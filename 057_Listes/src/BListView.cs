@@ -10,7 +10,7 @@ namespace Listes
     /// Liste dessinée : titres, lignes de couleurs alternées, styles par case, cases à cocher,
     /// ligne de total, sélection simple ou multiple, tri par clic sur le titre, édition de case.
     /// </summary>
-    public class BListView : VegaControl.VUserControl
+    public partial class BListView : VegaControl.VUserControl
     {
         public delegate void PSelectedIndexChanged(object sender, EventArgs e);
         public delegate void PEdit(object sender, EventArgsEdit e);
@@ -99,9 +99,7 @@ namespace Listes
         public override void UpdateIU(TemplateObjet.UserConfort UserConfort)
         {
             base.UpdateIU(UserConfort);
-            if (UserConfort != null)
-                foreach (BColumnHeader c in _Columns)
-                    c.Width = Convert.ToInt32(UserConfort.LoadParam(Name + ".Colonne" + c.Index, c.Width));
+            if (UserConfort != null) RestaureColonnes(UserConfort);
             Invalidate();
         }
 
@@ -298,7 +296,7 @@ namespace Listes
             ControlSaisie cs = _ControlSaisies[type];
             EventArgsEdit e = new EventArgsEdit(Ligne, col, cs);
             if (CanEditLine != null) CanEditLine(this, e);
-            if (!e.Valide) return false;
+            if (!e.Valide || !AccepteEditionColonne(e)) return false;
             AnnuleSaisie();
             _EditLigne = Ligne;
             _EditColonne = col;

@@ -33,9 +33,19 @@ namespace Listes
         private Control _BCreer, _BModifier, _BSupprimer, _BSelect, _BLien, _BClone;
         private bool _AutorisationDeModification = true;
 
+        private readonly VegaControl.VContextMenu _MBrowse = new VegaControl.VContextMenu();
+
         public ListeAvecBouton()
         {
             SelectedIndexChanged += delegate { EtatBoutons(); };
+            ContextMenu = _MBrowse;
+        }
+
+        /// <summary>Menu contextuel de la liste (clic droit).</summary>
+        [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public VegaControl.VContextMenu MBrowse
+        {
+            get { return _MBrowse; }
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

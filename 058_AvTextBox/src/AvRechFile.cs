@@ -120,18 +120,26 @@ namespace AvTextBox
             set { Retenir(value == null ? "" : value, false); }
         }
 
-        /// <summary>Même valeur que Choix.</summary>
-        public string ChoixNo
+        /// <summary>Le numéro choisi (Choix en nombre ; 0 sans choix).</summary>
+        public long ChoixNo
         {
-            get { return Choix; }
-            set { Choix = value; }
+            get
+            {
+                long n;
+                return long.TryParse(Choix, out n) ? n : 0L;
+            }
+            set { Choix = value == 0L ? "" : value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
         }
 
-        /// <summary>Même valeur que Choix.</summary>
-        public string NextGenChoix
+        /// <summary>Le numéro choisi (null sans choix).</summary>
+        public long? NextGenChoix
         {
-            get { return Choix; }
-            set { Choix = value; }
+            get
+            {
+                long n;
+                return long.TryParse(Choix, out n) ? n : (long?)null;
+            }
+            set { Choix = value.HasValue ? value.Value.ToString(System.Globalization.CultureInfo.InvariantCulture) : ""; }
         }
 
         /// <summary>Choix pour une requête : entre quotes, ou NULL.</summary>

@@ -32,6 +32,8 @@ namespace Filters
 
         /// <summary>Tables dont les lignes en quarantaine sont écartées.</summary>
         public List<string> ExcludeQuarantaine = new List<string>();
+        /// <summary>Entités que ce filtre ne fait pas porter sur la requête.</summary>
+        public List<string> ExcludeId = new List<string>();
         public QuarantineState IncludeQuarantineDatas { get; set; } = QuarantineState.None;
         public bool ActifDynamique { get; set; }
 
@@ -120,6 +122,7 @@ namespace Filters
                 {
                     string[] tc;
                     if (!_Entites.TryGetValue(kv.Key, out tc)) continue;
+                    if (ExcludeId.Exists(x => string.Equals(x, kv.Key, StringComparison.OrdinalIgnoreCase))) continue;
                     string alias = AliasDe(tc[0]);
                     if (alias == null) continue;
                     if (kv.Value.Count == 0)

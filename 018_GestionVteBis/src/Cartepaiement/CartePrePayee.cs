@@ -71,6 +71,8 @@ namespace GestionVteBis.Cartepaiement
 					while (SqlDataResult.DataReader.Read())
 					{
 						Reader.CancelCheck();
+						// A card type tied to no article cannot be recognised on a sold line.
+						if (SqlDataResult.DataReader.IsDBNull(1)) continue;
 						
 						TCP_Param Param = new TCP_Param();
 						Param.SetNo_CP_Param(SqlDataResult.DataReader.GetString(0));

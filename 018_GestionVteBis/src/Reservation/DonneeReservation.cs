@@ -2,7 +2,6 @@ using System;
 using RepCommon;
 using sydaZo;
 using sydaZo.GestionCdes;
-using piu_Base;
 using quaveZa;
 using GestionBase;
 

@@ -7,15 +7,12 @@ using TelleLio;
 
 using LienSGBDM;
 
-using Mouvements.Receptor;
 using Mouvements.Utilitaires;
 
 using norteRo.Metier.Mouvement;
 
 using RepMetier;
-using RepStock;
 
-using Tables;
 
 using TemplateRecord.Block;
 

@@ -20,7 +20,7 @@ namespace Mouvements.Mvt
     {
         private IContainer components;
         private FileSchema fileMvtEnt;
-        private VChoixBouton vChoixSolde;
+        private VegaControl.Block.VChoixBouton vChoixSolde;
         private VSplitContainer vSplitContainerMPM;
         private VTooltip vTooltip1;
         private VLabel vLabel2;
@@ -41,7 +41,7 @@ namespace Mouvements.Mvt
             EvMetierInit += delegate { Metier.EvChangedModele += (sender2, e2) => { if (FindForm() != null && Visible) BeginInvoke(new System.Threading.ThreadStart(_CalculSaisie)); }; };
 
             // Evenement de la saisie
-            EvReAffectarion += delegate { };
+            EvReAffectation += delegate { };
 
             // Evenement du bouton
             EvBoutonAction += (sender, e) => { e.BoutonAction = BoutonAction.Ajouter; };
@@ -121,7 +121,7 @@ namespace Mouvements.Mvt
         {
             components = new System.ComponentModel.Container();
             fileMvtEnt = new LienSGBDM.UIs.FileSchema(components);
-            vChoixSolde = new TemplateRecord.Block.VChoixBouton();
+            vChoixSolde = new VegaControl.Block.VChoixBouton();
             vSplitContainerMPM = new VegaControl.VSplitContainer();
             avMagasin = new AvTextBox.AvMagasin();
             vLabel2 = new VegaControl.VLabel();

@@ -18,7 +18,6 @@ using norteRo.Metier.Mouvement;
 using RepCommon;
 using RepGestionBase;
 using RepGestionSQL;
-using Templates;
 using TemplateObjet;
 using TemplateRecord.Block;
 using VegaControl;

@@ -9,7 +9,6 @@ using System.Drawing;
 using Browse;
 using LoadResources;
 
-using RepCommon.Licenses;
 #endregion
 
 namespace Mouvements.Mvt

@@ -7,13 +7,11 @@ using System.Windows.Forms;
 using RepCommon;
 using Listes;
 
-using RepCommon.Licenses;
 using Browse;
 using DesignProgress;
 using LienSGBDM;
 using LoadResources;
 
-using norteRo.Metier.Mouvement.MetierArt;
 using static norteRo.Metier.Mouvement.MetierMvt;
 using static norteRo.Metier.Mouvement.MetierMvt.MajCde;
 #endregion

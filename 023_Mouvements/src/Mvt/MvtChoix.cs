@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using norteRo.Metier.Mouvement;
 using VegaControl;
 using TemplateRecord.Block;
-using RepGestionBase.Saisie;
 using DesignProgress;
 using RepGestionBase;
 using LienSGBDM;

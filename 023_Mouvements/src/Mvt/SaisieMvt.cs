@@ -1,23 +1,18 @@
 using System;
 using System.Windows.Forms;
 
-using DataAccess;
 
 using LoadResources;
 
 using TemplateRecord;
 using TemplateRecord.Block;
-using TemplateRecord.Block.BlockRechercheXP;
 using TemplateRecord.Block.BlockParametre;
-using TemplateRecord.Block.Table;
 
 using logger;
 using utilitaires;
 
 using Parametre;
-using Parametre.Controls;
 
-using AvFormCtrl;
 
 namespace Mouvements.Mvt
 {

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 
 using DesignProgress;
 using TemplateRecord.Block;
+using TemplateRecord.Block.BlockParametre;
 using LoadResources;
 
 using LienSGBDM;
-using RepCommon.Licenses;
 using static norteRo.Metier.Mouvement.MetierMvt;
 using RepMetier;
 

@@ -23,7 +23,6 @@ using TemplateObjet.API;
 using System.Linq;
 using AvForm;
 using LanveTo;
-using RepCommon.Controle;
 using Parametrage.Controls;
 using Parametrage;
 using TemplateObjet.ParamsControl;

@@ -29,7 +29,7 @@ namespace Mouvements.RemiseArriere
         {
             InitializeComponent();
             // The amount's precision follows the current user's decimal setting.
-            vMontant.DecimalPlaces = Parametrage.Parametre.CurrentUser.Params.Comportement.TailleDecimal;
+            vMontant.DecimalPlaces = Parametre.CurrentUser.Params.Comportement.TailleDecimal;
         }
 
         private void vAnnuler_Click(object sender, EventArgs e)
@@ -71,7 +71,7 @@ namespace Mouvements.RemiseArriere
                 msg = LienSGBDM.SGBDM.SendToReplicateur(Source, ct);
                 // Any answer other than Normal is thrown, so Error is non-null on completion and
                 // no log is shown.
-                if (msg.AnswerCode != RepClient.RepMessage.ReturnCode.Normal)
+                if (msg.AnswerCode != RepClient.RepAnswerStatus.Succeed)
                     throw new RepGestionBase.RepException(msg);
             };
             UpdatePrix.TraitmentComplete += delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
 using static norteRo.Metier.Mouvement.MetierMvt;
-using Parametre.Config;
 
 namespace Mouvements.SaisieLignes
 {

@@ -258,7 +258,7 @@ namespace Mouvements.Utilitaires
             if (instrprinc.Count > 0)
             {
                 RepMessage msg = SGBDM.SendToReplicateur(Source, instrprinc);
-                if (msg.AnswerCode != EnumAnswerReplicateur.Success)
+                if (msg.AnswerCode != RepAnswerStatus.Succeed)
                 {
                     throw new RepException(msg);
                 }
@@ -403,7 +403,7 @@ namespace Mouvements.Utilitaires
                                     if (nbligne > 10)
                                     {
                                         RepMessage msgtrans = SGBDM.SendToReplicateur(new ProgressTraitment(null), instrans);
-                                        if (msgtrans.AnswerCode != EnumAnswerReplicateur.Success)
+                                        if (msgtrans.AnswerCode != RepAnswerStatus.Succeed)
                                         {
                                             throw new RepException(msgtrans);
                                         }
@@ -596,7 +596,7 @@ namespace Mouvements.Utilitaires
                         if (instrans.Count > 0)
                         {
                             RepMessage msgtrans = SGBDM.SendToReplicateur(new ProgressTraitment(null), instrans);
-                            if (msgtrans.AnswerCode != EnumAnswerReplicateur.Success)
+                            if (msgtrans.AnswerCode != RepAnswerStatus.Succeed)
                             {
                                 throw new RepException(msgtrans);
                             }
@@ -644,7 +644,7 @@ namespace Mouvements.Utilitaires
                 if (instr.Count >= 10)
                 {
                     RepMessage msgrslt = LienSGBDM.SGBDM.SendToReplicateur(new ProgressTraitment(null), instr);
-                    if (msgrslt.AnswerCode != EnumAnswerReplicateur.Success)
+                    if (msgrslt.AnswerCode != RepAnswerStatus.Succeed)
                     {
                         throw new RepException(msgrslt);
                     }
@@ -664,7 +664,7 @@ namespace Mouvements.Utilitaires
             if (instr.Count > 0)
             {
                 RepMessage msgrslt = LienSGBDM.SGBDM.SendToReplicateur(new ProgressTraitment(null), instr);
-                if (msgrslt.AnswerCode != EnumAnswerReplicateur.Success)
+                if (msgrslt.AnswerCode != RepAnswerStatus.Succeed)
                 {
                     throw new RepException(msgrslt);
                 }
@@ -850,7 +850,7 @@ namespace Mouvements.Utilitaires
             if (instrprinc.Count > 0)
             {
                 RepMessage msg = SGBDM.SendToReplicateur(Source, instrprinc);
-                if (msg.AnswerCode != EnumAnswerReplicateur.Success)
+                if (msg.AnswerCode != RepAnswerStatus.Succeed)
                 {
                     throw new RepException(msg);
                 }
@@ -945,7 +945,7 @@ namespace Mouvements.Utilitaires
                                     if (nbligne > 10)
                                     {
                                         RepMessage msgtrans = SGBDM.SendToReplicateur(new ProgressTraitment(null), instrans);
-                                        if (msgtrans.AnswerCode != EnumAnswerReplicateur.Success)
+                                        if (msgtrans.AnswerCode != RepAnswerStatus.Succeed)
                                         {
                                             throw new RepException(msgtrans);
                                         }
@@ -1050,7 +1050,7 @@ namespace Mouvements.Utilitaires
                         if (instrans.Count > 0)
                         {
                             RepMessage msgtrans = SGBDM.SendToReplicateur(new ProgressTraitment(null), instrans);
-                            if (msgtrans.AnswerCode != EnumAnswerReplicateur.Success)
+                            if (msgtrans.AnswerCode != RepAnswerStatus.Succeed)
                             {
                                 throw new RepException(msgtrans);
                             }
@@ -1096,7 +1096,7 @@ namespace Mouvements.Utilitaires
                     instr.Add(instupd);
 
                     RepMessage msg = LienSGBDM.SGBDM.SendToReplicateur(new ProgressTraitment(null), instr);
-                    if (msg.AnswerCode != EnumAnswerReplicateur.Success)
+                    if (msg.AnswerCode != RepAnswerStatus.Succeed)
                     {
                         throw new RepException(msg);
                     }
@@ -1125,7 +1125,7 @@ namespace Mouvements.Utilitaires
                     instr.Add(instupd);
 
                     RepMessage msg = LienSGBDM.SGBDM.SendToReplicateur(new ProgressTraitment(null), instr);
-                    if (msg.AnswerCode != EnumAnswerReplicateur.Success)
+                    if (msg.AnswerCode != RepAnswerStatus.Succeed)
                     {
                         throw new RepException(msg);
                     }
@@ -1167,7 +1167,7 @@ namespace Mouvements.Utilitaires
             if (instrans.Count > 0)
             {
                 RepMessage msg = LienSGBDM.SGBDM.SendToReplicateur(Source, instrans);
-                if (msg.AnswerCode != EnumAnswerReplicateur.Success)
+                if (msg.AnswerCode != RepAnswerStatus.Succeed)
                 {
                     throw new RepException(msg);
                 }
@@ -1216,7 +1216,7 @@ namespace Mouvements.Utilitaires
                         if (instrans.Count > 10)
                         {
                             msg = LienSGBDM.SGBDM.SendToReplicateur(new ProgressTraitment(null), instrans);
-                            if (msg.AnswerCode != EnumAnswerReplicateur.Success)
+                            if (msg.AnswerCode != RepAnswerStatus.Succeed)
                             {
                                 throw new RepException(msg);
                             }
@@ -1239,7 +1239,7 @@ namespace Mouvements.Utilitaires
                     if (instrans.Count > 0)
                     {
                         msg = LienSGBDM.SGBDM.SendToReplicateur(new ProgressTraitment(null), instrans);
-                        if (msg.AnswerCode != EnumAnswerReplicateur.Success)
+                        if (msg.AnswerCode != RepAnswerStatus.Succeed)
                         {
                             throw new RepException(msg);
                         }

@@ -10,14 +10,10 @@ using RepCommon;
 using RepGestionSQL;
 using LienSGBDM;
 using DesignProgress;
-using SelectionUniversel;
 using RepGestionBase;
-using PlugIns.Classes;
 using RepMetier;
 using Browse;
-using Saisie;
 using logger;
-using SelectionUniversel.FormulaireSupport;
 using ExtractionWindow;
 using TemplateObjet.API;
 

@@ -1,6 +1,6 @@
 using System;
 using AvTextBox;
-using piu_Referencier.Common;
+using ralrifen_Referencier.Common;
 
 namespace Referencier.Objects
 {

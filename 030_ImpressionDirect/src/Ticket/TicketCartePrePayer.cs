@@ -7,6 +7,7 @@ using LoadResources;
 using LienSGBDM;
 using InfosReaders;
 using RepGestionBase;
+using TemplateObjet;
 
 namespace ImpressionDirect.Ticket
 {

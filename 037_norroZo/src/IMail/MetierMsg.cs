@@ -8,6 +8,7 @@ using System.Security.Cryptography;
 using System.Text;
 
 using IOLicence;
+using logger;
 using LoadResources;
 using RepCommon;
 using RepMetier;
@@ -18,7 +19,6 @@ using RepGestionBase.Utilitaire.IMessage.Compatibilty;
 using RepGestionSQL;
 using TemplateObjet;
 using TemplateObjet.API;
-using TemplateObjet.API.Licence;
 using norroZo.IMail;
 namespace norroZo.IMail
 {

@@ -40,6 +40,7 @@ namespace norroZo.IMail
         /// Corps HTML du message.
         /// </summary>
         public string BigBody = "";
+        private bool _Html = true;
 
         public IList<string> Recipients
         {
@@ -87,12 +88,12 @@ namespace norroZo.IMail
             {
                 using (MailMessage m = new MailMessage())
                 {
-                    m.From = new MailAddress(conf.MailFrom);
+                    m.From = string.IsNullOrEmpty(SystemName) ? new MailAddress(conf.MailFrom) : new MailAddress(conf.MailFrom, SystemName);
                     foreach (string r in _Recipients) m.To.Add(r);
                     m.Subject = Subject;
                     m.SubjectEncoding = m.BodyEncoding = Encoding.UTF8;
-                    m.IsBodyHtml = true;
-                    m.Body = "<html><body>\n" + BigBody + "\n</body></html>";
+                    m.IsBodyHtml = _Html;
+                    m.Body = _Html ? "<html><body>\n" + BigBody + "\n</body></html>" : BigBody;
                     foreach (PieceJointe p in _Attachments)
                     {
                         string fichier = p.Attachment.DataFilename, nom = p.Attachment.Name, type = p.Attachment.ContentType;

@@ -681,7 +681,7 @@ namespace norroZo.Parametre
                             DicRecherche.Add(_ParamsKey, _Enumerable);
                         }
                         //Si la donnée n'est pas en quarantaine, on la charge
-                        if (_Quarantaine != RepCommon.TypeQuarantaine.EnQuarantaine)
+                        if (_Quarantaine != (int)RepCommon.TypeQuarantaine.EnQuarantaine)
                         {
                             _ParamsKey = _ParamsKey.ToLower();
 

@@ -208,7 +208,6 @@ namespace norroZo.Utilitaire
         public MetierSequencePhoto(TemplateObjet.ParamsControl.IParamsValues ParamsValues)
             : base()
         {
-            _SequencePhoto = null;
             _OnePictureOnly = false;
             _ParamsValues = null;
             _PhotosSizeMax = 0;

@@ -16,6 +16,8 @@ namespace TemplateRecord.Block
         void SetNo(object No);
         /// <summary>Montre ou cache le panneau d'information de la fenêtre.</summary>
         bool PanelOnOff { get; set; }
+        /// <summary>Recrée l'objet métier (création) en arrière-plan, puis appelle Termine.</summary>
+        void NewMetier(Traitment.TraitmentCompleteEventHandler Termine);
     }
 
     /// <summary>Bloc de saisie.</summary>
@@ -32,7 +34,7 @@ namespace TemplateRecord.Block
     /// Bloc de saisie posé dans un FormBlock : contrôle (CheckData), écrit (ActionEnregistrement)
     /// puis termine (ApresEnregistrement) ; EvReAffectation quand la fenêtre lui donne l'objet métier.
     /// </summary>
-    public class VBlockSaisie : VegaControl.VUserControl, IBlockSaisie
+    public partial class VBlockSaisie : VegaControl.VUserControl, IBlockSaisie
     {
         public event EventHandler EvReAffectation;
 
@@ -71,7 +73,7 @@ namespace TemplateRecord.Block
     /// Fenêtre de saisie d'un objet métier T par blocs : Enregistrer contrôle tous les blocs, les
     /// fait écrire dans un même traitement, puis leur fait terminer.
     /// </summary>
-    public class FormBlock<T> : AvForm.VForm, IGetMetier
+    public partial class FormBlock<T> : AvForm.VForm, IGetMetier
     {
         private readonly List<VBlockSaisie> _Blocks = new List<VBlockSaisie>();
         private readonly FlowLayoutPanel _Corps = new FlowLayoutPanel();
@@ -93,8 +95,14 @@ namespace TemplateRecord.Block
             enregistrer.Location = new Point(bas.Width - 192, 5);
             enregistrer.Click += delegate { Enregistrer(); };
             fermer.Click += delegate { Close(); };
-            Controls.Add(_Corps);
+            vSplitContainerInfo = new VegaControl.VSplitContainer();
+            vSplitContainerInfo.Dock = DockStyle.Fill;
+            vSplitContainerInfo.Panel2Collapsed = true;
+            vSplitContainerInfo.Panel1.Controls.Add(_Corps);
+            Controls.Add(vSplitContainerInfo);
+            Controls.Add(_Etapes);
             Controls.Add(bas);
+            _Bas = bas;
         }
 
         public FormBlock(T Metier) : this()
@@ -115,7 +123,12 @@ namespace TemplateRecord.Block
 
         object IGetMetier.Metier { get { return _Metier; } }
 
-        public bool PanelOnOff { get; set; }
+        /// <summary>Le panneau d'information (Panel2 de vSplitContainerInfo) est montré.</summary>
+        public bool PanelOnOff
+        {
+            get { return !vSplitContainerInfo.Panel2Collapsed; }
+            set { vSplitContainerInfo.Panel2Collapsed = !value; }
+        }
 
         public object No { get { return _No; } }
 
@@ -139,6 +152,12 @@ namespace TemplateRecord.Block
         {
             foreach (VBlockSaisie b in _Blocks)
                 if (!b.CheckData()) return false;
+            foreach (VBlockSaisie b in _Blocks)
+            {
+                object[] o;
+                if (!b.AvantEnregistrement(out o)) return false;
+                if ((Options == null || Options.Length == 0) && o != null) Options = o;
+            }
             bool ok = true;
             using (ProgressTraitment t = new ProgressTraitment())
             {

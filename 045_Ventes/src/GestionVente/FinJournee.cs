@@ -189,7 +189,7 @@ namespace Ventes.GestionVente
                 // database, so the closure reaches every till; a failed answer throws before any
                 // ticket is printed or the drawer opens.
                 RepMessage Answer = SGBDM.SendToReplicateur(Source, instUpdate, _InfoVente.No_Magasin);
-                if (Answer.AnswerCode != RepMessage.CodeReponse.CDEF_Reussi)
+                if (Answer.AnswerCode != RepAnswerStatus.Succeed)
                 {
                     // Throwing here sets Error in TraitmentComplete, so the window is not killed
                     // and the user stays on the sale.

@@ -11,6 +11,7 @@ using LoadResources;
 using TemplateObjet.API;
 using TemplateObjet.ParamsControl;
 using RepGestionBase.Utilitaire.MessageLog;
+using RepGestionBase.Utilitaire;
 
 namespace Ventes.GestionVente
 {
@@ -455,7 +456,7 @@ namespace Ventes.GestionVente
                     Inst = new RepGestionBase.Replication.InstInsToLog(DateTime.Today, LienSGBDM.SGBDM.Replicateur.CurrentToken.NoMagasin, LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse, RepGestionBase.Utilitaire.TypeLogApplicatif.Information, 
                         new RepGestionBase.Replication.Field("Datetime", RepCommon.StringSQL.FormatSQLDateTime(DateTime.UtcNow)),
                         new RepGestionBase.Replication.Field("type", ((int)TypeMessage.Info).ToString()),
-                        new RepGestionBase.Replication.Field("TypeMessage", ((int)Message.Normal).ToString()),
+                        new RepGestionBase.Replication.Field("TypeMessage", ((int)Typeligne.Normal).ToString()),
                         new RepGestionBase.Replication.Field("Message", new MsgSerialliseur(msg).ToXml()));
 
                     instructions.Add(Inst);

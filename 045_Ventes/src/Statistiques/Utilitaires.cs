@@ -18,7 +18,6 @@ using Port;
 using ImpressionDirect;
 using EditionsSpec.Etiquettes;
 using VReport.Etiquette;
-using ImpressionDirect.ParamIDirect;
 using VReport;
 using DesignProgress;
 using NetworkLayer.Comm;

@@ -120,6 +120,16 @@ namespace NetworkLayer.Utilitaires
         }
 
         /// <summary>
+        /// Noms des fichiers du dossier distant qui répondent au masque (* et ?, sans distinction de casse).
+        /// </summary>
+        public string[] GetFileList(Traitment Traitment, string Masque)
+        {
+            string motif = "^" + System.Text.RegularExpressions.Regex.Escape(Masque ?? "*").Replace("\\*", ".*").Replace("\\?", ".") + "$";
+            if (Masque == "*.*") motif = "^.*$";
+            return Array.FindAll(GetFileList(Traitment), n => System.Text.RegularExpressions.Regex.IsMatch(n, motif, System.Text.RegularExpressions.RegexOptions.IgnoreCase));
+        }
+
+        /// <summary>
         /// Envoie le fichier local sous le nom distant donné.
         /// </summary>
         public void Upload(Traitment Traitment, string LocalFilename, string RemoteFilename)

@@ -1,0 +1,91 @@
+using System;
+using System.Globalization;
+using System.Windows.Forms;
+using Listes;
+using RepCommon;
+
+namespace AvTextBox
+{
+    /// <summary>Saisie d'un nombre dans une case de liste (bornes et décimales de AvNumerique).</summary>
+    public class AvRControlNumerique : ControlSaisie
+    {
+        public AvRControlNumerique()
+            : this(2)
+        {
+        }
+
+        public AvRControlNumerique(int Decimales)
+            : base(new NumericUpDown())
+        {
+            AvNumerique.Minimum = 0;
+            AvNumerique.Maximum = 999999999;
+            AvNumerique.DecimalPlaces = Decimales;
+            AvNumerique.TextAlign = HorizontalAlignment.Right;
+        }
+
+        /// <summary>La zone de saisie.</summary>
+        public NumericUpDown AvNumerique
+        {
+            get { return (NumericUpDown)Control; }
+        }
+
+        /// <summary>Valeur d'une case (un nombre, ou { nombre, unité }) en décimal.</summary>
+        protected static decimal Lit(object Valeur)
+        {
+            object o = Valeur is object[] && ((object[])Valeur).Length > 0 ? ((object[])Valeur)[0] : Valeur;
+            if (o == null || o is DBNull) return 0m;
+            if (o is string)
+            {
+                decimal d;
+                return decimal.TryParse((string)o, NumberStyles.Any, CultureInfo.CurrentCulture, out d) ? d : 0m;
+            }
+            return Convert.ToDecimal(o);
+        }
+
+        public override object Donnee
+        {
+            get { return AvNumerique.Value; }
+            set { AvNumerique.Value = Math.Max(AvNumerique.Minimum, Math.Min(AvNumerique.Maximum, Lit(value))); }
+        }
+    }
+
+    /// <summary>
+    /// Saisie d'un prix dans une case. Au mètre le prix gardé est celui d'un morceau de Taille
+    /// centimètres et se saisit au mètre.
+    /// </summary>
+    public class AvRControlMonetaire : AvRControlNumerique
+    {
+        public AvRControlMonetaire()
+            : base(2)
+        {
+        }
+
+        public SystemeMetrique SystemeMetrique { get; set; } = SystemeMetrique.Quantite;
+
+        /// <summary>Longueur (cm) d'un morceau, au mètre.</summary>
+        public int Taille { get; set; } = 1;
+
+        /// <summary>Longueur (cm) de l'unité de conversion.</summary>
+        public int TailleConvert { get; set; } = 1;
+
+        /// <summary>Prix gardé (du morceau) -> prix saisi (au mètre).</summary>
+        public decimal GetConvertion(decimal Prix)
+        {
+            if (SystemeMetrique != SystemeMetrique.Metre || Taille <= 0) return Prix;
+            return Prix * ConvertionMetrique.CentimetresParMetre / Taille;
+        }
+
+        /// <summary>Prix saisi -> prix gardé.</summary>
+        public decimal GetConvertionInverce(decimal Prix)
+        {
+            if (SystemeMetrique != SystemeMetrique.Metre || Taille <= 0) return Prix;
+            return Prix * Taille / ConvertionMetrique.CentimetresParMetre;
+        }
+
+        public override object Donnee
+        {
+            get { return GetConvertionInverce(AvNumerique.Value); }
+            set { AvNumerique.Value = Math.Max(AvNumerique.Minimum, Math.Min(AvNumerique.Maximum, GetConvertion(Lit(value)))); }
+        }
+    }
+}

@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using LienSGBDM;
+using norteRo.Metier.Mouvement;
+using TemplateObjet;
+using Xunit;
+
+namespace Tests.Mouvements
+{
+    /// <summary>
+    /// The movement business object (MetierMvt): a transfer entered model by model and size by size
+    /// is written with its lines and details.
+    /// </summary>
+    public class MetierMvtTests
+    {
+        private static long Num(string Sql, params object[] Valeurs)
+        {
+            return Convert.ToInt64(BaseEssai.Sql(Sql, Valeurs));
+        }
+
+        /// <summary>A model with two sizes (ordre 1 and 2), each with an article in the store Magasin.</summary>
+        private static long Modele(string Cle, long Magasin, out long Article1, out long Article2)
+        {
+            long modele = Num("INSERT INTO modele (code_modele) VALUES (@p0) RETURNING no_modele", Cle);
+            long critmod = Num("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, @p1) RETURNING no_critmod", modele, Cle);
+            long t1 = Num("INSERT INTO libtaille (libelle, ordre) VALUES (@p0, 1) RETURNING no_libtaille", "S" + Cle);
+            long t2 = Num("INSERT INTO libtaille (libelle, ordre) VALUES (@p0, 2) RETURNING no_libtaille", "M" + Cle);
+            Article1 = Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin) VALUES (@p0, @p1, @p2) RETURNING no_article", critmod, t1, Magasin);
+            Article2 = Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin) VALUES (@p0, @p1, @p2) RETURNING no_article", critmod, t2, Magasin);
+            return critmod;
+        }
+
+        /// <summary>
+        /// A transfer created through MetierMvt from one store to another, with quantities on two
+        /// sizes of a model (the size grid shows them at their order), lands in mvtmagasin with its
+        /// line (mvtlig) and one detail per article (mvtdet); read back, it is not yet updated
+        /// (IsMaj false) and carries the same line.
+        /// </summary>
+        [Fact]
+        public void ATransferCreatedThroughMetierMvtLandsWithItsLines()
+        {
+            string cle = Guid.NewGuid().ToString("N").Substring(0, 12);
+            long emetteur = Num("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "E" + cle);
+            long recepteur = Num("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "R" + cle);
+            long a1, a2;
+            long critmod = Modele(cle, emetteur, out a1, out a2);
+
+            string no;
+            using (ContexteFrontEnd ctx = new ContexteFrontEnd(new ProgressTraitment()))
+            {
+                MetierMvt m = MetierMvt.CreateMvt(ctx, MetierMvt.TypeRealMvt.TRANSFERT);
+                m.SetMvtEntNoMagasin(emetteur);
+                m.SetMagasinReception(recepteur);
+                m.SetMvtEntLibelle(cle);
+                m.LoadCritMod(ctx, critmod.ToString());
+                List<MetierMvt.MvtTaille> tailles = m.GetTailles();
+                Assert.Equal("S" + cle, tailles[0].libTaille);
+                Assert.Equal("M" + cle, tailles[1].libTaille);
+                Assert.Equal("", tailles[2].libTaille);
+                List<MetierMvt.MvtTransfert> lignes = m.GetTransferts(recepteur.ToString());
+                Assert.Single(lignes);
+                Assert.Equal(3, lignes[0].SetQuantite(ctx, 1, 3));
+                Assert.Equal(2, lignes[0].SetQuantite(ctx, 2, 2));
+                Assert.Equal(5, lignes[0].SetQuantite(ctx, 2, 3, false));
+                m.Sauvegarde(ctx, true);
+                no = m.GetMvtEntNoMvtEnt();
+                Assert.NotEqual("", no);
+
+                MetierMvt lu = MetierMvt.LoadFromMetierMvtMagasin(ctx, no);
+                Assert.False(lu.IsMaj());
+                Assert.Equal(emetteur, lu.GetMvtEntNoMagasin());
+                Assert.Single(lu.GetTransferts(recepteur.ToString()));
+            }
+
+            long n = Convert.ToInt64(no);
+            Assert.Equal((long)MetierMvt.TypeRealMvt.TRANSFERT, Num("SELECT typeent FROM mvtmagasin WHERE no_mvtmagasin = @p0", n));
+            Assert.Equal(recepteur, Num("SELECT no_magasinlien FROM mvtmagasin WHERE no_mvtmagasin = @p0 AND libelle = @p1", n, cle));
+            Assert.Equal(critmod, Num("SELECT no_critmod FROM mvtlig WHERE no_mvtmagasin = @p0", n));
+            Assert.Equal(3L, Num("SELECT d.qt_mvt FROM mvtdet AS d JOIN mvtlig AS l USING (no_mvtlig) WHERE l.no_mvtmagasin = @p0 AND d.no_article = @p1", n, a1));
+            Assert.Equal(5L, Num("SELECT d.qt_mvt FROM mvtdet AS d JOIN mvtlig AS l USING (no_mvtlig) WHERE l.no_mvtmagasin = @p0 AND d.no_article = @p1", n, a2));
+        }
+
+        /// <summary>
+        /// A size the sending store has no article for takes no quantity, and a sub-type movement
+        /// (internal order) gets the genre of its sub-type.
+        /// </summary>
+        [Fact]
+        public void ASizeWithoutArticleInTheSendingStoreTakesNoQuantity()
+        {
+            string cle = Guid.NewGuid().ToString("N").Substring(0, 12);
+            long emetteur = Num("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "E" + cle);
+            long autre = Num("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "A" + cle);
+            long a1, a2;
+            long critmod = Modele(cle, autre, out a1, out a2);
+            using (ContexteFrontEnd ctx = new ContexteFrontEnd(new ProgressTraitment()))
+            {
+                MetierMvt m = MetierMvt.CreateMvt(ctx, MetierMvt.TypeUniversalMvt.CommandeInterne, new string[0]);
+                m.SetMvtEntNoMagasin(emetteur);
+                m.LoadCritMod(ctx, critmod.ToString());
+                Assert.Equal(0, m.GetTransferts(autre.ToString())[0].SetQuantite(ctx, 1, 4));
+                m.Sauvegarde(ctx, true);
+                long n = Convert.ToInt64(m.GetMvtEntNoMvtEnt());
+                Assert.Equal((long)MetierMvt.TypeRealMvt.C_TRANSF, Num("SELECT typeent FROM mvtmagasin WHERE no_mvtmagasin = @p0", n));
+                Assert.Equal(0L, Num("SELECT count(*) FROM mvtdet AS d JOIN mvtlig AS l USING (no_mvtlig) WHERE l.no_mvtmagasin = @p0", n));
+            }
+        }
+    }
+}

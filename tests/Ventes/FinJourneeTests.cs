@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using ImpressionDirect;
+using RepGestionBase.Utilitaire.MessageLog;
+using Ventes;
+using Ventes.GestionVente;
+using Xunit;
+
+namespace Tests.Ventes
+{
+    /// <summary>
+    /// End of day and bank deposit of a sales day (045 GestionVente): what lands in the database and on the journal tape.
+    /// </summary>
+    public class FinJourneeTests : IDisposable
+    {
+        private readonly string _Dossier = Path.Combine(Path.GetTempPath(), "a8-" + Guid.NewGuid().ToString("N"));
+        private readonly OptionsIDirect _Avant;
+
+        public FinJourneeTests()
+        {
+            _Avant = ParamIDirect.OptionIDirect;
+            OptionsIDirect o = new OptionsIDirect();
+            o.PortTicket.SetFichier(Path.Combine(_Dossier, "ticket.prn"));
+            o.PortBand.SetFichier(Path.Combine(_Dossier, "bande.prn"));
+            o.PortTiroir.SetFichier(Path.Combine(_Dossier, "ticket.prn"));
+            ParamIDirect.OptionIDirect = o;
+        }
+
+        public void Dispose()
+        {
+            ParamIDirect.OptionIDirect = _Avant;
+            if (Directory.Exists(_Dossier))
+                Directory.Delete(_Dossier, true);
+        }
+
+        private string Fichier(string nom)
+        {
+            string f = Path.Combine(_Dossier, nom);
+            return File.Exists(f) ? Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(f)) : "";
+        }
+
+        private static string Ligne(string table, string colonnes, params object[] valeurs)
+        {
+            string[] p = new string[valeurs.Length];
+            for (int i = 0; i < p.Length; i++)
+                p[i] = "@p" + i;
+            return Convert.ToString(BaseEssai.Sql("INSERT INTO " + table + " (" + colonnes + ") VALUES (" + string.Join(", ", p) + ") RETURNING no_" + table, valeurs));
+        }
+
+        /// <summary>
+        /// The bank deposit of a day: the cash deposit typed for the shop's currency is written on
+        /// the day's till line (its float kept), and printed on the journal tape.
+        /// </summary>
+        [Fact]
+        public void BankDepositLandsOnTheTillLineAndOnTheJournalTape()
+        {
+            DateTime jour = new DateTime(2024, 10, 9);
+            string monnaie = Ligne("monnaies", "nom, symbole", "Euro", "E");
+            string mag = Ligne("magasin", "nom, code_magasin, no_monnaies", "RB", 41, long.Parse(monnaie));
+            string entvte = Ligne("entvte", "no_magasin, date_vte, caisse", long.Parse(mag), jour, 1);
+            BaseEssai.Sql("INSERT INTO gestioncaisse (no_entvte, no_monnaies, fondcaisse, remiseespece) VALUES (@p0, @p1, 100, 0)", long.Parse(entvte), long.Parse(monnaie));
+            InfoVente info = new InfoVente { No_EntVte = entvte, Caisse = 1, Code_Magasin = 41, Date_Vte = jour, No_Monnaies = monnaie, No_Magasin = mag, NomMonnaies = "Euro" };
+
+            RemiseBanque rb = new RemiseBanque();
+            rb.CreateRecordWindow(null);
+            rb.SetBrowseContext(info, new MsgLogin());
+            rb.LoadData(entvte);
+            Browse.Browse liste = (Browse.Browse)typeof(RemiseBanque).GetField("browse1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(rb);
+            Assert.Equal(1, liste.Items.Count);
+            Assert.Equal("Euro", liste.Items[0].data[0].Text);
+            liste.Items[0].data[1].Donnees = 250m;
+            Assert.True(rb.Save());
+
+            Assert.Equal(250m, BaseEssai.Sql("SELECT remiseespece FROM gestioncaisse WHERE no_entvte = @p0", long.Parse(entvte)));
+            Assert.Equal(100m, BaseEssai.Sql("SELECT fondcaisse FROM gestioncaisse WHERE no_entvte = @p0", long.Parse(entvte)));
+            string bande = Fichier("bande.prn").Replace("\n", " ");
+            Assert.Contains(LoadResources.LoadPack.StringFormat("M41C1 {0:d}", jour), bande);
+            Assert.Contains(LoadResources.LoadPack.StringFormat("La remise en banque en Euro est de : {0:f}", 250m), bande);
+        }
+    }
+}
