@@ -39,3 +39,8 @@ $$ LANGUAGE sql STABLE;
 CREATE TABLE IF NOT EXISTS reglement (no_reglement bigserial PRIMARY KEY);
 ALTER TABLE reglement
     ADD COLUMN IF NOT EXISTS remiseaveugle boolean DEFAULT false;
+
+-- Companies an invoice can be made out to (015 PanelFacturationSociete)
+CREATE TABLE IF NOT EXISTS societe (no_societe bigserial PRIMARY KEY);
+ALTER TABLE societe
+    ADD COLUMN IF NOT EXISTS nom text DEFAULT '';

@@ -125,7 +125,8 @@ namespace RepCommon
                 else if (v is decimal) sb.Append(FormatSQLDecimal((decimal)v));
                 else sb.Append('\'').Append(AddSlash(Convert.ToString(v, _Inv))).Append('\'');
             }
-            return sb.ToString();
+            // Une liste vide ne retient rien (IN (NULL)) au lieu d'écrire IN (), que PostgreSQL refuse.
+            return sb.Length == 0 ? "NULL" : sb.ToString();
         }
 
         /// <summary>

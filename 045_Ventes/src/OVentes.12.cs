@@ -6,7 +6,6 @@ using System.Data;
 using GestionBase.ClassWrite;
 using ExtractionWindow;
 using Filters;
-using GestionBase.ClassConfig;
 using Listes;
 using logger;
 using torbeZo;

@@ -10,7 +10,6 @@ using RepCommon;
 using TelleLio;
 using TelleLio.Lieur;
 using AvForm;
-using AvAttributeTools;
 using logger;
 using VegaControl;
 using Listes;
@@ -19,8 +18,6 @@ using TemplateObjet.API;
 using DesignProgress;
 using quaveZa;
 using LanveTo;
-using GestionVte.API;
-using TelleLio.Lecteur;
 using GestionVte.Lot.GestionPromo;
 using IOLicence;
 

@@ -19,8 +19,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using RepGestionBase.Utilitaire.MessageLog;
 using RepGestionBase;
-using RepCommon.ClotureCaisse;
-using RepGestionBase.Caisses;
 
 namespace Ventes {
     public partial class OVentes : IOVentes {

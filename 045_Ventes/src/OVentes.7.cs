@@ -15,12 +15,9 @@ using GestionBase;
 using GestionBase.ClassWrite;
 using GestionBase.ClassWrite.StuctureTable;
 using LanveTo;
-using LanveTo.FormatGlacier;
 using Listes;
 using TelleLio;
 using DesignProgress;
-using Clients;
-using IMPD;
 using RepCommon;
 using IOLicence;
 using VReport;
@@ -31,11 +28,9 @@ using torbeZo;
 using TemplateObjet;
 
 
-using piu_EditionsSpec.API;
 using GestionVteBis;
 using GestionVteBis.Cartepaiement;
 using norteRo.QueVeuxTu;
-using FileManagement;
 using RepGestionSQL;
 using LienSGBDM;
 using TelleLio.Lieur;

@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Windows.Forms;
 using Parametre;
 using PlugIns;
@@ -20,19 +19,14 @@ namespace FrontEnd
             Application.SetCompatibleTextRenderingDefault(false);
             Profil profil = new Profil();
             string statut;
+            PluginManager manager = new PluginManager(new IOLicence.IOLicence(), AppDomain.CurrentDomain.BaseDirectory);
+            PluginManager.DefaultManager = manager;
+            foreach (string erreur in manager.Erreurs)
+                Console.Error.WriteLine(erreur);
             try
             {
                 SqlSettings reglages = SqlSettings.Current;
-                SqlConnectionsPool pool = SqlConnectionsPool.Default;
-                IDbConnection c = pool.GetConnection();
-                try
-                {
-                    profil = Profil.Charger(c, reglages.UserName);
-                }
-                finally
-                {
-                    pool.ReleaseConnection(c);
-                }
+                profil = Demarrage.ChargerUtilisateur(SqlConnectionsPool.Default, reglages.UserName, manager);
                 statut = string.Format("{0} ({1}@{2}/{3})", profil.Utilisateur, reglages.User, reglages.Host, reglages.Database);
             }
             catch (Exception ex)
@@ -40,12 +34,8 @@ namespace FrontEnd
                 // Without the database the window still opens, with no rights and so no menus.
                 Console.Error.WriteLine(ex);
                 statut = ex.Message;
+                CurrentUser.Profil = profil;
             }
-            CurrentUser.Profil = profil;
-            PluginManager manager = new PluginManager(new IOLicence.IOLicence(), AppDomain.CurrentDomain.BaseDirectory);
-            PluginManager.DefaultManager = manager;
-            foreach (string erreur in manager.Erreurs)
-                Console.Error.WriteLine(erreur);
             Application.Run(new MainWindow(manager, profil, statut));
         }
     }

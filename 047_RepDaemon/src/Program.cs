@@ -24,6 +24,16 @@ namespace RepDaemon
             // The plug-ins beside the program, whose PluginCronTache entries name the tasks of crontab.
             PlugIns.PluginManager plugins = PlugIns.PluginManager.DefaultManager;
             foreach (string erreur in plugins.Erreurs) logs.Warning("Plug-in : {0}", erreur);
+            try
+            {
+                service.ChargerUtilisateur(plugins);
+            }
+            catch (Exception ex)
+            {
+                // Without the user's params the tasks still run, each with its profile's params.
+                logs.Error(ex, "Paramètres de l'utilisateur");
+                Console.WriteLine(ex.Message);
+            }
             Console.WriteLine("RepDaemon started");
             logs.Info("RepDaemon démarré ({0}), {1} plug-in(s)", service.ServiceName, plugins.Plugins.Count);
             // One pass at the start, then one every 30 seconds: a task is due once its next execution has passed.

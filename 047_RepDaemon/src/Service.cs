@@ -18,7 +18,7 @@ namespace RepDaemon
     /// <summary>
     /// Le service : ses réglages (Settings.xml), et un passage qui exécute les tâches de crontab arrivées à échéance.
     /// </summary>
-    public class Service : VNWDaemon
+    public partial class Service : VNWDaemon
     {
         public readonly ULog Logs;
         public readonly string ServiceName = "RepDaemon@" + Environment.MachineName;
@@ -50,14 +50,6 @@ namespace RepDaemon
             if (r.TryGetValue("MailFrom", out v)) Config.MailFrom = v;
             if (r.TryGetValue("Proxy", out v)) Config.Proxy = VNWURL.FromString(v);
             if (r.TryGetValue("TempFolder", out v)) Config.TempFolder = v;
-        }
-
-        /// <summary>
-        /// Les messages internes passent par norroZo.IMail.MetierMsg, qui n'est pas encore dans la construction.
-        /// </summary>
-        public override void SendIMessage(ProgressTraitment Traitment, RepEnvironment Environment, IDbConnection SqlConnection, string SenderName, string[] NoProfils, string Destinataires, string Subject, string Body, string Dossier, MetierMsgAttachement[] Attachments)
-        {
-            throw new NotSupportedException("Messages internes indisponibles : norroZo.IMail.MetierMsg n'est pas construit");
         }
 
         /// <summary>
@@ -126,6 +118,8 @@ namespace RepDaemon
                     Logs.Info("Tâche «{0}» ({1}) lancée", t.Libelle, t.PluginEntryName);
                     try
                     {
+                        // La tâche s'exécute avec les paramètres de son profil.
+                        ctx.UserParams = ParametresUtilisateur.Charger(ctx, Licence, Set, noMagasin, t.NoProfil);
                         string res = t.Run(ctx, ServiceName);
                         Logs.Info("Tâche «{0}» finie : {1}", t.Libelle, res);
                         Console.WriteLine("Tâche «" + t.Libelle + "» finie : " + res);

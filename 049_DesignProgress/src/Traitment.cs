@@ -125,7 +125,7 @@ namespace DesignProgress
         public void CancelCheck()
         {
             if (CancelRequested)
-                throw new OperationCanceledException(LoadPack.Translate("Traitement annulé par l'utilisateur"));
+                throw new CancelException(LoadPack.Translate("Traitement annulé par l'utilisateur"));
         }
 
         /// <summary>Le travail : lève TraitmentProc.</summary>

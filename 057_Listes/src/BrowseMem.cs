@@ -30,6 +30,28 @@ namespace Listes
             set { _Liste = value; }
         }
 
+        private bool _Charge;
+
+        /// <summary>Mise en place de la liste, une fois, à la création de son contrôle (menus, colonnes).</summary>
+        protected virtual void LoadBrowse()
+        {
+        }
+
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (_Charge) return;
+            _Charge = true;
+            LoadBrowse();
+        }
+
+        /// <summary>Remplit de nouveau la ligne Ligne depuis DonneeDansListe (AppelLigneParLigne).</summary>
+        protected void OnAppelLigneParLigne(List<T> Liste, T DonneeDansListe, BListViewItem Ligne)
+        {
+            if (AppelLigneParLigne != null) AppelLigneParLigne(Liste, DonneeDansListe, Ligne);
+            Invalidate();
+        }
+
         private void Construction(ref BListViewItem IndexDeSelection, BListViewItemCollection ItemsTrie)
         {
             if (_Liste == null) return;

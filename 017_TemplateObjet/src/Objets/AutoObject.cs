@@ -66,7 +66,7 @@ namespace TemplateObjet
             return t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime)
                 || t == typeof(TimeSpan) || t == typeof(Guid) || typeof(Delegate).IsAssignableFrom(t)
                 || typeof(Type).IsAssignableFrom(t) || typeof(MemberInfo).IsAssignableFrom(t)
-                || t.IsPointer || t == typeof(IntPtr) || t.IsCOMObject;
+                || t.IsPointer || t == typeof(IntPtr) || t.IsCOMObject || typeof(MarshalByRefObject).IsAssignableFrom(t);
         }
 
         private static object DeepClone(object o, Hashtable Analyse, bool self)

@@ -37,6 +37,16 @@ namespace RepGestionBase.Replication
         {
         }
 
+        public InsUpdateMagic(string Table, Field Field, string No_Interne)
+            : base(Table, new[] { Field }, No_Interne)
+        {
+        }
+
+        public InsUpdateMagic(string Table, Fields Fields, string No_Interne)
+            : base(Table, Fields.ToArray(), No_Interne)
+        {
+        }
+
         /// <summary>
         /// Ligne repérée par le champ magique de sa clé (numéro connu une fois la ligne insérée).
         /// </summary>

@@ -24,6 +24,15 @@ namespace RepGestionBase.Replication
         {
         }
 
+        /// <summary>
+        /// Champ dont la valeur est la clé de la ligne repérée par Magic (connue une fois la ligne écrite).
+        /// </summary>
+        public MagicField(string Name, object Value, MagicNumber Magic)
+            : base(Name, Value)
+        {
+            _Magic = Magic;
+        }
+
         public string MagicID
         {
             get { return _Magic.ToString(); }
