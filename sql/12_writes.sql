@@ -22,7 +22,7 @@ CREATE TABLE detlog (
 );
 CREATE INDEX detlog_no_logapplicatif ON detlog (no_logapplicatif);
 
--- LogWriter.Read selects UPPER(d.datetime) and reads it as a date: upper() of a timestamp is the
--- timestamp itself.
-CREATE FUNCTION upper(timestamp without time zone) RETURNS timestamp without time zone
-    LANGUAGE sql IMMUTABLE AS 'SELECT $1';
+-- upper() of a timestamp is its text: LogWriter.Read reads UPPER(d.datetime) back as a date, and
+-- TacheRalvemexVente's UNION sets it beside text columns.
+CREATE FUNCTION upper(timestamp without time zone) RETURNS text
+    LANGUAGE sql IMMUTABLE AS 'SELECT $1::text';

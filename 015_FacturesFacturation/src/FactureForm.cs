@@ -1,3 +1,4 @@
+using System;
 using LoadResources;
 using norteRo.Metier.Mouvement;
 using TemplateRecord.Block;
@@ -5,7 +6,8 @@ using TemplateRecord.Block;
 namespace Factures.Facturation
 {
     /// <summary>
-    /// Fenêtre d'une nouvelle facture professionnelle : le bloc BlockFacturationPro sur une facture vide.
+    /// Fenêtre d'une nouvelle facture professionnelle : le bloc BlockFacturationPro, qui reçoit une
+    /// facture vide quand la fenêtre s'affiche (le bloc ne se remplit que visible).
     /// </summary>
     public class FactureForm : FormBlock<MetierFacture>
     {
@@ -15,9 +17,17 @@ namespace Factures.Facturation
             Width = 480;
             Height = 680;
             AddBlock(new BlockFacturationPro());
-            MetierFacture facture = new MetierFacture();
-            facture.NewMetier();
-            Metier = facture;
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            if (Metier == null)
+            {
+                MetierFacture facture = new MetierFacture();
+                facture.NewMetier();
+                Metier = facture;
+            }
         }
     }
 }

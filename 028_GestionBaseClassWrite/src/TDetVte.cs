@@ -228,7 +228,12 @@ namespace GestionBase.ClassWrite
 		{
 			Inconnue,
             Oui,
-            Non
+            Non,
+            /// <summary>Noms de la caisse : pas encore traité (none, Normal), accepté (Traite), refusé (NonTraite).</summary>
+            none = Inconnue,
+            Normal = Inconnue,
+            Traite = Oui,
+            NonTraite = Non
         }
 
 		///<summary>

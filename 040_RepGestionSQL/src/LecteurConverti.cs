@@ -52,7 +52,7 @@ namespace RepGestionSQL
         public long GetChars(int i, long fieldoffset, char[] buffer, int bufferoffset, int length) { return _Lecteur.GetChars(i, fieldoffset, buffer, bufferoffset, length); }
         public IDataReader GetData(int i) { return _Lecteur.GetData(i); }
         public string GetDataTypeName(int i) { return _Lecteur.GetDataTypeName(i); }
-        public DateTime GetDateTime(int i) { return _Lecteur.GetDateTime(i); }
+        public DateTime GetDateTime(int i) { return Lire<DateTime>(i); }
         public Type GetFieldType(int i) { return _Lecteur.GetFieldType(i); }
         public Guid GetGuid(int i) { return _Lecteur.GetGuid(i); }
         public string GetName(int i) { return _Lecteur.GetName(i); }

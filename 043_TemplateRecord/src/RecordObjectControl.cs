@@ -56,13 +56,19 @@ namespace TemplateRecord
             return _Window;
         }
 
+        /// <summary>La fenêtre qui contient le contrôle (donnée par la fenêtre à sa création).</summary>
+        internal void AttacheFenetre(RecordStdObjectContainer Fenetre)
+        {
+            _Window = Fenetre;
+        }
+
         #region IBrowseRecordFormTemplate
         /// <summary>Crée la fenêtre qui contient la saisie, détenue par Parent.</summary>
         public virtual AvForm.VForm CreateRecordWindow(Form Parent)
         {
-            _Window = new RecordStdObjectContainer(this);
-            if (Parent != null) _Window.Owner = Parent;
-            return _Window;
+            RecordStdObjectContainer fenetre = new RecordStdObjectContainer(this);
+            if (Parent != null) fenetre.Owner = Parent;
+            return fenetre;
         }
 
         public virtual void SetBrowseContext(object Data)
@@ -210,7 +216,12 @@ namespace TemplateRecord
             _RecordValidated = true;
             if (AfterEnregistrement != null) AfterEnregistrement(this, EventArgs.Empty);
             if (_IsInCreation && AfterCreation != null) AfterCreation(this, EventArgs.Empty);
-            if (!cancel && CloseWindowAfterSave && _Window != null && !_Window.IsDisposed) _Window.Kill();
+            if (!cancel && _Again && _Window != null && !_Window.IsDisposed)
+            {
+                _Again = false;
+                LoadData("");
+            }
+            else if (!cancel && CloseWindowAfterSave && _Window != null && !_Window.IsDisposed) _Window.Kill();
             return true;
         }
 
@@ -238,35 +249,63 @@ namespace TemplateRecord
         /// <summary>Modules ajoutés (plug-ins) prévenus des enregistrements.</summary>
         public readonly List<object> LoadedAddons = new List<object>();
 
-        public RecordStdObjectContainer(RecordObjectControl Contain)
+        /// <summary>Le bas de la fenêtre : Enregistrer, Fermer, retour à une page de création vierge.</summary>
+        protected VegaControl.VPanel vPanelBottom;
+        protected VegaControl.VButton vButtonOk;
+        protected VegaControl.VButton vButtonCancel;
+        /// <summary>Coché en création : après l'enregistrement la fenêtre revient à une page de création vierge.</summary>
+        protected VegaControl.VCheckBox vCheckBox_AutoGetBack;
+
+        /// <summary>Fenêtre sans saisie (conception des fenêtres dérivées).</summary>
+        public RecordStdObjectContainer()
         {
-            _Contain = Contain;
-            Panel bas = new Panel();
-            bas.Dock = DockStyle.Bottom;
-            bas.Height = 34;
-            Button enregistrer = new Button();
-            enregistrer.Name = "vEnregistrer";
-            enregistrer.Text = LoadPack.Translate("&Enregistrer");
-            enregistrer.Size = new Size(90, 24);
-            enregistrer.Anchor = AnchorStyles.Right | AnchorStyles.Bottom;
-            Button fermer = new Button();
-            fermer.Name = "vFermer";
-            fermer.Text = LoadPack.Translate("&Fermer");
-            fermer.Size = new Size(90, 24);
-            fermer.Anchor = AnchorStyles.Right | AnchorStyles.Bottom;
-            bas.Controls.Add(enregistrer);
-            bas.Controls.Add(fermer);
-            enregistrer.Click += delegate { _Contain.Save(); };
-            fermer.Click += delegate { Close(); };
-            Contain.Dock = DockStyle.Fill;
-            ClientSize = new Size(Math.Max(Contain.Width, 200), Contain.Height + bas.Height);
-            Controls.Add(Contain);
-            Controls.Add(bas);
-            fermer.Location = new Point(bas.Width - fermer.Width - 6, 5);
-            enregistrer.Location = new Point(fermer.Left - enregistrer.Width - 6, 5);
-            FormBorderStyle = Contain.ParentResizable ? FormBorderStyle.Sizable : FormBorderStyle.FixedDialog;
+            vPanelBottom = new VegaControl.VPanel { Name = "vPanelBottom", Dock = DockStyle.Bottom, Height = 34 };
+            vButtonOk = new VegaControl.VButton { Name = "vButtonOk", Text = LoadPack.Translate("&Enregistrer"), Size = new Size(90, 24), Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
+            vButtonCancel = new VegaControl.VButton { Name = "vButtonCancel", Text = LoadPack.Translate("&Fermer"), Size = new Size(90, 24), Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
+            vCheckBox_AutoGetBack = new VegaControl.VCheckBox { Name = "vCheckBox_AutoGetBack", Text = LoadPack.Translate("Nouvelle saisie après l'enregistrement"), AutoSize = true, Location = new Point(6, 8), Visible = false };
+            vPanelBottom.Controls.Add(vButtonOk);
+            vPanelBottom.Controls.Add(vButtonCancel);
+            vPanelBottom.Controls.Add(vCheckBox_AutoGetBack);
+            vButtonCancel.Location = new Point(vPanelBottom.Width - vButtonCancel.Width - 6, 5);
+            vButtonOk.Location = new Point(vButtonCancel.Left - vButtonOk.Width - 6, 5);
+            vButtonOk.Click += delegate { Enregistre(); };
+            vButtonCancel.Click += delegate { Close(); };
+            Controls.Add(vPanelBottom);
             StartPosition = FormStartPosition.CenterParent;
             ControlFermeture += Container_ControlFermeture;
+        }
+
+        public RecordStdObjectContainer(RecordObjectControl Contain)
+            : this()
+        {
+            _Contain = Contain;
+            if (Contain == null) return;
+            Contain.AttacheFenetre(this);
+            Contain.Dock = DockStyle.Fill;
+            ClientSize = new Size(Math.Max(Contain.Width, 200), Contain.Height + vPanelBottom.Height);
+            Controls.Add(Contain);
+            Contain.BringToFront();
+            FormBorderStyle = Contain.ParentResizable ? FormBorderStyle.Sizable : FormBorderStyle.FixedDialog;
+        }
+
+        /// <summary>Montre le choix du retour à une page vierge quand la saisie est une création.</summary>
+        public virtual void InitGetBack()
+        {
+            vCheckBox_AutoGetBack.Visible = _Contain != null && _Contain.IsInCreation;
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            InitGetBack();
+        }
+
+        /// <summary>Enregistre la saisie ; en création avec le retour coché, la fenêtre rouvre une page vierge.</summary>
+        private void Enregistre()
+        {
+            if (_Contain == null) return;
+            _Contain.SetAgainFlag(vCheckBox_AutoGetBack.Visible && vCheckBox_AutoGetBack.Checked && _Contain.IsInCreation);
+            _Contain.Save();
         }
 
         public IBrowseRecordFormTemplate GetContain()
@@ -277,7 +316,7 @@ namespace TemplateRecord
         /// <summary>Fermer avec des changements non enregistrés demande s'il faut les enregistrer.</summary>
         private void Container_ControlFermeture(object sender, FormClosingEventArgs e)
         {
-            if (e.CloseReason != CloseReason.UserClosing || !_Contain.ContainHasBeenModified()) return;
+            if (_Contain == null || e.CloseReason != CloseReason.UserClosing || !_Contain.ContainHasBeenModified()) return;
             DialogResult r = MessageBox.Show(this, LoadPack.Translate("Voulez-vous enregistrer les modifications ?"), Text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
             if (r == DialogResult.Cancel) e.Cancel = true;
             else if (r == DialogResult.Yes && !_Contain.Save()) e.Cancel = true;

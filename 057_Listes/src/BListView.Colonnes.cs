@@ -72,7 +72,7 @@ namespace Listes
         public void DeplaceColonne(BColumnHeader Colonne, int Position)
         {
             int ancienne = Colonne.PosIndex;
-            if (ancienne == Position) return;
+            if (ancienne == Position || !ColumnMove) return;
             foreach (BColumnHeader c in _Columns)
             {
                 if (c == Colonne) continue;

@@ -67,6 +67,12 @@ namespace Listes
         public bool SupHeaderVisible { get; set; }
         public bool HeaderCliquable { get; set; } = true;
         public bool GrillHorizontal { get; set; }
+        /// <summary>Traits entre les colonnes.</summary>
+        public bool GrillVertical { get; set; } = true;
+        /// <summary>La ligne des titres est montrée.</summary>
+        public bool HeaderVisible { get; set; } = true;
+        /// <summary>Les colonnes peuvent changer de place (DeplaceColonne).</summary>
+        public bool ColumnMove { get; set; } = true;
         public bool UneLigneSur_2 { get; set; } = true;
         public bool Metro { get; set; }
         public bool FenetrePop { get; set; }
@@ -372,7 +378,7 @@ namespace Listes
         #endregion
 
         #region Géométrie
-        private int HautEntete { get { return TailleHeader + (SupHeaderVisible ? TailleSupHeader : 0); } }
+        private int HautEntete { get { return (HeaderVisible ? TailleHeader : 0) + (SupHeaderVisible ? TailleSupHeader : 0); } }
 
         private int NbLignesVisibles
         {
@@ -542,8 +548,11 @@ namespace Listes
                 DessineSurTitres(g, y);
                 y += TailleSupHeader;
             }
-            DessineTitres(g, y, largeur);
-            y += TailleHeader;
+            if (HeaderVisible)
+            {
+                DessineTitres(g, y, largeur);
+                y += TailleHeader;
+            }
             int nb = NbLignesVisibles;
             for (int l = _Premier; l < _Items.Count && l < _Premier + nb; l++)
             {
@@ -633,7 +642,8 @@ namespace Listes
                 if (c.VideSiDouble && !total && precedent != null && Equals(precedent, txt)) txt = "";
                 precedent = TexteCase(c, cas, total);
                 TextRenderer.DrawText(g, txt, f, rt, ct, Alignement(c.ColAlign) | TextFormatFlags.EndEllipsis | (c.ReturnLigne ? TextFormatFlags.WordBreak : TextFormatFlags.SingleLine));
-                using (Pen p = new Pen(ColorGrille)) g.DrawLine(p, r.Right - 1, r.Y, r.Right - 1, r.Bottom);
+                if (GrillVertical)
+                    using (Pen p = new Pen(ColorGrille)) g.DrawLine(p, r.Right - 1, r.Y, r.Right - 1, r.Bottom);
             }
             if (GrillHorizontal || total)
                 using (Pen p = new Pen(ColorGrille)) g.DrawLine(p, 0, total ? y : y + Tailleligne - 1, largeur, total ? y : y + Tailleligne - 1);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using RepCommon;
 using RepGestionBase.Replication;
 using TemplateObjet;
@@ -81,5 +82,49 @@ namespace torbeZo
     [Serializable]
     public class TOptionChAuto : SerializableXml<TOptionChAuto>
     {
+        public TypeChAuto TypeChAuto = TypeChAuto.TicketMoyenReemise;
+        public CalculChAuto CalculChAuto = CalculChAuto.ToutArticle;
+        /// <summary>Pas de bon si le ticket a la remise paramétrée.</summary>
+        public bool SansRemise = false;
+        /// <summary>Pas de bon si le ticket a un cadeau ou une remise fidélité.</summary>
+        public bool SansFidelite = false;
+        /// <summary>Seules les lignes qui passent le filtre (XML DonneeFiltre) comptent.</summary>
+        public bool Filtre = false;
+        public string DonneeFiltre = "";
+        /// <summary>Une ligne dont l'article est illisible compte quand même.</summary>
+        public bool ArtErr = false;
+        /// <summary>Le dernier palier se répète (un bon par seuil atteint).</summary>
+        public bool Repeat = false;
+        public List<PalierChAuto> Paliers = new List<PalierChAuto>();
+        public TemplateObjet.ParamsControl.TypeParametre.Arrondi Arrondi = new TemplateObjet.ParamsControl.TypeParametre.Arrondi();
+
+        public int NbPalier { get { return Paliers.Count; } }
+    }
+
+    /// <summary>Un palier de chèque cadeau automatique : à partir de Seuil, Remise (montant ou pourcentage).</summary>
+    [Serializable]
+    public class PalierChAuto
+    {
+        public decimal Seuil = 0;
+        public decimal Remise = 0;
+    }
+
+    /// <summary>Montant du chèque cadeau automatique.</summary>
+    public enum TypeChAuto
+    {
+        /// <summary>Montant fixe du palier atteint.</summary>
+        TicketMoyenReemise = 0,
+        /// <summary>Pourcentage du palier atteint.</summary>
+        TicketMoyenPourcentage = 1,
+        /// <summary>Somme des montants par article (critmodchauto).</summary>
+        CritmodSeuilRemise = 2,
+    }
+
+    /// <summary>Lignes comptées pour le chèque cadeau automatique.</summary>
+    public enum CalculChAuto
+    {
+        ToutArticle = 0,
+        UniquementArticlePrixMarque = 1,
+        TicketSansTousArticlesSolde = 2,
     }
 }

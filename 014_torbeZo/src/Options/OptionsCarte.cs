@@ -15,6 +15,10 @@ namespace torbeZo
         Point = 1,
         Remboursement = 2,
         Remise = 3,
+        /// <summary>Carte à bons (cadeaux et chèques cadeaux).</summary>
+        Bon = 4,
+        /// <summary>Carte consommable (crédit prépayé utilisé en règlement).</summary>
+        Consummable = 5,
     }
 
     /// <summary>
@@ -63,6 +67,8 @@ namespace torbeZo
         RemisePndPromo = 3,
         Message = 4,
         Crit_et_Code = 5,
+        Commission = 6,
+        PlusCommission = 7,
     }
 
     /// <summary>
@@ -155,6 +161,22 @@ namespace torbeZo
         public decimal APoint = 0;
         public bool PointFlottant = false;
         public int NMoisPointFlottant = 0;
+        /// <summary>Les articles peuvent être payés en points (PointCadeaux du détail).</summary>
+        public bool VenteEnPoint = false;
+        /// <summary>Un ticket peut n'avoir que des lignes payées en points.</summary>
+        public bool VenteUniquePoint = false;
+        /// <summary>Points minimum d'une ligne payée en points.</summary>
+        public int PointMin = 0;
+        /// <summary>Solde minimum de la carte pour utiliser ses points.</summary>
+        public int CptMin = 0;
+        /// <summary>L'utilisation des cadeaux remet tout le solde de points à zéro.</summary>
+        public bool ResetPoint = false;
+        /// <summary>Cadeaux en montant : [montant du bon, points].</summary>
+        public bool Montant = false;
+        public List<decimal[]> ListMontant = new List<decimal[]>();
+        /// <summary>Cadeaux en pourcentage du ticket : [taux, points].</summary>
+        public bool Pourcentage = false;
+        public List<decimal[]> ListPourcentage = new List<decimal[]>();
 
         public TPoint()
         {

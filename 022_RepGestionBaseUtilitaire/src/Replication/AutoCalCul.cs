@@ -39,7 +39,7 @@ namespace RepGestionBase.Replication
 
     /// <summary>
     /// Numéro suivant de la colonne parmi les lignes qui ont la même valeur de ColonneGroupe
-    /// (ex. n_debit par no_entvte), précédé de Prefixe et suivi de Suffixe.
+    /// (ex. n_debit par no_entvte), précédé de Prefixe et suivi de Suffixe, sauf si la ligne en donne un.
     /// </summary>
     [Serializable]
     public class AutoCode : AutoCalCul
@@ -63,6 +63,11 @@ namespace RepGestionBase.Replication
 
         internal override object Calculer(ContexteApplication Contexte, Instruction Instruction, Fields Champs)
         {
+            // Un numéro déjà donné (ticket importé avec son n_debit) est gardé.
+            Field donne = Champs.ReturnObject(Colonne);
+            string texte = donne == null ? "" : Convert.ToString(donne.Value);
+            if (texte != "" && texte != "0")
+                return donne.Value;
             Field groupe = Champs.ReturnObject(ColonneGroupe);
             long suivant = Contexte.NumeroSuivant(Instruction.Table, Colonne, ColonneGroupe, groupe == null ? null : groupe.Value, Prefixe, Suffixe);
             if (Prefixe == "" && Suffixe == "")

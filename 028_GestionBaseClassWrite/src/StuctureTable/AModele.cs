@@ -12,6 +12,20 @@ namespace GestionBase.ClassWrite.StuctureTable
         internal string _C_Libelle = "";
         internal string _C_No_Sous_Famille = "%nil%";
         internal string _C_No_Groupe_Taxe = "%nil%";
+        internal RepCommon.SystemeMetrique _C_Unite = RepCommon.SystemeMetrique.NonDefini;
+        internal int _C_TailleEnVente = 1;
+
+        /// <summary>Unité de vente (pièce ou mètre).</summary>
+        public RepCommon.SystemeMetrique Unite
+        {
+            get { return _C_Unite; }
+        }
+
+        /// <summary>Au mètre : longueur d'une unité vendue, en centimètres.</summary>
+        public int TailleEnVente
+        {
+            get { return _C_TailleEnVente; }
+        }
 
         public string Code_Modele
         {

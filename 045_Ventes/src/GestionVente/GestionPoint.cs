@@ -9,6 +9,7 @@ namespace Ventes.GestionVente
     using LoadResources;
     using LienSGBDM;
     using LienSGBDM.UIs;
+    using LanveTo;
     using RepCommon;
     using RepGestionSQL;
     using DesignProgress;
