@@ -5,7 +5,6 @@ using GestionBase.ClassWrite;
 using LienSGBDM;
 using norteRo.Metier.Mouvement;
 using RepCommon;
-using RepGestion;
 using RepGestionSQL;
 using TemplateObjet;
 

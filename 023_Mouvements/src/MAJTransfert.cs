@@ -1794,7 +1794,7 @@ namespace Mouvements
             this.bColumnLigTraCodeLig.ColForeColor = System.Drawing.Color.Black;
             this.bColumnLigTraCodeLig.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColumnLigTraCodeLig.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnLigTraCodeLig.FormatChamp = Listes.ColumnCasing.UpperCase;
+            this.bColumnLigTraCodeLig.FormatChamp = RepCommon.ColumnCasing.UpperCase;
             this.bColumnLigTraCodeLig.IconPackImg = null;
             this.bColumnLigTraCodeLig.ImageIndex = 0;
             this.bColumnLigTraCodeLig.ListView = this.browseLigTra;
@@ -1905,7 +1905,7 @@ namespace Mouvements
             this.bColumnLigTraQtTra.ColForeColor = System.Drawing.Color.Black;
             this.bColumnLigTraQtTra.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColumnLigTraQtTra.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnLigTraQtTra.FormatChamp = Listes.ColumnCasing.UpperCase;
+            this.bColumnLigTraQtTra.FormatChamp = RepCommon.ColumnCasing.UpperCase;
             this.bColumnLigTraQtTra.IconPackImg = null;
             this.bColumnLigTraQtTra.ListView = this.browseLigTra;
             this.bColumnLigTraQtTra.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1921,7 +1921,7 @@ namespace Mouvements
             this.bColumnLigTraQtDem.ColForeColor = System.Drawing.Color.Black;
             this.bColumnLigTraQtDem.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColumnLigTraQtDem.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnLigTraQtDem.FormatChamp = Listes.ColumnCasing.UpperCase;
+            this.bColumnLigTraQtDem.FormatChamp = RepCommon.ColumnCasing.UpperCase;
             this.bColumnLigTraQtDem.IconPackImg = null;
             this.bColumnLigTraQtDem.ListView = this.browseLigTra;
             this.bColumnLigTraQtDem.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -1937,7 +1937,7 @@ namespace Mouvements
             this.bColumnLigTraQtAnn.ColForeColor = System.Drawing.Color.Black;
             this.bColumnLigTraQtAnn.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColumnLigTraQtAnn.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnLigTraQtAnn.FormatChamp = Listes.ColumnCasing.UpperCase;
+            this.bColumnLigTraQtAnn.FormatChamp = RepCommon.ColumnCasing.UpperCase;
             this.bColumnLigTraQtAnn.IconPackImg = null;
             this.bColumnLigTraQtAnn.ListView = this.browseLigTra;
             this.bColumnLigTraQtAnn.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -221,7 +221,7 @@ namespace Mouvements
 			this.bColPerformance.ColForeColor = System.Drawing.Color.Black;
 			this.bColPerformance.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColPerformance.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColPerformance.FormatChamp = Listes.ColumnCasing.ConvertirveryWord;
+			this.bColPerformance.FormatChamp = RepCommon.ColumnCasing.ConvertirveryWord;
 			this.bColPerformance.IconPackImg = null;
 			this.bColPerformance.ListView = this.listeTransferts;
 			this.bColPerformance.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -236,7 +236,7 @@ namespace Mouvements
 			this.bColStock.ColForeColor = System.Drawing.Color.Black;
 			this.bColStock.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColStock.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColStock.FormatChamp = Listes.ColumnCasing.Majuscule;
+			this.bColStock.FormatChamp = RepCommon.ColumnCasing.Majuscule;
 			this.bColStock.IconPackImg = null;
 			this.bColStock.ListView = this.listeTransferts;
 			this.bColStock.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -252,7 +252,7 @@ namespace Mouvements
 			this.bColPourcent.ColonneEdit = true;
 			this.bColPourcent.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColPourcent.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColPourcent.FormatChamp = Listes.ColumnCasing.ConvertirveryWord;
+			this.bColPourcent.FormatChamp = RepCommon.ColumnCasing.ConvertirveryWord;
 			this.bColPourcent.IconPackImg = null;
 			this.bColPourcent.ListView = this.listeTransferts;
 			this.bColPourcent.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

@@ -26,7 +26,7 @@ namespace Mouvements
                     Colonnes[i] = new Listes.BColumnHeader();
                     Colonnes[i].Text = "";
                     Colonnes[i].Width = 35;
-                    Colonnes[i].FormatChamp = Listes.ColumnCasing.Majuscule;
+                    Colonnes[i].FormatChamp = RepCommon.ColumnCasing.Majuscule;
                     Colonnes[i].TypeSaisie = 1;
                     Colonnes[i].ColonneEdit = false;
                     Colonnes[i].AutoTrie = false;
@@ -873,7 +873,7 @@ namespace Mouvements
         {
             bool LoadTransfertFailed = false;
 
-            int fkEnt = _TransfertWork.Transfert.Enregistrer(Source, LienSGBDM.SGBDM.ListeConnexions);
+            var fkEnt = _TransfertWork.Transfert.Enregistrer(Source, LienSGBDM.SGBDM.ListeConnexions);
 
             //interpréter le retour mais avant tout, il vaut mieux reprendre le numero lignentra par le suite, car le transfert serveur peut remonter quelques modifs sur les lignes
             RepClient.RepMessage r = LienSGBDM.SGBDM.SendToReplicateur(Source, fkEnt);

@@ -320,7 +320,7 @@ namespace Mouvements
             this.bColumnHeader2.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader2.FormatChamp = Listes.ColumnCasing.ccPourCent;
+            this.bColumnHeader2.FormatChamp = RepCommon.ColumnCasing.ccPourCent;
             this.bColumnHeader2.IconPackImg = null;
             this.bColumnHeader2.ListView = this.listeTransferts;
             this.bColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -335,7 +335,7 @@ namespace Mouvements
             this.bColumnHeader3.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColumnHeader3.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader3.FormatChamp = Listes.ColumnCasing.ccNumber;
+            this.bColumnHeader3.FormatChamp = RepCommon.ColumnCasing.ccNumber;
             this.bColumnHeader3.IconPackImg = null;
             this.bColumnHeader3.ListView = this.listeTransferts;
             this.bColumnHeader3.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -350,7 +350,7 @@ namespace Mouvements
             this.bColumnHeader4.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bColumnHeader4.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader4.FormatChamp = Listes.ColumnCasing.ccNumber;
+            this.bColumnHeader4.FormatChamp = RepCommon.ColumnCasing.ccNumber;
             this.bColumnHeader4.IconPackImg = null;
             this.bColumnHeader4.ListView = this.listeTransferts;
             this.bColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -677,7 +677,7 @@ namespace Mouvements
 				this._ListeTailleQte[i].Width				= CurrentUser.Params.Comportement.TailleDefaut;
 				this._ListeTailleQte[i].TypeSaisie	= 1;
 				this._ListeTailleQte[i].ColonneEdit			= false;
-				this._ListeTailleQte[i].FormatChamp			= Listes.ColumnCasing.ccNumber;
+				this._ListeTailleQte[i].FormatChamp			= RepCommon.ColumnCasing.ccNumber;
 			}
 			this.listeTransferts.Columns.AddRange(this._ListeTailleQte);
 
@@ -895,7 +895,7 @@ namespace Mouvements
 		{
             // A user without the right to choose any shop always sends from their own service's
             // shop.
-            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(IOLicence.CSTRights.Right_Can_Choose_Every_Mag))
+            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Right_Can_Choose_Every_Mag))
 				this._FixedEmet			= LienSGBDM.SGBDM.Replicateur.CurrentService.NoMagasin;
 
 			int Cpt							= 0;
@@ -1072,7 +1072,7 @@ namespace Mouvements
 		{
 			if (avListeRecherCriteres1.Choix != "" && this._WorkEnv != null)
 			{
-                string no_critmod = this._WorkEnv.CritMod.No_Interne;
+                string no_critmod = this._WorkEnv.CritMod;
                 DateTime date = avDateVentes.Date;
 				if (vCheckBoxDisplayVentes.Checked)
 				{
@@ -1215,7 +1215,7 @@ namespace Mouvements
             //Si clic = TreeColumn && le magsin n'est pas verouillé
 			if (PreColSelect == 0)
 			{
-				if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(IOLicence.CSTRights.Right_Can_Choose_Every_Mag)
+				if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Right_Can_Choose_Every_Mag)
 					&& ((InfosMagasin)listeTransferts.Items[PreSelect].data[0].Tag).NoMagasin != LienSGBDM.SGBDM.Replicateur.CurrentService.NoMagasin)
 					return;
 				this._ChangeEmetteur(PreSelect);
@@ -1570,7 +1570,7 @@ namespace Mouvements
         /// </summary>
         private void listeTransferts_ApresConstructionListe(object sender, EventBrowseArgs e)
         {
-            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(IOLicence.CSTRights.Right_Can_Choose_Every_Mag))
+            if (!LienSGBDM.SGBDM.Replicateur.CurrentRights.ContainsAll(CSTRights.Right_Can_Choose_Every_Mag))
             {
                 this._FixedEmet = LienSGBDM.SGBDM.Replicateur.CurrentService.NoMagasin;
                 foreach (BListViewItem item in listeTransferts.Items)

@@ -234,7 +234,7 @@ namespace Mouvements
             this.bColumnHeader2.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader2.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader2.FormatChamp = Listes.ColumnCasing.POURCENTAGE;
+            this.bColumnHeader2.FormatChamp = RepCommon.ColumnCasing.POURCENTAGE;
             this.bColumnHeader2.IconPackImg = null;
             this.bColumnHeader2.ListView = this.listeTransferts;
             this.bColumnHeader2.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -249,7 +249,7 @@ namespace Mouvements
             this.bColumnHeader3.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader3.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader3.FormatChamp = Listes.ColumnCasing.ENTIERNEGATIF;
+            this.bColumnHeader3.FormatChamp = RepCommon.ColumnCasing.ENTIERNEGATIF;
             this.bColumnHeader3.IconPackImg = null;
             this.bColumnHeader3.ListView = this.listeTransferts;
             this.bColumnHeader3.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -264,7 +264,7 @@ namespace Mouvements
             this.bColumnHeader4.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeader4.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeader4.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeader4.FormatChamp = Listes.ColumnCasing.ENTIERNEGATIF;
+            this.bColumnHeader4.FormatChamp = RepCommon.ColumnCasing.ENTIERNEGATIF;
             this.bColumnHeader4.IconPackImg = null;
             this.bColumnHeader4.ListView = this.listeTransferts;
             this.bColumnHeader4.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -879,7 +879,7 @@ namespace Mouvements
             RepMessage retour = SGBDM.SendToReplicateur(Source, _TransfertWork.Transfert.Enregistrer(Source, SGBDM.ListeConnexions));
             // The transfer is committed locally only after replication answers OrderOK. Any other
             // answer raises RepException, and the pending changes stay uncommitted.
-            if (retour.AnswerCode == RepMessage.RepAnswerCode.OrderOK)
+            if (retour.AnswerCode == RepAnswerStatus.Succeed)
             {
                 //  Valide le transfert définitivement
                 _TransfertWork.Transfert.Commit();
@@ -891,7 +891,7 @@ namespace Mouvements
                     // The saved transfer is reloaded using the internal number returned by
                     // replication. A failure here is flagged so the completion handler closes the
                     // windows instead of leaving them on an unreloaded transfer.
-                    NoReturn noReturn = NoReturns.LoadFromXML(retour.StrErr).ReturnNo_Interne("enttra");
+                    string noReturn = NoReturns.LoadFromXML(retour.StrErr).ReturnNo_Interne("enttra");
                     _TransfertWork.Transfert.ChargerTransfert(Source, SGBDM.ListeConnexions, noReturn);
 				}
 				catch(Exception ex)

@@ -60,5 +60,11 @@ namespace GestionBase.ClassWrite
             return LT;
         }
         public LVendeur() : base() { }
+
+        /// <summary>Numéro du vendeur.</summary>
+        public string No_Vendeur { get { return _I_No_Vendeur; } }
+
+        /// <summary>Nom affiché du vendeur : nom et prénom.</summary>
+        public string Nom_Vendeur { get { return (_C_Nom + " " + _C_Prenom).Trim(); } }
     }
 }

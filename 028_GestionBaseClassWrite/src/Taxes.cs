@@ -120,6 +120,19 @@ namespace GestionBase.ClassWrite
         }
 
         public LTaxes Taxes { get { return _Taxes; } }
+
+        /// <summary>
+        /// Lit le groupe de taxe avec ses taxes en vigueur dans le pays donné à la date donnée.
+        /// </summary>
+        public static LGroupe_Taxe CreateOnGroupe_Taxe(string No_Groupe_Taxe, string No_Pays, DateTime Date_Vte, RepGestionSQL.SQLDirectReader Source)
+        {
+            LGroupe_Taxe groupe = new LGroupe_Taxe();
+            groupe.Pays_Ref = No_Pays ?? "";
+            groupe.Date_Ref = Date_Vte;
+            groupe.Traitment = Source;
+            groupe.Read("groupe_taxe.no_groupe_taxe = '" + (No_Groupe_Taxe ?? "").Replace("'", "''") + "'");
+            return groupe;
+        }
     }
 
     /// <summary>
@@ -160,6 +173,18 @@ namespace GestionBase.ClassWrite
         }
 
         public LParites Parites { get { return _Parites; } }
+
+        /// <summary>
+        /// Lit la monnaie avec sa parité à la date donnée.
+        /// </summary>
+        public static LMonnaies CreateOnMonnaies(string No_Monnaies, DateTime DateParite, RepGestionSQL.SQLDirectReader Source)
+        {
+            LMonnaies monnaie = new LMonnaies();
+            monnaie._Parites.Date_Ref = DateParite;
+            monnaie.Traitment = Source;
+            monnaie.Read("monnaies.no_monnaies = '" + (No_Monnaies ?? "").Replace("'", "''") + "'");
+            return monnaie;
+        }
 
         /// <summary>
         /// Convertit un montant de la monnaie Monnaies dans celle-ci, arrondi à Decimales.

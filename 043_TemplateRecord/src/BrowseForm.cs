@@ -16,7 +16,7 @@ namespace TemplateRecord
     /// reçoit le contexte de la liste, s'ouvre sur une référence, et supprime par le réplicateur une
     /// instruction (InstructionDelete) par référence.
     /// </summary>
-    public class BrowseForm : AvForm.VForm, IBrowseRecordFormTemplate
+    public partial class BrowseForm : AvForm.VForm, IBrowseRecordFormTemplate
     {
         protected object _Reference = "";
         protected object _BrowseContext = null;

@@ -4,6 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Data;
 using GestionBase.ClassWrite;
+using GestionBase.ClassRead;
 using ExtractionWindow;
 using Filters;
 using Listes;

@@ -637,8 +637,8 @@ namespace Ventes {
                 actionNo = CSTRights.PAS_EN_ARTICLE_NO;
                 FastCode = 150995037;
             } else if (Stock <= 0 &&
-                       ((int)Action & (int)norteRo.QueVeuxTu.TAction.AChercheArticle) != (int)norteRo.QueVeuxTu.TAction.AChercheArticle &&
-                       ((int)Action & (int)norteRo.QueVeuxTu.TAction.Autorise) != (int)norteRo.QueVeuxTu.TAction.Autorise) {
+                       ((long)Action & (long)norteRo.QueVeuxTu.TAction.AChercheArticle) != (long)norteRo.QueVeuxTu.TAction.AChercheArticle &&
+                       ((long)Action & (long)norteRo.QueVeuxTu.TAction.Autorise) != (long)norteRo.QueVeuxTu.TAction.Autorise) {
                 actionSup = CSTRights.STOCK_INSUFFISNT;
                 actionNo = CSTRights.STOCK_INSUFFISNT_NO;
                 FastCode = 150995038;
@@ -668,23 +668,366 @@ namespace Ventes {
                 _AddArticle(No_Critmod, No_LibTaille, Code, Action, Qte, Pv, Tag);
         }
 
+        // Body joined from the other version in OVentes.15.cs (AddArticle), where it was written
+        // as the method itself; here it runs once the rights check of AddArticle has passed.
         private void _AddArticle(params object[] Parametre) {
-            string No_Critmod = (string)Parametre[0],
-                   No_LibTaille = (string)Parametre[1],
-                   Code = (string)Parametre[2];
+            string no_critmod = (string)Parametre[0],
+                   no_libtaille = (string)Parametre[1],
+                   code = (string)Parametre[2];
 
             var action = (norteRo.QueVeuxTu.TAction)Parametre[3];
             var qte = (int)Parametre[4];
             var pv = (decimal)Parametre[5];
             var pTag = Parametre[6];
 
-            decimal pvs_p = 0, pvs_a = 0;
-            var Traitment = new Traitment();
-            Traitment.TraitmentProc += delegate (Traitment Source, ProgressStats Stats) {};
+            // A ticket holds at most 2000 lines. At the limit, the article is refused before any
+            // database access.
+            if (_FenetreVente.ListDetvte.Items.Count >= 2000)
+            {
+                MessageBox.Show(_FenetreVente.GetForm(), LoadPack.Translate("Le ticket est plein, impossible d'ajouter cet article (2000 articles max) !"), LoadPack.Translate("Ticket Plein!"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            // The line needs the open sale's internal number, so nothing is added when no ticket
+            // is open.
+            if (_DebitEncours == null)
+            {
+                MessageBox.Show(_FenetreVente.GetForm(), LoadPack.Translate("Impossible d'ajouter un article sur un ticket fermé. Veuillez ouvrir un ticket!"), LoadPack.Translate("Debit fermé!"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            decimal pvs_p, pvs_a;
+            pvs_p = 0; pvs_a = 0;
 
-            Traitment.TraitmentComplete += delegate (Traitment Source, Exception Error, ref bool ExceptionHandled) {
+            DesignProgress.Traitment traitement = new DesignProgress.Traitment();
+            traitement.TraitmentProc += delegate(DesignProgress.Traitment Source, TemplateObjet.ProgressStats Stats)
+            {
+                SQLDirectReader Reader = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions);
+                Reader.ContextData = Source.ContextData;
+                Reader.RawTraitement += delegate(SQLDirectReader Reader2)
+                {
+                    object[] Datas = Reader2.ContextDatas;
+                    TarificationArticle Article = null;
+                    LCritmod Critmod = null;
+                    // "%nil%" marks an entry with no article. Empty pricing objects are used so
+                    // that the completion step still gets non-null objects.
+                    if ((string)Datas[0] != "%nil%")
+                    {
+                        Article = TarificationArticle.CreateOnArticle((string)Datas[0], (string)Datas[1], InfoVente.No_Magasin, InfoVente.Date_Vte, Reader2);
+                        Critmod = LCritmod.CreateOnCritmod((string)Datas[0], InfoVente.No_Pays, InfoVente.Date_Vte, Reader2);
+                        // These are bit tests, so any action carrying the TypePromo or
+                        // TypePromoAccessoire bit fetches promotional prices. The second argument
+                        // is true only for the accessory variant. In every other case, pvs_p and
+                        // pvs_a stay 0.
+                        if ((action & norteRo.QueVeuxTu.TAction.TypePromo) == norteRo.QueVeuxTu.TAction.TypePromo)
+                        {
+                            pvs_p = Article.PVS_P(Reader2, false);
+                            pvs_a = Article.PVS_A(Reader2, false);
+                        }
+                        else if ((action & norteRo.QueVeuxTu.TAction.TypePromoAccessoire) == norteRo.QueVeuxTu.TAction.TypePromoAccessoire)
+                        {
+                            pvs_p = Article.PVS_P(Reader2, true);
+                            pvs_a = Article.PVS_A(Reader2, true);
+                        }
+                    }
+                    else
+                    {
+                        Article = new TarificationArticle();
+                        Critmod = new LCritmod();
+                    }
+                    // The code and the action are passed through untouched. Index 3 is read back
+                    // below as the norteRo.QueVeuxTu.TAction.
+                    Reader2.ContextReturnData = new object[] { Article, Critmod, Datas[2], Datas[3] };
+                };
+                Reader.Execute(Source);
+                Source.ContextReturnData = Reader.ContextReturnData;
             };
-            Traitment.BeginExecute(_FenetreVente.GetForm(), No_Critmod, No_LibTaille, Code, action);
+            traitement.TraitmentComplete +=
+                delegate(DesignProgress.Traitment Source, Exception Error, ref bool ExceptionHandled)
+                {
+                    if (Error == null)
+                    {
+                        TDetVte LaDet = new TDetVte();
+                        object[] Datas = Source.ContextReturnDatas;
+                        // The switch compares the exact action value, unlike the bit tests used to
+                        // fetch prices.
+                        norteRo.QueVeuxTu.TAction OpEnCours = (norteRo.QueVeuxTu.TAction)Datas[3];
+                        TarificationArticle Article = (TarificationArticle)Datas[0];
+                        LCritmod Critmod = (LCritmod)Datas[1];
+                        LaDet.SetArticle(Article);
+                        LaDet.SetCritmod(Critmod);
+                        LaDet.No_LigVte = _DebitEncours.No_Interne;
+                        GestionBase.ClassRead.LTaxes Taxes = null;
+                        // Taxes come from the model's tax group when the model was read. Otherwise
+                        // the sale's default tax applies.
+                        if (Critmod.ReadOk()) Taxes = Critmod.Modele.Groupe_Taxe.Taxes;
+                        else Taxes = InfoVente.TaxeDefaut.Taxes;
+
+                        LaDet.PV = Article.PVA;
+                        LaDet.Statut = StatutVte.normal;
+                        LaDet.Defectueux = false;
+
+                        if (Article.StatutSolde != StatutVte.normal)
+                        {
+                            LaDet.PVS = Article.PVS;
+                            LaDet.Statut = Article.StatutSolde;
+                        }
+                        LaDet.SetVendeur(InfoVente.Vendeur);
+                        LaDet.QT_Vte = qte;
+                        LaDet.TypeVente = TTypeVente.typ_NORMAL;
+                        LaDet.Code = (string)Datas[2];
+                        LaDet.No_LigVte = _DebitEncours.No_Interne;
+                        LaDet.GroupeEdit = _DebitEncours.GroupeEdit;
+                        LaDet.SetTaxes(Taxes);
+
+                        // Any pv of 0 or more overrides the article price, and the total is
+                        // recomputed. For example, pv 12.50 with qte 3 gives PVT 37.50. The -1
+                        // passed for prepaid cards leaves the article price in place.
+                        if (pv >= 0)
+                        {
+                            LaDet.PV = pv;
+                            LaDet.PVT = pv * qte;
+                        }
+                        /* on affiche la ligne sélectionnée */
+                        _FenetreVente.ListDetvte.SelectReference = LaDet;
+                        bool afficheTotal = false;
+
+                        _FenetreVente.ListDetvte.ActiveFocus = false;
+                        switch (OpEnCours)
+                        {
+                            case norteRo.QueVeuxTu.TAction.TypePromoDefectueux:
+                                {
+                                    // The promo price is applied only if the article is not
+                                    // already on clearance or promotion. Defective and scanned
+                                    // promo cases take the accessory price first. TypePromo and
+                                    // TypePromoAccessoire below take the plain promo price first.
+                                    if (!LaDet.IsSoldeOrPromo)
+                                    {
+                                        if (pvs_a != 0) LaDet.PVS = pvs_a;
+                                        else if (pvs_p != 0) LaDet.PVS = pvs_p;
+                                    }
+                                    // The quantity set here is replaced by 1 further down when a
+                                    // prepaid card tag is supplied.
+                                    LaDet.QT_Vte = -1;
+                                    LaDet.Statut = StatutVte.promo;
+                                    LaDet.Defectueux = true;
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.RemSolde.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.ScanProm:
+                                {
+                                    if (!LaDet.IsSoldeOrPromo)
+                                    {
+                                        if (pvs_a != 0) LaDet.PVS = pvs_a;
+                                        else if (pvs_p != 0) LaDet.PVS = pvs_p;
+                                    }
+                                    LaDet.QT_Vte = -1;
+                                    LaDet.Statut = StatutVte.promo;
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.RemSolde.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.ScanSolde:
+                                {
+                                    LaDet.QT_Vte = -1;
+                                    LaDet.Statut = StatutVte.solde;
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.RemSolde.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.TypePromoAccessoireDefectueux:
+                                {
+                                    if (!LaDet.IsSoldeOrPromo)
+                                    {
+                                        if (pvs_a != 0) LaDet.PVS = pvs_a;
+                                        else if (pvs_p != 0) LaDet.PVS = pvs_p;
+                                    }
+                                    LaDet.QT_Vte = -1;
+                                    LaDet.Statut = StatutVte.soldeAccess;
+                                    LaDet.Defectueux = true;
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.RemSolde.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.ScanPromAccessoire:
+                                {
+                                    if (!LaDet.IsSoldeOrPromo)
+                                    {
+                                        if (pvs_a != 0) LaDet.PVS = pvs_a;
+                                        else if (pvs_p != 0) LaDet.PVS = pvs_p;
+                                    }
+                                    LaDet.QT_Vte = -1;
+                                    LaDet.Statut = StatutVte.soldeAccess;
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.RemSolde.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.ScanQt:
+                                {
+                                    LaDet.QT_Vte = -1;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.TypeDefectueux:
+                                {
+                                    LaDet.QT_Vte = -1;
+                                    LaDet.Defectueux = true;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.TypePromo:
+                                {
+                                    if (!LaDet.IsSoldeOrPromo)
+                                    {
+                                        if (pvs_p != 0) LaDet.PVS = pvs_p;
+                                        else if (pvs_a != 0) LaDet.PVS = pvs_a;
+                                    }
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.RemSolde.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    LaDet.Statut = StatutVte.promo;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.TypeSolde:
+                                {
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.RemSolde.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    LaDet.Statut = StatutVte.solde;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.TypePromoAccessoire:
+                                {
+                                    if (!LaDet.IsSoldeOrPromo)
+                                    {
+                                        if (pvs_p != 0) LaDet.PVS = pvs_p;
+                                        else if (pvs_a != 0) LaDet.PVS = pvs_a;
+                                    }
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.RemSolde.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    LaDet.Statut = StatutVte.soldeAccess;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.TypeQt:
+                                {
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.Qte.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.TypeSoldeDefectueux:
+                                {
+                                    LaDet.QT_Vte = -1;
+                                    LaDet.Statut = StatutVte.solde;
+                                    LaDet.Defectueux = true;
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.RemSolde.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.ScanVenPoint:
+                                {
+                                    LaDet.QT_Vte = -1;
+                                    LaDet.VenteEnPoint = true;
+                                    _FenetreVente.ListDetvte.ActiveFocus = false;
+                                    afficheTotal = true;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.TypeVenPoint:
+                                {
+                                    _FenetreVente.ListDetvte.ActiveFocus = false;
+                                    afficheTotal = true;
+                                    LaDet.VenteEnPoint = true;
+                                    break;
+                                }
+                            default:
+                                break;
+                        }
+
+                        // The defective-item message is raised after the switch, so it sees the
+                        // final Defectueux flag.
+                        Ventes.GestionVente.MessageDefectueux.Appel(LaDet, _FenetreVente.GetForm());
+
+                        #region Traitement Carte Prepayée
+                        string sNoMagasin = "";
+                        string No_Carte = "";
+                        string No_Membre = "";
+                        string No_CP_Param = "";
+
+                        // A RechercheCodeMontant tag carries an amount. A plain RechercheCode tag
+                        // only fixes the quantity and the parameter number.
+                        if (pTag != null)
+                            if (pTag is RechercheCodeMontant)
+                            {
+                                sNoMagasin = (pTag as RechercheCodeMontant).RCode;
+                                // The unit price is stored as a positive value, but the total
+                                // keeps the sign of the amount. For example, Montant -20 gives PV
+                                // 20 and PVT -20.
+                                LaDet.PV = Math.Abs((pTag as RechercheCodeMontant).Montant);
+                                LaDet.QT_Vte = 1;
+                                LaDet.PVT = (pTag as RechercheCodeMontant).Montant;
+                                No_Carte = (pTag as RechercheCodeMontant).No_CP_Carte;
+                                No_Membre = (pTag as RechercheCodeMontant).No_Membre;
+                                No_CP_Param = (pTag as RechercheCodeMontant).No_CP_Param;
+                            }
+                            else if (pTag is GestionVteBis.Cartepaiement.RechercheCode)
+                            {
+                                sNoMagasin = (pTag as GestionVteBis.Cartepaiement.RechercheCode).RCode;
+                                LaDet.QT_Vte = 1;
+                                No_CP_Param = (pTag as GestionVteBis.Cartepaiement.RechercheCode).No_CP_Param;
+                            }
+                        // The member on the sale is used only when the tag gave none.
+                        if (No_Membre == "" && InfoVente.Membre != null && InfoVente.Membre.ReadOk())
+                            No_Membre = InfoVente.Membre.No_Interne;
+
+                        bool wack = false;
+                        torbeZo.OptionCP kc;
+
+                        // When Identif returns true and leaves wack false, the line is dropped.
+                        // Alt+A is sent to the form instead, and the ticket is not redisplayed.
+                        if (_CartePrePayee.Identif(LaDet, ref wack, out kc,
+                            (Form)_FenetreVente.GetForm(), InfoVente.Date_Vte, No_Membre,
+                            sNoMagasin, No_Carte, No_CP_Param, LaDet.PVT))
+                        {
+                            if (!wack)
+                            {
+                                SendKeys.Send("%a");
+                                return;
+                            }
+                        }
+                        #endregion
+
+                        // The line is added before the promotion and card recalculations so that
+                        // both include it.
+                        _DebitEncours.DetVtes.Add(LaDet);
+                        // A zero unit price moves the focus to the price column so the cashier can
+                        // enter one.
+                        if (LaDet.PV == 0)
+                        {
+                            _FenetreVente.ControlRecherche.Focus();
+                            _FenetreVente.ListDetvte.ActiveFocus = true;
+                            _FenetreVente.ListDetvte.SelectReference = LaDet;
+                            _FenetreVente.ListDetvte.ColSelect = this._FenetreVente.PVU.PosIndex;
+                        }
+                        _Promo.ValidePromo();
+                        this._CalCulCarte();
+
+                        AfficheDebit(_DebitEncours);
+
+                        // Actions that open a price or quantity column show the ticket total. The
+                        // others show the line itself.
+                        if (!afficheTotal)
+                            _AddAfficheur(LaDet);
+                        else
+                            _AddTotal();
+                    }
+                };
+            // The order here sets the context indices read above: 0 model, 1 size, 2 code, 3
+            // action.
+            traitement.BeginExecute(_FenetreVente.GetForm(), no_critmod, no_libtaille, code, action);
         }
 
         public void AddSousFamille(string No_Sous_Famille) {

@@ -67,26 +67,26 @@ namespace Ventes
                     // dropped at the end.
                     if (Type)
                         stringsFormater.Add(string.Format("[{0}]", FormatString.FormatageCodeBarre(DetVte.Code)));
-                    if ((quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichageVte.CodeModele) != 0)
+                    if (((TypeAffichageVte)quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichageVte.CodeModele) != 0)
                     {
                         stringsFormater.Add(DetVte.Critmod.Modele.Code_Modele.ToUpper());
                     }
-                    if ((quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichageVte.LibelleGenerique) != 0)
+                    if (((TypeAffichageVte)quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichageVte.LibelleGenerique) != 0)
                     {
                         stringsFormater.Add(FormatString.Style(DetVte.Critmod.Modele.Libelle));
                     }
-                    if ((quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichageVte.Hierarchie) != 0)
+                    if (((TypeAffichageVte)quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichageVte.Hierarchie) != 0)
                     {
                         stringsFormater.Add(FormatString.SansChaineVide(FormatString.Style(DetVte.Critmod.Niveau1.Libelle),
                             FormatString.Style(DetVte.Critmod.Niveau2.Libelle),
                             FormatString.Style(DetVte.Critmod.Niveau3.Libelle),
                             FormatString.Style(DetVte.Critmod.Niveau4.Libelle)));
                     }
-                    if ((quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichageVte.LibelleModele) != 0)
+                    if (((TypeAffichageVte)quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichageVte.LibelleModele) != 0)
                     {
                         stringsFormater.Add(FormatString.Style(DetVte.Critmod.Libelle));
                     }
-                    if ((quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichageVte.CodeTaille) != 0)
+                    if (((TypeAffichageVte)quaveZa.ParamVente.OptionVente.TypeAffichageVte & TypeAffichageVte.CodeTaille) != 0)
                     {
                         stringsFormater.Add(string.Format("({0})", ((DetVte.Article.LibTaille)).Libelle.ToUpper())); 
                     }

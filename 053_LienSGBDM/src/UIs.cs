@@ -84,7 +84,7 @@ namespace LienSGBDM.UIs
     }
 
     /// <summary>Zone numérique limitée par la colonne Champs de la table de FileSchema.</summary>
-    public class SchemaNumericUpDown : VegaControl.VNumericUpDown
+    public partial class SchemaNumericUpDown : VegaControl.VNumericUpDown
     {
         public SchemaNumericUpDown()
         {

@@ -13,7 +13,7 @@ namespace Listes
     /// Colonne d'une BListView : titre, largeur, format d'affichage, champ SQL, édition, total.
     /// </summary>
     [ToolboxItem(false), DesignTimeVisible(false)]
-    public class BColumnHeader : Component, IDonneeTransform
+    public partial class BColumnHeader : Component, IDonneeTransform
     {
         internal int _Index = -1;
         private int _Width = 60;

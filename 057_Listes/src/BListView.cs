@@ -81,7 +81,7 @@ namespace Listes
         public bool MultiSelect { get; set; }
         public ImageList SmallImageList { get; set; }
         public BColumnHeader TreeColumn { get; set; }
-        public int SelectNiveauTree { get; set; }
+        public SelectionNiveau SelectNiveauTree { get; set; }
         public object LinkedTabForms { get; set; }
         /// <summary>Réglages de l'utilisateur transmis aux procédures de formatage des colonnes.</summary>
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -539,6 +539,7 @@ namespace Listes
         #region Dessin
         protected override void OnPaint(PaintEventArgs e)
         {
+            if (DessinSuspendu) return;
             Graphics g = e.Graphics;
             g.Clear(BackColor);
             int largeur = ClientSize.Width - (_VScroll.Visible ? _VScroll.Width : 0);
@@ -597,7 +598,7 @@ namespace Listes
         {
             bool select = !total && IsSelected(l);
             bool desactive = !total && item.data.Length > 0 && item.data[0] != null && item.data[0].Apparence == 1;
-            Color fond = total ? ColorFondTotal : (select ? ColorSelectFond : ((UneLigneSur_2 && l % 2 == 0) ? BackColor_ligne1 : BackColor_ligne2));
+            Color fond = total ? ColorFondTotal : (select ? ColorSelectFond : (HyperSelection && l == _PreSelect) ? ColorPreSelectFond : ((UneLigneSur_2 && l % 2 == 0) ? BackColor_ligne1 : BackColor_ligne2));
             Color texte = total ? ColorTotal : (desactive ? ColorDisable : ((l % 2 == 0) ? ForeColor_ligne1 : ForeColor_ligne2));
             using (Brush b = new SolidBrush(fond))
                 g.FillRectangle(b, 0, y, largeur, Tailleligne);

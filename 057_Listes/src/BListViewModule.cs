@@ -6,7 +6,7 @@ namespace Listes
     /// <summary>
     /// Une case d'une ligne de liste : la donnée, son apparence (index du style), sa case à cocher.
     /// </summary>
-    public class BListViewModule
+    public partial class BListViewModule
     {
         /// <summary>Donnée brute de la case.</summary>
         public object donnee = null;

@@ -35,7 +35,7 @@ namespace Listes
     }
 
     /// <summary>Les styles d'une liste.</summary>
-    public class BStyleCollection : IEnumerable<BStyle>, IEnumerable
+    public partial class BStyleCollection : IEnumerable<BStyle>, IEnumerable
     {
         private readonly List<BStyle> _List = new List<BStyle>();
 

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace Listes
 {
     /// <summary>Zone de saisie posée sur une case éditée ; AvTextBox en dérive ses zones (AvRControl...).</summary>
-    public class ControlSaisie
+    public partial class ControlSaisie
     {
         private Control _Control;
 
@@ -29,7 +29,7 @@ namespace Listes
     }
 
     /// <summary>Saisie d'une case : ligne, colonne, zone de saisie ; Valide à false refuse la valeur.</summary>
-    public class EventArgsEdit : EventArgs
+    public partial class EventArgsEdit : EventArgs
     {
         public int Ligne;
         public int Colonne;

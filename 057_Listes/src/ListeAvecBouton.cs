@@ -12,7 +12,7 @@ namespace Listes
     /// supprimer : la case qui suit les colonnes porte la référence de la ligne, qui sert à
     /// retrouver la sélection et à ouvrir la fenêtre de saisie (TypeFormSaisie).
     /// </summary>
-    public class ListeAvecBouton : BListView
+    public partial class ListeAvecBouton : BListView
     {
         /// <summary>Remplit ItemsTrie ; IndexDeSelection reçoit la ligne à sélectionner.</summary>
         public delegate void ListDelegateOrder(ref BListViewItem IndexDeSelection, BListViewItemCollection ItemsTrie);
@@ -39,6 +39,7 @@ namespace Listes
         {
             SelectedIndexChanged += delegate { EtatBoutons(); };
             ContextMenu = _MBrowse;
+            _MBrowse.Popup += MBrowse_PopupSauve;
         }
 
         /// <summary>Menu contextuel de la liste (clic droit).</summary>

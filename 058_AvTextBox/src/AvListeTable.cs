@@ -124,6 +124,12 @@ namespace AvTextBox
                 Change();
         }
 
+        /// <summary>Les clés des fiches proposées (null : toutes).</summary>
+        protected IEnumerable<string> ClesActives
+        {
+            get { return _Actives; }
+        }
+
         /// <summary>Ne propose que les fiches dont la clé est dans la liste (null : toutes).</summary>
         protected void Restreindre(IEnumerable<string> Cles)
         {
@@ -154,7 +160,7 @@ namespace AvTextBox
             List<Ligne> l = new List<Ligne>();
             TableRecherche t = TableRecherche.Pour(_Table);
             if (t != null)
-                foreach (object[] r in t.Liste("", "", null))
+                foreach (object[] r in t.Liste("", "", null, 0))
                     l.Add(new Ligne { Cle = Convert.ToString(r[0]), Code = Convert.ToString(r[1]), Nom = Convert.ToString(r[2]) });
             _Lignes = l;
             _Rempli = false;

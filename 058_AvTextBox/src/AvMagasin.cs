@@ -53,6 +53,21 @@ namespace AvTextBox
             Restreindre((NoMagasins ?? "").Split(new char[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim('\'', ' ')));
         }
 
+        /// <summary>Les magasins que le contrôle peut proposer (lus dans la base).</summary>
+        public InfosReaders.InfosMagasins MagasinsDispo
+        {
+            get { return InfosReaders.InfosMagasin.CreateFromBase(null, LienSGBDM.SGBDM.ListeConnexions, ""); }
+        }
+
+        /// <summary>Propose (Actif) ou retire le magasin des magasins proposés.</summary>
+        public void SetActivity(InfosReaders.InfosMagasin Magasin, bool Actif)
+        {
+            HashSet<string> actives = new HashSet<string>(ClesActives ?? Lignes.Select(l => l.Cle));
+            if (Actif) actives.Add(Magasin.NoMagasin);
+            else actives.Remove(Magasin.NoMagasin);
+            Restreindre(actives);
+        }
+
         /// <summary>Propose tous les magasins.</summary>
         public void SetAllMagasinActive()
         {

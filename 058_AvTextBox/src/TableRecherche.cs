@@ -67,8 +67,16 @@ namespace AvTextBox
         {
             if (string.IsNullOrEmpty(Filtre))
                 return Requete("@v::text IS NOT NULL", "", Condition, Ignore, 500);
+            return Liste(Filtre, Condition, Ignore, 500);
+        }
+
+        /// <summary>Comme Liste, au plus Limite lignes (0 : toutes).</summary>
+        public List<object[]> Liste(string Filtre, string Condition, string Ignore, int Limite)
+        {
+            if (string.IsNullOrEmpty(Filtre))
+                return Requete("@v::text IS NOT NULL", "", Condition, Ignore, Limite);
             return Requete(string.Format("(lower({0}::text) LIKE @v OR lower({1}::text) LIKE @v)", Code, Libelle),
-                "%" + Filtre.ToLowerInvariant() + "%", Condition, Ignore, 500);
+                "%" + Filtre.ToLowerInvariant() + "%", Condition, Ignore, Limite);
         }
 
         private List<object[]> Requete(string Where, string Valeur, string Condition, string Ignore, int Limite)
@@ -80,7 +88,7 @@ namespace AvTextBox
                 sql += string.Format(" AND {0}::text <> @ignore", Cle);
             if (!string.IsNullOrEmpty(Condition))
                 sql += " " + Condition;
-            sql += string.Format(" ORDER BY {0} LIMIT {1}", Code, Limite);
+            sql += string.Format(" ORDER BY {0}", Code) + (Limite > 0 ? " LIMIT " + Limite : "");
             List<object[]> res = new List<object[]>();
             IDbConnection c = SqlConnectionsPool.Default.GetConnection();
             try

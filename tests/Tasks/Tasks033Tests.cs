@@ -184,5 +184,65 @@ namespace Tests.Tasks
                 BaseEssai.Sql("DELETE FROM pays WHERE no_pays = @p0::bigint", pays);
             }
         }
+
+        [Fact]
+        public void VenteExportsTheShopsRecentTickets()
+        {
+            string cle = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string dossier = Path.Combine(Path.GetTempPath(), "ralvemex-" + cle);
+            Directory.CreateDirectory(dossier);
+            string carte = "99" + Chiffres(10);
+            string mag = Convert.ToString(BaseEssai.Sql("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "mag " + cle));
+            string membre = Convert.ToString(BaseEssai.Sql("INSERT INTO membre (nom, prenom) VALUES (@p0, 'anne') RETURNING no_membre", "durand" + cle));
+            string nocarte = Convert.ToString(BaseEssai.Sql("INSERT INTO carte (no_membre, date_validite) VALUES (@p0::bigint, '2027-01-01') RETURNING no_carte", membre));
+            string nocode = Convert.ToString(BaseEssai.Sql("INSERT INTO code (code, type) VALUES (@p0, 3) RETURNING no_code", carte));
+            BaseEssai.Sql("INSERT INTO codecarte (no_carte, no_code) VALUES (@p0::bigint, @p1::bigint)", nocarte, nocode);
+            string sf = Convert.ToString(BaseEssai.Sql("INSERT INTO sous_famille (code_rfs, libelle) VALUES (@p0, 'divers') RETURNING no_sous_famille", "sf" + cle));
+            string reg = Convert.ToString(BaseEssai.Sql("INSERT INTO reglement (type_reg, libelle) VALUES (@p0, 'cheque') RETURNING no_reglement", "c" + cle));
+            // A ticket of today (card, item, payment) and one of twenty days ago, older than NbJour.
+            string lig = null;
+            foreach (int jours in new[] { 0, 20 })
+            {
+                string ent = Convert.ToString(BaseEssai.Sql("INSERT INTO entvte (no_magasin, caisse, date_vte) VALUES (@p0::bigint, 4, current_date - @p1) RETURNING no_entvte", mag, jours));
+                string l = Convert.ToString(BaseEssai.Sql("INSERT INTO ligvte (no_entvte, n_debit, no_carte) VALUES (@p0::bigint, @p1, @p2::bigint) RETURNING no_ligvte", ent, 7 + jours, nocarte));
+                BaseEssai.Sql("INSERT INTO detvte (no_ligvte, no_sous_famille, qt_vte, pvt, pv, defectueux) VALUES (@p0::bigint, @p1::bigint, 2, 30, 15, true)", l, sf);
+                BaseEssai.Sql("INSERT INTO modreg (no_ligvte, no_reglement, rg, date_dif) VALUES (@p0::bigint, @p1::bigint, 30, '2027-02-03')", l, reg);
+                lig = lig ?? l;
+            }
+            try
+            {
+                CronArgsRalvemexVente args = new CronArgsRalvemexVente { URL = new VNWURL { Protocol = "file", Path = dossier }, No_Magasin = mag, CodeMagasin = 42, NbJour = 10 };
+                CronTache t = CronTache.CreateFromOperation("evleNex|evleNex.TacheRalvemexVente");
+                t.Config = args.ToXml();
+                using (ContexteReplicateur ctx = Contexte())
+                    Assert.Equal("", t.Run(ctx, "essai"));
+
+                string jour = DateTime.Today.ToString("yyyy-MM-dd") + " 00:00:00";
+                string debut = "\"" + mag + "\";\"4\";\"" + jour + "\";\"7\";";
+                string[] lignes = File.ReadAllLines(Path.Combine(dossier, "Ventes0042.Csv"));
+                // Only today's ticket, its card line first, then its item, then its payment.
+                Assert.Equal(new[] { "1", "2", "3" }, lignes.Select(l => l.Substring(1, 1)).ToArray());
+                Assert.All(lignes, l => Assert.StartsWith("\"" + l.Substring(1, 1) + "\";" + debut, l));
+                string[][] champs = lignes.Select(l => ralrifen_Referencier.EDI.LecteurFile.AvSplit(l, ralrifen_Referencier.Common.TSeparateur.POINT_VIRGULE).ToArray()).ToArray();
+                Assert.Equal(new[] { "durand" + cle, "anne", carte, "2027-01-01 00:00:00", lig }, new[] { champs[0][5], champs[0][6], champs[0][7], champs[0][14], champs[0][15] });
+                Assert.Equal(new[] { "sf" + cle, "2", "30", "15", "True" }, new[] { champs[1][6], champs[1][8], champs[1][9], champs[1][10], champs[1][13] });
+                Assert.Equal(new[] { "2027-02-03 00:00:00", "c" + cle, "30" }, new[] { champs[2][5], champs[2][6], champs[2][9] });
+            }
+            finally
+            {
+                Directory.Delete(dossier, true);
+                BaseEssai.Sql("DELETE FROM modreg WHERE no_reglement = @p0::bigint", reg);
+                BaseEssai.Sql("DELETE FROM detvte WHERE no_sous_famille = @p0::bigint", sf);
+                BaseEssai.Sql("DELETE FROM ligvte WHERE no_carte = @p0::bigint", nocarte);
+                BaseEssai.Sql("DELETE FROM entvte WHERE no_magasin = @p0::bigint", mag);
+                BaseEssai.Sql("DELETE FROM reglement WHERE no_reglement = @p0::bigint", reg);
+                BaseEssai.Sql("DELETE FROM sous_famille WHERE no_sous_famille = @p0::bigint", sf);
+                BaseEssai.Sql("DELETE FROM codecarte WHERE no_carte = @p0::bigint", nocarte);
+                BaseEssai.Sql("DELETE FROM code WHERE no_code = @p0::bigint", nocode);
+                BaseEssai.Sql("DELETE FROM carte WHERE no_carte = @p0::bigint", nocarte);
+                BaseEssai.Sql("DELETE FROM membre WHERE no_membre = @p0::bigint", membre);
+                BaseEssai.Sql("DELETE FROM magasin WHERE no_magasin = @p0::bigint", mag);
+            }
+        }
     }
 }

@@ -40,7 +40,7 @@ namespace GestionVteBis.Cartepaiement
 		{
 			this._LoadCritmod(Traitment, Pool, No_Magasin);
 		}
-        public CartePrePayee(ProgressTraitment Traitment, SqlConnectionsPool Pool, System.Data.IDbConnection Connection, string No_Magasin)
+        public CartePrePayee(ProgressTraitment Traitment, ISqlConnectionsPool Pool, System.Data.IDbConnection Connection, string No_Magasin)
             :this(Traitment, new SqlDirectConnection (Pool, Connection), No_Magasin)
 		{
 		}

@@ -26,7 +26,7 @@ namespace GestionVteBis.Cartepaiement
 			: base(Traitment, Pool, No_Magasin)
 		{
 		}
-        public CartePrePayeeFE(ProgressTraitment Traitment, SqlConnectionsPool Pool, System.Data.IDbConnection Connection, string No_Magasin)
+        public CartePrePayeeFE(ProgressTraitment Traitment, ISqlConnectionsPool Pool, System.Data.IDbConnection Connection, string No_Magasin)
             : base(Traitment, Pool, Connection, No_Magasin)
 		{
 		}

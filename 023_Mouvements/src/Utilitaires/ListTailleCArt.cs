@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using GestionStock;
-using RepGestionStock;
 using GestionBase;
 using GestionBase.ClassWrite;
-using LectureMagasin;
 
 namespace Mouvements.Utilitaires
 {

@@ -16,7 +16,7 @@ using TemplateObjet;
 using norteRo.Metier.Mouvement;
 using GestionBase.ClassWrite.StuctureTable;
 using TemplateObjet.API;
-using RepGestionBase.Replication.InstArticle;
+using static RepGestionBase.Replication.InstArticle;
 
 
 namespace Mouvements.Utilitaires 

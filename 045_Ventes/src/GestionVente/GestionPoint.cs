@@ -9,7 +9,6 @@ namespace Ventes.GestionVente
     using LoadResources;
     using LienSGBDM;
     using LienSGBDM.UIs;
-    using LanveTo;
     using RepCommon;
     using RepGestionSQL;
     using DesignProgress;

@@ -137,7 +137,7 @@ namespace Mouvements.SaisieLignes.Transferts
 					// constructor. ValideChampSaisie reads ControlSaisies[1] for the same reason.
 					_ListeTailleQte[index].TypeSaisie = 1;
 					_ListeTailleQte[index].ColonneEdit = true;
-					_ListeTailleQte[index].FormatChamp = ColumnCasing.ChiffreAvecSeparateurMilliers;
+					_ListeTailleQte[index].FormatChamp = RepCommon.ColumnCasing.ChiffreAvecSeparateurMilliers;
 				}
 
 				listeTransferts.Columns.AddRange(_ListeTailleQte);
@@ -799,7 +799,7 @@ namespace Mouvements.SaisieLignes.Transferts
 			this.bColTotal.ColForeColor = System.Drawing.Color.Black;
 			this.bColTotal.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			this.bColTotal.ForeColor = System.Drawing.SystemColors.ControlText;
-			this.bColTotal.FormatChamp = Listes.ColumnCasing.ChiffreAvecSeparateurMilliers;
+			this.bColTotal.FormatChamp = RepCommon.ColumnCasing.ChiffreAvecSeparateurMilliers;
 			this.bColTotal.IconPackImg = null;
 			this.bColTotal.ListView = this.listeTransferts;
 			this.bColTotal.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
