@@ -98,7 +98,7 @@ namespace Ventes
                             // The lambda captures DetVte, Optionvente and impressionservice; it
                             // runs before the wait above returns or times out, so the loop
                             // variable still refers to this line when the print runs.
-                            traitment.TraitmentProc += (Traitment source, object[] datas, ref object[] returnsDatas, object graphicsState, ref bool handled) =>
+                            traitment.TraitmentProc += (Traitment source, TemplateObjet.ProgressStats Stats) =>
                                 {
                                     // Effectue l'impression du ticket de service
                                     ImpressionDirect.ImpressionService.ImpressionServiceHelper.ExecuteBonService(
@@ -155,7 +155,7 @@ namespace Ventes
 
                                 //Lance le délégué asynchrone
                                 DesignProgress.Traitment traitment = new DesignProgress.Traitment();
-                                traitment.TraitmentProc += (Traitment source, object[] datas, ref object[] returnsDatas, object graphicsState, ref bool handled) =>
+                                traitment.TraitmentProc += (Traitment source, TemplateObjet.ProgressStats Stats) =>
                                 {
                                     ImpressionDirect.ImpressionCheque.GenPCheque(ModReg.Rg, optionCheque);
 
@@ -184,7 +184,7 @@ namespace Ventes
 
                                 //Lance le délégué asynchrone
                                 DesignProgress.Traitment traitment = new DesignProgress.Traitment();
-                                traitment.TraitmentProc += (Traitment source, object[] datas, ref object[] returnsDatas, object graphicsState, ref bool handled) =>
+                                traitment.TraitmentProc += (Traitment source, TemplateObjet.ProgressStats Stats) =>
                                 {
                                     ImpressionDirect.Specifique.ImpressionSpecifique.GenBonRemiseDiff(ModReg.Rg, ModReg.Reglement, Optionvente.N_Debit, Optionvente.Date_Vte);
 
@@ -218,7 +218,7 @@ namespace Ventes
 
                     //Lance le délégué asynchrone
                     DesignProgress.Traitment traitmentTicket = new DesignProgress.Traitment();
-                    traitmentTicket.TraitmentProc += (Traitment source, object[] datas, ref object[] returnsDatas, object graphicsState, ref bool handled) =>
+                    traitmentTicket.TraitmentProc += (Traitment source, TemplateObjet.ProgressStats Stats) =>
                         {
                             ImpressionDirect.ImpressionVente.EditionTicketVente(ligvte, Optionvente, ticket);
                         };
@@ -242,7 +242,7 @@ namespace Ventes
 
                             //Lance le délégué asynchrone
                             DesignProgress.Traitment traitment = new DesignProgress.Traitment();
-                            traitment.TraitmentProc += (Traitment source, object[] datas, ref object[] returnsDatas, object graphicsState, ref bool handled) =>
+                            traitment.TraitmentProc += (Traitment source, TemplateObjet.ProgressStats Stats) =>
                             {
                                 ImpressionDirect.ImpressionEdition.EditerTicketCarte(ligvte, Optionvente, list);
                                 AutoEvent2.Set();

@@ -104,7 +104,7 @@ namespace Ventes
 						string no_magasin = InfoVente.No_Magasin;
 						
 						
-						Progress.TraitmentProc += delegate(Traitment source, object sender, ref object returnData, ref bool AbortTraitment)
+						Progress.TraitmentProc += delegate(Traitment source, ProgressStats Stats)
 						{
 							// Runs on the progress worker; every cell of every row is flattened
 							// into one code list, so a multi-column query would mix other columns
@@ -184,7 +184,7 @@ namespace Ventes
 						
 						DesignProgress.Traitment Progress = new DesignProgress.Traitment();
 						List<string> listeSFam = null;
-						Progress.TraitmentProc += delegate(Traitment source, object sender, ref object returnData, ref bool AbortTraitment)
+						Progress.TraitmentProc += delegate(Traitment source, ProgressStats Stats)
 						{
 							listeSFam = GestionBase.ClassWrite.GenericMethod.CreateStringList(querie);
 							
@@ -519,7 +519,7 @@ namespace Ventes
 		{
 			var Progress = new DesignProgress.Traitment();
 			string no_reglement = "";
-			Progress.TraitmentProc += delegate(Traitment source, object sender, ref object returnData, ref bool AbortTraitment)
+			Progress.TraitmentProc += delegate(Traitment source, ProgressStats Stats)
 			{
 				switch (Action)
 				{

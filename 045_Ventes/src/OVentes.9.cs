@@ -279,7 +279,7 @@ namespace Ventes
                 // error from it is ignored. The temporary repository is closed in every case
                 // before the usual end of processing.
                 if (EnModif)
-                    TraitmentFt.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(delegate(DesignProgress.Traitment Source, ProgressStats Stats)
+                    TraitmentFt.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(delegate(DesignProgress.Traitment Source, Exception Error, ref bool ExceptionHandled)
                     {
                         ProgressStats.TEndResult Response = Source.Result;
 

@@ -598,7 +598,7 @@ namespace Ventes
                 packSQL.Execute(Source);
                 Source.ContextReturnData = packSQL.ContextReturnData;
             };
-            TotalBuilder.TraitmentComplete += delegate(DesignProgress.Traitment Source, Hashtable ContextReturnData)
+            TotalBuilder.TraitmentComplete += delegate(DesignProgress.Traitment Source, Exception Error, ref bool ExceptionHandled)
             {
                 Tactile();
                 _FenetreVente.ControlRecherche.Focus();

@@ -5,7 +5,7 @@ namespace Listes
         /// <summary>Numéro du groupe de colonnes liées (0 : aucun).</summary>
         public int Lieur { get; set; }
 
-        /// <summary>Réglage de la colonne : après la saisie d.une case, aller à la ligne suivante de la même colonne.</summary>
+        /// <summary>Réglage de la colonne : après la saisie d'une case, aller à la ligne suivante de la même colonne.</summary>
         public bool ReturnLigneCol { get; set; }
     }
 }

@@ -34,6 +34,13 @@ namespace ExtractionWindow
             if (Container != null) Container.Add(this);
         }
 
+        /// <summary>Le filtre de la session, porté sur la requête donnée.</summary>
+        public FrontEndFilterComponent(string Query) : this()
+        {
+            XMLFilter = _CurrentSessionFF.XMLFilter;
+            FilterQuery(Query);
+        }
+
         /// <summary>Le filtre de la session.</summary>
         public static FrontEndFilterComponent CurrentSessionFF
         {

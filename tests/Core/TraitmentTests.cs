@@ -124,7 +124,7 @@ namespace Tests.Core
             t.BeginExecute(null);
             Assert.True(fin.WaitOne(10000));
             Assert.Equal(5, faits);
-            Assert.IsType<OperationCanceledException>(recue);
+            Assert.IsType<CancelException>(recue);
             Assert.Equal(ProgressStats.TEndResult.Annule, t.Result);
         }
 

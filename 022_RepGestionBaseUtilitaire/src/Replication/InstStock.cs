@@ -102,7 +102,18 @@ namespace RepGestionBase.Replication
         public enum TypeMouvement
         {
             Mvt = 0,
-            Cde = 1
+            Cde = 1,
+            // Les bons copiés donnent leurs quantités déjà signées : sortie et entrée sont des mouvements.
+            Sortie = Mvt,
+            Entre = Mvt
+        }
+
+        /// <summary>
+        /// Les bons d'achat (genres jusqu'à 63) entrent dans le plan d'achat ; les corrections et les annulations non.
+        /// </summary>
+        public static bool GetTypeMvt(RepCommon.TypeMvt Type)
+        {
+            return (int)Type < 64;
         }
 
         public class NiveauTaille
@@ -117,7 +128,7 @@ namespace RepGestionBase.Replication
     public class GenPlan : Instruction
     {
         public Fields Cle;
-        public List<InstPlantAchat.NiveauTaille> Tailles;
+        public List<InstPlantAchat.NiveauTaille> NTailles;
         public InstPlantAchat.TypeMouvement Type;
 
         /// <summary>
@@ -127,7 +138,7 @@ namespace RepGestionBase.Replication
             : base("plantachat")
         {
             this.Cle = new Fields(Cle);
-            this.Tailles = Tailles;
+            this.NTailles = Tailles;
             this.Type = Type;
         }
 
@@ -137,7 +148,7 @@ namespace RepGestionBase.Replication
             Field coll = Cle.ReturnObject("no_collection"), date = Cle.ReturnObject("date");
             string qte = Type == InstPlantAchat.TypeMouvement.Mvt ? "qte_mvt" : "qte_cde";
             string val = Type == InstPlantAchat.TypeMouvement.Mvt ? "pa_mvt" : "pa_cde";
-            foreach (InstPlantAchat.NiveauTaille t in Tailles)
+            foreach (InstPlantAchat.NiveauTaille t in NTailles)
             {
                 Fields champs = new Fields(new Field[] { new Field(qte, t.Qte), new Field(val, t.PA) });
                 string condition = "no_magasin = {0} AND no_critmod = {1} AND no_libtaille = {2}";
