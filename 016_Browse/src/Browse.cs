@@ -42,7 +42,7 @@ namespace Browse
         public string GuildBrowse { get; set; } = "";
         public string GuidBrowse { get { return GuildBrowse; } set { GuildBrowse = value; } }
         public string NomDeSauveGarde { get; set; } = "";
-        /// <summary>Regroupe les lignes sur les colonnes AutoGt, la référence et les colonnes ajoutées.</summary>
+        /// <summary>Regroupe les lignes sur les expressions lues qui ne sont pas des agrégats (colonnes, référence, colonnes ajoutées).</summary>
         public bool ActiveGroupeBy { get; set; }
 
         /// <summary>Connexions de la requête ; par défaut celles du programme (SGBDM.ListeConnexions).</summary>
@@ -79,15 +79,15 @@ namespace Browse
             {
                 if (string.IsNullOrEmpty(c.ChampSQL)) continue;
                 select.Add(c.ChampSQL);
-                if (c.AutoGt) groupe.Add(c.ChampSQL);
+                foreach (string s in DecoupeColonnes(c.ChampSQL)) AjouteGroupe(groupe, s);
             }
             string reference = string.IsNullOrEmpty(SqlChampDeReference) ? "NULL" : SqlChampDeReference;
             select.Add(reference);
-            if (reference != "NULL") groupe.Add(reference);
+            if (reference != "NULL") AjouteGroupe(groupe, reference);
             foreach (string s in DecoupeColonnes(SqlAddColSelect))
             {
                 select.Add(s);
-                groupe.Add(s);
+                AjouteGroupe(groupe, s);
             }
             StringBuilder sql = new StringBuilder("SELECT ");
             sql.Append(string.Join(", ", select.ToArray()));
@@ -103,6 +103,18 @@ namespace Browse
             if (!string.IsNullOrEmpty(SqlHavingFiltre) && SqlHavingFiltre.Trim() != "") sql.Append(" HAVING ").Append(SqlHavingFiltre);
             if (!string.IsNullOrEmpty(SqlAddOrder) && SqlAddOrder.Trim() != "") sql.Append(" ORDER BY ").Append(SqlAddOrder);
             return sql.ToString();
+        }
+
+        /// <summary>
+        /// Met dans le GROUP BY une expression lue qui n'est ni un agrégat (SUM, MIN, ARRAY_ACCUM ...)
+        /// ni une constante, sans son alias (AS x).
+        /// </summary>
+        private static void AjouteGroupe(List<string> Groupe, string Expression)
+        {
+            string e = System.Text.RegularExpressions.Regex.Replace(Expression.Trim(), @"\s+AS\s+\w+$", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            if (System.Text.RegularExpressions.Regex.IsMatch(e, @"\b(sum|count|min|max|avg|array_accum|array_agg|string_agg|bool_and|bool_or|every)\s*\(", System.Text.RegularExpressions.RegexOptions.IgnoreCase)) return;
+            if (System.Text.RegularExpressions.Regex.IsMatch(e, @"^('([^']|'')*'|-?[0-9.]+|true|false|null)(\s*::\s*\w+)?$", System.Text.RegularExpressions.RegexOptions.IgnoreCase)) return;
+            if (!Groupe.Contains(e)) Groupe.Add(e);
         }
 
         /// <summary>Découpe une liste de colonnes SQL sur les virgules hors parenthèses et hors chaînes.</summary>
@@ -215,7 +227,7 @@ namespace Browse
                     case ColumnCasing.Quantite:
                     case ColumnCasing.Monetaire:
                     case ColumnCasing.Entier:
-                        Totaux[c.Index] += Convert.ToDouble(v);
+                        Totaux[c.Index] += Ligne.data[c.Index].Double;
                         break;
                     case ColumnCasing.CustomMonetaire:
                         if (v is object[]) AddMonnaies((object[])v, c.Index);

@@ -25,6 +25,9 @@ namespace InfosReaders
         /// </summary>
         public InfosMagasin Depot;
 
+        /// <summary>La monnaie du magasin (monnaies par magasin.no_monnaies ; vide s'il n'en a pas).</summary>
+        public InfosMonnaie Monnaie = new InfosMonnaie();
+
         public string ToString(IParamsValues UserParams)
         {
             return CodeMagasin + " - " + Nom;
@@ -42,7 +45,7 @@ namespace InfosReaders
         {
             InfosMagasins res = new InfosMagasins();
             SQLDirectReader r = new SQLDirectReader(Pool,
-                "SELECT m.no_magasin, COALESCE(m.code_magasin, 0), COALESCE(m.nom, ''), COALESCE(m.depot, false), m.no_depot, COALESCE(m.visibletrac, true), COALESCE(m.visibletrad, true) FROM magasin AS m"
+                "SELECT m.no_magasin, COALESCE(m.code_magasin, 0), COALESCE(m.nom, ''), COALESCE(m.depot, false), m.no_depot, COALESCE(m.visibletrac, true), COALESCE(m.visibletrad, true), mon.no_monnaies, COALESCE(mon.nom, ''), COALESCE(mon.symbole, '') FROM magasin AS m LEFT JOIN monnaies AS mon ON (mon.no_monnaies = m.no_monnaies)"
                 + (string.IsNullOrEmpty(Condition) ? "" : " WHERE " + Condition) + " ORDER BY m.code_magasin, m.no_magasin");
             r.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult Result)
             {
@@ -56,7 +59,8 @@ namespace InfosReaders
                         IsDepot = d.GetBoolean(3),
                         NoDepot = d.IsDBNull(4) ? "" : d.GetValue(4).ToString(),
                         IsVisibleByTraC = d.GetBoolean(5),
-                        IsVisibleByTraD = d.GetBoolean(6)
+                        IsVisibleByTraD = d.GetBoolean(6),
+                        Monnaie = new InfosMonnaie { NoMonnaies = d.IsDBNull(7) ? "" : d.GetValue(7).ToString(), Nom = d.GetString(8), Symbole = d.GetString(9) }
                     });
             };
             r.Execute(Source);
@@ -64,6 +68,16 @@ namespace InfosReaders
                 m.Depot = m.IsDepot ? m : res.GetByNo(m.NoDepot);
             return res;
         }
+    }
+
+    /// <summary>
+    /// Une monnaie lue de la base : numéro, nom, symbole.
+    /// </summary>
+    public class InfosMonnaie
+    {
+        public string NoMonnaies = "";
+        public string Nom = "";
+        public string Symbole = "";
     }
 
     /// <summary>

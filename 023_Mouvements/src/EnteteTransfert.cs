@@ -148,7 +148,7 @@ namespace Mouvements
 
 		private void Construct()
 		{
-			DesignProgress.Traitment tmt = new Traitment();
+			DesignProgress.Traitment tmt = new TemplateObjet.ProgressTraitment();
 
 			tmt.TraitmentProc += delegate(DesignProgress.Traitment Source, ProgressStats Stats)
 			{

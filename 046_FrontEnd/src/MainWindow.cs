@@ -5,8 +5,11 @@ using PlugIns;
 
 namespace FrontEnd
 {
-    /// <summary>The main window: its menus are built from the plug-ins' entries.</summary>
-    public class MainWindow : Form
+    /// <summary>
+    /// The main window: its menus are built from the plug-ins' entries. A VForm (its size and place kept for the
+    /// user), declared as the program's main window: the screens it opens find it as their owner.
+    /// </summary>
+    public class MainWindow : AvForm.VForm
     {
         public readonly MenuStrip MainMenu = new MenuStrip();
         public readonly StatusStrip BarreStatut = new StatusStrip();
@@ -21,6 +24,7 @@ namespace FrontEnd
             BarreStatut.Items.Add(TexteStatut);
             Controls.Add(BarreStatut);
             Controls.Add(MainMenu);
+            AvForm.WindowsManager.Manager.MainWindow = this;
         }
 
         /// <summary>Les menus des entrées des plug-ins chargés auxquelles l'utilisateur a droit.</summary>

@@ -344,7 +344,14 @@ namespace Listes
             _EditLigne = -1;
             cs.Control.Visible = false;
             if (ValideChampSaisie != null) ValideChampSaisie(this, e);
-            if (e.Valide && ligne < _Items.Count) _Items[ligne].Case(col.Index).donnee = cs.Donnee;
+            if (e.Valide && ligne < _Items.Count)
+            {
+                // Une case en tableau ({ montant, symbole } ...) garde sa forme : la saisie en remplace la valeur.
+                BListViewModule c = _Items[ligne].Case(col.Index);
+                object v = cs.Donnee;
+                if (c.donnee is object[] && ((object[])c.donnee).Length > 0 && !(v is object[])) ((object[])c.donnee)[0] = v;
+                else c.donnee = v;
+            }
             Invalidate();
             return e.Valide;
         }

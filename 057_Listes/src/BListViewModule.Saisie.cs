@@ -6,7 +6,7 @@ namespace Listes
     {
         public long Int64
         {
-            get { return (donnee == null || donnee is DBNull) ? 0L : Convert.ToInt64(donnee); }
+            get { object v = Valeur; return (v == null || v is DBNull) ? 0L : Convert.ToInt64(v); }
             set { donnee = value; }
         }
     }

@@ -30,33 +30,47 @@ namespace Listes
             set { donnee = value; }
         }
 
-        public object Donnees
+        /// <summary>
+        /// Les valeurs de la case en tableau (celles des champs de la colonne) : une valeur seule y
+        /// est mise en tableau à la première lecture, pour que l'écriture d'un élément reste dans la case.
+        /// </summary>
+        public object[] Donnees
         {
-            get { return donnee; }
+            get
+            {
+                if (!(donnee is object[])) donnee = new object[] { donnee };
+                return (object[])donnee;
+            }
             set { donnee = value; }
+        }
+
+        /// <summary>La valeur de la case ; d'un tableau d'une seule valeur, cette valeur.</summary>
+        private object Valeur
+        {
+            get { return (donnee is object[] && ((object[])donnee).Length == 1) ? ((object[])donnee)[0] : donnee; }
         }
 
         public decimal Decimal
         {
-            get { return (donnee == null || donnee is DBNull) ? 0m : Convert.ToDecimal(donnee); }
+            get { object v = Valeur; return (v == null || v is DBNull) ? 0m : Convert.ToDecimal(v); }
             set { donnee = value; }
         }
 
         public double Double
         {
-            get { return (donnee == null || donnee is DBNull) ? 0d : Convert.ToDouble(donnee); }
+            get { object v = Valeur; return (v == null || v is DBNull) ? 0d : Convert.ToDouble(v); }
             set { donnee = value; }
         }
 
         public int Int
         {
-            get { return (donnee == null || donnee is DBNull) ? 0 : Convert.ToInt32(donnee); }
+            get { object v = Valeur; return (v == null || v is DBNull) ? 0 : Convert.ToInt32(v); }
             set { donnee = value; }
         }
 
         public string Text
         {
-            get { return (donnee == null) ? "" : Convert.ToString(donnee); }
+            get { object v = Valeur; return (v == null) ? "" : Convert.ToString(v); }
             set { donnee = value; }
         }
 

@@ -41,6 +41,13 @@ namespace Filters
         {
         }
 
+        /// <summary>Filtre des journées de ventes : dates, caisses (sauf toutes) et magasins retenus.</summary>
+        public static FilterComponent CreateForEntvte(RepGestionSQL.ISqlConnectionsPool Pool, TemplateObjet.ParamsControl.IParamsValues Params, DateTime DateDeb, DateTime DateFin,
+                                                      bool AllCaisse, int CaisseDeb, int CaisseFin, List<string> Magasins)
+        {
+            return new FilterEntVte(Pool, Params, DateDeb, DateFin, AllCaisse, CaisseDeb, CaisseFin, Magasins);
+        }
+
         /// <summary>Requête dont les tables reçoivent le filtre.</summary>
         public void FilterQuery(string Query)
         {

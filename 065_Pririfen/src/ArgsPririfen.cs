@@ -34,7 +34,7 @@ namespace Pririfen
         {
             vPanel1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             vPanel1.Location = new Point(10, 13);
-            vPanel1.Size = new Size(685, 671);
+            vPanel1.Size = new Size(685, 771);
             sendWorkControl1.Location = new Point(3, 3);
             vPanel1.Controls.Add(sendWorkControl1);
             int y = sendWorkControl1.Bottom + 8;
@@ -60,7 +60,7 @@ namespace Pririfen
             // Les trois destinations que l'enregistrement sait écrire.
             sendWorkControl1.ConsiderOnly(SendWorkMethods.File | SendWorkMethods.FTP | SendWorkMethods.EMail);
             Name = "ArgsPririfen";
-            Size = new Size(707, 700);
+            Size = new Size(707, 800);
         }
 
         private void Ligne(ref int y, string Libelle, Control Saisie)

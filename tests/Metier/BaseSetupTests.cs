@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using BaseSetup;
 using Xunit;
 
@@ -33,6 +34,49 @@ namespace Tests.Metier
                 f.Choisir();
                 Assert.Equal(choisie.ToString(), Convert.ToString(retenue));
             }
+        }
+
+        private static Control Champ(Control Fiche, string Nom)
+        {
+            return Fiche.Controls.Find(Nom, true)[0];
+        }
+
+        /// <summary>
+        /// A department is created in its record form (code, label, customs code), lands in rayon,
+        /// reopens by its "R" reference with the code locked, and a changed label is saved; without
+        /// a label the form refuses to save.
+        /// </summary>
+        [Fact]
+        public void RayonIsCreatedAndChangedThroughItsRecordForm()
+        {
+            string code = "C" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+            string reference;
+            using (ParamRFSRayonModif f = new ParamRFSRayonModif())
+            {
+                f.LoadData("");
+                Champ(f, "vTextBoxCodeR").Text = code;
+                Assert.False(f.Save());
+                Champ(f, "vTextBoxRayon").Text = "Chaussures";
+                Champ(f, "schemaTextBoxCodeDouane").Text = "6403";
+                Assert.True(f.Save());
+                reference = Convert.ToString(f.Reference);
+                f.GetWindow().Dispose();
+            }
+            Assert.StartsWith("R", reference);
+            long no = long.Parse(reference.Substring(1));
+            Assert.Equal("Chaussures", BaseEssai.Sql("SELECT libelle FROM rayon WHERE no_rayon = @p0 AND coderayon = @p1 AND hscode = '6403'", no, code));
+
+            using (ParamRFSRayonModif f = new ParamRFSRayonModif())
+            {
+                f.LoadData(reference);
+                Assert.Equal(code, Champ(f, "vTextBoxCodeR").Text);
+                Assert.False(Champ(f, "vTextBoxCodeR").Enabled);
+                Champ(f, "vTextBoxRayon").Text = "Bottes";
+                Assert.True(f.Save());
+                f.GetWindow().Dispose();
+            }
+            Assert.Equal("Bottes", BaseEssai.Sql("SELECT libelle FROM rayon WHERE no_rayon = @p0", no));
+            Assert.Equal(1L, BaseEssai.Sql("SELECT count(*) FROM rayon WHERE coderayon = @p0", code));
         }
     }
 }

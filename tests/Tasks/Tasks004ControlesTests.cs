@@ -51,20 +51,22 @@ namespace Tests.Tasks
                     Assert.Equal("Pririfen.ArgsPririfen", reglages.GetType().FullName);
                     SendWorkControl envoi = Tous(reglages).OfType<SendWorkControl>().Single();
                     DataGridView grille = Tous(reglages).OfType<DataGridView>().Single();
-                    VTextBox date = Tous(reglages).OfType<VTextBox>().Single(x => x.Parent == envoi.Parent);
+                    // The control's own fields, beside the send control (which has fields of its own).
+                    List<Control> champs = Tous(reglages).Where(x => x.Parent == envoi.Parent).ToList();
+                    VTextBox date = champs.OfType<VTextBox>().Single();
                     // A new export sends by mail the sales of the ten days up to today.
                     Assert.Equal(SendWorkMethods.EMail, envoi.SelectedMethod);
                     Assert.Equal("<TODAY>", date.Text);
-                    Assert.Equal(10, Tous(reglages).OfType<NumericUpDown>().Single().Value);
+                    Assert.Equal(10, champs.OfType<NumericUpDown>().Single().Value);
                     // No shop ticked: nothing is saved, a bubble says why.
                     Assert.False(ed.Valider());
                     Assert.Equal("Aucun magasin à exporter", VCtrlHotSpot.Sur(grille).Message);
 
                     envoi.SelectedMethod = SendWorkMethods.File;
                     envoi.FilePath = @"C:\Exports\pririfen-" + cle;
-                    Tous(reglages).OfType<VCheckBox>().Single(c => c.Text == "Exporter les ventes").Checked = true;
-                    Tous(reglages).OfType<AvRechFile>().Single().Choix = fournisseur;
-                    Tous(reglages).OfType<NumericUpDown>().Single().Value = 5;
+                    champs.OfType<VCheckBox>().Single(c => c.Text == "Exporter les ventes").Checked = true;
+                    champs.OfType<AvRechFile>().Single().Choix = fournisseur;
+                    champs.OfType<NumericUpDown>().Single().Value = 5;
                     date.Text = "31/01/2026";
                     Ligne(grille, m1).Cells["Choix"].Value = true;
                     Ligne(grille, m1).Cells["Mapping"].Value = " P01 ";

@@ -1,5 +1,10 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AvForm;
+using quaveZa;
+using Tests.Screens;
 using System.Reflection;
 using System.Text;
 using ImpressionDirect;
@@ -20,6 +25,8 @@ namespace Tests.Ventes
 
         public FinJourneeTests()
         {
+            // The user's settings as the till tests set them (VenteTests' static constructor).
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Tests.Tables.VenteTests).TypeHandle);
             _Avant = ParamIDirect.OptionIDirect;
             OptionsIDirect o = new OptionsIDirect();
             o.PortTicket.SetFichier(Path.Combine(_Dossier, "ticket.prn"));
@@ -70,7 +77,7 @@ namespace Tests.Ventes
             Browse.Browse liste = (Browse.Browse)typeof(RemiseBanque).GetField("browse1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(rb);
             Assert.Equal(1, liste.Items.Count);
             Assert.Equal("Euro", liste.Items[0].data[0].Text);
-            liste.Items[0].data[1].Donnees = 250m;
+            liste.Items[0].data[1].Donnees = new object[] { 250m };
             Assert.True(rb.Save());
 
             Assert.Equal(250m, BaseEssai.Sql("SELECT remiseespece FROM gestioncaisse WHERE no_entvte = @p0", long.Parse(entvte)));
@@ -78,6 +85,41 @@ namespace Tests.Ventes
             string bande = Fichier("bande.prn").Replace("\n", " ");
             Assert.Contains(LoadResources.LoadPack.StringFormat("M41C1 {0:d}", jour), bande);
             Assert.Contains(LoadResources.LoadPack.StringFormat("La remise en banque en Euro est de : {0:f}", 250m), bande);
+        }
+
+        /// <summary>
+        /// The blind bank deposit: a cheque total typed wrong is refused and nothing is written; typed
+        /// right, it lands as the day's blind deposit for that payment type and prints on the journal tape.
+        /// </summary>
+        [Fact]
+        public void BlindDepositRefusesAWrongTotalThenRecordsTheRightOne()
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Tests.Tables.VenteTests).TypeHandle);
+            DateTime jour = new DateTime(2024, 10, 11);
+            string monnaie = Ligne("monnaies", "nom, symbole", "Euro", "E");
+            string mag = Ligne("magasin", "nom, code_magasin, no_monnaies", "RBA", 43, long.Parse(monnaie));
+            string entvte = Ligne("entvte", "no_magasin, date_vte, caisse", long.Parse(mag), jour, 1);
+            string cheque = Ligne("reglement", "libelle, flag, remiseaveugle", "cheque", (int)RepCommon.ComportementReglement.Marque_Cheque, true);
+            string l = Ligne("ligvte", "no_entvte, n_debit", long.Parse(entvte), 1L);
+            BaseEssai.Sql("INSERT INTO modreg (no_ligvte, no_reglement, rg) VALUES (@p0, @p1, 40)", long.Parse(l), long.Parse(cheque));
+            InfoVente info = new InfoVente { No_EntVte = entvte, Caisse = 1, Code_Magasin = 43, Date_Vte = jour, No_Monnaies = monnaie, No_Magasin = mag, NomMonnaies = "Euro" };
+
+            RBAvengle rb = new RBAvengle();
+            rb.CreateRecordWindow(null);
+            rb.SetBrowseContext(info, new MsgLogin());
+            rb.LoadData(entvte);
+            Browse.Browse liste = (Browse.Browse)typeof(RBAvengle).GetField("browse1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(rb);
+            int i = Enumerable.Range(0, liste.Items.Count).Single(n => Convert.ToString(liste.GetChampDeReference(n)) == cheque);
+
+            liste.Items[i].data[1].Donnees = new object[] { 35m };
+            Assert.False(rb.Save());
+            Assert.Equal(0L, BaseEssai.Sql("SELECT count(*) FROM remiseaveugle WHERE no_entvte = @p0", long.Parse(entvte)));
+
+            liste.Items[i].data[1].Donnees = new object[] { 40m };
+            Assert.True(rb.Save());
+            Assert.Equal(40m, BaseEssai.Sql("SELECT montant FROM remiseaveugle WHERE no_entvte = @p0 AND no_reglement = @p1", long.Parse(entvte), long.Parse(cheque)));
+            string bande = Fichier("bande.prn").Replace("\n", " ");
+            Assert.Contains(LoadResources.LoadPack.StringFormat("La remise en banque du règlement Cheque est de : {0:f}", 40m), bande);
         }
     }
 }

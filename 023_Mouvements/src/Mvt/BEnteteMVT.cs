@@ -6,6 +6,7 @@ using AvForm;
 using TelleLio;
 
 using LienSGBDM;
+using static LienSGBDM.SGBDM;
 
 using Mouvements.Utilitaires;
 

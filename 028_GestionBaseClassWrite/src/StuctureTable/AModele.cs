@@ -12,6 +12,7 @@ namespace GestionBase.ClassWrite.StuctureTable
         internal string _C_Libelle = "";
         internal string _C_No_Sous_Famille = "%nil%";
         internal string _C_No_Groupe_Taxe = "%nil%";
+        internal string _C_No_Marque = "%nil%";
         internal RepCommon.SystemeMetrique _C_Unite = RepCommon.SystemeMetrique.NonDefini;
         internal int _C_TailleEnVente = 1;
 
@@ -61,6 +62,20 @@ namespace GestionBase.ClassWrite.StuctureTable
                 if (_C_No_Sous_Famille != value)
                 {
                     _C_No_Sous_Famille = value;
+                    _Modifier = true;
+                }
+            }
+        }
+
+        /// <summary>Marque du modèle (modele.no_marque).</summary>
+        public string No_Marque
+        {
+            get { return _C_No_Marque; }
+            set
+            {
+                if (_C_No_Marque != value)
+                {
+                    _C_No_Marque = value;
                     _Modifier = true;
                 }
             }

@@ -15,6 +15,7 @@ namespace Ventes.GestionVente
     using quaveZa;
     using torbeZo;
     using norteRo;
+    using QueVeuxTu = norteRo.QueVeuxTu;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -609,23 +610,23 @@ namespace Ventes.GestionVente
                 Reader.CancelCheck();
                 BListViewItem item = new BListViewItem(6);
                 List<string> list = new List<string>();
-                if ((ConstImpressionType.RefModele & ParamVente.OptionVente.TypeAffichageVte) != 0)
+                if (((int)RepCommon.TypeAffichageVte.CodeModele & ParamVente.OptionVente.TypeAffichageVte) != 0)
                 {
                     list.Add(SqlDataResult.DataReader.GetString(0).ToUpper());
                 }
-                if ((ConstImpressionType.RefCouleur & ParamVente.OptionVente.TypeAffichageVte) != 0)
+                if (((int)RepCommon.TypeAffichageVte.LibelleGenerique & ParamVente.OptionVente.TypeAffichageVte) != 0)
                 {
                     list.Add(FormatString.Style(SqlDataResult.DataReader.GetString(1)));
                 }
-                if ((ConstImpressionType.CodeNiveau & ParamVente.OptionVente.TypeAffichageVte) != 0)
+                if (((int)RepCommon.TypeAffichageVte.Hierarchie & ParamVente.OptionVente.TypeAffichageVte) != 0)
                 {
                     list.Add(FormatString.SansChaineVide(new string[] { FormatString.Style(SqlDataResult.DataReader.GetString(3)), FormatString.Style(SqlDataResult.DataReader.GetString(4)), FormatString.Style(SqlDataResult.DataReader.GetString(5)), FormatString.Style(SqlDataResult.DataReader.GetString(6)) }));
                 }
-                if ((ConstImpressionType.RefTaille & ParamVente.OptionVente.TypeAffichageVte) != 0)
+                if (((int)RepCommon.TypeAffichageVte.LibelleModele & ParamVente.OptionVente.TypeAffichageVte) != 0)
                 {
                     list.Add(FormatString.Style(SqlDataResult.DataReader.GetString(2)));
                 }
-                if ((ConstImpressionType.Taille & ParamVente.OptionVente.TypeAffichageVte) != 0)
+                if (((int)RepCommon.TypeAffichageVte.CodeTaille & ParamVente.OptionVente.TypeAffichageVte) != 0)
                 {
                     list.Add(string.Format("({0})", SqlDataResult.DataReader.GetString(7).ToUpper()));
                 }

@@ -14,6 +14,7 @@ namespace norteRo.Metier.Mouvement
     public partial class MetierMvt : CMetier
     {
         private TClassTable _MvtMagasin;
+        private ContexteMetier _Contexte;
         private readonly List<MvtTransfert> _Transferts = new List<MvtTransfert>();
 
         /// <summary>Vrai : la saisie vérifie les magasins du mouvement.</summary>
@@ -121,13 +122,14 @@ namespace norteRo.Metier.Mouvement
         /// <summary>Le nombre de places de la grille des tailles (réglages de l'utilisateur).</summary>
         private void Reglages(ContexteMetier ContexteMetier)
         {
+            _Contexte = ContexteMetier;
             if (ContexteMetier.UserParams != null && ContexteMetier.UserParams.LocalComportement != null && ContexteMetier.UserParams.LocalComportement.NombreMaxTaille > 0)
                 _NombreMaxTaille = ContexteMetier.UserParams.LocalComportement.NombreMaxTaille;
         }
         #endregion
 
         #region Entête
-        private static long Long(object Valeur)
+        internal static long Long(object Valeur)
         {
             return Valeur == null || Valeur is DBNull || Convert.ToString(Valeur) == "" ? 0L : Convert.ToInt64(Valeur);
         }
@@ -161,7 +163,7 @@ namespace norteRo.Metier.Mouvement
         private int _NombreMaxTaille = 20;
 
         /// <summary>Une place de la grille des tailles : son ordre (libtaille.ordre) et son libellé ("" : place vide).</summary>
-        public class MvtTaille
+        public partial class MvtTaille
         {
             public readonly int Ordre;
             public readonly string libTaille;
@@ -246,7 +248,7 @@ namespace norteRo.Metier.Mouvement
 
         #region Lignes
         /// <summary>La ligne du modèle No_Critmod (null s'il n'est pas dans le mouvement).</summary>
-        private TClassTable Ligne(long No_Critmod)
+        internal TClassTable Ligne(long No_Critmod)
         {
             return _MvtMagasin.GetTables("mvtlig").FirstOrDefault(l => !l.A_Supprimer && Long(l["no_critmod"]) == No_Critmod);
         }
@@ -262,7 +264,9 @@ namespace norteRo.Metier.Mouvement
                 if (Ligne(no) == null)
                     _MvtMagasin.GetTables("mvtlig").AddNewClassTable(no);
                 ChargeTailles(ContexteMetier, no);
+                _ModeleCourant = no;
             }
+            OnEvChangedModele();
         }
 
         /// <summary>
@@ -276,9 +280,10 @@ namespace norteRo.Metier.Mouvement
                 foreach (TClassTable l in _MvtMagasin.GetTables("mvtlig").Where(x => !x.A_Supprimer))
                 {
                     long critmod = Long(l["no_critmod"]);
-                    MvtTransfert t = _Transferts.FirstOrDefault(x => x.NoCritmod == critmod && x.NoMagasin == NoMagasin);
+                    long mag = Long(NoMagasin);
+                    MvtTransfert t = _Transferts.FirstOrDefault(x => x.NoCritmod == critmod && x.NoMagasin == mag && x.TypeDeLigne == MvtTransfert.TypeLigneAffiche.Analyse);
                     if (t == null)
-                        _Transferts.Add(t = new MvtTransfert(this, NoMagasin, critmod));
+                        _Transferts.Add(t = new MvtTransfert(this, mag, critmod));
                     r.Add(t);
                 }
                 return r;
@@ -290,36 +295,38 @@ namespace norteRo.Metier.Mouvement
         /// Une ligne de saisie : un modèle du mouvement pour un magasin, ses quantités par taille
         /// (Ordre : l'ordre de la taille, libtaille.ordre).
         /// </summary>
-        public class MvtTransfert
+        public partial class MvtTransfert
         {
             /// <summary>Ce qu'une ligne affichée montre.</summary>
+            [Flags]
             public enum TypeLigneAffiche
             {
-                Analyse,
-                AnalyseCumul,
-                Categorie,
-                Commande,
-                Commande2,
-                CommandeInterne,
-                Livraison,
-                PerfVentes,
-                RemiseStock,
-                StockApres,
-                StockApresSansRetour,
-                StockDisponible,
-                StockReste,
-                StockSansQCI,
-                Vente
+                Analyse = 1,
+                AnalyseCumul = 2,
+                Categorie = 4,
+                Commande = 8,
+                Commande2 = 16,
+                CommandeInterne = 32,
+                Livraison = 64,
+                PerfVentes = 128,
+                RemiseStock = 256,
+                StockApres = 512,
+                StockApresSansRetour = 1024,
+                StockDisponible = 2048,
+                StockReste = 4096,
+                StockSansQCI = 8192,
+                Vente = 16384
             }
 
             public readonly MetierMvt Metier;
-            public readonly string NoMagasin;
+            /// <summary>Le magasin de la ligne.</summary>
+            public readonly long NoMagasin;
             public readonly long NoCritmod;
             public TypeLigneAffiche TypeDeLigne = TypeLigneAffiche.Analyse;
             public bool Modifiable = true;
             public object Tag;
 
-            internal MvtTransfert(MetierMvt Metier, string NoMagasin, long NoCritmod)
+            internal MvtTransfert(MetierMvt Metier, long NoMagasin, long NoCritmod)
             {
                 this.Metier = Metier;
                 this.NoMagasin = NoMagasin;
@@ -327,7 +334,7 @@ namespace norteRo.Metier.Mouvement
             }
 
             /// <summary>L'article du modèle dans le magasin émetteur pour la taille d'ordre Ordre (0 s'il n'existe pas).</summary>
-            private long Article(ContexteMetier ContexteMetier, int Ordre)
+            internal long Article(ContexteMetier ContexteMetier, int Ordre)
             {
                 object no = null;
                 ContexteMetier.SQLReader("SELECT a.no_article FROM article AS a JOIN libtaille AS t ON (t.no_libtaille = a.no_libtaille) "
@@ -337,7 +344,7 @@ namespace norteRo.Metier.Mouvement
             }
 
             /// <summary>Le détail (mvtdet) de l'article dans la ligne du modèle.</summary>
-            private TClassTable Detail(long No_Article, bool Creer)
+            internal TClassTable Detail(long No_Article, bool Creer)
             {
                 TClassTable ligne = Metier.Ligne(NoCritmod);
                 if (ligne == null) return null;
