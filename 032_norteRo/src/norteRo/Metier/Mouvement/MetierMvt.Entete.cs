@@ -202,10 +202,12 @@ namespace norteRo.Metier.Mouvement
         #endregion
 
         #region Magasins actifs
-        /// <summary>Les magasins retenus pour la saisie (l'émetteur d'abord).</summary>
+        /// <summary>Les magasins retenus pour la saisie, l'émetteur d'abord et le récepteur.</summary>
         public List<long> GetMagasinsActif()
         {
             List<long> r = _Magasins.Where(m => m.SelectMagain).Select(m => m.NoMagasin).ToList();
+            long l = GetMagasinReception();
+            if (l != 0 && !r.Contains(l)) r.Add(l);
             long e = GetMvtEntNoMagasin();
             if (e != 0) { r.Remove(e); r.Insert(0, e); }
             if (r.Count == 0) r.Add(0);
