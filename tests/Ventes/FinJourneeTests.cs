@@ -121,5 +121,54 @@ namespace Tests.Ventes
             string bande = Fichier("bande.prn").Replace("\n", " ");
             Assert.Contains(LoadResources.LoadPack.StringFormat("La remise en banque du règlement Cheque est de : {0:f}", 40m), bande);
         }
+
+        /// <summary>
+        /// End of day without bank-deposit handling: once confirmed, the day is closed through the
+        /// replicator with the result of controlevente(), the Z ticket is printed, the cash journal
+        /// opens in its preview, the drawer opens last and the sale window is closed.
+        /// </summary>
+        [Fact]
+        public void EndOfDayClosesTheDayWithItsCheckPrintsTheZAndOpensTheDrawer()
+        {
+            DateTime jour = new DateTime(2024, 10, 10);
+            string mag = Ligne("magasin", "nom, code_magasin", "FJ-" + Guid.NewGuid().ToString("N").Substring(0, 6), 42);
+            string entvte = Ligne("entvte", "no_magasin, date_vte, caisse", long.Parse(mag), jour, 1);
+            string especes = Ligne("reglement", "libelle", "Especes");
+            string l = Ligne("ligvte", "no_entvte, n_debit", long.Parse(entvte), 1L);
+            BaseEssai.Sql("INSERT INTO detvte (no_ligvte, qt_vte, pvt) VALUES (@p0, 2, 30)", long.Parse(l));
+            BaseEssai.Sql("INSERT INTO modreg (no_ligvte, no_reglement, rg) VALUES (@p0, @p1, 30)", long.Parse(l), long.Parse(especes));
+
+            ParamVente avant = ParamVente.OptionVente;
+            ParamVente.OptionVente = new ParamVente { GestionRemiseBanque = false, SortieZ = true, SortieBouillard = true, SortieFeuilleJournee = false, OpenTiroirFin = true };
+            VForm vente = new VForm();
+            try
+            {
+                vente.Show();
+                WindowsManager.Manager.MainWindow = vente;
+                InfoVente info = new InfoVente { No_EntVte = entvte, No_Magasin = mag, Date_Vte = jour, Caisse = 1, Code_Magasin = 42 };
+                Timer ok = Essai.Repondre(DialogResult.OK);
+                new FinJournee().Run(vente, info);
+                ok.Stop();
+                Assert.True(Essai.Attendre(() => vente.IsDisposed || !vente.Visible));
+                Assert.True(Essai.Attendre(() => Application.OpenForms.OfType<VReport.VReportPreview>().Any()));
+
+                Assert.Equal(true, BaseEssai.Sql("SELECT findejournee FROM entvte WHERE no_entvte = @p0", long.Parse(entvte)));
+                Assert.Equal("tickets=1;ventes=30;reglements=30;ecarts=", BaseEssai.Sql("SELECT controle FROM entvte WHERE no_entvte = @p0", long.Parse(entvte)));
+                string ticket = Fichier("ticket.prn");
+                Assert.Contains("Ticket Z", ticket);
+                Assert.Matches("Nombre de tickets +1\n", ticket);
+                Assert.EndsWith("\x1Bp\0\x19\xFA", ticket);
+                VReport.VReportPreview apercu = Application.OpenForms.OfType<VReport.VReportPreview>().Last();
+                Assert.Equal("Brouillard de caisse", apercu.Text);
+                Assert.Contains("Especes", apercu.Contenu);
+                apercu.Close();
+            }
+            finally
+            {
+                ParamVente.OptionVente = avant;
+                if (!vente.IsDisposed)
+                    vente.Dispose();
+            }
+        }
     }
 }

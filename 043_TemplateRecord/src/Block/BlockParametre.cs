@@ -44,7 +44,7 @@ namespace TemplateRecord.Block
     }
 
     /// <summary>Bloc de liste (les lignes de l'objet métier), posé à côté des pages.</summary>
-    public class BlockListe : VBlockSaisie
+    public partial class BlockListe : VBlockSaisie
     {
     }
 

@@ -144,9 +144,31 @@ namespace norteRo.Metier.Mouvement
         /// <summary>Les prix de cession possibles ; seuls les transferts ont des prix de cession.</summary>
         public List<PolitiquePrixCession> GetPolitiquePrixCession(ContexteMetier ContexteMetier)
         {
-            TypeRealMvt t = GetMvtEntTypeEntConfiguration();
-            if ((t & (TypeRealMvt.TRANSFERT | TypeRealMvt.RTR_TRANSF | TypeRealMvt.C_TRANSF | TypeRealMvt.RetroCession)) == 0) return new List<PolitiquePrixCession>();
+            if (!IsTransfert()) return new List<PolitiquePrixCession>();
             return Valeurs<PolitiquePrixCession>();
+        }
+
+        /// <summary>Le mouvement passe d'un magasin à un autre (transferts, commandes internes, rétrocessions).</summary>
+        public bool IsTransfert()
+        {
+            TypeRealMvt t = GetMvtEntTypeEntConfiguration();
+            if ((int)t < 0x10000)
+                return (t & (TypeRealMvt.TRANSFERT | TypeRealMvt.RTR_TRANSF | TypeRealMvt.C_TRANSF | TypeRealMvt.RetroCession)) != 0;
+            switch (t)
+            {
+                case TypeRealMvt.Transfert:
+                case TypeRealMvt.Trans_sortie:
+                case TypeRealMvt.TransfertEntree:
+                case TypeRealMvt.TransfertEntreeSortie:
+                case TypeRealMvt.MVT_TRANSFERT:
+                case TypeRealMvt.MVT_TRANSFERTTAILLECOULEUR:
+                case TypeRealMvt.ENT_TRA_REINIT:
+                case TypeRealMvt.ENT_TRA_INVENTAIRE:
+                case TypeRealMvt.SortieRetrocession:
+                    return true;
+                default:
+                    return false;
+            }
         }
         public PolitiquePrixCession GetMvtEntPolitiquePrixCession() { return (PolitiquePrixCession)(int)Long(Champ("politiquepa")); }
         public PolitiquePrixCession GetPolitiquePrixCessionDefaut() { return GetMvtEntPolitiquePrixCession(); }

@@ -128,7 +128,7 @@ namespace norteRo.Metier.Mouvement
                     {
                         decimal pve = Dec(e.Value[1], 0), pa = Dec(e.Value[2], 0);
                         p = new MvtPrixTra { NoArticle = Long(e.Value[3]), NomMagasin = m == null ? (object)mag : m.NomMagasin[0], PosTaille = e.Key, Taille = Convert.ToString(e.Value[0]), PVMagE = pve };
-                        p.PAMagR = GetMvtEntPolitiquePrixCession() == PolitiquePrixCession.PrixBase ? pa * GetMvtEntCoefPa() : pve;
+                        p.PAMagR = PrixCession(pve, pa);
                         decimal pv;
                         p.PvBoutiqueR = GetPolitiquePrixBoutiqueDefaut() == PolitiquePrixBoutique.PrixRecepteur && pvr.TryGetValue(e.Key, out pv) ? pv : pve;
                         _PrixTras.Add(p);
@@ -139,6 +139,21 @@ namespace norteRo.Metier.Mouvement
                 }
             }
             return r;
+        }
+
+        /// <summary>
+        /// Le prix de cession selon la politique : prix d'achat de la fiche (avec les frais, ou au
+        /// coefficient de l'entête), sinon le prix de vente de l'émetteur.
+        /// </summary>
+        private decimal PrixCession(decimal PvEmetteur, decimal PaFiche)
+        {
+            switch (GetMvtEntPolitiquePrixCession())
+            {
+                case PolitiquePrixCession.PRIX_FICHE_ACHAT: return PaFiche;
+                case PolitiquePrixCession.PRIX_FICHE_ACHAT_FRAIS: return Math.Round(PaFiche * (1 + (GetMvtEntFraisCoef() ?? 0m)), 2);
+                case PolitiquePrixCession.PrixTauxEuro: return Math.Round(PaFiche * GetMvtEntCoefPa(), 2);
+                default: return PvEmetteur;
+            }
         }
 
         /// <summary>Comme GetPrixTras, lu dans le contexte de la création ou de la lecture du mouvement.</summary>
