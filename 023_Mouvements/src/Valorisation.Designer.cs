@@ -389,7 +389,7 @@ namespace Mouvements
             // 
             // frontEndFilterComponentBon
             // 
-            this.frontEndFilterComponentBon.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.IgnoreQuarantineDatas;
+            this.frontEndFilterComponentBon.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.NoQuarantine;
             this.frontEndFilterComponentBon.Name_OwnedFilter = "";
             this.frontEndFilterComponentBon.No_OwnedFilter = "";
             this.frontEndFilterComponentBon.XMLFilter = "";
@@ -410,7 +410,7 @@ namespace Mouvements
             // 
             // frontEndFilterComponentModele
             // 
-            this.frontEndFilterComponentModele.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.IgnoreQuarantineDatas;
+            this.frontEndFilterComponentModele.IncludeQuarantineDatas = Filters.Extractor.Filters.QuarantineState.NoQuarantine;
             this.frontEndFilterComponentModele.Name_OwnedFilter = "";
             this.frontEndFilterComponentModele.No_OwnedFilter = "";
             this.frontEndFilterComponentModele.XMLFilter = "";
