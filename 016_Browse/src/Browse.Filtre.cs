@@ -36,7 +36,7 @@ namespace Browse
         /// <summary>Condition SQL du filtre de la liste ("" sans condition).</summary>
         private string ConditionFiltre()
         {
-            if (string.IsNullOrEmpty(SqlAddTable)) return "";
+            if (DesActiveFiltre || string.IsNullOrEmpty(SqlAddTable)) return "";
             _CurrentFilter.FilterQuery("FROM " + SqlAddTable);
             return _CurrentFilter.SQLFilter;
         }

@@ -41,7 +41,6 @@ namespace Browse
         public string SQLLien { get; set; } = "";
         public string GuildBrowse { get; set; } = "";
         public string GuidBrowse { get { return GuildBrowse; } set { GuildBrowse = value; } }
-        public string NomDeSauveGarde { get; set; } = "";
         /// <summary>Regroupe les lignes sur les expressions lues qui ne sont pas des agrégats (colonnes, référence, colonnes ajoutées).</summary>
         public bool ActiveGroupeBy { get; set; }
 
@@ -143,6 +142,14 @@ namespace Browse
 
         private void Construction(ref BListViewItem IndexDeSelection, BListViewItemCollection ItemsTrie)
         {
+            lock (_MutexSQL)
+            {
+                ConstructionSQL(ref IndexDeSelection, ItemsTrie);
+            }
+        }
+
+        private void ConstructionSQL(ref BListViewItem IndexDeSelection, BListViewItemCollection ItemsTrie)
+        {
             string requete = ConstruitRequete();
             _DerniereRequete = requete;
             // Une colonne dont ChampSQL liste plusieurs champs reçoit leurs valeurs en tableau.
@@ -165,6 +172,8 @@ namespace Browse
             if (LigneTotal && donneeTotal == null) donneeTotal = new BListViewItem(Columns.Count);
             BListViewItem selection = null;
             object reference = _SelectReference;
+            bool arbre = TreeFormat != null && TreeColumn != null && Columns.Contains(TreeColumn);
+            BListViewItem[] chemin = new BListViewItem[32];
 
             SQLDirectReader lecteur = new SQLDirectReader(Connexions, requete);
             lecteur.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult Resultat)
@@ -196,14 +205,24 @@ namespace Browse
                         item.CustomData = new object[nbAjout];
                         for (int k = 0; k < nbAjout; k++) item.CustomData[k] = Valeur(rd, nbLues + 1 + k);
                     }
-                    ItemsTrie.Add(item);
+                    if (!Correspond(item)) continue;
+                    if (arbre) PlaceDansArbre(item, chemin, ItemsTrie, nbCases);
+                    else ItemsTrie.Add(item);
                     if (procGT != null) procGT(rd, l, tmpCols, ItemsTrie, item);
                     if (MemeReference(refLigne, reference)) selection = item;
                     if (LigneTotal) Cumule(item, totaux);
                     l++;
                 }
             };
-            lecteur.Execute(null);
+            _LecteurEnCours = lecteur;
+            try
+            {
+                lecteur.Execute(null);
+            }
+            finally
+            {
+                _LecteurEnCours = null;
+            }
             if (LigneTotal) EcritTotaux(totaux);
             if (selection != null) IndexDeSelection = selection;
         }

@@ -278,7 +278,7 @@ LEFT JOIN valorisation as v ON(v.no_critmod = c.no_critmod and (v.no_dispotaille
         /// </summary>
         public string GetWhereBon()
         {
-            string str = $"e.quarantaine = 0 and (e.flag_type < 127 and e.flag_type <> 63) and e.annulation = false and e.date_ent > '{StringSQL.FormatSQLDate(Parametre.CurrentUser.Params.LimitDateExercice)}'";
+            string str = $"e.quarantaine = 0 and (e.flag_type < 127 and e.flag_type <> 63) and e.annulation = false and e.date_ent > '{StringSQL.FormatSQLDate(Parametre.CurrentUser.Params.GetDateTime("LimitDateExercice"))}'";
             if (filtreBoutonBon.IsFiltre && frontEndFilterComponentBon.SQLFilter != "")
                 str += $" and {frontEndFilterComponentBon.SQLFilter}";
 

@@ -111,7 +111,7 @@ namespace Listes
             try
             {
                 foreach (BColumnHeader c in _Columns)
-                    c.Width = Convert.ToInt32(UserConfort.LoadParam(Name + ".Colonne" + c.Index, c.Width));
+                    c.Width = Convert.ToInt32(UserConfort.LoadParam(CleSauvegarde + ".Colonne" + c.Index, c.Width));
             }
             finally
             {

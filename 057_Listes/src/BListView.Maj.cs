@@ -42,7 +42,7 @@ namespace Listes
                 _MenuSauve.Click += delegate
                 {
                     AvForm.VForm f = FindForm() as AvForm.VForm;
-                    if (f != null) SauveColList(f.UserConfort);
+                    if (f != null) SauveColonnes(f.UserConfort);
                 };
             }
             if (MenuSauve && !MBrowse.MenuItems.Contains(_MenuSauve)) MBrowse.MenuItems.Add(_MenuSauve);

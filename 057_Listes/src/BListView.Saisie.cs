@@ -5,10 +5,8 @@ namespace Listes
 {
     public partial class BListView
     {
-#pragma warning disable 67
-        /// <summary>La barre de défilement horizontale apparaît ou disparaît (la liste n'en a pas : jamais levé).</summary>
+        /// <summary>La barre de défilement horizontale (BHScrollBar) apparaît ou disparaît.</summary>
         public event EventHandler ChangeVisibleHScrollbar;
-#pragma warning restore 67
 
         /// <summary>Entrée sur la liste (hors saisie d'une case) agit sur la ligne sélectionnée.</summary>
         public bool ActionEnter { get; set; } = true;
@@ -33,10 +31,10 @@ namespace Listes
             get { return SystemInformation.HorizontalScrollBarHeight; }
         }
 
-        /// <summary>La liste n'a pas de barre horizontale : les colonnes au-delà de la largeur sont coupées.</summary>
+        /// <summary>La barre horizontale est montrée (colonnes plus larges que la liste).</summary>
         public bool IsHScrollVisible()
         {
-            return false;
+            return _HScroll.Visible;
         }
     }
 }

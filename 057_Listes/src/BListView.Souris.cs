@@ -40,6 +40,7 @@ namespace Listes
         public int PreSelect
         {
             get { return _PreSelect; }
+            set { _PreSelect = (value < 0 || value >= _Items.Count) ? -1 : value; if (HyperSelection) Invalidate(); }
         }
 
         /// <summary>La colonne (Index) sous la souris (-1 : aucune).</summary>

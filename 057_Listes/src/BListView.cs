@@ -19,6 +19,8 @@ namespace Listes
         public event EventHandler<EventArgsCheckBox> EvCheckBoxChange;
         /// <summary>Saisie d'une case validée ; Valide à false refuse la valeur.</summary>
         public event PEdit ValideChampSaisie;
+        /// <summary>Saisie d'une case validée, après ValideChampSaisie ; Valide à false refuse la valeur.</summary>
+        public event PEdit ValideEdit;
         /// <summary>Avant l'édition d'une case ; Valide à false l'interdit.</summary>
         public event PEdit CanEditLine;
 
@@ -45,6 +47,10 @@ namespace Listes
             _VScroll.ValueChanged += delegate { _Premier = _VScroll.Value; Invalidate(); };
             Controls.Add(_VScroll);
             _ControlSaisies.Add(new ControlSaisie(new TextBox()));
+            _HScroll.Dock = DockStyle.Bottom;
+            _HScroll.Visible = false;
+            _HScroll.ValueChanged += delegate { Invalidate(); };
+            Controls.Add(_HScroll);
             BackColor = SystemColors.Window;
         }
 
@@ -105,15 +111,18 @@ namespace Listes
         public override void UpdateIU(TemplateObjet.UserConfort UserConfort)
         {
             base.UpdateIU(UserConfort);
-            if (UserConfort != null) RestaureColonnes(UserConfort);
+            if (UserConfort != null && SauveColList) RestaureColonnes(UserConfort);
             Invalidate();
         }
 
-        /// <summary>Garde les largeurs de colonnes dans les réglages de confort.</summary>
-        public void SauveColList(TemplateObjet.UserConfort UserConfort)
+        /// <summary>Les largeurs de colonnes sont gardées et reprises (réglages de confort).</summary>
+        public bool SauveColList { get; set; } = true;
+
+        /// <summary>Garde les largeurs de colonnes dans les réglages de confort (si SauveColList).</summary>
+        public virtual void SauveColonnes(TemplateObjet.UserConfort UserConfort)
         {
-            if (UserConfort == null) return;
-            foreach (BColumnHeader c in _Columns) UserConfort.SauvParam(Name + ".Colonne" + c.Index, c.Width);
+            if (UserConfort == null || !SauveColList) return;
+            foreach (BColumnHeader c in _Columns) UserConfort.SauvParam(CleSauvegarde + ".Colonne" + c.Index, c.Width);
         }
 
         #region Total et quarantaine
@@ -300,9 +309,7 @@ namespace Listes
             if (!col.ColonneEdit) return false;
             int type = (col.TypeSaisie >= 0 && col.TypeSaisie < _ControlSaisies.Count) ? col.TypeSaisie : 0;
             ControlSaisie cs = _ControlSaisies[type];
-            EventArgsEdit e = new EventArgsEdit(Ligne, col, cs);
-            if (CanEditLine != null) CanEditLine(this, e);
-            if (!e.Valide || !AccepteEditionColonne(e)) return false;
+            if (!CanIEditLine(Colonne, Ligne)) return false;
             AnnuleSaisie();
             _EditLigne = Ligne;
             _EditColonne = col;
@@ -313,12 +320,15 @@ namespace Listes
             {
                 Controls.Add(c);
                 c.KeyDown += Saisie_KeyDown;
+                c.PreviewKeyDown += delegate(object s, PreviewKeyDownEventArgs k) { if (k.KeyCode == Keys.Tab) k.IsInputKey = true; };
                 c.Leave += Saisie_Leave;
             }
             c.Bounds = r;
             c.Visible = true;
             c.BringToFront();
             c.Focus();
+            _ColSelect = col.Index;
+            if (SelectEdit != null) SelectEdit(this, new EventArgsEdit(Ligne, col, cs));
             return true;
         }
 
@@ -326,13 +336,15 @@ namespace Listes
         public bool EditPremiereCase()
         {
             if (!SelectValide()) return false;
+            if (_ColSelect >= 0 && _ColSelect < _Columns.Count && _Columns[_ColSelect].ColonneEdit && !_Columns[_ColSelect].NonVisible
+                && EditCase(_Selected, _ColSelect)) return true;
             foreach (BColumnHeader c in _Columns)
                 if (c.ColonneEdit && !c.NonVisible) return EditCase(_Selected, c.Index);
             return false;
         }
 
-        /// <summary>Valide la saisie en cours : la valeur est écrite dans la case si ValideChampSaisie l'accepte.</summary>
-        public bool ValideEdit()
+        /// <summary>Valide la saisie en cours : la valeur est écrite dans la case si ValideChampSaisie et ValideEdit l'acceptent.</summary>
+        public bool ValideSaisie()
         {
             if (_EditColonne == null) return false;
             int type = (_EditColonne.TypeSaisie >= 0 && _EditColonne.TypeSaisie < _ControlSaisies.Count) ? _EditColonne.TypeSaisie : 0;
@@ -344,6 +356,7 @@ namespace Listes
             _EditLigne = -1;
             cs.Control.Visible = false;
             if (ValideChampSaisie != null) ValideChampSaisie(this, e);
+            if (e.Valide && ValideEdit != null) ValideEdit(this, e);
             if (e.Valide && ligne < _Items.Count)
             {
                 // Une case en tableau ({ montant, symbole } ...) garde sa forme : la saisie en remplace la valeur.
@@ -374,13 +387,14 @@ namespace Listes
 
         private void Saisie_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Enter) { ValideEdit(); Focus(); e.Handled = true; }
+            if (e.KeyCode == Keys.Enter) { ValideSaisie(); Focus(); e.Handled = true; }
+            else if (e.KeyCode == Keys.Tab) { e.Handled = true; SaisieParTab(); }
             else if (e.KeyCode == Keys.Escape) { AnnuleSaisie(); Focus(); e.Handled = true; }
         }
 
         private void Saisie_Leave(object sender, EventArgs e)
         {
-            if (_EditColonne != null) ValideEdit();
+            if (_EditColonne != null) ValideSaisie();
         }
         #endregion
 
@@ -391,7 +405,7 @@ namespace Listes
         {
             get
             {
-                int h = ClientSize.Height - HautEntete - (_LigneTotal ? Tailleligne : 0);
+                int h = ClientSize.Height - HautEntete - (_LigneTotal ? Tailleligne : 0) - (_HScroll.Visible ? _HScroll.Height : 0);
                 return Math.Max(1, h / Math.Max(1, Tailleligne));
             }
         }
@@ -423,7 +437,7 @@ namespace Listes
 
         private Rectangle RectangleCase(int Ligne, BColumnHeader Col)
         {
-            int x = 0;
+            int x = -_HScroll.Value;
             foreach (BColumnHeader c in _Columns)
             {
                 if (c.NonVisible) continue;
@@ -444,7 +458,7 @@ namespace Listes
         /// <summary>Colonne sous le point, null hors des colonnes.</summary>
         public BColumnHeader ColonneA(Point P)
         {
-            int x = 0;
+            int x = -_HScroll.Value;
             foreach (BColumnHeader c in _Columns)
             {
                 if (c.NonVisible) continue;
@@ -457,6 +471,7 @@ namespace Listes
         protected override void OnResize(EventArgs e)
         {
             base.OnResize(e);
+            MetAJourHScroll();
             MetAJourScroll();
         }
         #endregion
@@ -469,11 +484,16 @@ namespace Listes
             BColumnHeader col = ColonneA(e.Location);
             if (e.Y < HautEntete && e.Y >= HautEntete - TailleHeader)
             {
-                if (col != null && HeaderCliquable && col.AutoTrie && e.Button == MouseButtons.Left) TrieColonne(col);
+                if (col != null && HeaderCliquable && e.Button == MouseButtons.Left)
+                {
+                    if (HeaderClickColumn != null) HeaderClickColumn(this, col.PosIndex);
+                    if (col.AutoTrie) TrieColonne(col);
+                }
                 return;
             }
             int l = LigneA(e.Location);
             if (l < 0) return;
+            if (col != null && (e.Button == MouseButtons.Left || SelectParClickDroit)) _ColSelect = col.Index;
             if (col != null && col.CheckBox && e.Button == MouseButtons.Left)
             {
                 Rectangle r = RectangleCase(l, col);
@@ -500,7 +520,7 @@ namespace Listes
                 OnSelectedIndexChanged(EventArgs.Empty);
                 Invalidate();
             }
-            else if (e.Button == MouseButtons.Left || !IsSelected(l)) Selected = l;
+            else if (e.Button == MouseButtons.Left || (e.Button == MouseButtons.Right && SelectParClickDroit && !IsSelected(l))) Selected = l;
         }
 
         protected override void OnMouseDoubleClick(MouseEventArgs e)
@@ -549,6 +569,7 @@ namespace Listes
             if (DessinSuspendu) return;
             Graphics g = e.Graphics;
             g.Clear(BackColor);
+            MetAJourHScroll();
             int largeur = ClientSize.Width - (_VScroll.Visible ? _VScroll.Width : 0);
             int y = 0;
             if (SupHeaderVisible)
@@ -568,13 +589,13 @@ namespace Listes
                 y += Tailleligne;
             }
             if (_LigneTotal && donneeTotal != null)
-                DessineLigne(g, donneeTotal, -1, ClientSize.Height - Tailleligne, largeur, true);
+                DessineLigne(g, donneeTotal, -1, ClientSize.Height - Tailleligne - (_HScroll.Visible ? _HScroll.Height : 0), largeur, true);
             base.OnPaint(e);
         }
 
         private void DessineSurTitres(Graphics g, int y)
         {
-            int x = 0;
+            int x = -_HScroll.Value;
             foreach (BColumnHeader c in _Columns)
             {
                 if (c.NonVisible) continue;
@@ -586,7 +607,7 @@ namespace Listes
 
         private void DessineTitres(Graphics g, int y, int largeur)
         {
-            int x = 0;
+            int x = -_HScroll.Value;
             using (Brush fond = new SolidBrush(SystemColors.Control))
                 g.FillRectangle(fond, 0, y, largeur, TailleHeader);
             foreach (BColumnHeader c in _Columns)
@@ -609,7 +630,7 @@ namespace Listes
             Color texte = total ? ColorTotal : (desactive ? ColorDisable : ((l % 2 == 0) ? ForeColor_ligne1 : ForeColor_ligne2));
             using (Brush b = new SolidBrush(fond))
                 g.FillRectangle(b, 0, y, largeur, Tailleligne);
-            int x = 0;
+            int x = -_HScroll.Value;
             object precedent = null;
             foreach (BColumnHeader c in _Columns)
             {
@@ -672,7 +693,16 @@ namespace Listes
                     return string.Join(" / ", l.ToArray());
                 }
                 if (Case.donnee == null) return "";
-                return BColumnHeader.FormatValeur(Colonne.FormatChamp, Case.donnee);
+                if (Colonne.procStyle == null) return BColumnHeader.FormatValeur(Colonne.FormatChamp, Case.donnee);
+                PrintTotal = true;
+                try
+                {
+                    return Colonne.FormatCase(Case);
+                }
+                finally
+                {
+                    PrintTotal = false;
+                }
             }
             return Colonne.FormatCase(Case);
         }

@@ -30,11 +30,22 @@ namespace Listes
             data = Cases ?? new BListViewModule[0];
         }
 
+        /// <summary>Une case par valeur, dans l'ordre (la dernière peut être la référence de la ligne).</summary>
+        public BListViewItem(object[] Valeurs)
+        {
+            data = new BListViewModule[Valeurs == null ? 0 : Valeurs.Length];
+            for (int i = 0; i < data.Length; i++) data[i] = new BListViewModule(Valeurs[i]);
+        }
+
+        /// <summary>Ligne mère dans l'arbre (null pour une racine).</summary>
+        public BListViewItem Node = null;
+
         /// <summary>Ajoute une ligne fille (mode arbre).</summary>
         public BListViewItem AddTree(BListViewItem Item)
         {
             if (ListTree == null) ListTree = new BListViewItemCollection();
             Item.NiveauAbs = NiveauAbs + 1;
+            Item.Node = this;
             ListTree.Add(Item);
             return Item;
         }
@@ -139,6 +150,36 @@ namespace Listes
         }
 
         public BListViewItem[] ToArray() { return _List.ToArray(); }
+
+        /// <summary>
+        /// Les lignes de l'arbre, mères avant filles (chaque racine puis ses branches) ;
+        /// null quand aucune ligne n'a de fille.
+        /// </summary>
+        public BListViewItemCollection ListTree
+        {
+            get
+            {
+                bool arbre = false;
+                foreach (BListViewItem i in _List) if (i.ListTree != null && i.ListTree.Count > 0) { arbre = true; break; }
+                if (!arbre) return null;
+                BListViewItemCollection r = new BListViewItemCollection();
+                foreach (BListViewItem i in _List) if (i.Node == null) AjouteBranche(r._List, i);
+                return r;
+            }
+        }
+
+        private static void AjouteBranche(List<BListViewItem> Liste, BListViewItem Item)
+        {
+            Liste.Add(Item);
+            if (Item.ListTree != null) foreach (BListViewItem f in Item.ListTree._List) AjouteBranche(Liste, f);
+        }
+
+        /// <summary>Le bout de la branche de Item : sa première fille, puis la première fille de celle-ci, jusqu'à une feuille.</summary>
+        public BListViewItem ReturnBoutBranche(BListViewItem Item)
+        {
+            while (Item != null && Item.ListTree != null && Item.ListTree.Count > 0) Item = Item.ListTree[0];
+            return Item;
+        }
 
         public IEnumerator<BListViewItem> GetEnumerator() { return _List.GetEnumerator(); }
 

@@ -192,7 +192,7 @@ namespace Listes
             BListViewItemCollection items = new BListViewItemCollection();
             BListViewItem selection = null;
             ClearMonnaies();
-            if (_ThreadStart != null) _ThreadStart(ref selection, items);
+            RemplitLignes(ref selection, items);
             if (selection == null && _SelectReference != null)
             {
                 for (int i = 0; i < items.Count && selection == null; i++)

@@ -154,8 +154,13 @@ namespace AvTextBox
             get { return _Libelle; }
         }
 
-        /// <summary>Données de l'appelant attachées au contrôle.</summary>
-        public object Donnees { get; set; }
+        /// <summary>Valeurs de la fiche retenue (clé, code, libellé) ; null sans fiche connue.</summary>
+        public object[] Donnees
+        {
+            get { return _Donnees; }
+        }
+
+        private object[] _Donnees;
 
         /// <summary>Clé exclue de la liste.</summary>
         public string IgnoreRef { get; set; }
@@ -237,6 +242,7 @@ namespace AvTextBox
             object[] ligne = Valeur.Length == 0 ? null : Lire(Valeur, ParCode);
             string ancien = _Choix;
             _Maj = true;
+            _Donnees = ligne;
             try
             {
                 if (ligne != null)

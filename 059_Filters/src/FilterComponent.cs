@@ -11,7 +11,7 @@ namespace Filters
     /// numéros. XMLFilter le garde ; SQLFilter le traduit en condition SQL sur les tables de la
     /// requête donnée par FilterQuery (une entité dont la table n'est pas dans la requête est ignorée).
     /// </summary>
-    public class FilterComponent
+    public partial class FilterComponent
     {
         /// <summary>Table et clé de chaque entité.</summary>
         private static readonly Dictionary<string, string[]> _Entites = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase)

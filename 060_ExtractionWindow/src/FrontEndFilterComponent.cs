@@ -9,7 +9,7 @@ namespace ExtractionWindow
     /// Filtre d'un écran du programme, posé dans ses composants ; CurrentSessionFF est le filtre de
     /// la session, que les traitements lancés reçoivent en XML.
     /// </summary>
-    public class FrontEndFilterComponent : FilterComponent, IComponent
+    public partial class FrontEndFilterComponent : FilterComponent, IComponent
     {
         private static readonly FrontEndFilterComponent _CurrentSessionFF = new FrontEndFilterComponent();
 

@@ -396,13 +396,13 @@ namespace Tests.Ui
 
                 Assert.True(l.EditCase(1, qte.Index));
                 l.ControlSaisies[0].Donnee = "-4";
-                Assert.False(l.ValideEdit());
+                Assert.False(l.ValideSaisie());
                 Assert.Equal(2m, l.Items[1].data[qte.Index].donnee);
                 Assert.Equal(2m, l.Liste[2].Qte);
 
                 Assert.True(l.EditCase(1, qte.Index));
                 l.ControlSaisies[0].Donnee = "7";
-                Assert.True(l.ValideEdit());
+                Assert.True(l.ValideSaisie());
                 Assert.Equal("7", l.Items[1].data[qte.Index].donnee);
                 Assert.Equal(7m, l.Liste[2].Qte);
                 Assert.False(l.EditCase(1, nom.Index));
