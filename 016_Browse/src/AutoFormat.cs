@@ -162,7 +162,7 @@ namespace Browse
         public static void ForceFormat(BColumnHeader Column, FormatHeaderType Type, params string[] Alias)
         {
             if (Column == null) return;
-            if (Column is BrowseColumnHeader) ((BrowseColumnHeader)Column).ForceFormat = Type;
+            if (Column is BrowseColumnHeader) ((BrowseColumnHeader)Column).FormatForce = Type;
             string alias = (Alias != null && Alias.Length > 0) ? Alias[0] : null;
             switch (Type)
             {

@@ -8,6 +8,12 @@ namespace Browse
     public class BrowseColumnHeader : BColumnHeader
     {
         /// <summary>Format type posé par AutoFormat.ForceFormat.</summary>
-        public FormatHeaderType ForceFormat { get; set; } = FormatHeaderType.Defaut;
+        public FormatHeaderType FormatForce { get; set; } = FormatHeaderType.Defaut;
+
+        /// <summary>Pose sur la colonne le format du type (AutoFormat.ForceFormat ; Alias[0] : table d'alias).</summary>
+        public void ForceFormat(FormatHeaderType Type, params string[] Alias)
+        {
+            AutoFormat.ForceFormat(this, Type, Alias);
+        }
     }
 }

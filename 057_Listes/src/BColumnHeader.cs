@@ -116,7 +116,8 @@ namespace Listes
             }
         }
 
-        public bool IsCacher { get { return _NonVisible; } }
+        /// <summary>La colonne est cachée (Cacher).</summary>
+        public bool IsCacher() { return _NonVisible; }
 
         public void Cacher()
         {
@@ -221,6 +222,9 @@ namespace Listes
         }
 
         public int Count { get { return _List.Count; } }
+
+        /// <summary>La liste qui porte ces colonnes.</summary>
+        public BListView ListView { get { return _Owner; } }
 
         public BColumnHeader this[int Index] { get { return _List[Index]; } }
 

@@ -29,10 +29,8 @@ namespace RepGestionBase.Utilitaire.TacheCron
         public enum ParamsBon
         {
             Aucun = 0,
-            /// <summary>Les quantités de chaque taille sous la ligne.</summary>
-            DetailTailles = 1,
-            /// <summary>Les bons soldés ou annulés sont écartés.</summary>
-            SansAnnules = 2
+            /// <summary>Quantités seules, sans prix ni montants (bons de préparation).</summary>
+            SansPrix = 1
         }
 
         /// <summary>

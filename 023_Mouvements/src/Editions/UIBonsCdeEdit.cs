@@ -1,7 +1,7 @@
 using TemplateObjet.ParamsControl;
 using EditionsSpec.Bons;
 using Filters;
-using RepGestionBase.Utilitaire.TacheCron.CronArgsBon;
+using PlageBon = RepGestionBase.Utilitaire.TacheCron.CronArgsBon.PlageBon;
 using EditionsSpec;
 using Mouvements.Editions;
 
@@ -14,7 +14,7 @@ namespace Mouvements.Editions {
 
 		protected override void InitTypeBon() {
 			// Fixes the configurator to supplier purchase orders.
-			bonEditConfigurator1.TBon = RepCommon.TypeBon.BonCommandeFournisseur;
+			bonEditConfigurator1.TBon = RepCommon.TypeBon.Commande;
 			Text = LoadResources.LoadPack.Translate("Edition des bons de commande");
 		}
 
@@ -22,6 +22,6 @@ namespace Mouvements.Editions {
 		/// The print type is copied from the configurator onto each new BonsCommande, so whatever
 		/// type the user selected when printing starts applies to the whole run.
 		/// </summary>
-		protected override Bons CreateBon(ParamsValues UserParam, FilterComponent Filters, string NoCollection, PlageBon[] NoBons) { return new BonsCommande(UserParam, Filters, NoCollection, NoBons) { TypeBon = bonEditConfigurator1.TEditionBon }; }
+		protected override Bons CreateBon(IParamsValues UserParam, FilterComponent Filters, string NoCollection, PlageBon[] NoBons) { return new BonsCommande(UserParam, Filters, NoCollection, NoBons) { TypeBon = bonEditConfigurator1.TEditionBon }; }
 	}
 }

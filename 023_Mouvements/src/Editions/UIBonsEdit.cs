@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using RepGestionBase;
 using RepGestionSQL;
-using RepGestionSQL.Utilitaire;
 using TemplateObjet;
 using RepCommon;
 
@@ -271,7 +270,7 @@ namespace Mouvements.Editions
 		/// Returns null here, so the base form never previews; subclasses supply the concrete
 		/// report.
 		/// </summary>
-		protected virtual EditionsSpec.Bons.Bons CreateBon(TemplateObjet.ParamsControl.ParamsValues UserParam, Filters.FilterComponent Filters, string NoCollection, RepGestionBase.Utilitaire.TacheCron.CronArgsBon.PlageBon[] NoBons)
+		protected virtual EditionsSpec.Bons.Bons CreateBon(TemplateObjet.ParamsControl.IParamsValues UserParam, Filters.FilterComponent Filters, string NoCollection, RepGestionBase.Utilitaire.TacheCron.CronArgsBon.PlageBon[] NoBons)
 		{
 			return null;
 		}
@@ -344,7 +343,7 @@ namespace Mouvements.Editions
 		}
 
 
-		protected override EditionsSpec.Bons.Bons CreateBon(TemplateObjet.ParamsControl.ParamsValues UserParam, Filters.FilterComponent Filters, string NoCollection, RepGestionBase.Utilitaire.TacheCron.CronArgsBon.PlageBon[] NoBons)
+		protected override EditionsSpec.Bons.Bons CreateBon(TemplateObjet.ParamsControl.IParamsValues UserParam, Filters.FilterComponent Filters, string NoCollection, RepGestionBase.Utilitaire.TacheCron.CronArgsBon.PlageBon[] NoBons)
 		{
 			EditionsSpec.Bons.Bons b = new EditionsSpec.Bons.BonsLivraison(UserParam, Filters, NoCollection, NoBons);
 		  return b;

@@ -24,7 +24,7 @@ namespace Mouvements.Editions
         /// The price options are read from the configurator when the slip object is created, so
         /// later changes do not affect it.
         /// </summary>
-        protected override Bons CreateBon(ParamsValues UserParam, FilterComponent Filters, string NoCollection, CronArgsBon.PlageBon[] NoBons)
+        protected override Bons CreateBon(IParamsValues UserParam, FilterComponent Filters, string NoCollection, CronArgsBon.PlageBon[] NoBons)
         {
             return new BonsTransfert(UserParam, Filters, NoCollection, NoBons) { PrixHT = bonEditConfigurator1.TraPrixHT, PrixReception = bonEditConfigurator1.TraPrixRec };
         }

@@ -1,0 +1,137 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests.Mouvements
+{
+    /// <summary>
+    /// Slip printing (Editions/UIBons*Edit): the slip chosen in the window is built by EditionsSpec
+    /// and opened in the report preview with its lines.
+    /// </summary>
+    [Collection("UiLists")]
+    public class EditionsBonsTests
+    {
+        private static long Ligne(string Table, string Colonnes, params object[] Valeurs)
+        {
+            string[] p = new string[Valeurs.Length];
+            for (int i = 0; i < p.Length; i++)
+                p[i] = "@p" + i;
+            return Convert.ToInt64(BaseEssai.Sql("INSERT INTO " + Table + " (" + Colonnes + ") VALUES (" + string.Join(", ", p) + ") RETURNING no_" + Table, Valeurs));
+        }
+
+        /// <summary>Un modèle et sa déclinaison ; rend no_critmod.</summary>
+        private static long Critmod(string Code)
+        {
+            long mo = Ligne("modele", "code_modele, libelle", Code, "Pull " + Code);
+            return Ligne("critmod", "no_modele, libelle", mo, "Rouge");
+        }
+
+        /// <summary>
+        /// Opens the window, preselects the slip of the collection and presses "Editer": returns the
+        /// report of the preview it opens.
+        /// </summary>
+        private static VReport.VReport Edite(string Ecran, long Collection, long CodeBon)
+        {
+            Type t = Type.GetType("Mouvements.Editions." + Ecran + ", Mouvements", true);
+            using (Form f = (Form)Activator.CreateInstance(t, true))
+            {
+                t.GetMethod("PreSelect").Invoke(f, new object[] { Collection.ToString(), new object[] { new object[] { CodeBon } } });
+                t.BaseType.GetMethod("vButtonTemplate2_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
+                VReport.VReportPreview apercu = null;
+                foreach (Form o in Application.OpenForms)
+                    if (o is VReport.VReportPreview)
+                        apercu = (VReport.VReportPreview)o;
+                Assert.NotNull(apercu);
+                VReport.VReport r = apercu.Report;
+                apercu.Close();
+                return r;
+            }
+        }
+
+        [Fact]
+        public void OrderSlipHoldsItsLinesAndTotal()
+        {
+            string cle = Guid.NewGuid().ToString("N").Substring(0, 8);
+            long col = Ligne("collection", "libelle", "Bons-" + cle);
+            long code = 700000 + new Random().Next(100000);
+            long ent = Ligne("entcde", "no_collection, code_ent, libelle, date_ent, quarantaine", col, code, "Cde " + cle, new DateTime(2024, 3, 4), 0);
+            Ligne("ligcde", "no_entcde, no_critmod, code_ligne, qt_cde, pa, quarantaine", ent, Critmod("C" + cle), 1L, 5, 12.5m, 0);
+            Ligne("ligcde", "no_entcde, no_critmod, code_ligne, qt_cde, pa, quarantaine", ent, Critmod("D" + cle), 2L, 2, 10m, 0);
+
+            VReport.VReport r = Edite("UIBonsCdeEdit", col, code);
+
+            VReport.VReportTable t = Assert.Single(r.Tables);
+            Assert.Contains(code.ToString(), t.Titre);
+            Assert.Equal(2, t.Lignes.Count);
+            Assert.Equal("C" + cle, t.Lignes[0][1]);
+            Assert.Equal("5", t.Lignes[0][4]);
+            Assert.Equal("7", t.Total[4]);
+            Assert.Equal("82.50", t.Total[6]);
+        }
+
+        [Fact]
+        public void ReceptionSlipHoldsItsLines()
+        {
+            string cle = Guid.NewGuid().ToString("N").Substring(0, 8);
+            long col = Ligne("collection", "libelle", "Bons-" + cle);
+            long code = 800000 + new Random().Next(100000);
+            long ent = Ligne("entmvt", "no_collection, code_ent, libelle, date_ent, quarantaine", col, code, "Rec " + cle, new DateTime(2024, 3, 5), 0);
+            Ligne("ligmvt", "no_entmvt, no_critmod, code_ligne, qt_liv, pa, quarantaine", ent, Critmod("R" + cle), 1L, 3, 4m, 0);
+
+            VReport.VReport r = Edite("UIBonsLivEdit", col, code);
+
+            VReport.VReportTable t = Assert.Single(r.Tables);
+            Assert.Equal(new[] { "1", "R" + cle, "Pull R" + cle + " Rouge", "3", "4.00", "12.00" }, Assert.Single(t.Lignes));
+        }
+
+        [Fact]
+        public void TransferSlipHoldsItsLinesWithTheStores()
+        {
+            string cle = Guid.NewGuid().ToString("N").Substring(0, 8);
+            long col = Ligne("collection", "libelle", "Bons-" + cle);
+            long code = 900000 + new Random().Next(100000);
+            long md = Ligne("magasin", "nom, code_magasin", "Dep" + cle, 1);
+            long mc = Ligne("magasin", "nom, code_magasin", "Bout" + cle, 2);
+            long ent = Ligne("enttra", "no_collection, code_ent, libelle, date_ent, quarantaine", col, code, "Tra " + cle, new DateTime(2024, 3, 6), 0);
+            Ligne("ligtra", "no_enttra, no_critmod, code_ligne, no_magasind, no_magasinc, qt_t, pad, pac, pvd, pvc, quarantaine", ent, Critmod("T" + cle), 1L, md, mc, 4, 10m, 11m, 20m, 22m, 0);
+
+            VReport.VReport r = Edite("UIBonsTraEdit", col, code);
+
+            string[] l = Assert.Single(Assert.Single(r.Tables).Lignes);
+            Assert.Equal(new[] { "Dep" + cle, "Bout" + cle, "4", "20.00" }, new[] { l[3], l[4], l[5], l[6] });
+        }
+            /// <summary>
+        /// "Programmer" saves the window's choices as the task's arguments; the task run joins the
+        /// slip's report, named from the options, to its outcome.
+        /// </summary>
+        [Fact]
+        public void ScheduledSlipPrintJoinsTheSlipReport()
+        {
+            string cle = Guid.NewGuid().ToString("N").Substring(0, 8);
+            long col = Ligne("collection", "libelle", "Bons-" + cle);
+            long code = 600000 + new Random().Next(100000);
+            long ent = Ligne("entcde", "no_collection, code_ent, libelle, date_ent, quarantaine", col, code, "Cde " + cle, new DateTime(2024, 3, 4), 0);
+            Ligne("ligcde", "no_entcde, no_critmod, code_ligne, qt_cde, pa, quarantaine", ent, Critmod("P" + cle), 1L, 6, 3m, 0);
+            RepGestionBase.Utilitaire.TacheCron.CronArgsBon args = new RepGestionBase.Utilitaire.TacheCron.CronArgsBon
+            {
+                NoCollection = col.ToString(),
+                Bons = new[] { new RepGestionBase.Utilitaire.TacheCron.CronArgsBon.PlageBon(code.ToString()) }
+            };
+            args.ReportOptions.Name = "Bons-{y}";
+
+            Type t = Type.GetType("EditionsSpec.Cron.EditBon, EditionsSpec", true);
+            norroZo.Utilitaire.CronTache tache = (norroZo.Utilitaire.CronTache)Activator.CreateInstance(t);
+            tache.Config = args.ToXml();
+            norroZo.Utilitaire.CronTache.CronTacheRunOutArgs sortie = new norroZo.Utilitaire.CronTache.CronTacheRunOutArgs();
+            t.GetMethod("Run", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tache, new object[] { null, sortie });
+
+            Assert.False(sortie.IsError);
+            norroZo.IMail.UMessageAttachment pj = Assert.Single(sortie.Attachments);
+            Assert.Equal("Bons-" + DateTime.Now.Year + ".txt", pj.Name);
+            string texte = System.IO.File.ReadAllText(pj.DataFilename);
+            Assert.Contains("P" + cle, texte);
+            Assert.Contains(code.ToString(), texte);
+        }
+    }
+}
