@@ -6,6 +6,19 @@ namespace RepCommon
     public static class Constantes
     {
         /// <summary>
+        /// Droits requis pour intervenir sur un transfert, selon son type.
+        /// </summary>
+        public static class Rights
+        {
+            /// <summary>Transfert de magasin à magasin.</summary>
+            public static readonly IOLicence.CSTRights[] Allowed_Transferts_TM = { IOLicence.CSTRights.EmissionTransfertServiceMag };
+            /// <summary>Retour au fournisseur.</summary>
+            public static readonly IOLicence.CSTRights[] Allowed_Transferts_TE = { IOLicence.CSTRights.DROIT_BON_RETOURS_FOURNISSEUR };
+            /// <summary>Retour au magasin.</summary>
+            public static readonly IOLicence.CSTRights[] Allowed_Transferts_RM = { IOLicence.CSTRights.EmissionTransfertRetourMag };
+        }
+
+        /// <summary>
         /// Priorité d'un envoi au réplicateur, de la plus faible à la plus forte; Local reste sur
         /// ce poste, WEB et RepPhotosActuel sont des files à part.
         /// </summary>

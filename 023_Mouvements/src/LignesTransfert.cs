@@ -1260,9 +1260,9 @@ namespace Mouvements
 			{
 				if (Convert.ToInt32(browseLig.GetCustomData(3)) != (int)ManageTransfertLigne.TypeOperation.AnnulationDemande) return true;
 
-				foreach (BListViewItem listItem in browseLig.GetMultiSelect())
+				foreach (int ligne in browseLig.GetMultiSelect())
 				{
-					if (Convert.ToInt32(browseLig.GetCustomData(listItem, 3)) != (int)ManageTransfertLigne.TypeOperation.AnnulationDemande) return true;
+					if (Convert.ToInt32(browseLig.GetCustomData(browseLig.Items[ligne], 3)) != (int)ManageTransfertLigne.TypeOperation.AnnulationDemande) return true;
 				}
 			}
 

@@ -749,7 +749,7 @@ namespace Mouvements
                 }
             }
             
-            if(this.vRadioSelectionInListe.Checked && this.browseLigTra.GetMultiSelect().Count < 1)
+            if(this.vRadioSelectionInListe.Checked && this.browseLigTra.GetMultiSelect().Length < 1)
             {
                 new VCtrlHotSpot(this.browseLigTra, MessageDonneeRequise);
                 flagOk = false;
