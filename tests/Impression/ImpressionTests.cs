@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Text.RegularExpressions;
 using GestionBase.ClassWrite;
 using ImpressionDirect;
 using ImpressionDirect.Afficheur;
@@ -17,7 +18,7 @@ using static Tests.Tables.TablesTests;
 namespace Tests.Impression
 {
     /// <summary>
-    /// Receipt printing (030): what the till sends to its devices lands in the files the settings name.
+    /// Receipt printing (030): what the till sends to its devices (sale tickets included) lands in the files the settings name.
     /// </summary>
     public class ImpressionTests : IDisposable
     {
@@ -286,6 +287,80 @@ namespace Tests.Impression
             Assert.Equal("\x0CPull laine          \r\n2 x 12.50E    25.00E" +
                          "\x0CTotal du debit      \r\n25.00E         5.00E", affiche);
             Assert.Empty(a.QueueVente);
+        }
+
+        /// <summary>
+        /// The sale ticket: the shop's name and address from table magasin, each line with its
+        /// quantity and total, the total and the payment, then the paper cut; its copy goes on the journal tape.
+        /// </summary>
+        [Fact]
+        public void SaleTicketPrintedToTheTicketFileWithItsCopyOnTheJournalTape()
+        {
+            DateTime jour = new DateTime(2024, 9, 2);
+            string nom = Unique("Boutique");
+            string magasin = Ligne("magasin", "nom, code_magasin, adresse1, code_postal, ville", nom, 12, "3 rue des Lilas", "69001", "Lyon");
+            string entvte = Ligne("entvte", "no_magasin, date_vte, caisse", long.Parse(magasin), jour, 1);
+            string especes = Ligne("reglement", "type_reg, libelle, flag", Unique("ESP"), "Especes", (int)ComportementReglement.Espece);
+            TLigVte vente = Vente(magasin, entvte, jour, especes, 30m, Detail("PULL01", 12.5m, 2), Detail("BONNET", 5m, 1));
+
+            OptionVente ov = new OptionVente();
+            ov.No_Magasin = magasin;
+            ov.Code_Magasin = 12;
+            ov.Caisse = 1;
+            ov.Date_Vte = jour;
+            ov.SymboleMonnaies = "EUR";
+            ImpressionVente.EditionTicketVente(vente, ov, PortDef.Ticket.TicketVente);
+
+            string ticket = Fichier("ticket.prn");
+            Assert.StartsWith("\x1B@", ticket);
+            Assert.Contains(nom, ticket);
+            Assert.Contains("3 rue des Lilas", ticket);
+            Assert.Contains("69001 Lyon", ticket);
+            Assert.Matches(@"PULL01\n +2 x \D*" + Regex.Escape(Montant(12.5m)) + @"\D* +\D*" + Regex.Escape(Montant(25m)), ticket);
+            Assert.Matches(@"BONNET\n +1 x \D*" + Regex.Escape(Montant(5m)), ticket);
+            Assert.Matches(@"TOTAL +\D*" + Regex.Escape(Montant(30m)), ticket);
+            Assert.Matches(@"3 article\(s\)", ticket);
+            Assert.Matches(@"\nEspeces +\D*" + Regex.Escape(Montant(30m)), ticket);
+            Assert.Contains("EUR", ticket);
+            Assert.EndsWith("\x1DVB\0", ticket);
+
+            string bande = Fichier("bande.prn");
+            Assert.Contains("\x1B" + "c0\x01", bande);
+            Assert.Contains("M12C1D1", bande);
+            Assert.Contains("BONNET x1", bande);
+        }
+
+        /// <summary>
+        /// The prepaid-card ticket: the card title, its value, its validity, the return code and the
+        /// card's barcode, then the paper cut.
+        /// </summary>
+        [Fact]
+        public void PrepaidCardTicketShowsValueValidityAndBarcode()
+        {
+            string magasin = Ligne("magasin", "nom", Unique("mag"));
+            OptionCPXml xml = new OptionCPXml();
+            xml.OptionCP = new OptionCP { TypeValidite = Validite.Offset, NombreDeJour = 30 };
+            string param = Ligne("cp_param", "libelle, paramobject", Unique("cadeau"), xml.ToXml());
+            Scalaire("INSERT INTO cp_magasin (no_cp_param, no_magasin) VALUES (@p0, @p1)", long.Parse(param), long.Parse(magasin));
+            DateTime jour = new DateTime(2024, 9, 5);
+            TCP_Param lu = Lire(s => TCP_Param.CreateCP_Param(param, s));
+            TCP_Carte carte = TCP_Carte.CreateCP_Carte(lu.OptionCarte, param, 50m, jour, jour, "98ab", "", null);
+            string no = Envoie(carte.InstructionWrite()).ReturnNo_Interne("cp_carte");
+            TCP_Carte relue = Lire(s => TCP_Carte.CreateCP_Carte(no, s));
+
+            OptionVente ov = new OptionVente();
+            ov.No_Magasin = magasin;
+            ov.SymboleMonnaies = "EUR";
+            ParamIDirect.OptionIDirect.TitreCP_Carte = "Carte cadeau";
+            ParamIDirect.OptionIDirect.PortTicket.TicketCartePrePayer(relue, null, ov, null);
+
+            string ticket = Fichier("ticket.prn");
+            Assert.Contains("Carte cadeau", ticket);
+            Assert.Contains(Montant(50m), ticket);
+            Assert.Contains(LoadPack.StringFormat("Valable du {0:d} au {1:d}", jour, jour.AddDays(30)), ticket);
+            Assert.Contains("\x1Dk\x49", ticket);
+            Assert.Contains("{B" + relue.CodeBarre.Code, ticket);
+            Assert.EndsWith("\x1DVB\0", ticket);
         }
     }
 }
