@@ -73,6 +73,8 @@ namespace Tests.Metier
         {
             string s = Guid.NewGuid().ToString("N").Substring(0, 8);
             long[] mm = MagasinEtMonnaie(s);
+            // A second active currency: the new day lists a float row for each.
+            BaseEssai.Sql("INSERT INTO monnaies (nom, symbole) VALUES (@p0, @p1)", "dollar " + s, "D" + s.Substring(0, 2));
             long existante = Journee(mm[0], DateTime.Today, 1);
 
             using (ContexteFrontEnd ctx = new ContexteFrontEnd(new ProgressTraitment()))
