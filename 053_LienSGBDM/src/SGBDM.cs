@@ -158,6 +158,12 @@ namespace LienSGBDM
         {
             public string NoMagasin = "";
             public int CodeCaisse = 1;
+
+            /// <summary>Le numéro de réplication (NUR) de cette base : les 14 bits bas des numéros qu'elle crée.</summary>
+            public long BaseNUR
+            {
+                get { return logger.ULog.AppLog.NUR; }
+            }
         }
 
         public readonly Utilisateur CurrentUser = new Utilisateur();

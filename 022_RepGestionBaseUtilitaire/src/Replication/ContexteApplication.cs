@@ -254,6 +254,18 @@ namespace RepGestionBase.Replication
             {
                 List<string> noms = new List<string>();
                 List<string> valeurs = new List<string>();
+                // Un nouveau numéro porte le NUR de cette base dans ses 14 bits bas.
+                string type;
+                string numero = cols.TryGetValue(cle, out type) && type == "bigint"
+                    && !Uniques(Champs).Any(f => string.Equals(f.Name, cle, StringComparison.OrdinalIgnoreCase) && !string.IsNullOrEmpty(f.ValeurSQL()))
+                    ? "nextval(pg_get_serial_sequence(@t, @c)) * 16384 + " + logger.ULog.AppLog.NUR : null;
+                if (numero != null)
+                {
+                    noms.Add(Identifiant(cle));
+                    valeurs.Add(numero);
+                    cmd.Parameters.AddWithValue("t", Table.ToLowerInvariant());
+                    cmd.Parameters.AddWithValue("c", cle.ToLowerInvariant());
+                }
                 foreach (Field f in Uniques(Champs))
                 {
                     if (string.Equals(f.Name, cle, StringComparison.OrdinalIgnoreCase) && string.IsNullOrEmpty(f.ValeurSQL()))
