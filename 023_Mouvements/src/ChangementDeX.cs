@@ -159,6 +159,9 @@ namespace Mouvements
 				vPrix.Enabled = (TypeRealMvt == MetierMvt.TypeRealMvt.Reception || TypeRealMvt == MetierMvt.TypeRealMvt.Sortie);
 				break;
 			case MetierMvt.TypeRealMvt.Transfert:
+			case MetierMvt.TypeRealMvt.TransEmission:
+			case MetierMvt.TypeRealMvt.TransReception:
+			case MetierMvt.TypeRealMvt.CommandeDuProcess:
 				// For a transfer the two store numbers are swapped: the issuing box receives
 				// No_MagasinLien and the receiving box receives No_Magasin.
 				avMag.ChoixNo = No_MagasinLien;
@@ -444,7 +447,7 @@ namespace Mouvements
 			this.avMagLie.Name = "avMagLie";
 			this.avMagLie.Size = new System.Drawing.Size(156, 23);
 			this.avMagLie.TabIndex = 5;
-			this.avMagLie.TableToUse = AvTextBox.AvRechFile.table.USERS;
+			this.avMagLie.TableToUse = AvTextBox.AvRechFile.table.magasin;
 			this.vToolTip.SetToolTip(this.avMagLie, "");
 			this.vCheckTypeBon.ImageFromIconPack = null;
 			this.vCheckTypeBon.Location = new System.Drawing.Point(15, 93);

@@ -8,18 +8,12 @@ using AvTextBox;
 using LanveTo;
 using DesignProgress;
 using RepCommon;
-using clsMessage = RepCommon.clsMessage;
 using VegaControl;
 using LienSGBDM;
 using LienSGBDM.UIs;
-using VectorMouvements = Common.VectorMouvements.VectorMouvements;
 using Mouvements.Utilitaires;
-using Mouvements.Metier;
 using TemplateRecord;
-using RepMetier.FromCaTable.Mouvement.Forms;
-using RepMetier.FromCaTable;
 using norteRo;
-using Common;
 using norteRo.Metier.Mouvement;
 using LoadResources;
 using IOLicence;
@@ -219,7 +213,7 @@ namespace Mouvements
 			// A zero coefficient is refused.
 			if (vNumericUpDownCoeffPA.Value == 0m)
 			{
-				new VCtrlHotSpot(vNumericUpDownCoeffPA, 150994946L);
+				new VCtrlHotSpot(vNumericUpDownCoeffPA, 150994946);
 				isDataValid = false;
 			}
 
@@ -231,7 +225,7 @@ namespace Mouvements
 			// At least one store must be chosen before saving.
 			if (avMultiMag1.GetListMags().Count == 0)
 			{
-				new VCtrlHotSpot(avMultiMag1, 150994955L);
+				new VCtrlHotSpot(avMultiMag1, 150994955);
 				isDataValid = false;
 			}
 

@@ -8,7 +8,6 @@ using IOLicence;
 using Listes;
 using LoadResources;
 using LienSGBDM;
-using LienSGBDM.Enumerations;
 using LienSGBDM.UIs;
 using System.ComponentModel;
 using System;
@@ -322,7 +321,7 @@ namespace Mouvements
                 (Type == TypeMvt.CorrectionStockSpeciale)||
                 (Type == TypeMvt.RetourAutofacturationFournisseur)
                 ))) Bool = false;
-            if (!cartoucheBon1.avRechFileCollection.CheckMustExist()) Bool = false;
+            if (!cartoucheBon1.avRechFileCollection.CheckMustExist(true)) Bool = false;
             // The secondary currency is validated only when the user asked for one.
             if (vCheckBoxSecMonnaie.Checked)
             {

@@ -8,8 +8,8 @@ using AvForm;
 using AvForm.FormFlottante;
 using TelleLio;
 using TelleLio.Lieur;
-using TelleLio.Metier;
 using AvTextBox;
+using IOLicence;
 using Browse;
 using DesignProgress;
 using ExtractionWindow;
@@ -509,7 +509,7 @@ namespace Mouvements
 			// clicked.
 			if (this._GetIfWantToBeRecalled)
 			{
-				this.browse1.BCreer.PerformClick();
+				((IButtonControl)this.browse1.BCreer).PerformClick();
 			}
 		}
 

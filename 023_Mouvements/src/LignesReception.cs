@@ -569,7 +569,7 @@ namespace Mouvements
 			// Create button.
 			if (_GetIfWantToBeRecalled)
 			{
-				browse1.BCreer.PerformClick();
+				((IButtonControl)browse1.BCreer).PerformClick();
 			}
 		}
 

@@ -19,80 +19,6 @@ namespace Mouvements
     public partial class ListeMouvements
     {
         /// <summary>
-        /// Ce que la liste passe à la saisie des mouvements : tout le filtre (Type 0), un modèle
-        /// (Type 1) ou plusieurs (Type 2).
-        /// </summary>
-        public class ParamListeMouvements
-        {
-            public readonly int Type;
-            public readonly Filters.FilterComponent Filter;
-            public readonly string No_Critmod;
-            public readonly string[] NoCritmods;
-
-            public ParamListeMouvements(Filters.FilterComponent Filter)
-            {
-                Type = 0;
-                this.Filter = Filter;
-            }
-
-            public ParamListeMouvements(string No_Critmod)
-            {
-                Type = 1;
-                this.No_Critmod = No_Critmod;
-            }
-
-            public ParamListeMouvements(string[] NoCritmods)
-            {
-                Type = 2;
-                this.NoCritmods = NoCritmods;
-            }
-        }
-
-        /// <summary>
-        /// Vrai quand l'utilisateur a le droit de saisir les bons de ce genre.
-        /// </summary>
-        public static bool TestDroit(TypeMvt Type)
-        {
-            CSTRights droit;
-            switch (Type)
-            {
-                case TypeMvt.ReceptionStd:
-                case TypeMvt.ArrivageImmobilisation:
-                case TypeMvt.ReceptionCFournisseur:
-                    droit = CSTRights.RIGHT_RECEPTION;
-                    break;
-                case TypeMvt.CorrectionStock:
-                case TypeMvt.StockAdjustmentMinus:
-                case TypeMvt.CorrectionStockSpeciale:
-                    droit = CSTRights.RIGHT_CORRECTIONS;
-                    break;
-                case TypeMvt.ChangementPrix:
-                case TypeMvt.ChangementTarifs:
-                    droit = CSTRights.RIGHT_CHGTPRIX;
-                    break;
-                case TypeMvt.Tarification:
-                    droit = CSTRights.RIGHT_TARIFICATIONS;
-                    break;
-                case TypeMvt.DemandesEtiquettes:
-                    droit = CSTRights.RIGHT_DEMETIQUETTES;
-                    break;
-                case TypeMvt.RetourFournisseur:
-                case TypeMvt.RetourC:
-                case TypeMvt.RetourAutofacturationFournisseur:
-                    droit = CSTRights.RIGHT_RETFOURNISSEUR;
-                    break;
-                case TypeMvt.RepriseSt:
-                case TypeMvt.Inventaire:
-                    droit = CSTRights.RIGHT_INVENTAIRE;
-                    break;
-                default:
-                    return false;
-            }
-            Rights r = SGBDM.Replicateur.CurrentRights;
-            return r != null && r.ContainsAll(droit);
-        }
-
-        /// <summary>
         /// Colonne d'une liste : titre, champ lu, format.
         /// </summary>
         private static BrowseColumnHeader Col(string Texte, string Champ, ColumnCasing Format = ColumnCasing.Texte, bool Total = false)
@@ -120,9 +46,10 @@ namespace Mouvements
             b.SqlAddTable = Table;
             b.SqlChampDeReference = Reference;
             b.SqlAddColSelect = Colonnes;
-            b.LigneTotal = true;
             b.MultiSelect = true;
             foreach (BrowseColumnHeader c in Cols) b.Columns.Add(c);
+            // Après les colonnes : la ligne des totaux prend le nombre de colonnes du moment.
+            b.LigneTotal = true;
             return b;
         }
 
@@ -279,7 +206,8 @@ namespace Mouvements
 
             #region Transferts, commandes internes, devis, commandes clients, rétrocessions
             bTraCollection = Col("Etat", "mm.maj", ColumnCasing.ImageIndex);
-            bTraCodeEnt = Col("N° de bon", "", ColumnCasing.Entier);
+            // Deux champs lus (code, genre) : la colonne reçoit un tableau, pas un nombre à cumuler.
+            bTraCodeEnt = Col("N° de bon", "");
             bEntete = Col("Entête", "", ColumnCasing.Entier);
             bTraDate = Col("Date", "mm.date_ent", ColumnCasing.Date);
             bTraDateValidation = Col("Validation", "mm.date_validation", ColumnCasing.Date);
@@ -383,7 +311,12 @@ namespace Mouvements
             browseTra.BCreer = vButtonCreateTra; browseTra.BModifier = vButtonModifyTra;
             browseCde.TypeFormSaisie = "Mouvements.LignesCommande, Mouvements";
             browseRec.TypeFormSaisie = "Mouvements.LignesReception, Mouvements";
-            browseTra.TypeFormSaisie = "Mouvements.LignesTransfert, Mouvements";
+            // Un nouveau bon fournisseur passe par son entête, qui ouvre ensuite la saisie des lignes.
+            browseCde.EventCreation += delegate(object s, BrowseEventDataArgs a) { a.Cancel = true; SaisieEntete(browseCde, "Mouvements.EnteteCommande, Mouvements", MetierMvt.TypeRealMvt.Commande); };
+            browseRec.EventCreation += delegate(object s, BrowseEventDataArgs a) { a.Cancel = true; SaisieEntete(browseRec, "Mouvements.EnteteReception, Mouvements", MetierMvt.TypeRealMvt.Reception); };
+            // Les bons de mvtmagasin se créent et se modifient dans l'assistant des mouvements.
+            browseTra.EventCreation += delegate(object s, BrowseEventDataArgs a) { a.Cancel = true; SaisieMouvement("", false); };
+            browseTra.EventModification += delegate(object s, BrowseEventDataArgs a) { a.Cancel = true; SaisieMouvement(Convert.ToString(a.ChampDeSelection), false); };
 
             vButtonAutomateCde = BoutonTexte("Utilitaires"); vButtonAutomateRec = BoutonTexte("Utilitaires"); vAutoTra = BoutonTexte("Utilitaires");
             vButtonAutomateCde.Click += delegate { _MAutoCdeShow(vButtonAutomateCde, _MCde); };
@@ -688,21 +621,41 @@ namespace Mouvements
             }, browseTra);
         }
 
-        /// <summary>Annule ce qui reste à faire des lignes du bon (quantité annulée = demandée - faite).</summary>
-        private void Reliquats(Browse.Browse Liste, string TableDet, string TableLig, string ChampLig, string ChampEnt, string Reste)
+        /// <summary>
+        /// Annule ce qui reste à faire des lignes du bon (quantité annulée = demandée - faite) ;
+        /// Recredite : les pièces annulées reviennent au stock du magasin émetteur (mm.no_magasin).
+        /// </summary>
+        private void Reliquats(Browse.Browse Liste, string TableDet, string TableLig, string ChampLig, string ChampEnt, string Reste, bool Recredite = false)
         {
             object no = Liste.ChampDeReference;
-            if (no == null || !Confirme("Annuler les reliquats de ce bon ?")) return;
+            if (no == null || !Confirme(Recredite ? "Recréditer les reliquats de ce bon dans le magasin émetteur ?" : "Annuler les reliquats de ce bon ?")) return;
             long n = Convert.ToInt64(no);
             Lance(s =>
             {
                 RepGestionBase.Replication.Instructions i = new RepGestionBase.Replication.Instructions();
-                SQLRead(s, "SELECT d.no_" + TableDet + ", " + Reste + " FROM " + TableDet + " AS d JOIN " + TableLig + " AS l ON (l." + ChampLig + " = d." + ChampLig + ") "
-                    + "WHERE l." + ChampEnt + " = " + n + " AND " + Reste + " > 0", r =>
+                Dictionary<string, decimal> stocks = new Dictionary<string, decimal>();
+                string sql = "SELECT d.no_" + TableDet + ", " + Reste + ", COALESCE(d.qt_ann, 0)"
+                    + (Recredite ? ", a2.no_article, COALESCE(a2.stock, 0)" : "")
+                    + " FROM " + TableDet + " AS d JOIN " + TableLig + " AS l ON (l." + ChampLig + " = d." + ChampLig + ") "
+                    + (Recredite ? "JOIN mvtmagasin AS mm ON (mm.no_mvtmagasin = l.no_mvtmagasin) LEFT JOIN article AS a ON (a.no_article = d.no_article) "
+                        + "LEFT JOIN article AS a2 ON (a2.no_critmod = a.no_critmod AND a2.no_libtaille IS NOT DISTINCT FROM a.no_libtaille AND a2.no_magasin = mm.no_magasin) " : "")
+                    + "WHERE l." + ChampEnt + " = " + n + " AND " + Reste + " - COALESCE(d.qt_ann, 0) > 0";
+                SQLRead(s, sql, r =>
                 {
+                    decimal reste = Convert.ToDecimal(r.GetValue(1));
                     i.Add(new RepGestionBase.Replication.InstructionUpdate(TableDet,
-                        new RepGestionBase.Replication.Field[] { new RepGestionBase.Replication.Field("qt_ann", Convert.ToInt32(r.GetValue(1)) ) }, Convert.ToString(r.GetValue(0))));
+                        new RepGestionBase.Replication.Field[] { new RepGestionBase.Replication.Field("qt_ann", Convert.ToInt32(reste)) }, Convert.ToString(r.GetValue(0))));
+                    if (Recredite && !r.IsDBNull(3))
+                    {
+                        string article = Convert.ToString(r.GetValue(3));
+                        decimal stock;
+                        if (!stocks.TryGetValue(article, out stock)) stock = Convert.ToDecimal(r.GetValue(4));
+                        stocks[article] = stock + reste - Convert.ToDecimal(r.GetValue(2));
+                    }
                 });
+                foreach (KeyValuePair<string, decimal> a in stocks)
+                    i.Add(new RepGestionBase.Replication.InstructionUpdate("article",
+                        new RepGestionBase.Replication.Field[] { new RepGestionBase.Replication.Field("stock", Convert.ToInt32(a.Value)) }, a.Key));
                 if (i.Count > 0) SGBDM.SendToReplicateur(s, i);
             }, Liste);
         }
@@ -729,7 +682,7 @@ namespace Mouvements
 
         private void _AnnTraReliquatAvoir_Click(object sender, EventArgs e)
         {
-            _AnnTraReliquat_Click(sender, e);
+            Reliquats(browseTra, "mvtdet", "mvtlig", "no_mvtlig", "no_mvtmagasin", "d.qt_cde - d.qt_mvt", true);
         }
 
         /// <summary>Changement de collection ou de magasin d'une commande ou d'une réception.</summary>
@@ -766,8 +719,9 @@ namespace Mouvements
             object no = browseTra.ChampDeReference;
             if (no == null) return;
             ChangementDeX f = new ChangementDeX();
-            f.SetOption(MetierMvt.TypeRealMvt.Transfert, Convert.ToInt64(browseTra.GetCustomData(0) ?? 0L),
-                Convert.ToInt64(browseTra.GetCustomData(1) ?? 0L), Convert.ToInt64(browseTra.GetCustomData(2) ?? 0L));
+            // Le dialogue met No_MagasinLien dans la case « émetteur » : l'émetteur est ici mm.no_magasin.
+            f.SetOption((MetierMvt.TypeRealMvt)Convert.ToInt32(browseTra.GetCustomData(3) ?? 0), Convert.ToInt64(browseTra.GetCustomData(0) ?? 0L),
+                Convert.ToInt64(browseTra.GetCustomData(2) ?? 0L), Convert.ToInt64(browseTra.GetCustomData(1) ?? 0L));
             if (f.ShowDialog(this) != DialogResult.OK) return;
             long n = Convert.ToInt64(no);
             List<RepGestionBase.Replication.Field> champs = new List<RepGestionBase.Replication.Field>();
@@ -821,7 +775,40 @@ namespace Mouvements
 
         private void _CloneTra_Click(object sender, EventArgs e)
         {
-            browseTra.Modification(true);
+            object no = browseTra.ChampDeReference;
+            if (no != null) SaisieMouvement(Convert.ToString(no), true);
+        }
+
+        /// <summary>La collection choisie, celle de l'utilisateur quand « toutes » est cochée.</summary>
+        private string CollectionChoisie
+        {
+            get { return avCollection1.Checked ? Parametre.CurrentUser.Params.LocalComportement.CollectionDefaut : avCollection1.Choix; }
+        }
+
+        /// <summary>
+        /// Ouvre l'écran d'entête Ecran (chargé par son nom) sur un nouveau bon du genre Type de la
+        /// collection choisie, avec le filtre de la liste ; la liste est relue au retour.
+        /// </summary>
+        private void SaisieEntete(Browse.Browse Liste, string Ecran, MetierMvt.TypeRealMvt Type)
+        {
+            IBrowseRecordFormTemplate fiche = (IBrowseRecordFormTemplate)Activator.CreateInstance(System.Type.GetType(Ecran, true));
+            AvForm.VForm fenetre = fiche.CreateRecordWindow(FindForm());
+            fiche.SetBrowseContext(new object[] { Type, CollectionChoisie, null, this, Liste.CurrentFilter });
+            fenetre.ApresParentReactive += delegate { Liste.GeneListe(); };
+            fiche.LoadData("", false, "");
+        }
+
+        /// <summary>
+        /// Ouvre l'assistant des mouvements (Mvt.SaisieMvt) sur le bon No ("" : nouveau bon du genre
+        /// affiché, dans la collection choisie) ; Clone : en copie. La liste est relue au retour.
+        /// </summary>
+        private void SaisieMouvement(string No, bool Clone)
+        {
+            Mvt.SaisieMvt imp = new Mvt.SaisieMvt();
+            imp.Owner = FindForm();
+            imp.ApresParentReactive += delegate { browseTra.GeneListe(); };
+            imp.SetBrowseContext(new Mvt.SaisieMvt.ParamSaisieMvt(CollectionChoisie, _WinShow, _ParamListeMouvements));
+            imp.LoadData(No, Clone, "");
         }
 
         private void _CdeChangeDate_Click(object sender, EventArgs e)

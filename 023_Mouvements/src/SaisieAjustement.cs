@@ -24,8 +24,8 @@ using LoadResources;
 using AvForm;
 using LienSGBDM;
 using TemplateRecord;
-using RepMetier.Metier;
 using InfosReaders;
+using AvTextBox;
 
 namespace Mouvements
 {

@@ -16,6 +16,7 @@ using LoadResources;
 using AvForm;
 
 using Listes;
+using norteRo.Metier.Mouvement;
 using Browse;
 
 using TemplateRecord;

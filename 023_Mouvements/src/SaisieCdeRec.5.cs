@@ -11,7 +11,6 @@ using Browse;
 using VegaControl;
 using VReport;
 
-using Declarations = Mouvements.Mouvements;
 using Mouvements;
 using TemplateRecord;
 using LoadResources;
@@ -19,6 +18,7 @@ using Mouvements.PopupTools;
 using Mouvements.Utilitaires;
 using Mouvements.SaisieLignes;
 using TemplateObjet;
+using norteRo.Metier.Mouvement;
 using static norteRo.Metier.Mouvement.MetierEntrer;
 using norteRo.Metier.BaseSetup;
 

@@ -16,9 +16,9 @@ using LoadResources;
 using TemplateRecord;
 using norteRo.Metier.Utilitaires;
 using Parametre;
-using GestionDepot = RepGestionBase.Metier.Utilitaires.GestionDepot;
 using Mouvements.Utilitaires;
 using Mouvements.SaisieLignes;
+using norteRo.Metier.Mouvement;
 using static norteRo.Metier.Mouvement.MetierEntrer;
 using RepClient;
 using norteRo.Metier.BaseSetup;
@@ -251,7 +251,7 @@ namespace Mouvements
 			}
 		}
 
-		private void _PrixAllCrit(Ligne Ligne_Ref, Detail Detail_Ref)
+		private void _PrixAllCrit(Ligne Ligne_Ref, Detail Detail_Ref = null)
 		{						
 			SGBDM.Action(FindForm(), 
 				delegate(ContexteFrontEnd c)
@@ -259,7 +259,7 @@ namespace Mouvements
 					// The work runs through SGBDM.Action, whose second delegate refreshes the
 					// lists. Changes to the line are made under MutexObj, which is the same lock
 					// the info list construction takes.
-					lock (base.MutexObj)
+					lock (MutexObj)
 					{
 						Ligne_Ref.AppliqueLignePrixAllCrit(c, Detail_Ref, _QtePrixDiff);
 					}
@@ -295,12 +295,12 @@ namespace Mouvements
 			}
 		}
 
-		private void _PrixAllMag(Ligne Ligne_Ref, Detail Detail_Ref)
+		private void _PrixAllMag(Ligne Ligne_Ref, Detail Detail_Ref = null)
 		{			
 			SGBDM.Action(FindForm(), 
 				delegate(ContexteFrontEnd c)
 				{
-					lock (base.MutexObj)
+					lock (MutexObj)
 					{
 						Ligne_Ref.AppliqueLignePrixAllMag(c, Detail_Ref, _QtePrixDiff);
 					}
@@ -343,12 +343,12 @@ namespace Mouvements
 			}
 		}
 
-		private void _PrixAllCritMag(Ligne Ligne_Ref, Detail Detail_Ref)
+		private void _PrixAllCritMag(Ligne Ligne_Ref, Detail Detail_Ref = null)
 		{			
 			SGBDM.Action(FindForm(), 
 				delegate(ContexteFrontEnd c)
 				{
-					lock (base.MutexObj)
+					lock (MutexObj)
 					{
 						Ligne_Ref.AppliqueLignePrixAllCritMag(c, Detail_Ref, _QtePrixDiff);
 					}
@@ -387,7 +387,7 @@ namespace Mouvements
 			SGBDM.Action(FindForm(), 
 				delegate(ContexteFrontEnd c)
 				{
-					lock (base.MutexObj)
+					lock (MutexObj)
 					{
 						ligne.AppliqueLignePrixVide(c);
 					}
@@ -460,7 +460,7 @@ namespace Mouvements
 		{
 			_BuildColumnsListeInfos(_ListeTailleInfos, _ListeTailleQte.ToArray());
 
-			lock (base.MutexObj)
+			lock (MutexObj)
 			{
 				//nom des magasins
 				if (_Magasins != null)

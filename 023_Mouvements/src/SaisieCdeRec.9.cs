@@ -13,11 +13,11 @@ using norteRo.Metier.BaseSetup;
 using norteRo.Metier.Mouvement;
 using static norteRo.Metier.Mouvement.MetierModele;
 using RepCommon;
+using RepCommon.TInstruction;
 using RepGestionBase;
 using RepGestionSQL;
 using SelectionUniversel;
 using TemplateRecord;
-using SelectCritere = SelectionUniversel.AvSelectCritere;
 
 
 namespace Mouvements

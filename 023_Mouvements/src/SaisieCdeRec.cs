@@ -20,6 +20,7 @@ using SqlPhotosCollection.MiniPhoto;
 using SqlPhotosCollection;
 using utilitaires;
 using LoadResources;
+using norteRo.Metier.Mouvement;
 using static norteRo.Metier.Mouvement.MetierEntrer;
 using static norteRo.Metier.Mouvement.MetierMvt;
 using static norteRo.Metier.Mouvement.MetierModele;

@@ -388,7 +388,7 @@ namespace Mouvements
                 {
                     // A store is listed only when its depot was added earlier in the enumeration,
                     // so store order relative to depots matters.
-                    if (mags.ContainsKey(magasin.Depot))
+                    if (magasin.Depot != null && mags.ContainsKey(magasin.Depot))
                     {
                         mags[magasin.Depot].Add(magasin);
                     }

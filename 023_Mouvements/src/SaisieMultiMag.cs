@@ -1144,7 +1144,8 @@ namespace Mouvements
 			FrontEndFilterComponent filterVentes	= new FrontEndFilterComponent();
 			filterVentes.FilterQuery("FROM entvte");
 			filterVentes.XMLFilter					= xmlFilter;
-			DateTime dt								= ((DateFilter)filterVentes.RAWFilter["Date.Vte"]).FirstDate;
+			DateFilter raw							= filterVentes.GetRawDateFilter("Modele", "Ventes", "Date.Vte", false);
+			DateTime dt								= (raw != null) ? raw.FirstDate : avDateVentes.Date;
 			if (vCheckBoxDisplayVentes.Checked)
 				avDateVentes.Date					= dt;
 		}

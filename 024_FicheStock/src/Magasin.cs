@@ -4,7 +4,6 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using AvForm.FormFlottante;
-using TemplateObjet.UserParams;
 using System;
 using VegaControl;
 using TemplateObjet;

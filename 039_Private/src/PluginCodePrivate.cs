@@ -12,6 +12,7 @@ using Ventes;
 using TemplateRecord;
 using LectureCodeBarres;
 using norteRo;
+using QueVeuxTu = norteRo.QueVeuxTu;
 using TemplateObjet.API;
 using GestionBase;
 using DesignProgress;

@@ -1005,7 +1005,7 @@ namespace Ventes
 
 		private void browse2_AppelTraitement(DesignProgress.Traitment Source, TemplateObjet.ProgressStats Stats, ref Listes.BListViewItem IndexDeSelection, Listes.BListViewItemCollection Items)
 		{
-			SqlConnectionsPool pool = LienSGBDM.SGBDM.ListeConnexions;
+			ISqlConnectionsPool pool = LienSGBDM.SGBDM.ListeConnexions;
 			string sql = 
                 "SELECT " +
                 "mo.rg, " +

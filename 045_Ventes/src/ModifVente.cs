@@ -330,7 +330,8 @@ namespace Ventes
 			browse1.ControlSaisies.Add(new AvTextBox.AvRControlMonetaire());
 			browse1.AppelTraitement += new PAppelTraitement(browse1_AppelTraitement);
 			AutoFormat.ForceFormat(browseColumnHeader2, FormatHeaderType.Monetaire , "m");
-			
+			// A day saved closes its window with OK: FormClosed then opens its sales (AutoVente too).
+			AfterEnregistrement += delegate { if (FindForm() != null) FindForm().DialogResult = DialogResult.OK; };
 		}
 		#endregion
 		#region override de l'utilisateur
@@ -512,13 +513,32 @@ namespace Ventes
 		}
 		
 		bool _Close1 = false;
+
+		/// <summary>
+		/// In creation the currency of the store chosen (set by CheckData) is read before the day
+		/// and its float are written.
+		/// </summary>
+		protected override object PrepareSaving(ref bool Cancel)
+		{
+			if( IsInCreation )
+			{
+				using( ProgressTraitment t = new ProgressTraitment() )
+				{
+					t.TraitmentProc += ThreadLecture_TraitmentProc;
+					t.Execute(null);
+				}
+			}
+			return base.PrepareSaving(ref Cancel);
+		}
 		
 		/// <summary>
 		/// In creation, reads the name and id of the currency of the chosen store.
 		/// </summary>
 		protected override void ThreadLecture_TraitmentProc(DesignProgress.Traitment Source, ProgressStats Stats)
 		{
-			if( IsInCreation )
+			// With no store chosen yet (window opening) there is nothing to read: the read runs again
+			// when the day is saved (PrepareSaving).
+			if( IsInCreation && _No_Magasin != "" )
 			{
 				SQLReader reader = new SQLReader( String.Format("SELECT mo.nom, mo.no_monnaies FROM magasin AS m LEFT JOIN monnaies AS mo ON(mo.no_monnaies = m.no_monnaies) WHERE m.no_magasin = '{0}'",_EchapSQL(_No_Magasin)) );
 				reader.DatasReady += new SQLReader.DataReadyEventHandler(reader_DatasReady);

@@ -259,27 +259,12 @@ namespace Ventes
                     // allows invoicing; it runs after all the other prints are started.
                     if ((_FenetreVente.Ticket == PortDef.Ticket.Facture && _FenetreVente.CanFacture))
                     {
-                        VForm formSource = _FenetreVente.GetForm();
-                        VReporter.LaunchHandler launchHandler = delegate(ref object[] reportParamValues)
-                            {
-                                reportParamValues = new object[] { Convert.ToInt64(ligvte.N_Debit) };
-                            };
-
-                        VReporter.CallBackErrorHandler errorHandler = delegate(Exception e)
-                            {
-                                logger.UEG_Exception uEG_Exception = e as logger.UEG_Exception;
-                                // This error id is reported as a sale with no article; returning
-                                // true marks it as handled after the message, other errors return
-                                // false.
-                                if (uEG_Exception != null && uEG_Exception.UError.IdErr == 16777378)
-                                {
-                                    MessageBox.Show(_FenetreVente.GetForm(), LoadResources.LoadPack.Translate("Impossible de générer une facture pour une vente sans article !"), LoadResources.LoadPack.Translate("Erreur"));
-                                    return true;
-                                }
-                                return false;
-                            };
-
-                        VReporter.LoadPrintEnvAndLaunch(formSource, launchHandler, null, errorHandler);
+                        // The invoice goes to the ticket printer as a facturette (the report launcher
+                        // VReporter.LoadPrintEnvAndLaunch of the A4 invoice is not in the repository).
+                        if (ligvte.DetVtes.Count == 0)
+                            MessageBox.Show(_FenetreVente.GetForm(), LoadResources.LoadPack.Translate("Impossible de générer une facture pour une vente sans article !"), LoadResources.LoadPack.Translate("Erreur"));
+                        else if (ImpressionDirect.ParamIDirect.OptionIDirect.PortTicket.IsParametrage)
+                            ImpressionDirect.ParamIDirect.OptionIDirect.PortTicket.PrintFacturette(ligvte, Optionvente, null);
                     }
                 }
                 else if (EnModif && ligvte.DebitEnAttente)
@@ -357,7 +342,7 @@ namespace Ventes
                 ImpressionDirect.Afficheur.GestionAfficheur.AfficheurEnCours.QueueVente.Clear();
 
             // A display counts as present only when a port is set and its type is not Aucun.
-            if ((ImpressionDirect.ParamIDirect.OptionIDirect.PortAfficheur != null && ImpressionDirect.ParamIDirect.OptionIDirect.PortAfficheur.TypeDePort != TypeDePort.Aucun))
+            if ((ImpressionDirect.ParamIDirect.OptionIDirect.PortAfficheur != null && ImpressionDirect.ParamIDirect.OptionIDirect.PortAfficheur.TypeDePort != ImpressionDirect.TypeDePort.Aucun))
                 return true;
 
             return false;

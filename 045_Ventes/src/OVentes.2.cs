@@ -1,4 +1,5 @@
 using System;
+using RepGestionSQL;
 using System.Windows.Forms;
 using Parametre;
 using Browse;
@@ -107,26 +108,27 @@ namespace Ventes
 		private void _Demande(long Demande, Control Control)
 		{
 			Traitment _Recherche = new Traitment();
-			_Recherche.TraitmentProc += (Traitment.TraitmentEventHandler)(delegate
+			TLigVte debit = null;
+			_Recherche.TraitmentProc += (Traitment.TraitmentEventHandler)(delegate(Traitment Source, ProgressStats Stats)
 			{
 				// Runs off the UI thread; the result is only read in the completion handler, which
 				// runs after this work ends.
-				_DebitEncours = TLigVte.Read(this.InfoVente.ConnectionParametre, this.InfoVente.TypeServeur, Demande, this.InfoVente.No_Caissier,
-												this.InfoVente.Date_Vte, this.InfoVente.No_Magasin, this.InfoVente.Caisse, 0,
-												TLigVte.OptionReadFindLigVte.SupendreEdit);
+				SQLDirectReader reader = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions);
+				reader.RawTraitement += delegate(SQLDirectReader Reader)
+				{
+					debit = TLigVte.CreateOnEntVte(InfoVente.No_EntVte, Demande, InfoVente.No_Pays,
+						new TLigVte.TInfoEntete(InfoVente.Date_Vte, InfoVente.No_Magasin, InfoVente.Caisse, InfoVente.Code_Magasin, LienSGBDM.SGBDM.Replicateur.CurrentUser.No_Profil),
+						new TLigVte.TOptionMaj(ParamVente.OptionVente.MajAuto, ParamVente.OptionVente.Negatif, Parametre.CurrentUser.Params.Comportement.RbRemise, Parametre.CurrentUser.Params.Comportement.DateDActivation, Parametre.CurrentUser.Params.Comportement.TailleDecimal),
+						Reader);
+				};
+				reader.Execute(Source);
 			});
-			_Recherche.TraitmentComplete += (Traitment.TraitmentCompleteEventHandler)(delegate
+			_Recherche.TraitmentComplete += (Traitment.TraitmentCompleteEventHandler)(delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
 			{
 				// No receipt found: the customer-card menus stay disabled, since they only make
 				// sense on a resumed receipt.
-				if (_DebitEncours == null)
+				if (Error != null || debit == null || !debit.ReadOk())
 				{
-					if (this.InfoVente.Nofication)
-					{
-						string s = UEG_Exception.MessageErreur((int)GeneralErrors.NODEBIT);
-						s = string.Format(s, Demande);
-						_FenetreVente.MessageInformation(s);
-					}
 					// Le menu suivant doit être activé uniquement si un débit est repris
 					((MenuItem)_SuppClient1).Enabled = false;
 					((MenuItem)_SuppClient2).Enabled = false;
@@ -134,15 +136,11 @@ namespace Ventes
 					Control.Focus();
 					_ControlNouveauDebit = false;
 				}
-				else if (RepCommon.EtatVte.VENTE != _DebitEncours.EtatVente)
-				{
-					// Le débit existe mais il n'est pas à l'état "en vente".
-					MessageIntouchable("Problème EtatVente sur Débit", "L'état de la vente posée n'est pas correcte : " + _DebitEncours.EtatVente.ToString(), "Afin de pouvoir reprendre vos articles, appelez le support en indiquant le belug 'ETE30' + le N° du debit " + Demande.ToString() + ".");
-				}
 				else
 				{
-					// Only a receipt in the selling state is resumed; any other state is shown as
-					// a blocking message and the receipt is left untouched.
+					_DebitEncours = debit;
+					Lieur(_DebitEncours);
+					_Promo.SetDebit(_DebitEncours);
 					_RepriseDebit(_DebitEncours);
 				}
 			});
@@ -160,23 +158,30 @@ namespace Ventes
 			Traitment NouveauDebit = new Traitment();
 			long max = 0;
 
-			NouveauDebit.TraitmentProc += (Traitment.TraitmentEventHandler)(delegate
+			NouveauDebit.TraitmentProc += (Traitment.TraitmentEventHandler)(delegate(Traitment Source, ProgressStats Stats)
 			{
-				// Runs off the UI thread; a result of zero or less is treated below as a failure
-				// to get a number.
-				max = TLigVte.GetMaxNdebit(this.InfoVente.ConnectionParametre, this.InfoVente.TypeServeur, this.InfoVente.No_Magasin, this.InfoVente.Caisse);
+				// Runs off the UI thread: the highest number of this till in the day (CalculMaxDebit).
+				SQLDirectReader reader = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions,
+					string.Format(CalculMaxDebit, "(" + (~0x3fffL) + ")", 1, (long)InfoVente.Caisse << 14, "'" + (InfoVente.No_EntVte ?? "").Replace("'", "''") + "'"));
+				reader.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult Result)
+				{
+					if (Result.DataReader.Read() && !Result.DataReader.IsDBNull(0))
+					{
+						max = Convert.ToInt64(Result.DataReader.GetValue(0)) - 1 + ((long)InfoVente.Caisse << 14);
+					}
+				};
+				reader.Execute(Source);
 			});
 
-			NouveauDebit.TraitmentComplete += (Traitment.TraitmentCompleteEventHandler)(delegate
+			NouveauDebit.TraitmentComplete += (Traitment.TraitmentCompleteEventHandler)(delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
 			{
-				if (max > 0)
+				if (Error == null && max >= 0)
 				{
 					// The new receipt number is the current highest plus one, e.g. highest 41
 					// gives 42.
+					_MaxNDebit = max + 1;
 					_FenetreVente.ValeurNDebit = max + 1;
-					// Options are reread from the current till's parameters, not from the shared
-					// sale options.
-					ParamVente vente = (ParamVente)ParamMagasin.CurrentCaisse.Params[RepGestionBase.ParamMagasin.ParamsCaisse.OptionsVentes];
+					ParamVente vente = ParamVente.OptionVente;
 					//Récupération des options dynamiquement
 					InfoVente.OptionsVente = vente.Clone() as ParamVente;
 
@@ -186,7 +191,7 @@ namespace Ventes
 						if (vente.No_Caissier == "" || vente.No_Caissier == null)
 						{
 							//Pas de caissier trouvé car pas de No_Vendeur par défaut dans parametres magasin
-							logger.ULog.AppLog.Error(new UEG_Exception((int)RepCommon.GeneralErrors.PASDEVENDEURSETUP));
+							logger.ULog.AppLog.Error(new UEG_Exception(33554612));
 						}
 						else
 						{
@@ -209,10 +214,6 @@ namespace Ventes
 						}
 					}
 				}
-				else
-				{
-					_FenetreVente.MessageScanner(UEG_Exception.MessageErreur((int)GeneralErrors.INITNEWDEBITERROR));
-				}
 			});
 			NouveauDebit.BeginExecute(_FenetreVente.GetForm());
 		}
@@ -220,6 +221,7 @@ namespace Ventes
 		#endregion
 		/// <summary>
 		/// Déclenche le processus de Débit par récupération du code caissier et code vendeur
+		/// (lecture du vendeur puis création du débit : ContexteVendeur de OVentes.14).
 		/// </summary>
 		/// <param name="No_Caissier">Code caissier</param>
 		public void DebutDeLaVente(string No_Caissier)
@@ -229,33 +231,46 @@ namespace Ventes
 
 			InfoVente.No_Caissier = No_Caissier;
 			LVendeur Vendeur = null;
-			Go.TraitmentProc += (Traitment.TraitmentEventHandler)(delegate
+			Go.TraitmentProc += (Traitment.TraitmentEventHandler)(delegate(Traitment Source, ProgressStats Stats)
 			{
 				// Looks up the code as a salesperson; a null result means the code is unknown and
 				// the sale does not start.
-				Vendeur = ReglesVte.ControlVendeur(InfoVente.ConnectionParametre, InfoVente.TypeServeur, InfoVente.No_Caissier);
-			});
-			Go.TraitmentComplete += (Traitment.TraitmentCompleteEventHandler)(delegate
-			{
-				if (Vendeur != null)
+				SQLDirectReader reader = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions);
+				reader.RawTraitement += delegate(SQLDirectReader Reader)
 				{
-					InfoVente.No_Vendeur = Vendeur.No_Vendeur;
-					InfoVente.Vendeur = Vendeur.Nom_Vendeur;
-					if (InfoVente.No_Caissier != null)
+					Vendeur = LVendeur.CreateOnVendeur(InfoVente.No_Caissier, Reader);
+				};
+				reader.Execute(Source);
+			});
+			Go.TraitmentComplete += (Traitment.TraitmentCompleteEventHandler)(delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
+			{
+				if (Error == null && Vendeur != null && Vendeur.ReadOk())
+				{
+					InfoVente.Vendeur = Vendeur;
+					if (!EnModif)
 					{
-						// An empty cashier code falls back to the salesperson code that was found.
-						if (InfoVente.No_Caissier.CompareTo("") == 0)
-						{
-							InfoVente.No_Caissier = InfoVente.No_Vendeur;
-						}
+						_DebitEncours = new TLigVte(
+							new TLigVte.TInfoEntete(InfoVente.Date_Vte, InfoVente.No_Magasin, InfoVente.Caisse, InfoVente.Code_Magasin, LienSGBDM.SGBDM.Replicateur.CurrentUser.No_Profil),
+							new TLigVte.TOptionMaj(ParamVente.OptionVente.MajAuto, ParamVente.OptionVente.Negatif, Parametre.CurrentUser.Params.Comportement.RbRemise, Parametre.CurrentUser.Params.Comportement.DateDActivation, Parametre.CurrentUser.Params.Comportement.TailleDecimal));
+						_Promo.SetDebit(_DebitEncours);
+						Lieur(_DebitEncours);
+						_DebitEncours.No_EntVte = InfoVente.No_EntVte;
+						_DebitEncours.N_Debit = _FenetreVente.ValeurNDebit.ToString();
+						_DebitEncours.CompteurAZero();
+						_DebitEncours.CarteActive = true;
+						_FenetreVente.ActivationCarte.Checked = false;
+						InfoVente.MinPoint = 0;
 					}
+					_DebitEncours.SetVendeur((LVendeur)Vendeur.Clone());
 					_FenetreVente.ControlRecherche.Enabled = true;
+					_FenetreVente.ControlNote.Enabled = true;
 					_FenetreVente.ControlCaissier.Enabled = false;
 					_FenetreVente.ControlNDebit.Enabled = false;
 					_FenetreVente.ControlRecherche.Focus();
 					_FenetreVente.RechercheParListeDebit.Enabled = false;
 
 					_FenetreVente.ValeurRecherche = "";
+					AfficheDebit(_DebitEncours);
 					_PhaseDeVente = PhaseDeVente.Vente;
 					_FenetreVente.ListDetvte.SaisieBox = true;
 					_FenetreVente.ListReglement.SaisieBox = true;
@@ -263,9 +278,9 @@ namespace Ventes
 				}
 				else
 				{
-					// Erreur de code caissier
-					//"Ce N° de caissier : {0} est inconnu"
-					MessageErreur((int)RepCommon.OVentes.ERRORCASSIERINCONNU, _FenetreVente.ControlCaissier, _FenetreVente.ValeurCaissier);
+					// Code caissier inconnu : la saisie revient sur le code caissier.
+					_FenetreVente.ControlCaissier.Enabled = true;
+					_FenetreVente.ControlCaissier.Focus();
 				}
 			});
 			Go.BeginExecute(_FenetreVente.GetForm());

@@ -1,4 +1,5 @@
 using System;
+using RepGestionSQL;
 using System.Windows.Forms;
 
 using TelleLio;
@@ -433,270 +434,58 @@ namespace Ventes
                     // through a progress job, and the method returns straight after starting it.
                     if ((vcomporte & (ComportementReglement.SaisieCarte)) == ComportementReglement.SaisieCarte)
                     {
-                        string vresult = ((string)vparam[0]).Trim().TrimStart('0');
+                        // Card number typed in the payment line: the rechargeable card is read
+                        // with that code (ContexteCarte of OVentes.14), then checked; each failed
+                        // check removes the payment line.
+                        string vresult = ((string)vparam[0]).Trim();
                         e.Valide = false;
                         if (vresult != "")
                         {
-                            if (API.Ean13.Numeric(vresult) && API.Ean13.VerificationKey(vresult))
+                            TCP_Carte carte = null;
+                            DesignProgress.Traitment vWaitCarte = new DesignProgress.Traitment();
+                            vWaitCarte.TraitmentProc += delegate(DesignProgress.Traitment Source, ProgressStats Stats)
                             {
-                                ControleGiftpos vConnector = new ControleGiftpos();
-                                // The card is queried from the connector only once a matching card
-                                // parameter set is found, inside the job.
-                                var carte = false ? vConnector.ControleCarte(vresult) : null;
-                                TTypeCarte vtypecarte = new TTypeCarte();
-                                TTypeCarte vtype_carte = null;
-                                TParamCarte mparamCartePrexistante = null;
-                                bool vTypeLu = false;
-                                DesignProgress.Traitment vWaitCarte = new DesignProgress.Traitment();
-                                vWaitCarte.TraitmentProc +=
-                                    (sender2, e2) =>
-                                    {
-                                        // The number is first read as a card type. A type that can
-                                        // be read means a new card to create. If not, it is tried
-                                        // as a loan card. An active loan card is reset, saved, and
-                                        // then turned off, so it can be reused only once.
-                                        vtypecarte["id_typecartepp", vresult];
-                                        vTypeLu = vtypecarte.Read();
-                                        if (vTypeLu)
-                                        {
-                                            if (vtypecarte.ReadOk())
-                                            {
-                                                if (ParamVente.DicConnectedDelegue.ContainsKey("CollParamCarte"))
-                                                {
-                                                    mparamCartePrexistante = ParamVente.DicConnectedDelegue["CollParamCarte"].
-                                                            Find(
-                                                                delegate(TParamCarte par)
-                                                                {
-                                                                    // Card parameters are matched on model and nature,
-                                                                    // compared as SQL values.
-                                                                    return (TClassWrite.SQLValue(par.Modele) == TClassWrite.SQLValue(vtypecarte.Modele)
-                                                                        && TClassWrite.SQLValue(par.Nature) == TClassWrite.SQLValue(vtypecarte.Nature));
-                                                                }
-                                                            );
-                                                }
-
-                                                vtype_carte = vtypecarte;
-                                                mtemp.CreationCarte = true;
-                                            }
-                                            else
-                                            {
-                                                TPreteCarte mPrete = new TPreteCarte();
-                                                mPrete["id_prete_carte", vresult];
-                                                if (mPrete.Read())
-                                                {
-                                                    vtypecarte = null;
-                                                    if (mPrete.Actif)
-                                                    {
-                                                        TCartePP vcartePP = mPrete.CartePP;
-                                                        vcartePP.MontantPP = 0;
-                                                        vcartePP.Utilise = false;
-                                                        vcartePP.MontantQteInit = mPrete.TypeCarte.MontantQteInit;
-                                                        vcartePP.MntInit = mPrete.TypeCarte.MontantInit;
-                                                        vcartePP.Save();
-                                                        if (ParamVente.DicConnectedDelegue.ContainsKey("CollParamCarte"))
-                                                        {
-                                                            mparamCartePrexistante = ParamVente.DicConnectedDelegue["CollParamCarte"].
-                                                                    Find(
-                                                                        delegate(TParamCarte par)
-                                                                        {
-                                                                            return (TClassWrite.SQLValue(par.Modele) == TClassWrite.SQLValue(mPrete.TypeCarte.Modele)
-                                                                                && TClassWrite.SQLValue(par.Nature) == TClassWrite.SQLValue(mPrete.TypeCarte.Nature));
-                                                                        }
-                                                                    );
-                                                        }
-                                                        mtemp.CreationCarte = true;
-                                                        mPrete.Active = false;
-                                                        mPrete.Save();
-                                                    }
-                                                }
-                                            }
-                                        }
-                                        if (mparamCartePrexistante != null)
-                                        {
-                                            vConnector.NOAPP = mparamCartePrexistante.AppelantPDP;
-                                            vConnector.NOPWD = mparamCartePrexistante.NOPWD;
-                                            vConnector.TARGET = mparamCartePrexistante.TARGET;
-                                            carte = vConnector.ControleCarte(vresult);
-                                        }
-                                    };
-                                vWaitCarte.TraitmentComplete +=
-                                    (sender2, e2) =>
-                                    {
-                                        // This handler shows the messages and fills the line after
-                                        // the job ends. A number that is neither a card type nor a
-                                        // loan card is reported as an invalid type.
-                                        if (!vTypeLu)
-                                        {
-                                            MessageBox.Show(_FenetreVente.GetForm(), LoadPack.Translate("Le type de la carte est incorrecte.\nPour sortie de ce champ de saisie taper \"ab\"."),
-                                                        LoadPack.Translate("Erreur de saisie"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                        }
-                                        else if (mparamCartePrexistante != null)
-                                        {
-                                            // The remote service knows the card, and it did not
-                                            // come from a local card type. If the card exists
-                                            // locally with a zero amount, the line takes the gift
-                                            // payment. Otherwise the existing card is attached.
-                                            if (carte.GetNOCARTEGS != 0 && vtype_carte == null)
-                                            {
-                                                TCadCarte vCad = new TCadCarte();
-
-                                                TCartePP vcartepp = new TCartePP();
-                                                vcartepp["no_cartepp", TClassWrite.SQLValue(carte.GetIENUMCART), "no_typecartepp"
-                                                , TClassWrite.SQLValue(carte.GetICODECART), "no_cptcartepp"
-                                                , TClassWrite.SQLValue(carte.GetINOCLIENT), "datecrecartepp"
-                                                , TClassWrite.SQLValue(carte.GetDCREATE)];
-                                                if (vcartepp.Read())
-                                                {
-                                                    if (vcartepp.Montant == 0)
-                                                    {
-                                                        TLigModCadeau vmodcad = new TLigModCadeau();
-                                                        vmodcad["id_parentligvte,id_mod_cad", vcartepp.No_Interne, mtemp.No_Interne];
-                                                        if (vmodcad.Read())
-                                                        {
-                                                            mtemp.Reglement = vmodcad.CadCarte.Reglement;
-                                                            mtemp.Rg = 0;
-                                                        }
-                                                    }
-                                                    else
-                                                    {
-                                                        vtypecarte["id_typecartepp", vcartepp.No_Typecartepp];
-                                                        vtypecarte.Read();
-                                                            
-                                                        mtemp.CartePP = vcartepp;
-                                                        vtypecarte = null;
-                                                        mtemp.CreationCarte = false;
-                                                    }
-                                                }
-                                                else
-                                                { // c'est une nouvelle carte cr par la gestion du site gift cash
-                                                    vcartepp.Datecrecartepp = carte.GetDCREATE;
-                                                    vcartepp.No_Client = TClassWrite.NSQLValue(carte.GetINOCLIENT);
-                                                    vcartepp.No_Clicartepp = TClassWrite.NSQLValue(carte.GetINOCLIENT);
-                                                    vcartepp.No_Cptcartepp = TClassWrite.NSQLValue(carte.GetINOCLIENT);
-                                                    vcartepp.No_User_Cartepp = TClassWrite.NSQLValue("Web");
-                                                    vcartepp.No_Typecartepp = TClassWrite.NSQLValue(carte.GetICODECART);
-                                                    vcartepp.No_Cartepp = TClassWrite.NSQLValue(carte.GetIENUMCART);
-                                                    // The gift record is searched with the service
-                                                    // creation date plus one day.
-                                                    vCad["no_cad", carte.GetICODECART, "datadd_cad", ((DateTime)carte.GetDCREATE).AddDays(1)];
-
-                                                    if (vCad.Exist())
-                                                    {
-                                                        if (vCad.Active)
-                                                        {
-                                                            vcartepp.Utilise = false;
-                                                            vcartepp.MontantPP = carte.GetFPRETSOLDE;
-                                                            vcartepp.MntInit = carte.GetFMONTANTINIT;
-                                                            vcartepp.MontantQteInit = 0;
-                                                            // The line amount is replaced by the service's
-                                                            // initial amount only when that differs from the
-                                                            // gift record amount.
-                                                            if (carte.GetFMONTANTINIT != vCad.Montant)
-                                                                mtemp.Rg = carte.GetFMONTANTINIT;
-                                                        }
-                                                        else
-                                                        {
-                                                            if (!PP3RByPass)
-                                                                throw new UEG_Exception(120401);
-                                                            vcartepp.Utilise = true;
-                                                            vcartepp.MontantPP = carte.GetFPRETSOLDE;
-                                                            vcartepp.MntInit = carte.GetFMONTANTINIT;
-                                                            vcartepp.MontantQteInit = 0;
-                                                            mtemp.CreationCarte = false;
-                                                        }
-                                                    }
-                                                    else
-                                                    {
-                                                        vcartepp.Utilise = false;
-                                                        vcartepp.MontantPP = carte.GetFPRETSOLDE;
-                                                        vcartepp.MntInit = carte.GetFMONTANTINIT;
-                                                        vcartepp.MontantQteInit = 0;
-                                                        if (carte.GetFMONTANTINIT != vCad.Montant)
-                                                            mtemp.Rg = carte.GetFMONTANTINIT;
-                                                    }
-                                                    mtemp.CartePP = vcartepp;
-
-                                                    vtypecarte = null; // pour ne pas imprimer
-                                                    mtemp.CreationCarte = true;
-                                                }
-                                            }
-                                            else if (vtypecarte == null)
-                                            {
-                                                throw new UEG_Exception(120397);
-                                            }
-                                            else
-                                            {
-                                                TCartePP vcartepp = new TCartePP();
-                                                // A new card is built from the local card type. Its
-                                                // balance is taken from the service.
-                                                vcartepp["no_cartepp,no_typecartepp", vtypecarte.No_Typecartepp, this.InfoVente.TypeVente.No_Cp];
-                                                vcartepp.No_Cartepp = vtypecarte.No_Typecartepp;
-                                                vcartepp.Datecrecartepp = ParamVente.ContexteParam["serveurdate"].Today;
-                                                vcartepp.MontantPP = (decimal)carte.GetFPRETSOLDE;
-                                                vcartepp.MntInit = vtypecarte.MontantInit;
-                                                vcartepp.MontantQteInit = decimal.ToInt32(vtypecarte.MontantQteInit);
-                                                vcartepp.PremDetecop = decimal.ToInt32(vtypecarte.PremDetecop);
-                                                mtemp.CartePP = vcartepp;
-
-                                                mtemp.CreationCarte = true;
-                                                if (mtemp.ValeurDevise != mtemp.CartePP.Valeur)
-                                                    mtemp.Rg = mtemp.CartePP.Valeur;
-                                            }
-                                        }
-                                        else
-                                        {
-                                            // With no parameter match, the number is read directly
-                                            // as a prepaid card of the sale's card type. A used
-                                            // card can still be accepted after confirmation, for
-                                            // use in another store. Refusing deletes the line.
-                                            TCartePP vcartepp = new TCartePP();
-                                            vcartepp["no_cartepp,no_typecartepp", vresult, this.InfoVente.TypeVente.No_Cp];
-                                            if (vcartepp.Read())
-                                            {
-                                                if (vcartepp.Utilise == false)
-                                                {
-                                                    mtemp.CartePP = vcartepp;
-                                                    if (mtemp.ValeurDevise != mtemp.CartePP.Valeur)
-                                                        mtemp.Rg = mtemp.CartePP.Valeur;
-                                                    mtemp.CreationCarte = false;
-                                                }
-                                                else
-                                                {
-                                                    System.Windows.Forms.DialogResult vrep =
-                                                    MessageBox.Show(_FenetreVente.GetForm(), LoadPack.Translate("Cette carte est déjà utilisée.\nUtilisation dans un autre magasin ?")
-                                                    + "\n" + vcartepp.DicLibelle(),
-                                                    LoadPack.Translate("Utilisation en magasin")
-                                                    , MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                                    if (vrep == System.Windows.Forms.DialogResult.Yes)
-                                                    {
-                                                        if (mtemp.ValeurDevise != vcartepp.Valeur)
-                                                            mtemp.Rg = vcartepp.Valeur;
-                                                        mtemp.CartePP = vcartepp;
-                                                        mtemp.CreationCarte = false;
-                                                    }
-                                                    else
-                                                    {
-                                                        e.Valide = true;
-                                                        (Liste.ControlSaisies[_FenetreVente.DonneeReg.TypeSaisie] as iDefaut).Defaut();
-                                                        SuppressionReglement();
-                                                        return;
-                                                    }
-                                                }
-                                            }
-                                            else
-                                            {
-                                                MessageBox.Show(_FenetreVente.GetForm(), LoadPack.Translate("Le code de la carte est incorrecte.\nPour sortie de ce champ de saisie taper \"ab\"."),
-                                                    LoadPack.Translate("Erreur de saisie"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                            }
-                                        }
-                                    };
-                                vWaitCarte.BeginExecute(_FenetreVente.GetForm());
-                            }
-                            else
+                                SQLDirectReader reader = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions);
+                                reader.RawTraitement += delegate(SQLDirectReader Reader)
+                                {
+                                    carte = TCP_Carte.CreateCP_CarteCode(vresult, Reader);
+                                };
+                                reader.Execute(Source);
+                            };
+                            vWaitCarte.TraitmentComplete += delegate(DesignProgress.Traitment Source, Exception Error, ref bool ExceptionHandled)
                             {
-                                MessageBox.Show(_FenetreVente.GetForm(), LoadPack.Translate("Le code de la carte est incorrecte.\nPour sortie de ce champ de saisie taper \"ab\"."),
-                                                LoadPack.Translate("Erreur de saisie"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                            }
+                                if (Error == null && carte != null)
+                                {
+                                    mtemp.SetCP_Carte(carte);
+                                    torbeZo.OptionCP option = carte.CP_Param.OptionCarte;
+                                    if (!option.Rechargeable)
+                                    {
+                                        MessageBox.Show(_FenetreVente.GetForm(), LoadPack.Translate("Cette carte n'est pas rechargeable"), LoadPack.Translate("Erreur de saisie"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                        _DebitEncours.SuppressionReglement(mtemp);
+                                    }
+                                    else if (!carte.Vendue)
+                                    {
+                                        MessageBox.Show(_FenetreVente.GetForm(), LoadPack.Translate("Cette carte n'a jamais été vendue. Elle ne peut pas être rechargée"), LoadPack.Translate("Erreur de saisie"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                        _DebitEncours.SuppressionReglement(mtemp);
+                                    }
+                                    else if (carte.Date_Depart > InfoVente.Date_Vte)
+                                    {
+                                        MessageBox.Show(_FenetreVente.GetForm(), LoadPack.Translate("Cette carte n'est pas encore valide. Elle ne peut pas être rechargée"), LoadPack.Translate("Erreur de saisie"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                        _DebitEncours.SuppressionReglement(mtemp);
+                                    }
+                                    else if (carte.Date_Validite != DateTime.MinValue && carte.Date_Validite < InfoVente.Date_Vte && !option.RecalculValidite)
+                                    {
+                                        MessageBox.Show(_FenetreVente.GetForm(), LoadPack.Translate("Cette carte n'est plus valide et ne peut pas être rechargée"), LoadPack.Translate("Erreur de saisie"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                        _DebitEncours.SuppressionReglement(mtemp);
+                                    }
+                                    _FenetreVente.ListReglement.EditCase(e.Ligne, _FenetreVente.Montant.PosIndex);
+                                }
+                                else
+                                {
+                                    MessageBox.Show(_FenetreVente.GetForm(), LoadPack.Translate("Aucune carte de trouvée.\nPour sortie de ce champ de saisie taper \"ab\"."), LoadPack.Translate("Erreur de saisie"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                                }
+                            };
+                            vWaitCarte.BeginExecute(_FenetreVente.GetForm());
                         }
                         return;
                     }

@@ -15,6 +15,7 @@ using GestionBase.ClassWrite;
 using LoadResources;
 using RepCommon;
 using torbeZo;
+using Clients;
 
 namespace Ventes
 {
@@ -196,200 +197,11 @@ namespace Ventes
                             InfoVente.No_Magasin,
                             No_Membre,
                             InfoVente.Date_Vte);
+                        // The chosen reservation or order is linked to the ticket with a deposit
+                        // (ContexteReservation, the version written in OVentes.14).
                         ListeReservation.ApresParentReactive += delegate (object sender, EventArgs e)
                         {
-                            // A reservation article chosen in the list is placed in the search box
-                            // in upper case and selected, ready for the next keystroke.
-                            if (((IGestionVente)sender).ArticlePris)
-                            {
-                                _FenetreVente.ValeurRecherche = ((IGestionVente)sender).ANo_Article.ToUpper();
-                                _FenetreVente.SelectAllRecherche();
-                            }
-                        };
-                        ListeReservation.OnSelect += delegate (object source, BrowseEventDataArgs e)
-                        {
-                            Traitment tt = new Traitment();
-                            System.Collections.Generic.Dictionary<string, string> dic = new System.Collections.Generic.Dictionary<string, string>();
-                            Clients.WindowLinks.TrailerSolder Trailer = null;
-
-                            tt.TraitmentProc += delegate (Traitment Source, ArrayList ValToSend)
-                            {
-                                try
-                                {
-                                    // When the first ready connection is the database the
-                                    // reservations were browsed from, they are turned straight
-                                    // into sale lines here. Otherwise they are packed as solder
-                                    // references together with the remote database details and
-                                    // carried in a TrailerSolder.
-                                    if (new IAboR().GetConnexionFirstReady(dic) == ((BrowseMelmezoRecord)source).BaseDeDonnee)
-                                    {
-                                        GestionVteBis.GestionVente.ListeReservation.Navigateur Navigateur = (GestionVteBis.GestionVente.ListeReservation.Navigateur)e.navigateur;
-                                        // The array is sized to the browse selection, so an empty
-                                        // selection gives an empty array.
-                                        TReservation[] Resvs = new TReservation[Navigateur.Selection.Count];
-                                        for (int i = 0; i < Navigateur.Selection.Count; i++)
-                                        {
-                                            int Pos = Navigateur.Selection[i];
-                                            Resvs[i] = (TReservation)((BrowseMelmezoRecord)source).reqSelect.GetID(Pos);
-                                        }
-                                        GestionVteBis.GestionVente.ListeReservation.GestionVente ListGVente = new GestionVteBis.GestionVente.ListeReservation.GestionVente(Resvs);
-
-                                        // This branch always builds a TrailerSolder from the
-                                        // current sale and the debit's FPoint, so the check below
-                                        // passes or fails on its Apres lines.
-                                        Trailer = new TrailerSolder(InfoVente, _DebitEncours.FPoint);
-                                        if (SafetyConnexion.IfConnectionOpen())
-                                        {
-                                            ListGVente.BeginEdit();
-                                            ListGVente.Execute();
-                                            ((IGestVte)ListGVente).ApresRafraichier(false);
-                                            ListGVente.ExecuteFinish(false);
-                                        }
-                                    }
-                                    else
-                                    {
-                                        GestionVteBis.GestionVente.ListeReservation.Navigateur Navigateur = (GestionVteBis.GestionVente.ListeReservation.Navigateur)e.navigateur;
-                                        int[] Positions = new int[e.navigateur.Selection.Count];
-                                        TReservation[] Resvs = new TReservation[e.navigateur.Selection.Count];
-                                        WindowSource ws = new WindowSource();
-                                        for (int i = 0; i < e.navigateur.Selection.Count; i++)
-                                        {
-                                            int Pos = Navigateur.Selection[i];
-                                            TReservation Resv = Resvs[i] = (TReservation)((BrowseMelmezoRecord)source).reqSelect.GetID(Pos);
-                                            bool Existe = false;
-                                            foreach (SolderReference r in ws.TrailsSolders)
-                                            {
-                                                // A reservation counts as already listed when both
-                                                // its key and its link address match. The key is the
-                                                // reference, a pipe and No_Resa, so reference "R1"
-                                                // with No_Resa "7" gives "R1|7". The check keeps one
-                                                // reservation from being added twice to
-                                                // TrailsSolders.
-                                                if (r.GetReference() == Resv.GetReference() + "|" + Resv.No_Resa && ((BrowseMelmezoRecord)source).BaseDeDonnee.Link.Adresse == r.Link)
-                                                {
-                                                    Existe = true;
-                                                    break;
-                                                }
-                                            }
-                                            if (!Existe)
-                                            {
-                                                ws.TrailsSolders.Add(new SolderReference(
-                                                    Resv.GetReference() + "|" + Resv.No_Resa,
-                                                    ((BrowseMelmezoRecord)source).BaseDeDonnee.Link.Adresse,
-                                                    SolderReference.TypeSolder.Reservation));
-                                            }
-                                        }
-                                        // If nothing was added to TrailsSolders, Trailer stays
-                                        // null and the check below records a loading error.
-                                        if (ws.TrailsSolders.Count > 0)
-                                        {
-                                            Trailer = new TrailerSolder(
-                                                            InfoVente,
-                                                            _DebitEncours.FPoint,
-                                                            ws,
-                                                            new TDataDatabase(
-                                                                ((Clients.BMelmezoRecord)source).BaseDeDonnee.Link.Display,
-                                                                ((Clients.BMelmezoRecord)source).BaseDeDonnee.Server,
-                                                                ((Clients.BMelmezoRecord)source).BaseDeDonnee.Base,
-                                                                Positions,
-                                                                Resvs));
-                                        }
-                                    }
-
-                                    // The processing step reports back only through dic. It stores
-                                    // either a Problematic message or the trailer as binary, never
-                                    // both, and the completion handler reads whichever one is
-                                    // present.
-                                    if (Trailer == null || Trailer.Apres == null || Trailer.Apres.Count == 0)
-                                        dic[TraitmentDataConstantes.Problematic] = SolderReference.GetError(LoadPack.Translate("Echec de chargement des réservations"));
-                                    else
-                                        dic[TraitmentDataConstantes.Trailer] = Trailer.ConvertToBinary(true).Value;
-                                }
-                                catch (Exception ex)
-                                {
-                                    formatDioalog.Afficher(LoadPack.Translate("Problematic"), AvTools.VSql.AvertirCallSiThrow(LoadPack.Translate("Erreur de chargement des réservation."), ex), dic);
-                                }
-                            };
-
-                            // A thrown Error takes precedence over any Problematic entry left in
-                            // dic. Problematique stays null only when the processing succeeded.
-                            tt.TraitmentComplete += delegate (Traitment Source, Exception Error, ref bool ExceptionHandled)
-                            {
-                                string Problematique = null;
-                                if (Error != null)
-                                {
-                                    Problematique = AvTools.VSql.AvertirCallSiThrow(LoadPack.Translate("Erreur de chargement des réservations."), Error);
-                                }
-                                else
-                                {
-                                    if (dic.ContainsKey(TraitmentDataConstantes.Problematic))
-                                        Problematique = dic[TraitmentDataConstantes.Problematic];
-                                    else
-                                        Problematique = null;
-                                }
-                                if (Problematique == null)
-                                {
-                                    // Trailer is the same captured variable the processing step
-                                    // may already have set. If the binary conversion fails, the
-                                    // exception is only written to the console and Trailer keeps
-                                    // that earlier value.
-                                    Vegas.AssocieBinary(dic, TraitmentDataConstantes.Trailer,
-                                        delegate (TObjectAssoc Valeur)
-                                        {
-                                            Trailer = new TrailerSolder().ConvertToObject((OBinaryMemoStream)Valeur.Value);
-                                            return true;
-                                        },
-                                         delegate (Exception ex)
-                                         {
-                                             Console.WriteLine(ex.ToString());
-                                             return false;
-                                         }
-                                        );
-                                    if (Trailer != null)
-                                    {
-                                        // The current debit is kept in _CloneDebit before it is
-                                        // replaced. The F3, F6 and F10 guards test
-                                        // _CloneDebit.Carte, and the discount is copied only when
-                                        // that previous debit was empty.
-                                        _CloneDebit = _DebitEncours;
-                                        _FenetreVente.SupprimerLigneVide();
-
-                                        // Blank lines are removed first, so the reservation lines
-                                        // come right after the real sale lines.
-                                        _DebitEncours = _FenetreVente.ListDetvte.AddLigne(Trailer.GetLigVte, false, Vegas.TaillesChampDetail[TypeChamp.Desig]);
-                                        if (_CloneDebit.IsEmpty())
-                                            _FenetreVente.Remise.Valeur = _DebitEncours.Remise;
-
-                                        _FenetreVente.ControlRecherche.RootParent().ReadsEsc();
-                                        _FenetreVente.ControlRecherche.ParentFocus();
-                                        SetValeurEnter(EnterMode.NewReservationWRecherche);
-                                        // Selects the last line in the list and opens the detail
-                                        // column (PosIndex 2) for editing, so the cashier
-                                        // continues on the newly loaded lines.
-                                        _FenetreVente.ListDetvte.Selected = _FenetreVente.ListDetvte.Items.Count - 1;
-                                        _FenetreVente.DetVte.PosIndex = 2;
-                                        _FenetreVente.DetVte.SetForegroundTo(false);
-                                        ((Control)_FenetreVente.ListDetvte).Focus();
-                                        _FenetreVente.ListDetvte.EditCase(_FenetreVente.ListDetvte.Selected, _FenetreVente.DetVte.PosIndex);
-
-                                        _FaireSortirDescription();
-                                        _FenetreVente.SetMonnaie(_DebitEncours.No_Monnaies);
-                                        _FenetreVente.ReCalculMonnaie(_DebitEncours.Total, Vegas.TaillesChampDetail[TypeChamp.Devise]);
-                                        // The sale phase is forced back to Vente, and any pending
-                                        // Enter prompt is cleared so an earlier question does not
-                                        // apply to the loaded reservations.
-                                        _PhaseDeVente = PhaseDeVente.Vente;
-                                        EnterValueAsk = null;
-                                        EnterValueGoOnIfAsk = false;
-                                    }
-                                }
-
-                                if (Problematique != null)
-                                    MessageBox.Show(Source.GetForm(), LoadPack.Translate(Problematique));
-                            };
-                            // The processing and completion delegates above run through this
-                            // Traitment, and the sale window is passed to BeginExecute.
-                            tt.BeginExecute(_FenetreVente.GetForm());
+                            _ReservationFermee(ListeReservation);
                         };
                         ListeReservation.ShowOwned(_FenetreVente.GetForm());
                         return true;
@@ -440,8 +252,11 @@ namespace Ventes
                 case Keys.Control | Keys.F8:
                     // This is the only shortcut with no phase check. Statistics for the sale date,
                     // store and till open in any state.
-                    Statistiques.Utilitaires UtilStat = new Statistiques.Utilitaires();
-                    UtilStat.DataContextChange(InfoVente.Date_Vte, InfoVente.No_Magasin, InfoVente.Caisse);
+                    // The statistics window is loaded by name (Ventes.Statistiques.Utilitaires).
+                    Type typeStat = Type.GetType("Ventes.Statistiques.Utilitaires, Ventes");
+                    if (typeStat == null) break;
+                    AvForm.VForm UtilStat = (AvForm.VForm)Activator.CreateInstance(typeStat);
+                    typeStat.GetMethod("DataContextChange").Invoke(UtilStat, new object[] { InfoVente.Date_Vte, InfoVente.No_Magasin, InfoVente.Caisse });
                     UtilStat.ShowOwned(_FenetreVente.GetForm());
                     return true;
 

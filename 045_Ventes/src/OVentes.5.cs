@@ -1,4 +1,5 @@
 using System;
+using LienSGBDM;
 using LanveTo;
 using TelleLio.Lieur;
 using Browse;
@@ -184,7 +185,7 @@ namespace Ventes {
             // Any answer other than DataWrited is turned into an exception, so the Traitment
             // completes with an error.
             RepMessage resultat = LienSGBDM.SGBDM.SendToReplicateur(Source, Instructions, new[] { InfoVente.No_Magasin });
-            if (resultat.AnswerCode != RepCommon.AnswerCode.DataWrited)
+            if ((int)resultat.AnswerCode != 250)
                 throw new RepGestionBase.RepException(resultat);
         }
         #endregion
@@ -498,108 +499,241 @@ namespace Ventes {
         #endregion
 
         #region Financier
-        public static void VerifieEtCloture(Control Control, ParameCaisse ParameCaisse, Traitment.TraitmentCompleteEventHandler CompleteEventHandler) {
-            var Traitment = new Traitment();
-            var listdebitAttente = new List<InfoDebit>();
+        // VerifieEtCloture and _ApresValisationAnnulation: the working version written in OVentes.15.cs
+        // (SuppressionDebitAttente), joined here.
+        public static void VerifieEtCloture(Control Control, RepCommon.ParameCaisse ParameCaisse,
+            DesignProgress.Traitment.TraitmentCompleteEventHandler CompleteEventHandler)
+        {
+            // Both counts are written on the background pass and read in the completion handler,
+            // so they must stay outside the delegates.
             long count = 0, controle = 0;
+            List<InfoDebit> listdebitAttente = new List<InfoDebit>();
 
-            // Every debit of the day is read in parallel; each reader builds a TLigVte from its
-            // own row.
-            Traitment.TraitmentProc += delegate (Traitment Source, ProgressStats Stats) {
-                var Reader = new SQLDirectReaderParallel(LienSGBDM.SGBDM.ListeConnexions);
-                Reader.ContextData = Source;
-                Reader.RawTraitement += delegate (SQLDirectReaderParallel Reader1) {
-                    var LigVte = TLigVte.CreateOnLigVte(LoadPack.Translate("No Ligvte at Cours"),
-                                                  string.Empty,
-                                                    new TLigVte.TInfoEntete(ParameCaisse.DateHJourdhui,
-                                     ParameCaisse.NoMagasin,
-                                     ParameCaisse.Caisse,
-                                     ParameCaisse.CodeMagasin,
-                                     LienSGBDM.SGBDM.Replicateur.CurrentUser.No_Profil
-                                     ),
-                                    new TLigVte.TOptionMaj(
-                                                            ParamVente.OptionVente.MajAuto,
-                                                            false,
-                                                            CurrentUserConst.Params.Comportement.RbRemise,
-                                                            CurrentUserConst.Params.Comportement.DateDActivation,
-                                                            CurrentUserConst.Params.Comportement.TailleDecimal
-                                                            ),
-                                                            Reader1);
-                    Reader1.ContextReturnData = LigVte;
+            DesignProgress.Traitment traitement = new DesignProgress.Traitment();
+            traitement.TraitmentProc += delegate(DesignProgress.Traitment Source, TemplateObjet.ProgressStats Stats)
+            {
+                string saveQuery = "", SqlQuery = "";
+
+                if (!ParameCaisse.AllCaisse)
+                {
+                    saveQuery = String.Format(" AND e.caisse >= '{0}' AND e.caisse <= '{1}'",
+                        _ProtegeSQL(ParameCaisse.CaisseDeb),
+                        _ProtegeSQL(ParameCaisse.CaisseFin));
+                }
+                // The placeholders are used out of order: {3} is the till clause and {2} is the
+                // store IN list. saveQuery stays empty when AllCaisse is set, so every till is
+                // counted.
+                SqlQuery = "SELECT count(*) FROM entvte AS e WHERE e.date_vte >= '{0}' AND e.date_vte <= '{1}'{3} AND e.no_magasin IN ({2})";
+                SqlQuery = String.Format(SqlQuery,
+                                StringSQL.FormatSQLDate(ParameCaisse.DateDeb),
+                                StringSQL.FormatSQLDate(ParameCaisse.DateFin),
+                                StringSQL.GenerationIN(ParameCaisse.ListMagasin),
+                                saveQuery);
+
+                SQLDirectReader GetReader = new SQLDirectReader(SGBDM.ListeConnexions, SqlQuery);
+                GetReader.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
+                {
+                    while (SqlDataResult.DataReader.Read())
+                    {
+                        Reader.CancelCheck();
+                        controle = SqlDataResult.DataReader.GetInt64(0);
+                    }
                 };
-                Reader.Execute(Traitment, out ParalleleExec[] t, true);
+                GetReader.Execute(Source);
 
-                // The lock count is read before and after ControlTransfertDebitLock. A difference
-                // means debits changed while the check ran, and closing is refused.
-                count = LoadPack.CountLocker.CountDebitLock;
-                LoadPack.CountLocker.ControlTransfertDebitLock();
-                controle = LoadPack.CountLocker.CountDebitLock;
-                foreach(ParalleleExec pe in t) {
-                    // A debit blocks the close if it still has pending writes or is suspended.
-                    // Liberated is true when its parallel task ended without an exit error.
-                    if (pe.ListWrite.Count > 0 || ((TLigVte)pe.ContextReturnData).DebitEnAttente) {
-                        listdebitAttente.Add(new InfoDebit(((TLigVte)pe.ContextReturnData).DebitEnAttente, (pe.Exit == null)));
+                ExtractionWindow.FrontEndFilterComponent objfilter = new ExtractionWindow.FrontEndFilterComponent();
+                objfilter.FilterQuery(SqlQuery);
+                string SQl_FilterConstruction = objfilter.SQLFilter;
+                // The user's filter is added only to this second count. Keep it off the first
+                // query so that controle stays the full total to compare against.
+                if (SQl_FilterConstruction != "") SqlQuery = SqlQuery + " AND " + SQl_FilterConstruction;
+
+                SQLDirectReader ReaderCount = new SQLDirectReader(SGBDM.ListeConnexions, SqlQuery);
+                ReaderCount.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
+                {
+                    while (SqlDataResult.DataReader.Read())
+                    {
+                        Reader.CancelCheck();
+                        count = SqlDataResult.DataReader.GetInt64(0);
                     }
+                };
+                ReaderCount.Execute(Source);
+
+                // Pending lines are loaded only when the filtered count equals the unfiltered one.
+                // Any difference means the user's filter hides some sales in the range, and the
+                // completion handler reports it as a rights problem. For example, 40 sales in
+                // range with 38 visible gives controle 40 and count 38, so nothing is loaded.
+                if (count > 0 && controle == count)
+                {
+                    // Only lines whose flag has bit 1 set are selected. The same value fills both
+                    // {4} slots.
+                    SqlQuery = "SELECT l.no_ligvte, e.caisse, e.no_magasin, e.date_vte, m.code_magasin, m.no_pays FROM ligvte AS l LEFT JOIN entvte AS e " +
+                                    "ON(e.no_entvte = l.no_entvte) LEFT JOIN magasin AS m ON(m.no_magasin = e.no_magasin) " +
+                                    "WHERE e.date_vte >= '{0}' AND e.date_vte <= '{1}'{3} AND e.no_magasin IN ({2}) AND l.flag & {4} = {4}";
+                    SqlQuery = String.Format(SqlQuery,
+                                StringSQL.FormatSQLDate(ParameCaisse.DateDeb),
+                                StringSQL.FormatSQLDate(ParameCaisse.DateFin),
+                                StringSQL.GenerationIN(ParameCaisse.ListMagasin),
+                                saveQuery,
+                                1);
+
+                    SQLDirectReader Reader = new SQLDirectReader(SGBDM.ListeConnexions, SqlQuery);
+                    Reader.DatasTraitment += delegate(SQLDirectReader Reader2, SQLReaderResult SqlDataResult)
+                    {
+                        while (SqlDataResult.DataReader.Read())
+                        {
+                            Reader2.CancelCheck();
+                            InfoDebit Info = new InfoDebit();
+                            Info.No_LigVte = SqlDataResult.DataReader.GetString(0);
+                            Info.Caisse = SqlDataResult.DataReader.GetInt32(1);
+                            Info.No_Magasin = SqlDataResult.DataReader.GetString(2);
+                            Info.Date_Vte = SqlDataResult.DataReader.GetDateTime(3);
+                            Info.Code_Magasin = SqlDataResult.DataReader.GetInt32(4);
+                            Info.No_Pays = SqlDataResult.DataReader.GetString(5);
+                            listdebitAttente.Add(Info);
+                        }
+                    };
+                    Reader.Execute(Source);
                 }
             };
-            Traitment.TraitmentComplete += delegate (Traitment Source, Exception Error, ref bool ExceptionHandled) {
-                if(count != controle) {
-                    MessageBox.Show(LoadPack.Translate("Le nombre de débit en attente a changé au cours de la clôture. Veuillez relancer la saisi de comptage. Merci."), LoadPack.Translate("Attention"), MessageBoxButtons.OKCancel);
-                    Error = new Exception();
-                }
-                else if (Error == null) {
-                    // The caller's completion handler runs only when no blocking debit was found,
-                    // so the register close goes ahead only then.
-                    if (listdebitAttente.Count == 0) {
-                        CompleteEventHandler.Invoke(Source, Error, ref ExceptionHandled);
-                    }
-                    else {
-                        bool inter;
-                        // inter is true when at least one blocking debit is a transaction debit
-                        // rather than a suspended one.
-                        if ((inter = listdebitAttente.Exists(e => e.DebitEnAttente == false)) == true)
-                            MessageBox.Show(LoadPack.Translate("Certain débit restant sont en fait un debit d'une transaction."));
+            traitement.TraitmentComplete +=
+                delegate(DesignProgress.Traitment Source, Exception Error, ref bool ExceptionHandled)
+                {
+                    if (Error == null)
+                    {
+                        // Zero sales in range is reported before the rights check, because 0 == 0
+                        // would otherwise pass it.
+                        if (count == 0)
+                        {
+                            MessageBox.Show(Control.FindForm(), LoadResources.LoadPack.Translate("Aucune donnée de disponible!"),
+                                            LoadResources.LoadPack.Translate("Aucune donnée"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            return;
+                        }
+                        if (controle != count)
+                        {
+                            MessageBox.Show(Control.FindForm(), LoadResources.LoadPack.Translate("Droit utilisateur insuffisant!"),
+                                            LoadResources.LoadPack.Translate("Aucune donnée"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                            return;
+                        }
+                        if (listdebitAttente.Count > 0)
+                        {
+                            if (MessageBox.Show(Control.FindForm(), LoadResources.LoadPack.Translate("Votre demande ne peut aboutir tant que des débits sont en attente de clôture. Voulez-vous les annuler et continuer"),
+                                        LoadResources.LoadPack.Translate("Débit non clôturé"), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button2) == DialogResult.No)
+                            {
+                                return;
+                            }
+
+                            RepGestionBase.Utilitaire.MessageLog.MsgLogin msgLogin = new RepGestionBase.Utilitaire.MessageLog.MsgLogin();
+                            msgLogin.Caisse = SGBDM.Replicateur.CurrentToken.CodeCaisse;
+                            msgLogin.CodeMagasin = SGBDM.Magasins.GetByNo(SGBDM.Replicateur.CurrentService.NoMagasin).CodeMagasin;
+                            msgLogin.Date = DateTime.Now;
+                            msgLogin.Nofication = true;
+                            // The object array order must match the casts in
+                            // _ApresValisationAnnulation. msgLogin is passed so the cancellation
+                            // can record the profile that authorised it.
+                            if (VBVerrou.Autorisation(IOLicence.CSTRights.AnnulDebitAttente, IOLicence.CSTRights.AnnulDebitAttenteSans,
+                                        Control.FindForm(), msgLogin, new TemplateObjet.TemplateDelegateP<object>(_ApresValisationAnnulation),
+                                        new object[] { ParameCaisse, Control, CompleteEventHandler, listdebitAttente, msgLogin }))
+                            {
+                            }
+                        }
                         else
-                            MessageBox.Show(LoadPack.Translate("Il reste des débits en attente à clôturer.\nVeuillez les clôturer avant de clôturer la caisse !"));
-
-                        bool errorLockedDebit;
-                        // Lock messages appear only when the last lock exit failed. The single &
-                        // evaluates both operands, so errorLockedDebit is always assigned before
-                        // the else reads it.
-                        if (CountLocker.LastStateExitDebitLocker)
-                            if ((inter & (errorLockedDebit = listdebitAttente.Exists(e => e.Liberated == false))) == true)
-                                MessageBox.Show(LoadPack.Translate("Il existe au moins un débit qui peut pas être liberé car certain article pointé sont déjà utilisé par un autre débit. \n" +
-                                                                   "Il faudrat couper ou suprimer ce débit."));
-                            else if (errorLockedDebit == true)
-                                MessageBox.Show(LoadPack.Translate("Il existe au moins un débit qui peut pas être liberé car il est au moins utilisé par un autre article"));
+                        {
+                            if (CompleteEventHandler != null) CompleteEventHandler(Source, Error, ref ExceptionHandled);
+                        }
                     }
-                }
-            };
-            Traitment.BeginExecute(Control.FindForm(), ParameCaisse);
+                };
+            traitement.Execute(null);
         }
 
         /// <summary>
-        /// Parametres holds the instructions, the control, the completion handler, the target store
-        /// and the MsgLogin, in that order. BeginExecute forwards them in the same order.
+        /// Params are fixed by position: 0 ParameCaisse, 1 Control, 2 completion handler, 3 pending
+        /// list, 4 msgLogin.
         /// </summary>
-        private static void _ApresValisationAnnulation(params object[] Parametres) {
-            var Control = (Control)Parametres[1];
-            var CompleteEventHandler = (Traitment.TraitmentCompleteEventHandler)Parametres[2];
-            var Traitment = new Traitment();
-            var msgLogin = (MsgLogin)Parametres[4];
-            Traitment.TraitmentComplete += CompleteEventHandler;
-            Traitment.TraitmentProc += delegate (Traitment Source, ProgressStats Stats) {
-                /* Insert debit write non trasmis */
-                LienSGBDM.SGBDM.SendToReplicateurArray(Source, ((IInstructions[])Parametres[0]).ToInstructionsS(), new[] { Parametres[3] });
+        private static void _ApresValisationAnnulation(object[] Params)
+        {
+            RepCommon.ParameCaisse ParameCaisse = (RepCommon.ParameCaisse)Params[0];
+            Control Control = (Control)Params[1];
+            DesignProgress.Traitment.TraitmentCompleteEventHandler CompleteEventHandler = (DesignProgress.Traitment.TraitmentCompleteEventHandler)Params[2];
+            List<InfoDebit> listdebitAttente = (List<InfoDebit>)Params[3];
+            RepGestionBase.Utilitaire.MessageLog.MsgLogin msgLogin = (RepGestionBase.Utilitaire.MessageLog.MsgLogin)Params[4];
 
-                /* Operation debit jour */
-                if (msgLogin != null && ((IInstructions[])Parametres[0]).Length > 0) {
-                    // The register is reopened only when there is a login and at least one
-                    // instruction was sent.
-                    CaisseFn.CloseOrOpenCaisse(Source, msgLogin, TCaisses.TypeOpCaisse.OuvertureCaisse);
-                }
+            DesignProgress.Traitment traitement = new DesignProgress.Traitment();
+            traitement.TraitmentProc += delegate(DesignProgress.Traitment Source, TemplateObjet.ProgressStats Stats)
+            {
+                SQLDirectReader Reader = new SQLDirectReader(SGBDM.ListeConnexions);
+                Reader.RawTraitement += delegate(SQLDirectReader Reader2)
+                {
+                    // Index 3 is the pending list, which was forwarded as the fourth context value
+                    // through both Execute calls. msgLogin is not in the context and is read from
+                    // the enclosing scope.
+                    List<InfoDebit> list = (List<InfoDebit>)Reader2.ContextDatas[3];
+                    foreach (InfoDebit Info in list)
+                    {
+                        TLigVte LigVte = TLigVte.CreateOnLigVte(Info.No_LigVte, Info.No_Pays,
+                            new TLigVte.TInfoEntete(Info.Date_Vte, Info.No_Magasin, Info.Caisse, Info.Code_Magasin, msgLogin.No_Profil),
+                            new TLigVte.TOptionMaj(false, false, Parametre.CurrentUser.Params.Comportement.RbRemise,
+                                Parametre.CurrentUser.Params.Comportement.DateDActivation,
+                                Parametre.CurrentUser.Params.Comportement.TailleDecimal),
+                                Reader2);
+                        // Each line is re-read before it is changed. A line that is no longer
+                        // pending is left untouched, even though it was listed earlier.
+                        if (LigVte.DebitEnAttente)
+                        {
+                            // Quantities and prices are zeroed and every detail is forced into
+                            // quarantine, so the cancelled sale carries no amount.
+                            foreach (TDetVte det in LigVte.DetVtes)
+                            {
+                                det.NoMAJ = false;
+                                det.MAJ = OpMaj.Annulee;
+                                det.QT_Vte = 0;
+                                det.PVT = 0;
+                                det.Quarantaine = TypeQuarantaine.ForceQuarantaine;
+                            }
+                            foreach (TModReg modreg in LigVte.ModRegs)
+                            {
+                                modreg.Rg = 0;
+                                modreg.ValeurDevise = 0;
+                                modreg.Quarantaine = TypeQuarantaine.ForceQuarantaine;
+                            }
+                            // The "%nil%" marker clears the card number on the cancelled line.
+                            LigVte.No_Carte = "%nil%";
+                            LigVte.DebitEnAttente = false;
+                            LigVte.Annulation = true;
+                            LigVte.NoMAj = false;
+                            LigVte.MAJ = OpMaj.Annulee;
+                            RepGestionBase.Replication.Instructions InstSup = LigVte.InstructionWrite();
+                            RepClient.RepMessage Message = SGBDM.SendToReplicateur(Reader2,
+                                InstSup, new string[] { Info.No_Magasin });
+                            // Only answer code 250 counts as accepted. Any other code throws,
+                            // which stops the remaining lines, and the completion handler then
+                            // skips CompleteEventHandler because Error is set.
+                            if ((int)Message.AnswerCode != 250)
+                            {
+                                throw new RepGestionBase.RepException(Message);
+                            }
+                        }
+                    }
+                };
+                // These four context values come from the Execute call below, in the same order.
+                Reader.Execute(Source, Source.ContextDatas[0], Source.ContextDatas[1], Source.ContextDatas[2], Source.ContextDatas[3]);
             };
-            Traitment.BeginExecute(Control.FindForm(), Parametres[0], Control, CompleteEventHandler, Parametres[3], Parametres[4]);
+            traitement.TraitmentComplete +=
+                delegate(DesignProgress.Traitment Source, Exception Error, ref bool ExceptionHandled)
+                {
+                    if (Error == null)
+                    {
+                        if (CompleteEventHandler != null) CompleteEventHandler(Source, Error, ref ExceptionHandled);
+                    }
+                };
+            traitement.Execute(null, ParameCaisse, Control, CompleteEventHandler, listdebitAttente);
+        }
+
+        private static string _ProtegeSQL(object Valeur)
+        {
+            // Single quotes are doubled for use inside quoted SQL literals. For example, O'Brien
+            // becomes O''Brien. A null value becomes an empty string.
+            return Convert.ToString(Valeur).Replace("'", "''");
         }
 
         public static void RemiseBanque(Control Control, ParameCaisse ParameCaisse, Traitment.TraitmentCompleteEventHandler CompleteEventHandler) {
@@ -668,23 +802,298 @@ namespace Ventes {
                 _AddArticle(No_Critmod, No_LibTaille, Code, Action, Qte, Pv, Tag);
         }
 
+        // Body joined from the other version in OVentes.15.cs (AddArticle, the working version),
+        // run once the rights check of AddArticle has passed. Its action names are those of another
+        // TAction: the returns (Scan*), promotions, markdowns and defects are read as the Retour,
+        // Promo, Solde and Defectueux bits; its accessory, quantity and points cases have no bit here.
         private void _AddArticle(params object[] Parametre) {
-            string No_Critmod = (string)Parametre[0],
-                   No_LibTaille = (string)Parametre[1],
-                   Code = (string)Parametre[2];
-
+            string no_critmod = (string)Parametre[0],
+                   no_libtaille = (string)Parametre[1],
+                   code = (string)Parametre[2];
             var action = (norteRo.QueVeuxTu.TAction)Parametre[3];
             var qte = (int)Parametre[4];
             var pv = (decimal)Parametre[5];
             var pTag = Parametre[6];
 
-            decimal pvs_p = 0, pvs_a = 0;
-            var Traitment = new Traitment();
-            Traitment.TraitmentProc += delegate (Traitment Source, ProgressStats Stats) {};
+            // A ticket holds at most 2000 lines. At the limit, the article is refused before any
+            // database access.
+            if (_FenetreVente.ListDetvte.Items.Count >= 2000)
+            {
+                MessageBox.Show(_FenetreVente.GetForm(), LoadPack.Translate("Le ticket est plein, impossible d'ajouter cet article (2000 articles max) !"), LoadPack.Translate("Ticket Plein!"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+            // The line needs the open sale's internal number, so nothing is added when no ticket
+            // is open.
+            if (_DebitEncours == null)
+            {
+                MessageBox.Show(_FenetreVente.GetForm(), LoadPack.Translate("Impossible d'ajouter un article sur un ticket fermé. Veuillez ouvrir un ticket!"), LoadPack.Translate("Debit fermé!"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            decimal pvs_p, pvs_a;
+            pvs_p = 0; pvs_a = 0;
 
-            Traitment.TraitmentComplete += delegate (Traitment Source, Exception Error, ref bool ExceptionHandled) {
+            DesignProgress.Traitment traitement = new DesignProgress.Traitment();
+            traitement.TraitmentProc += delegate(DesignProgress.Traitment Source, TemplateObjet.ProgressStats Stats)
+            {
+                SQLDirectReader Reader = new SQLDirectReader(SGBDM.ListeConnexions);
+                Reader.ContextData = Source.ContextData;
+                Reader.RawTraitement += delegate(SQLDirectReader Reader2)
+                {
+                    object[] Datas = Reader2.ContextDatas;
+                    TarificationArticle Article = null;
+                    LCritmod Critmod = null;
+                    // "%nil%" marks an entry with no article. Empty pricing objects are used so
+                    // that the completion step still gets non-null objects.
+                    if ((string)Datas[0] != "%nil%")
+                    {
+                        Article = TarificationArticle.CreateOnArticle((string)Datas[0], (string)Datas[1], InfoVente.No_Magasin, InfoVente.Date_Vte, Reader2);
+                        Critmod = LCritmod.CreateOnCritmod((string)Datas[0], InfoVente.No_Pays, InfoVente.Date_Vte, Reader2);
+                        // These are bit tests, so any action carrying the TypePromo or
+                        // TypePromoAccessoire bit fetches promotional prices. The second argument
+                        // is true only for the accessory variant. In every other case, pvs_p and
+                        // pvs_a stay 0.
+                        if ((action & norteRo.QueVeuxTu.TAction.Promo) == norteRo.QueVeuxTu.TAction.Promo)
+                        {
+                            pvs_p = Article.PVS_P(Reader2, false);
+                            pvs_a = Article.PVS_A(Reader2, false);
+                        }
+                    }
+                    else
+                    {
+                        Article = new TarificationArticle();
+                        Critmod = new LCritmod();
+                    }
+                    // The code and the action are passed through untouched. Index 3 is read back
+                    // below as the norteRo.QueVeuxTu.TAction.
+                    Reader2.ContextReturnData = new object[] { Article, Critmod, Datas[2], Datas[3] };
+                };
+                Reader.Execute(Source);
+                Source.ContextReturnData = Reader.ContextReturnData;
             };
-            Traitment.BeginExecute(_FenetreVente.GetForm(), No_Critmod, No_LibTaille, Code, action);
+            traitement.TraitmentComplete +=
+                delegate(DesignProgress.Traitment Source, Exception Error, ref bool ExceptionHandled)
+                {
+                    if (Error == null)
+                    {
+                        TDetVte LaDet = new TDetVte();
+                        object[] Datas = Source.ContextReturnDatas;
+                        // The switch compares the exact action value, unlike the bit tests used to
+                        // fetch prices.
+                        norteRo.QueVeuxTu.TAction OpEnCours = (norteRo.QueVeuxTu.TAction)Datas[3];
+                        TarificationArticle Article = (TarificationArticle)Datas[0];
+                        LCritmod Critmod = (LCritmod)Datas[1];
+                        LaDet.SetArticle(Article);
+                        LaDet.SetCritmod(Critmod);
+                        LaDet.No_LigVte = _DebitEncours.No_Interne;
+                        GestionBase.ClassRead.LTaxes Taxes = null;
+                        // Taxes come from the model's tax group when the model was read. Otherwise
+                        // the sale's default tax applies.
+                        if (Critmod.ReadOk()) Taxes = Critmod.Modele.Groupe_Taxe.Taxes;
+                        else Taxes = InfoVente.TaxeDefaut.Taxes;
+
+                        LaDet.PV = Article.PVA;
+                        LaDet.Statut = StatutVte.normal;
+                        LaDet.Defectueux = false;
+
+                        if (Article.StatutSolde != StatutVte.normal)
+                        {
+                            LaDet.PVS = Article.PVS;
+                            LaDet.Statut = Article.StatutSolde;
+                        }
+                        LaDet.SetVendeur(InfoVente.Vendeur);
+                        LaDet.QT_Vte = qte;
+                        LaDet.TypeVente = TTypeVente.typ_NORMAL;
+                        LaDet.Code = (string)Datas[2];
+                        LaDet.No_LigVte = _DebitEncours.No_Interne;
+                        LaDet.GroupeEdit = _DebitEncours.GroupeEdit;
+                        LaDet.SetTaxes(Taxes);
+
+                        // Any pv of 0 or more overrides the article price, and the total is
+                        // recomputed. For example, pv 12.50 with qte 3 gives PVT 37.50. The -1
+                        // passed for prepaid cards leaves the article price in place.
+                        if (pv >= 0)
+                        {
+                            LaDet.PV = pv;
+                            LaDet.PVT = pv * qte;
+                        }
+                        /* on affiche la ligne sélectionnée */
+                        _FenetreVente.ListDetvte.SelectReference = LaDet;
+                        bool afficheTotal = false;
+
+                        _FenetreVente.ListDetvte.ActiveFocus = false;
+                        switch (OpEnCours)
+                        {
+                            case (norteRo.QueVeuxTu.TAction.Promo | norteRo.QueVeuxTu.TAction.Defectueux):
+                                {
+                                    // The promo price is applied only if the article is not
+                                    // already on clearance or promotion. Defective and scanned
+                                    // promo cases take the accessory price first. TypePromo and
+                                    // TypePromoAccessoire below take the plain promo price first.
+                                    if (!LaDet.IsSoldeOrPromo)
+                                    {
+                                        if (pvs_a != 0) LaDet.PVS = pvs_a;
+                                        else if (pvs_p != 0) LaDet.PVS = pvs_p;
+                                    }
+                                    // The quantity set here is replaced by 1 further down when a
+                                    // prepaid card tag is supplied.
+                                    LaDet.QT_Vte = -1;
+                                    LaDet.Statut = StatutVte.promo;
+                                    LaDet.Defectueux = true;
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.RemSolde.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    break;
+                                }
+                            case (norteRo.QueVeuxTu.TAction.Retour | norteRo.QueVeuxTu.TAction.Promo):
+                                {
+                                    if (!LaDet.IsSoldeOrPromo)
+                                    {
+                                        if (pvs_a != 0) LaDet.PVS = pvs_a;
+                                        else if (pvs_p != 0) LaDet.PVS = pvs_p;
+                                    }
+                                    LaDet.QT_Vte = -1;
+                                    LaDet.Statut = StatutVte.promo;
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.RemSolde.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    break;
+                                }
+                            case (norteRo.QueVeuxTu.TAction.Retour | norteRo.QueVeuxTu.TAction.Solde):
+                                {
+                                    LaDet.QT_Vte = -1;
+                                    LaDet.Statut = StatutVte.solde;
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.RemSolde.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.Retour:
+                                {
+                                    LaDet.QT_Vte = -1;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.Defectueux:
+                                {
+                                    LaDet.QT_Vte = -1;
+                                    LaDet.Defectueux = true;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.Promo:
+                                {
+                                    if (!LaDet.IsSoldeOrPromo)
+                                    {
+                                        if (pvs_p != 0) LaDet.PVS = pvs_p;
+                                        else if (pvs_a != 0) LaDet.PVS = pvs_a;
+                                    }
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.RemSolde.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    LaDet.Statut = StatutVte.promo;
+                                    break;
+                                }
+                            case norteRo.QueVeuxTu.TAction.Solde:
+                                {
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.RemSolde.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    LaDet.Statut = StatutVte.solde;
+                                    break;
+                                }
+                            case (norteRo.QueVeuxTu.TAction.Solde | norteRo.QueVeuxTu.TAction.Defectueux):
+                                {
+                                    LaDet.QT_Vte = -1;
+                                    LaDet.Statut = StatutVte.solde;
+                                    LaDet.Defectueux = true;
+                                    _FenetreVente.ListDetvte.ColSelect = _FenetreVente.RemSolde.PosIndex;
+                                    _FenetreVente.ListDetvte.ActiveFocus = true;
+                                    afficheTotal = true;
+                                    break;
+                                }
+                            default:
+                                break;
+                        }
+
+                        // The defective-item message is raised after the switch, so it sees the
+                        // final Defectueux flag.
+                        Ventes.GestionVente.MessageDefectueux.Appel(LaDet, _FenetreVente.GetForm());
+
+                        #region Traitement Carte Prepayée
+                        string sNoMagasin = "";
+                        string No_Carte = "";
+                        string No_Membre = "";
+                        string No_CP_Param = "";
+
+                        // A RechercheCodeMontant tag carries an amount. A plain RechercheCode tag
+                        // only fixes the quantity and the parameter number.
+                        if (pTag != null)
+                            if (pTag is RechercheCodeMontant)
+                            {
+                                sNoMagasin = (pTag as RechercheCodeMontant).RCode;
+                                // The unit price is stored as a positive value, but the total
+                                // keeps the sign of the amount. For example, Montant -20 gives PV
+                                // 20 and PVT -20.
+                                LaDet.PV = Math.Abs((pTag as RechercheCodeMontant).Montant);
+                                LaDet.QT_Vte = 1;
+                                LaDet.PVT = (pTag as RechercheCodeMontant).Montant;
+                                No_Carte = (pTag as RechercheCodeMontant).No_CP_Carte;
+                                No_Membre = (pTag as RechercheCodeMontant).No_Membre;
+                                No_CP_Param = (pTag as RechercheCodeMontant).No_CP_Param;
+                            }
+                            else if (pTag is GestionVteBis.Cartepaiement.RechercheCode)
+                            {
+                                sNoMagasin = (pTag as GestionVteBis.Cartepaiement.RechercheCode).RCode;
+                                LaDet.QT_Vte = 1;
+                                No_CP_Param = (pTag as GestionVteBis.Cartepaiement.RechercheCode).No_CP_Param;
+                            }
+                        // The member on the sale is used only when the tag gave none.
+                        if (No_Membre == "" && InfoVente.Membre != null && InfoVente.Membre.ReadOk())
+                            No_Membre = InfoVente.Membre.No_Interne;
+
+                        bool wack = false;
+                        torbeZo.OptionCP kc;
+
+                        // When Identif returns true and leaves wack false, the line is dropped.
+                        // Alt+A is sent to the form instead, and the ticket is not redisplayed.
+                        if (_CartePrePayee.Identif(LaDet, ref wack, out kc,
+                            (Form)_FenetreVente.GetForm(), InfoVente.Date_Vte, No_Membre,
+                            sNoMagasin, No_Carte, No_CP_Param, LaDet.PVT))
+                        {
+                            if (!wack)
+                            {
+                                SendKeys.Send("%a");
+                                return;
+                            }
+                        }
+                        #endregion
+
+                        // The line is added before the promotion and card recalculations so that
+                        // both include it.
+                        _DebitEncours.DetVtes.Add(LaDet);
+                        // A zero unit price moves the focus to the price column so the cashier can
+                        // enter one.
+                        if (LaDet.PV == 0)
+                        {
+                            _FenetreVente.ControlRecherche.Focus();
+                            _FenetreVente.ListDetvte.ActiveFocus = true;
+                            _FenetreVente.ListDetvte.SelectReference = LaDet;
+                            _FenetreVente.ListDetvte.ColSelect = this._FenetreVente.PVU.PosIndex;
+                        }
+                        _Promo.ValidePromo();
+                        this._CalCulCarte();
+
+                        AfficheDebit(_DebitEncours);
+
+                        // Actions that open a price or quantity column show the ticket total. The
+                        // others show the line itself.
+                        if (!afficheTotal)
+                            _AddAfficheur(LaDet);
+                        else
+                            _AddTotal();
+                    }
+                };
+            // The order here sets the context indices read above: 0 model, 1 size, 2 code, 3
+            // action.
+            traitement.BeginExecute(_FenetreVente.GetForm(), no_critmod, no_libtaille, code, action);
         }
 
         public void AddSousFamille(string No_Sous_Famille) {
@@ -716,7 +1125,7 @@ namespace Ventes {
                 Reader.Execute(Source);
                 Source.ContextReturnData = Reader.ContextReturnData;
             };
-            Traitment.TraitmentComplete += this.TraitmentSousFamille_TraitmentComplete;
+            Traitment.TraitmentComplete += this.ch;
             Traitment.BeginExecute(_FenetreVente.GetForm(), No_Sous_Famille);
         }
         #endregion

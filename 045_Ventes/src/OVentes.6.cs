@@ -27,33 +27,32 @@ namespace Ventes
 
         public void AddReglement(string No_Reglement, decimal Montant=0, decimal Pourcentage=0)
         {
+            // Loads the payment method at the sale date, then applies it only if _AutoriseReglement
+            // accepts it (the working version written as TraitementReglement in OVentes.15.cs).
             TReglement Reglement = null;
             Traitment Tr = new Traitment();
-
-            Tr.TraitmentProc += (Source, Stats) =>
+            Tr.TraitmentProc += delegate(Traitment Source, ProgressStats Stats)
+            {
+                SQLDirectReader Reader = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions);
+                Reader.RawTraitement += delegate(SQLDirectReader Reader2)
                 {
-                    Reglement = TReglement.CreateOnCode(No_Reglement, _FenetreVente.DonneeReg.Select, new string[] { FieldName.No_Reglement.ToString() }, CodeOperator.Equal);
+                    Reglement = TReglement.CreateOnReglement(No_Reglement, InfoVente.Date_Vte, Reader2);
                 };
-
-            Tr.TraitmentComplete += (Boolean Abandon, object[] ContextDatas) =>
+                Reader.Execute(Source);
+            };
+            Tr.TraitmentComplete += delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
+            {
+                if (Error == null)
                 {
-                    if (Reglement.Tags != null && InfoVente.DemandeCarte != null)
-                    {
-                        if (Reglement.Tags is Tag_GFDemandeCredit)
-                        {
-                            Tag_GFDemandeCredit tag = (Tag_GFDemandeCredit)Reglement.Tags;
-                            if (tag.BAnonyme || tag.BIdentifie)
-                            {
-                                InfoVente.DemandeCarte.Precision = 0;
-                            }
-                        }
-                    }
-
+                    string Statut = "";
                     this._VerrouFT = false;
-                    this._VerrouSaisie(true);
-                    _TraitementReglement(Reglement, "", Montant, Pourcentage);
-                };
-
+                    if (!_AutoriseReglement(Reglement, ref Statut, Montant, Pourcentage))
+                    {
+                        _FenetreVente.ControlRecherche.Focus();
+                    }
+                    else _TraitementReglement(Reglement, Statut, Montant, Pourcentage);
+                }
+            };
             Tr.BeginExecute(_FenetreVente.GetForm());
         }
         #endregion
@@ -712,12 +711,7 @@ namespace Ventes
                         QuestionRc = CSTRights.Reglement_CarteDebit_SetValue;
 
                         break;
-                    case ComportementReglement.Fid:
-
-                        DroitRc = CSTRights.RRC_Fid_Consult;
-                        QuestionRc = CSTRights.RRC_Fid_End;
-
-                        break;
+                    // case ComportementReglement.Fid (RRC_Fid_Consult / RRC_Fid_End): Fid is the same value as Fidelite above, so this case is never reached.
                     case ComportementReglement.AcompteClient:
 
                         DroitRc = CSTRights.Forfait_Consult;
@@ -855,34 +849,8 @@ namespace Ventes
                     Source.ContextReturnData = Reader.ContextReturnData;
                 };
 
-            Tr.TraitmentComplete += ((Boolean Abandon, object[] ContextDatas) =>
-                {
-                    TBon Bon;
-                    TReglement Reg;
-
-                    Bon = (TBon)ContextDatas[0];
-                    Reg = (TReglement)ContextDatas[1];
-                    ExploitVente.Bon(_FenetreVente.GetForm(), InfoVente, _DebitEncours, Bon, Reg
-                        , ()=>
-                            {
-                                _VerrouSaisie(false);
-                                _FenetreVente.ControlRecherche.Focus();
-                            });
-                    if (_BonDejaSaisie(Bon))
-                    {
-                        DialogResult res = DesignDynamic.VMsgBox.Show((Form)_FenetreVente.GetForm(), "Ce bon a déjà été saisi sur cette facture, etes-vous sûr de vouloir l'enregistrer ?", "Attention", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
-                        if (res == DialogResult.OK)
-                        {
-                            ExploitVente.ReglementBon(_FenetreVente.GetForm(), InfoVente, _DebitEncours, Bon, Reg);
-
-                        }
-                    }
-                    else
-                    {
-                        ExploitVente.ReglementBon(_FenetreVente.GetForm(), InfoVente, _DebitEncours, Bon, Reg);
-                    }
-                    
-                });
+            // The voucher and its payment type are applied by cl (OVentes.11): checks, then the payment line.
+            Tr.TraitmentComplete += cl;
 
             Tr.BeginExecute(_FenetreVente.GetForm(), No_Bon, InfoVente.Date_Vte);
 

@@ -81,7 +81,7 @@ namespace Ventes
         /// </summary>
         private bool _ControleBon(TBon bon, TModReg ModReg)
         {
-            MessageLog.MsgLogin message = new MessageLog.MsgLogin();
+            RepGestionBase.Utilitaire.MessageLog.MsgLogin message = new RepGestionBase.Utilitaire.MessageLog.MsgLogin();
             message.Caisse = this.InfoVente.Caisse;
             message.CodeMagasin = this.InfoVente.Code_Magasin;
             message.Date = this.InfoVente.Date_Vte;
@@ -96,7 +96,7 @@ namespace Ventes
         private void _ValideControlBon(params object[] parametre)
         {
             TModReg ModReg = (TModReg)parametre[0];
-            MessageLog.MsgLogin message = (MessageLog.MsgLogin)parametre[1];
+            RepGestionBase.Utilitaire.MessageLog.MsgLogin message = (RepGestionBase.Utilitaire.MessageLog.MsgLogin)parametre[1];
             // Records on the payment line which profile approved the voucher.
             ModReg.No_Profil = message.No_Profil;
             _TraitementBon((TModReg)parametre[0]);
@@ -164,35 +164,9 @@ namespace Ventes
             {
                 if (_CartePrePayee.DicParam.ContainsKey(CarteInterne.No_CP_Param))
                 {
-                    int no_critmod = _CartePrePayee.DicParam[CarteInterne.No_CP_Param].No_Critmod;
-                    Traitment load_processing = new Traitment();
-                    load_processing.TraitmentProc += delegate(Traitment Source, ProgressStats Stats)
-                    {
-                        // Captures no_critmod rather than CarteInterne, so the background step
-                        // reads only this local value.
-                        VariablesModules.DicMD[CSTContextData.KNom_Module.Global_Export].LoadModule(no_critmod, false);
-                    };
-                    load_processing.TraitmentComplete += delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
-                    {
-                        if (Error == null)
-                        {
-                            ExportTools.Exporter exporter = VariablesModules.DicMD[CSTContextData.KNom_Module.Global_Export].GetModuleInstance<API.IExport>().ExportComponent as ExportTools.Exporter;
-                            if (exporter != null)
-                            {
-                                // The handler is attached only for the duration of this check.
-                                // Removing a new delegate built on the same method and target
-                                // detaches the one added here.
-                                _CartePrePayee.OnComponentsCriteria += new CartePrePayee.AdressCriteriaComponentsEventHandler(exporter.OnAdressCriteria);
-                                Exception ex = _CartePrePayee.ControlDuMotDePasse(_FenetreVente.GetForm(), CarteInterne, InfoVente.Date_Vte, InfoVente.No_Magasin);
-                                if (ex != null)
-                                {
-                                    logger.MailAndRethrow(ex);
-                                }
-                                _CartePrePayee.OnComponentsCriteria -= new CartePrePayee.AdressCriteriaComponentsEventHandler(exporter.OnAdressCriteria);
-                            }
-                        }
-                    };
-                    load_processing.BeginExecute(_FenetreVente.GetForm(), no_critmod);
+                    // The card is not sold yet: the password and the card's data are asked by the
+                    // prepaid-card front end (the export module of another version is not used here).
+                    _CartePrePayee.ControlDuMotDePasse(_FenetreVente.GetForm(), CarteInterne, InfoVente.Date_Vte, InfoVente.No_Magasin);
                 }
                 else throw new UEG_Exception(16777363);
             }

@@ -1,4 +1,5 @@
 using System;
+using LienSGBDM;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
@@ -109,7 +110,7 @@ namespace Ventes
 							// Runs on the progress worker; every cell of every row is flattened
 							// into one code list, so a multi-column query would mix other columns
 							// into the codes.
-							string[][] tableau = GestionBase.ClassWrite.GenericMethod.CreateArray(querie);
+							string[][] tableau = _CreateArray(source, querie);
 							foreach(var concat in tableau)
 							{
 								foreach(var item in concat)
@@ -119,7 +120,7 @@ namespace Ventes
 							}
 							// The code query text is inlined as a subquery, so any card filter
 							// appended above also narrows the selector rows.
-							var resultselecteur = GestionBase.ClassWrite.GenericMethod.CreateArray("SELECT s.code,cs.select FROM selecteur AS s LEFT JOIN critselect AS cs ON(s.no_selecteur = cs.no_selecteur) LEFT JOIN code AS co ON(co.no_code = cs.no_code) WHERE co.code IN ({0}) AND cs.select IN ({1}) AND cs.no_typecarte = {2}",querie,listeCrit,Carte.No_TypeCarte);
+							var resultselecteur = _CreateArray(source, "SELECT s.code,cs.select FROM selecteur AS s LEFT JOIN critselect AS cs ON(s.no_selecteur = cs.no_selecteur) LEFT JOIN code AS co ON(co.no_code = cs.no_code) WHERE co.code IN ({0}) AND cs.select IN ({1}) AND cs.no_typecarte = {2}",querie,listeCrit,Carte.No_TypeCarte);
 							
 							foreach(var concat in resultselecteur)
 							{
@@ -137,7 +138,7 @@ namespace Ventes
 									// Compares from character 13 of the selector key onward with
 									// the selector number; a key shorter than 13 characters throws
 									// here.
-									if(Carte.TypeCarte.Selecteurs[i].CarteSelecteur.Substring(13) == no)
+									if(Carte.TypeCarte.Selecteurs[i].No_Interne == no)
 									{
 										break;
 									};
@@ -186,7 +187,7 @@ namespace Ventes
 						List<string> listeSFam = null;
 						Progress.TraitmentProc += delegate(Traitment source, ProgressStats Stats)
 						{
-							listeSFam = GestionBase.ClassWrite.GenericMethod.CreateStringList(querie);
+							listeSFam = _CreateStringList(source, querie);
 							
 							// The sub-family pass receives only the sub-family list, so article
 							// lines are not rejected by code in this pass.
@@ -517,37 +518,29 @@ namespace Ventes
 		/// </summary>
 		public void ChangeAutoReg(decimal montant,decimal Pourcentage,string CodeReg,QueVeuxTu.TAction Action)
 		{
+			// The payment type is read by its code (type_reg), then added with AddReglement, as in
+			// TAddReglement_Traitment of OVentes.16.
 			var Progress = new DesignProgress.Traitment();
 			string no_reglement = "";
 			Progress.TraitmentProc += delegate(Traitment source, ProgressStats Stats)
 			{
-				switch (Action)
+				SQLDirectReader SqlDbReader = new SQLDirectReader(SGBDM.ListeConnexions, string.Format("SELECT no_reglement FROM reglement WHERE type_reg = '{0}'", (CodeReg ?? "").Replace("'", "''")));
+				SqlDbReader.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
 				{
-					default :
-						no_reglement = InfoReglement.GestionReglement(CodeReg);
-						break;
-					case QueVeuxTu.TAction.ApresBon :
-						GetReglementApresBon(montant,Pourcentage,CodeReg,out no_reglement);
-						break;
-					case QueVeuxTu.TAction.ModeReg :
-						GetReglementParCote(montant,Pourcentage,CodeReg,out no_reglement);
-						break;
-					case QueVeuxTu.TAction.ModeRegLower :
-						GetReglementParCoteLower(montant,Pourcentage,CodeReg,out no_reglement);
-						break;
-					case QueVeuxTu.TAction.RetourImmediat :
-						GetReglementImmediatRetour(montant,Pourcentage,CodeReg,out no_reglement);
-						break;
-					case QueVeuxTu.TAction.RetourImmediatVente :
-						GetReglementImmediatRetourVente(montant,Pourcentage,CodeReg,out no_reglement);
-						break;
-				} // end switch
+					// If several payment types share the code, the last row read wins.
+					while (SqlDataResult.DataReader.Read())
+					{
+						no_reglement = Convert.ToString(SqlDataResult.DataReader.GetValue(0));
+					}
+				};
+				SqlDbReader.Execute(source);
 			};
 			Progress.TraitmentComplete += delegate(Traitment source, Exception error, ref bool ExceptionHandled)
 			{
-				// Runs even when the worker failed, so no_reglement may still be empty at this
-				// point.
-				_DebitEncours.AddReglement(AddReglement((TReglement)InfoVente.ReglementVente[no_reglement],montant+Pourcentage/100*montant));
+				if (error == null && no_reglement != "")
+				{
+					AddReglement(no_reglement, montant, Pourcentage);
+				}
 			};
 			Progress.BeginExecute(_FenetreVente.GetForm());
 		}
@@ -587,7 +580,7 @@ namespace Ventes
 				{	
 					var Ambigu = new Ambiguite(traitment.Informations);
 					Ambigu.EventSelect += delegate(object sender, EventArgsSelect e) {
-						Add(e.Parametre);
+						Add((QueVeuxTu.RetourRecherche)e.Parametre);
 					};
 					Source.CloseProgressWindow();
 					Ambigu.ShowOwned(_FenetreVente.GetForm());

@@ -275,34 +275,13 @@ namespace Ventes
                     NewLigVte.AnnuleBonnusCarte();
                 }
 
-                // When an existing ticket is being changed, DelTFact is run on completion and any
-                // error from it is ignored. The temporary repository is closed in every case
-                // before the usual end of processing.
-                if (EnModif)
-                    TraitmentFt.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(delegate(DesignProgress.Traitment Source, Exception Error, ref bool ExceptionHandled)
-                    {
-                        ProgressStats.TEndResult Response = Source.Result;
-
-                        try
-                        {
-                            NewLigVte.DelTFact();
-                        }
-                        catch { }
-                        finally
-                        {
-                            Repository.TempRepository.Close();
-                        }
-
-                        OCourses.FinTraitment(Source, Stats);
-                    });
-
-                else
+                // New and changed tickets get the graphic completion handler (it closes the window
+                // after a change), and a cancel handler that unlocks input.
+                TraitmentFt.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(TraitmentFt_TraitmentComplete_GraphicProc);
+                TraitmentFt.TraitmentComplete += delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
                 {
-                    // A new ticket gets the graphic completion handler and also a cancel handler
-                    // that unlocks input.
-                    TraitmentFt.TraitmentComplete += new Traitment.TraitmentCompleteEventHandler(TraitmentFt_TraitmentComplete_GraphicProc);
-                    TraitmentFt.Canceling += new EventHandler(TraitmentFt_Canceling);
-                }
+                    if (Error is OperationCanceledException) TraitmentFt_Canceling(Source, EventArgs.Empty);
+                };
 
                 // Input is locked from here until processing completes or is cancelled.
                 _Validation = true;

@@ -27,7 +27,6 @@ using Port;
 
 using RepClient;
 
-using RepCommon.Constantes;
 
 using RepGestionBase;
 using RepGestionBase.Replication;

@@ -908,7 +908,7 @@ namespace Mouvements.Mvt
             // bModele
             // 
             this.bModele.AutoGt = true;
-            this.bModele.ChampSQL = "m.modele";
+            this.bModele.ChampSQL = "m.code_modele";
             this.bModele.ColFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bModele.ColForeColor = System.Drawing.Color.Black;
             this.bModele.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -926,7 +926,7 @@ namespace Mouvements.Mvt
             // bMarque
             // 
             this.bMarque.AutoGt = true;
-            this.bMarque.ChampSQL = "ma.nom";
+            this.bMarque.ChampSQL = "mar.nom";
             this.bMarque.ColFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bMarque.ColForeColor = System.Drawing.Color.Black;
             this.bMarque.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
@@ -941,7 +941,7 @@ namespace Mouvements.Mvt
             // bRfs
             // 
             this.bRfs.AutoGt = true;
-            this.bRfs.ChampSQL = "rf.code_rfs, rf.libelle";
+            this.bRfs.ChampSQL = "sf.code_rfs, sf.libelle";
             this.bRfs.ColFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
             this.bRfs.ColForeColor = System.Drawing.Color.Black;
             this.bRfs.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);

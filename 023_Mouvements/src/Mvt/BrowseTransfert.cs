@@ -814,6 +814,13 @@ namespace Mouvements.Mvt
 		/// </summary>
 		private System.Windows.Forms.Cursor DessinCursor(System.Windows.Forms.Cursor refCursor, int Qte)
 		{
+			// Sans user32 (Mono) ou sans image du curseur, le curseur de référence sert tel quel.
+			try { return DessinCursorQte(refCursor, Qte); }
+			catch (Exception) { return refCursor; }
+		}
+
+		private System.Windows.Forms.Cursor DessinCursorQte(System.Windows.Forms.Cursor refCursor, int Qte)
+		{
 			System.Drawing.Point HS = new System.Drawing.Point(refCursor.HotSpot.X, refCursor.HotSpot.Y);
 			System.Drawing.Size sz = new System.Drawing.Size(refCursor.Size.Width, refCursor.Size.Height);
 			System.Drawing.Bitmap cursorBmp = new System.Drawing.Bitmap(sz.Width, sz.Height);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Threading;
 using System.Windows.Forms;
+using AvTextBox;
 
 namespace Mouvements.ReceptionSurCommande {
 	/// <summary>

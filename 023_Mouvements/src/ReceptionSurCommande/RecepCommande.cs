@@ -654,12 +654,12 @@ namespace Mouvements.ReceptionSurCommande
 		private void _AppelModification()
 		{
 			List<BListViewItem> list = new List<BListViewItem>();
-			foreach (BListViewItem item in ((BListView)browseLigCde).GetMultiSelect())
+			foreach (BListViewItem item in ((BListView)browseLigCde).GetMultiSelect().Select(i => browseLigCde.Items[i]))
 			{
 				// The reference value sits one slot past the last visible column, which is the
 				// column added by the binder created with CreateForAddCol. Adding or removing
 				// columns shifts this index along with it.
-				string text = Convert.ToString(item.data[((CollectionBase)browseLigCde.Columns).Count].donnee);
+				string text = Convert.ToString(item.data[browseLigCde.Columns.Count].donnee);
 				// Selected rows that the query did not return, because they are already fully
 				// received, are deselected. This way the list matches the lines that are actually
 				// opened for editing.
@@ -1213,7 +1213,7 @@ namespace Mouvements.ReceptionSurCommande
 			browseLigCde.ColorSelectContour = SystemColors.Highlight;
 			browseLigCde.ColorSelectFond = Color.FromArgb(189, 219, 248);
 			browseLigCde.ColorTotal = SystemColors.WindowText;
-			((ListColumnHeader)browseLigCde.Columns).AddRange(new BColumnHeader[]
+			browseLigCde.Columns.AddRange(new BColumnHeader[]
 			{
 				bColumnLigCdeCodeLigne,
 				bColumnLigCdeMag,

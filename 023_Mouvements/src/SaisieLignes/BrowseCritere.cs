@@ -11,6 +11,7 @@ using Browse;
 using RepCommon;
 using InfosReaders;
 using static TemplateObjet.ParamsControl.LocalComportement;
+using static TemplateObjet.ParamsControl.PreParamsComportement;
 using TemplateObjet.ParamsControl;
 using TemplateObjet.API;
 using AvTextBox;
@@ -21,7 +22,7 @@ namespace Mouvements.SaisieLignes
     /// In-memory browse of CritMod rows: fixed criteria columns, then the user's extra property
     /// columns, then quarantine.
     /// </summary>
-    class BrowseCritere : BrowseMem<CritMod>
+    partial class BrowseCritere : BrowseMem<CritMod>
     {
         public BrowseCritere()
             : base()

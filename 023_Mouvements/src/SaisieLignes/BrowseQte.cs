@@ -11,7 +11,7 @@ using Parametre;
 
 namespace Mouvements.SaisieLignes
 {
-	class BrowseQte : Listes.ListeAvecBouton
+	partial class BrowseQte : Listes.ListeAvecBouton
 	{
 		#region Champs privés
 		private System.ComponentModel.IContainer components = null;

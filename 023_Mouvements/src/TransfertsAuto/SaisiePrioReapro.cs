@@ -132,6 +132,7 @@ namespace Mouvements.TransfertsAuto
             // 
             // browseColumnHeaderCodeChoisi
             // 
+            this.browseColumnHeaderCodeChoisi.ChampSQL = "''";
             this.browseColumnHeaderCodeChoisi.ColFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeaderCodeChoisi.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderCodeChoisi.ColonneEdit = true;
@@ -282,7 +283,7 @@ namespace Mouvements.TransfertsAuto
             this.browseColumnHeaderModele.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderModele.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeaderModele.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeaderModele.FormatChamp = Listes.ColumnCasing.Style;
+            this.browseColumnHeaderModele.FormatChamp = RepCommon.ColumnCasing.Style;
             this.browseColumnHeaderModele.IconPackImg = null;
             this.browseColumnHeaderModele.ListView = this.browseReapro;
             this.browseColumnHeaderModele.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -297,7 +298,7 @@ namespace Mouvements.TransfertsAuto
             this.browseColumnHeaderLastCodeReapro.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderLastCodeReapro.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeaderLastCodeReapro.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeaderLastCodeReapro.FormatChamp = Listes.ColumnCasing.Majuscule;
+            this.browseColumnHeaderLastCodeReapro.FormatChamp = RepCommon.ColumnCasing.Majuscule;
             this.browseColumnHeaderLastCodeReapro.IconPackImg = null;
             this.browseColumnHeaderLastCodeReapro.ListView = this.browseReapro;
             this.browseColumnHeaderLastCodeReapro.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -308,11 +309,12 @@ namespace Mouvements.TransfertsAuto
             // browseColumnHeaderCodeAuto
             // 
             this.browseColumnHeaderCodeAuto.AutoTotal = true;
+            this.browseColumnHeaderCodeAuto.ChampSQL = "''";
             this.browseColumnHeaderCodeAuto.ColFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeaderCodeAuto.ColForeColor = System.Drawing.Color.Black;
             this.browseColumnHeaderCodeAuto.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.browseColumnHeaderCodeAuto.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.browseColumnHeaderCodeAuto.FormatChamp = Listes.ColumnCasing.Majuscule;
+            this.browseColumnHeaderCodeAuto.FormatChamp = RepCommon.ColumnCasing.Majuscule;
             this.browseColumnHeaderCodeAuto.IconPackImg = null;
             this.browseColumnHeaderCodeAuto.ListView = this.browseReapro;
             this.browseColumnHeaderCodeAuto.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -495,7 +497,7 @@ namespace Mouvements.TransfertsAuto
             this.bColumnHeaderMag.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeaderMag.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeaderMag.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeaderMag.FormatChamp = Listes.ColumnCasing.Majuscule;
+            this.bColumnHeaderMag.FormatChamp = RepCommon.ColumnCasing.Majuscule;
             this.bColumnHeaderMag.IconPackImg = null;
             this.bColumnHeaderMag.ListView = this.browseInfos;
             this.bColumnHeaderMag.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -509,7 +511,7 @@ namespace Mouvements.TransfertsAuto
             this.bColumnHeaderIndVte.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeaderIndVte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeaderIndVte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeaderIndVte.FormatChamp = Listes.ColumnCasing.Decimal;
+            this.bColumnHeaderIndVte.FormatChamp = RepCommon.ColumnCasing.Decimal;
             this.bColumnHeaderIndVte.IconPackImg = null;
             this.bColumnHeaderIndVte.ListView = this.browseInfos;
             this.bColumnHeaderIndVte.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -523,7 +525,7 @@ namespace Mouvements.TransfertsAuto
             this.bColumnHeaderPA.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeaderPA.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeaderPA.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeaderPA.FormatChamp = Listes.ColumnCasing.Monetaire;
+            this.bColumnHeaderPA.FormatChamp = RepCommon.ColumnCasing.Monetaire;
             this.bColumnHeaderPA.IconPackImg = null;
             this.bColumnHeaderPA.ListView = this.browseInfos;
             this.bColumnHeaderPA.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -537,7 +539,7 @@ namespace Mouvements.TransfertsAuto
             this.bColumnHeaderPV.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeaderPV.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeaderPV.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeaderPV.FormatChamp = Listes.ColumnCasing.Monetaire;
+            this.bColumnHeaderPV.FormatChamp = RepCommon.ColumnCasing.Monetaire;
             this.bColumnHeaderPV.IconPackImg = null;
             this.bColumnHeaderPV.ListView = this.browseInfos;
             this.bColumnHeaderPV.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -551,7 +553,7 @@ namespace Mouvements.TransfertsAuto
             this.bColumnHeaderStock.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeaderStock.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeaderStock.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeaderStock.FormatChamp = Listes.ColumnCasing.Entier;
+            this.bColumnHeaderStock.FormatChamp = RepCommon.ColumnCasing.Entier;
             this.bColumnHeaderStock.IconPackImg = null;
             this.bColumnHeaderStock.ListView = this.browseInfos;
             this.bColumnHeaderStock.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -565,7 +567,7 @@ namespace Mouvements.TransfertsAuto
             this.bColumnHeaderVte.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeaderVte.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeaderVte.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeaderVte.FormatChamp = Listes.ColumnCasing.Entier;
+            this.bColumnHeaderVte.FormatChamp = RepCommon.ColumnCasing.Entier;
             this.bColumnHeaderVte.IconPackImg = null;
             this.bColumnHeaderVte.ListView = this.browseInfos;
             this.bColumnHeaderVte.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -579,7 +581,7 @@ namespace Mouvements.TransfertsAuto
             this.bColumnHeaderLivr.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeaderLivr.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeaderLivr.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeaderLivr.FormatChamp = Listes.ColumnCasing.Entier;
+            this.bColumnHeaderLivr.FormatChamp = RepCommon.ColumnCasing.Entier;
             this.bColumnHeaderLivr.IconPackImg = null;
             this.bColumnHeaderLivr.ListView = this.browseInfos;
             this.bColumnHeaderLivr.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -593,7 +595,7 @@ namespace Mouvements.TransfertsAuto
             this.bColumnHeaderCommandes.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeaderCommandes.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeaderCommandes.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeaderCommandes.FormatChamp = Listes.ColumnCasing.Entier;
+            this.bColumnHeaderCommandes.FormatChamp = RepCommon.ColumnCasing.Entier;
             this.bColumnHeaderCommandes.IconPackImg = null;
             this.bColumnHeaderCommandes.ListView = this.browseInfos;
             this.bColumnHeaderCommandes.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);
@@ -606,7 +608,7 @@ namespace Mouvements.TransfertsAuto
             this.bColumnHeaderPourcentVteMarque.ColForeColor = System.Drawing.Color.Black;
             this.bColumnHeaderPourcentVteMarque.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.bColumnHeaderPourcentVteMarque.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.bColumnHeaderPourcentVteMarque.FormatChamp = Listes.ColumnCasing.Pourcentage;
+            this.bColumnHeaderPourcentVteMarque.FormatChamp = RepCommon.ColumnCasing.Pourcentage;
             this.bColumnHeaderPourcentVteMarque.IconPackImg = null;
             this.bColumnHeaderPourcentVteMarque.ListView = this.browseInfos;
             this.bColumnHeaderPourcentVteMarque.MargeColumn = new System.Drawing.Rectangle(0, 0, 0, 0);

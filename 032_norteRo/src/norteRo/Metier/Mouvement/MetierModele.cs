@@ -12,7 +12,7 @@ namespace norteRo.Metier.Mouvement
     /// Un modèle (table modele), ses articles (critmod, avec leurs niveaux et leur saison) et les
     /// tailles de sa grille (libtaille de la grille no_grille_taille).
     /// </summary>
-    public class MetierModele : CMetier
+    public partial class MetierModele : CMetier
     {
         /// <summary>
         /// Suivi des ventes d'un modèle : sur toute sa vie, sur sa collection, ou depuis une date
@@ -29,7 +29,7 @@ namespace norteRo.Metier.Mouvement
         }
 
         /// <summary>Un article du modèle (ligne critmod).</summary>
-        public class CritMod
+        public partial class CritMod
         {
             private readonly TClassTable _CritMod;
 

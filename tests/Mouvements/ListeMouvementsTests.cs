@@ -1,0 +1,310 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Listes;
+using Mouvements;
+using norteRo.Metier.Mouvement;
+using Parametre;
+using RepGestionBase;
+using RepGestionSQL;
+using TemplateObjet;
+using TemplateObjet.ParamsControl;
+using Tests.Screens;
+using Xunit;
+
+namespace Tests.Mouvements
+{
+    /// <summary>
+    /// The movement list (ListeMouvements) as the plug-ins open it: one list per movement type, its
+    /// collection filter, its totals and its context actions.
+    /// </summary>
+    [Collection("UiLists")]
+    public class ListeMouvementsTests
+    {
+        private static T Champ<T>(object Objet, string Nom)
+        {
+            return (T)typeof(ListeMouvements).GetField(Nom, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Objet);
+        }
+
+        /// <summary>Clicks a menu item of the list (its handler, as the menu calls it).</summary>
+        private static void Appelle(ListeMouvements F, string Methode)
+        {
+            typeof(ListeMouvements).GetMethod(Methode, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(F, new object[] { F, EventArgs.Empty });
+        }
+
+        private static long Nouveau(string Requete, params object[] Valeurs)
+        {
+            return Convert.ToInt64(BaseEssai.Sql(Requete, Valeurs));
+        }
+
+        /// <summary>A movement between stores (mvtmagasin) of this kind, one line, one detail.</summary>
+        private static long Mouvement(long Collection, MetierMvt.TypeRealMvt Type, long Magasin, long Lien, int Demande, int Fait, decimal Pa)
+        {
+            long mm = Nouveau("INSERT INTO mvtmagasin (no_collection, typeent, no_magasin, no_magasinlien, code_ent, date_ent, maj) "
+                + "VALUES (@p0, @p1, @p2, @p3, 1, now(), 1) RETURNING no_mvtmagasin", Collection, (int)Type, Magasin, Lien);
+            long l = Nouveau("INSERT INTO mvtlig (no_mvtmagasin, code_ligne) VALUES (@p0, 1) RETURNING no_mvtlig", mm);
+            BaseEssai.Sql("INSERT INTO mvtdet (no_mvtlig, qt_cde, qt_mvt, paht) VALUES (@p0, @p1, @p2, @p3)", l, Demande, Fait, Pa);
+            return mm;
+        }
+
+        /// <summary>Runs Action with a user whose default collection is Collection (the list refuses to open without one).</summary>
+        private static void AvecCollection(long Collection, Action Action)
+        {
+            IParamsValues avant = CurrentUser.Params;
+            using (ContexteMetier ctx = new ContexteMetier(new ProgressTraitment(), SqlConnectionsPool.Default))
+                CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new ParamsSet(), "16384");
+            CurrentUser.Params.Comportement.CollectionDefaut = Collection.ToString();
+            try
+            {
+                Action();
+            }
+            finally
+            {
+                CurrentUser.Params = avant;
+            }
+        }
+
+        private static void Collection(ListeMouvements F, long Collection)
+        {
+            AvTextBox.AvCollection c = Champ<AvTextBox.AvCollection>(F, "avCollection1");
+            c.Checked = false;
+            c.Choix = Collection.ToString();
+        }
+
+        private static List<string> References(Browse.Browse B)
+        {
+            List<string> r = new List<string>();
+            for (int i = 0; i < B.Items.Count; i++) r.Add(Convert.ToString(B.GetChampDeReference(i)));
+            r.Sort();
+            return r;
+        }
+
+        /// <summary>
+        /// The transfer list of PlugInfos3 (ListeTransfert) shows the transfers of the chosen
+        /// collection only (not its transfer receptions, not other collections' transfers), with
+        /// the totals of their quantities and amounts.
+        /// </summary>
+        [Fact]
+        public void TransferListShowsTheChosenCollectionsTransfersWithTheirTotals()
+        {
+            string cle = Guid.NewGuid().ToString("N");
+            long col = Nouveau("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
+            long autre = Nouveau("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "A" + cle);
+            long emetteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "E" + cle);
+            long recepteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "R" + cle);
+            long t1 = Mouvement(col, MetierMvt.TypeRealMvt.TRANSFERT, emetteur, recepteur, 5, 4, 10m);
+            long t2 = Mouvement(col, MetierMvt.TypeRealMvt.TRANSFERT, emetteur, recepteur, 3, 3, 2m);
+            Mouvement(col, MetierMvt.TypeRealMvt.RTR_TRANSF, recepteur, emetteur, 7, 7, 1m);
+            Mouvement(autre, MetierMvt.TypeRealMvt.TRANSFERT, emetteur, recepteur, 9, 9, 1m);
+
+            AvecCollection(col, delegate
+            {
+                using (ListeTransfert f = new ListeTransfert())
+                {
+                    Assert.Equal(MetierMvt.TypeRealMvt.TransReception, f.CurrentShow);
+                    Assert.Equal("Transferts de marchandises", f.Text);
+                    Collection(f, col);
+                    Browse.Browse b = Champ<Browse.Browse>(f, "browseTra");
+                    Assert.Equal(new List<string> { t1.ToString(), t2.ToString() }, References(b));
+                    BListViewItem total = b.donneeTotal;
+                    Assert.Equal(8d, Convert.ToDouble(total.data[Champ<Browse.BrowseColumnHeader>(f, "bTraQtCde").Index].donnee));
+                    Assert.Equal(7d, Convert.ToDouble(total.data[Champ<Browse.BrowseColumnHeader>(f, "bTraQtMvt").Index].donnee));
+                    Assert.Equal(46d, Convert.ToDouble(total.data[Champ<Browse.BrowseColumnHeader>(f, "bTraPaMvt").Index].donnee));
+                    Assert.True(Champ<RadioButton>(f, "vrEmissionTra").Checked);
+                }
+            });
+        }
+
+        /// <summary>
+        /// On the supplier orders (radio button of the list), "cancel the remainders" answered Yes
+        /// cancels what is neither received nor already cancelled on each size of the order;
+        /// the list is read again and its remainder column totals 0.
+        /// </summary>
+        [Fact]
+        public void CancellingAnOrdersRemaindersCancelsWhatIsNotReceived()
+        {
+            string cle = Guid.NewGuid().ToString("N");
+            long col = Nouveau("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
+            long cde = Nouveau("INSERT INTO entcde (no_collection, libelle, code_ent, date_ent, maj) VALUES (@p0, @p1, 1, now(), 1) RETURNING no_entcde", col, cle);
+            long lig = Nouveau("INSERT INTO ligcde (no_entcde, code_ligne) VALUES (@p0, 1) RETURNING no_ligcde", cde);
+            long reste = Nouveau("INSERT INTO detcde (no_ligcde, qt_cde, qt_liv, qt_ann, pa) VALUES (@p0, 10, 4, 0, 3) RETURNING no_detcde", lig);
+            long livre = Nouveau("INSERT INTO detcde (no_ligcde, qt_cde, qt_liv, qt_ann, pa) VALUES (@p0, 2, 2, 0, 3) RETURNING no_detcde", lig);
+
+            AvecCollection(col, delegate
+            {
+                using (ListeMouvements f = new ListeMouvements())
+                {
+                    Champ<RadioButton>(f, "vrCommandeFournisseur").Checked = true;
+                    Assert.Equal(MetierMvt.TypeRealMvt.Commande, f.CurrentShow);
+                    Collection(f, col);
+                    Browse.Browse b = Champ<Browse.Browse>(f, "browseCde");
+                    Assert.Equal(new List<string> { cde.ToString() }, References(b));
+                    int colReste = Champ<Browse.BrowseColumnHeader>(f, "bColumnCdeQtRest").Index;
+                    Assert.Equal(6d, Convert.ToDouble(b.donneeTotal.data[colReste].donnee));
+                    b.Selected = 0;
+
+                    Timer t = Essai.Repondre(DialogResult.Yes);
+                    try
+                    {
+                        Appelle(f, "_AnnCdeReliquat_Click");
+                    }
+                    finally
+                    {
+                        t.Stop();
+                    }
+                    Assert.Equal(0d, Convert.ToDouble(b.donneeTotal.data[colReste].donnee));
+                }
+            });
+            Assert.Equal(6, Convert.ToInt32(BaseEssai.Sql("SELECT qt_ann FROM detcde WHERE no_detcde = @p0", reste)));
+            Assert.Equal(0, Convert.ToInt32(BaseEssai.Sql("SELECT qt_ann FROM detcde WHERE no_detcde = @p0", livre)));
+        }
+
+        /// <summary>
+        /// On a transfer reception (ListeTransfertReception), "re-credit the remainders" cancels
+        /// what was not received and puts those pieces back in the sending store's stock of the
+        /// same model and size; a size with nothing left is untouched.
+        /// </summary>
+        [Fact]
+        public void RecreditingATransfersRemaindersPutsThemBackInTheSendingStore()
+        {
+            string cle = Guid.NewGuid().ToString("N");
+            long col = Nouveau("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
+            long emetteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "E" + cle);
+            long recepteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "R" + cle);
+            long modele = Nouveau("INSERT INTO modele (code_modele) VALUES (@p0) RETURNING no_modele", cle);
+            long critmod = Nouveau("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, @p1) RETURNING no_critmod", modele, cle);
+            long taille = Nouveau("INSERT INTO libtaille (libelle) VALUES (@p0) RETURNING no_libtaille", "T" + cle.Substring(0, 8));
+            long chezEmetteur = Nouveau("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 5) RETURNING no_article", critmod, taille, emetteur);
+            long chezRecepteur = Nouveau("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 0) RETURNING no_article", critmod, taille, recepteur);
+            long mm = Nouveau("INSERT INTO mvtmagasin (no_collection, typeent, no_magasin, no_magasinlien, code_ent, date_ent, maj) "
+                + "VALUES (@p0, @p1, @p2, @p3, 1, now(), 1) RETURNING no_mvtmagasin", col, (int)MetierMvt.TypeRealMvt.RTR_TRANSF, emetteur, recepteur);
+            long lig = Nouveau("INSERT INTO mvtlig (no_mvtmagasin, no_critmod, code_ligne) VALUES (@p0, @p1, 1) RETURNING no_mvtlig", mm, critmod);
+            long reste = Nouveau("INSERT INTO mvtdet (no_mvtlig, no_article, qt_cde, qt_mvt, qt_ann) VALUES (@p0, @p1, 6, 2, 1) RETURNING no_mvtdet", lig, chezRecepteur);
+
+            AvecCollection(col, delegate
+            {
+                using (ListeTransfertReception f = new ListeTransfertReception())
+                {
+                    Assert.True(Champ<MenuItem>(f, "_AnnTraReliquatAvoir").Visible);
+                    Collection(f, col);
+                    Browse.Browse b = Champ<Browse.Browse>(f, "browseTra");
+                    Assert.Equal(new List<string> { mm.ToString() }, References(b));
+                    b.Selected = 0;
+                    Timer t = Essai.Repondre(DialogResult.Yes);
+                    try
+                    {
+                        Appelle(f, "_AnnTraReliquatAvoir_Click");
+                    }
+                    finally
+                    {
+                        t.Stop();
+                    }
+                }
+            });
+            Assert.Equal(4, Convert.ToInt32(BaseEssai.Sql("SELECT qt_ann FROM mvtdet WHERE no_mvtdet = @p0", reste)));
+            Assert.Equal(8, Convert.ToInt32(BaseEssai.Sql("SELECT stock FROM article WHERE no_article = @p0", chezEmetteur)));
+            Assert.Equal(0, Convert.ToInt32(BaseEssai.Sql("SELECT stock FROM article WHERE no_article = @p0", chezRecepteur)));
+        }
+
+        /// <summary>
+        /// "Change collection, stores or type" on a transfer opens ChangementDeX with the list's
+        /// sending and receiving stores; a new sending store chosen there is written on the
+        /// movement, its receiving store stays.
+        /// </summary>
+        [Fact]
+        public void ChangingATransfersSendingStoreWritesItOnTheMovement()
+        {
+            string cle = Guid.NewGuid().ToString("N");
+            long col = Nouveau("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
+            // The dialog's store fields show and look up the stores by their code.
+            int code = new Random().Next(100000, 900000);
+            long emetteur = Nouveau("INSERT INTO magasin (nom, code_magasin) VALUES (@p0, @p1) RETURNING no_magasin", "E" + cle, code);
+            long recepteur = Nouveau("INSERT INTO magasin (nom, code_magasin) VALUES (@p0, @p1) RETURNING no_magasin", "R" + cle, code + 1);
+            long nouveau = Nouveau("INSERT INTO magasin (nom, code_magasin) VALUES (@p0, @p1) RETURNING no_magasin", "N" + cle, code + 2);
+            long mm = Mouvement(col, MetierMvt.TypeRealMvt.TRANSFERT, emetteur, recepteur, 2, 0, 1m);
+            long vuEmetteur = -1, vuRecepteur = -1;
+
+            AvecCollection(col, delegate
+            {
+                using (ListeTransfert f = new ListeTransfert())
+                {
+                    Collection(f, col);
+                    Champ<Browse.Browse>(f, "browseTra").Selected = 0;
+                    Timer t = new Timer { Interval = 200 };
+                    t.Tick += delegate
+                    {
+                        foreach (Form o in Application.OpenForms.Cast<Form>().ToArray())
+                        {
+                            if (o.GetType().Name != "ChangementDeX") continue;
+                            // Still open after OK: the dialog refused the entry.
+                            if (vuEmetteur != -1) { o.Close(); continue; }
+                            AvTextBox.AvRechFile mag = (AvTextBox.AvRechFile)Essai.Champ(o, "avMag");
+                            vuEmetteur = mag.ChoixNo;
+                            vuRecepteur = ((AvTextBox.AvRechFile)Essai.Champ(o, "avMagLie")).ChoixNo;
+                            ((CheckBox)Essai.Champ(o, "vCheckMag")).Checked = true;
+                            mag.ChoixNo = nouveau;
+                            Essai.Appeler(o, "vOk_Click", o, EventArgs.Empty);
+                        }
+                    };
+                    t.Start();
+                    try
+                    {
+                        Appelle(f, "_ColTra_Click");
+                    }
+                    finally
+                    {
+                        t.Stop();
+                    }
+                }
+            });
+            Assert.Equal(emetteur, vuEmetteur);
+            Assert.Equal(recepteur, vuRecepteur);
+            Assert.Equal(nouveau, Convert.ToInt64(BaseEssai.Sql("SELECT no_magasin FROM mvtmagasin WHERE no_mvtmagasin = @p0", mm)));
+            Assert.Equal(recepteur, Convert.ToInt64(BaseEssai.Sql("SELECT no_magasinlien FROM mvtmagasin WHERE no_mvtmagasin = @p0", mm)));
+        }
+
+        /// <summary>
+        /// PlugInfos (wholesale quotes and customer orders) and PlugInfos3 (transfer lists, slip
+        /// printing, quick entries) are found with their entries, each opening its list; the
+        /// licence stand-in (no option, no second store) keeps both out of the menus.
+        /// </summary>
+        [Fact]
+        public void MovementPluginsRegisterTheirListsBehindTheLicence()
+        {
+            PlugIns.PluginManager m = new PlugIns.PluginManager(new IOLicence.IOLicence(), new[] { typeof(ListeMouvements).Assembly });
+            PlugIns.Plugin p1 = m.Plugins.Find(p => p is PlugInfos);
+            PlugIns.Plugin p3 = m.Plugins.Find(p => p is PlugInfos3);
+            Assert.NotNull(p1);
+            Assert.NotNull(p3);
+            List<Type> types = new List<Type>();
+            foreach (PlugIns.PluginEntry e in p3.Entries) types.Add(e.CallEntry);
+            Assert.Contains(typeof(ListeTransfert), types);
+            Assert.Contains(typeof(ListeTransfertReception), types);
+            Assert.Contains(typeof(ListeTransfertCommande), types);
+            Assert.Contains(types, t => t != null && t.Name == "UIBonsTraEdit");
+            Assert.Equal(4, p1.Entries.Length);
+            Assert.DoesNotContain(m.Loaded, p => p is PlugInfos || p is PlugInfos3);
+        }
+
+        /// <summary>The list does not open for a user without a default collection (message 150994989).</summary>
+        [Fact]
+        public void ListRefusesToOpenWithoutADefaultCollection()
+        {
+            IParamsValues avant = CurrentUser.Params;
+            using (ContexteMetier ctx = new ContexteMetier(new ProgressTraitment(), SqlConnectionsPool.Default))
+                CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new ParamsSet(), "16384");
+            CurrentUser.Params.Comportement.CollectionDefaut = "";
+            try
+            {
+                logger.UEG_Exception e = Assert.Throws<logger.UEG_Exception>(() => new ListeTransfertReception());
+                Assert.Equal(150994989, e.Code);
+            }
+            finally
+            {
+                CurrentUser.Params = avant;
+            }
+        }
+    }
+}

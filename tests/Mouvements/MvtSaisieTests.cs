@@ -1,0 +1,142 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using LienSGBDM;
+using Listes;
+using Mouvements.Mvt;
+using norteRo.Metier.Mouvement;
+using TemplateRecord.Block;
+using Xunit;
+using static Tests.Screens.Essai;
+using static Tests.Tables.TablesTests;
+
+namespace Tests.Mouvements
+{
+    /// <summary>
+    /// The movement wizard Mvt/SaisieMvt as the movement list opens it (ParamSaisieMvt with a
+    /// sub-type and the chosen orders): type, header, lines by model, closing.
+    /// </summary>
+    [Collection("UiLists")]
+    public class MvtSaisieTests
+    {
+        private static readonly Random _Hasard = new Random();
+
+        /// <summary>A store and a model with sizes S and M that it holds (4 and 2 pieces).</summary>
+        private class Jeu : IDisposable
+        {
+            public string MagE, Collection, Critmod, ArtS, ArtM;
+
+            public Jeu()
+            {
+                string g = Guid.NewGuid().ToString("N").Substring(0, 10);
+                MagE = Profil("mvt-" + g, "x", "EmissionTransfertServiceMag", _Hasard.Next(100000, 999999), "Emet " + g);
+                Collection = Ligne("collection", "libelle", "Col " + g);
+                string modele = Ligne("modele", "code_modele, libelle", "W" + g, "Robe");
+                Critmod = Ligne("critmod", "no_modele, libelle", long.Parse(modele), "Rouge");
+                string s = Ligne("libtaille", "libelle, ordre", "S", 1);
+                string m = Ligne("libtaille", "libelle, ordre", "M", 2);
+                ArtS = Ligne("article", "no_critmod, no_libtaille, no_magasin, stock", long.Parse(Critmod), long.Parse(s), long.Parse(MagE), 4);
+                ArtM = Ligne("article", "no_critmod, no_libtaille, no_magasin, stock", long.Parse(Critmod), long.Parse(m), long.Parse(MagE), 2);
+                SGBDM.Replicateur = new ReplicateurLocal(SGBDM.ListeConnexions, "mvt-" + g);
+                _Params = Parametre.CurrentUser.Params;
+                using (RepGestionBase.ContexteMetier ctx = new RepGestionBase.ContexteMetier(new TemplateObjet.ProgressTraitment(), RepGestionSQL.SqlConnectionsPool.Default))
+                    Parametre.CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new TemplateObjet.ParamsControl.ParamsSet(), SGBDM.Replicateur.CurrentUser.No_Profil);
+            }
+
+            private readonly TemplateObjet.ParamsControl.IParamsValues _Params;
+
+            public void Dispose()
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+                    f.Dispose();
+                SGBDM.Replicateur = null;
+                Parametre.CurrentUser.Params = _Params;
+            }
+        }
+
+        private static VBlockSaisie Bloc(SaisieMvt Saisie, string Nom)
+        {
+            return Saisie.Blocks.First(b => b.GetType().Name == Nom);
+        }
+
+        private static Button Bouton(Control Parent, string Texte)
+        {
+            foreach (Control c in Parent.Controls)
+            {
+                if (c is Button && c.Visible && c.Text.Replace("&", "").EndsWith(Texte)) return (Button)c;
+                Button b = Bouton(c, Texte);
+                if (b != null) return b;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The wizard opened for an internal order: the type is chosen, the header gets its label
+        /// and the store, the model is picked in the list of models and the store's whole stock
+        /// is put on the line; "Clôture" writes the movement closed (maj 1) with the model's line
+        /// and one detail per size, and closes the window.
+        /// </summary>
+        [Fact]
+        public void UnMouvementSaisiParLAssistantEstEcritEtClos()
+        {
+            string libelle = Unique("Mvt");
+            Jeu j = new Jeu();
+            using (j)
+            {
+                SaisieMvt f = new SaisieMvt();
+                f.SetBrowseContext(new SaisieMvt.ParamSaisieMvt(j.Collection, MetierMvt.TypeUniversalMvt.TransEmissionDepuisCde_Sans, null, new string[0]));
+                f.LoadData("", false, "");
+                Assert.True(Attendre(() => f.Visible));
+
+                // Type: internal order.
+                RadioButton cdeInterne = (RadioButton)Champ(Bloc(f, "MvtChoix"), "vCdeInterne");
+                Assert.True(cdeInterne.Visible);
+                cdeInterne.PerformClick();
+                VBlockSaisie entete = Bloc(f, "BEnteteMVT");
+                Assert.True(Attendre(() => entete.Visible));
+
+                // Header: label and the store.
+                ((TextBox)Champ(entete, "vLibelle")).Text = libelle;
+                BListView magasins = (BListView)Champ(entete, "browseMagasin");
+                int l = Enumerable.Range(0, magasins.Items.Count).First(i => ((MetierMvt.MvtMagasin)magasins.Items[i].data[magasins.Columns.Count].donnee).NoMagasin == long.Parse(j.MagE));
+                magasins.SetCheck(l, magasins.Columns[0], CheckState.Checked);
+                Assert.Equal(new[] { long.Parse(j.MagE) }, f.Metier.GetMagasinsActif());
+
+                // Lines: the sender, then the model chosen in the list of models.
+                Bouton(f, "Saisie par modèle").PerformClick();
+                VBlockSaisie saisie = Bloc(f, "BSaisieQteMVTTra");
+                Assert.True(Attendre(() => saisie.Visible));
+                // The page takes the stores chosen in the header (its re-affectation), then the sender.
+                saisie.Affectation(f);
+                ((AvTextBox.AvMagasin)Champ(saisie, "avMagasin")).SetNoMagasin(j.MagE);
+                BlockListeLigneMVT modeles = (BlockListeLigneMVT)Champ(f, "_Blocklistelignemvt");
+                modeles.browseListe.GeneListeNonThread();
+                int ligne = Enumerable.Range(0, modeles.browseListe.Items.Count).First(i => Convert.ToString(modeles.browseListe.GetChampDeReference(i)) == j.Critmod);
+                modeles.browseListe.Selected = ligne;
+                BListView grille = (BListView)Champ(saisie, "browseTransfert1");
+                Assert.True(Attendre(() => f.Metier.IsSaisie), "modèle");
+                Assert.True(Attendre(() => grille.Items.Count > 0), "grille " + f.Metier.GetMvtEntNoMagasin() + " " + f.Metier.GetTransferts(j.MagE).Count);
+
+                // The whole stock of the store on its line.
+                int recepteur = Enumerable.Range(0, grille.Items.Count).First(i => ((MetierMvt.MvtTransfert)grille.Items[i].Tag).NoMagasin == long.Parse(j.MagE)
+                    && ((MetierMvt.MvtTransfert)grille.Items[i].Tag).Modifiable);
+                grille.Selected = recepteur;
+                Appeler(saisie, "browseTransfert1_MouseDown", grille, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Appeler(saisie, "vStock_Click", saisie, EventArgs.Empty);
+                Assert.True(Attendre(() => ((MetierMvt.MvtTransfert)grille.Items[recepteur].Tag).GetQuantiteTotal() == 6));
+
+                // Closing.
+                Bouton(f, "Clôture").PerformClick();
+                Assert.True(Attendre(() => f.IsDisposed || !f.Visible));
+            }
+
+            long no = Convert.ToInt64(Scalaire("SELECT no_mvtmagasin FROM mvtmagasin WHERE libelle = @p0", libelle));
+            Assert.Equal(1L, Convert.ToInt64(Scalaire("SELECT maj FROM mvtmagasin WHERE no_mvtmagasin = @p0", no)));
+            Assert.Equal((long)MetierMvt.TypeUniversalMvt.CommandeInterne, Convert.ToInt64(Scalaire("SELECT soustype FROM mvtmagasin WHERE no_mvtmagasin = @p0", no)));
+            Assert.Equal(long.Parse(j.MagE), Convert.ToInt64(Scalaire("SELECT no_magasin FROM mvtmagasin WHERE no_mvtmagasin = @p0", no)));
+            Assert.Equal(long.Parse(j.Critmod), Convert.ToInt64(Scalaire("SELECT no_critmod FROM mvtlig WHERE no_mvtmagasin = @p0", no)));
+            Assert.Equal(4L, Convert.ToInt64(Scalaire("SELECT d.qt_mvt FROM mvtdet AS d JOIN mvtlig AS l USING (no_mvtlig) WHERE l.no_mvtmagasin = @p0 AND d.no_article = @p1", no, long.Parse(j.ArtS))));
+            Assert.Equal(2L, Convert.ToInt64(Scalaire("SELECT d.qt_mvt FROM mvtdet AS d JOIN mvtlig AS l USING (no_mvtlig) WHERE l.no_mvtmagasin = @p0 AND d.no_article = @p1", no, long.Parse(j.ArtM))));
+        }
+    }
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Windows.Forms;
+using Listes;
+using Mouvements.TransfertsAuto;
+using Tests.Screens;
+using Xunit;
+
+namespace Tests.Mouvements
+{
+    /// <summary>Restocking priorities (SaisiePrioReapro): a code per variant, proposed from the statistics, saved in prioreappro.</summary>
+    public class PrioReaproTests
+    {
+        private sealed class Jeu
+        {
+            public string Cle = Guid.NewGuid().ToString("N");
+            public int Code;
+            public long CritA, CritB;
+        }
+
+        /// <summary>A model with two variants; variant A sold in a shop of code Code.</summary>
+        private static Jeu Donnees()
+        {
+            Jeu j = new Jeu();
+            j.Code = Convert.ToInt32(BaseEssai.Sql("SELECT COALESCE(MAX(code_magasin), 0) + 1 FROM magasin"));
+            long mag = Convert.ToInt64(BaseEssai.Sql("INSERT INTO magasin (code_magasin, nom, quarantaine) VALUES (@p0, @p1, 0) RETURNING no_magasin", j.Code, "M" + j.Cle));
+            long modele = Convert.ToInt64(BaseEssai.Sql("INSERT INTO modele (code_modele, libelle) VALUES (@p0, 'Pull') RETURNING no_modele", j.Cle));
+            j.CritA = Convert.ToInt64(BaseEssai.Sql("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, 'A') RETURNING no_critmod", modele));
+            j.CritB = Convert.ToInt64(BaseEssai.Sql("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, 'B') RETURNING no_critmod", modele));
+            BaseEssai.Sql("INSERT INTO article (no_critmod, no_magasin, stock) VALUES (@p0, @p1, 2)", j.CritA, mag);
+            long ent = Convert.ToInt64(BaseEssai.Sql("INSERT INTO entvte (no_magasin, date_vte) VALUES (@p0, now()) RETURNING no_entvte", mag));
+            long lig = Convert.ToInt64(BaseEssai.Sql("INSERT INTO ligvte (no_entvte) VALUES (@p0) RETURNING no_ligvte", ent));
+            BaseEssai.Sql("INSERT INTO detvte (no_ligvte, no_critmod, qt_vte, pv, pvt) VALUES (@p0, @p1, 3, 10, 30)", lig, j.CritA);
+            return j;
+        }
+
+        /// <summary>Opens the window on the model and waits until its variants are listed and their codes computed.</summary>
+        private static Browse.Browse Ouvre(SaisiePrioReapro F, Jeu J)
+        {
+            F.Show();
+            ((SelectionUniversel.Control.AvListeRecherModeles)Essai.Champ(F, "avListeRecherModeles1")).Recherche(J.Cle);
+            Browse.Browse b = (Browse.Browse)Essai.Champ(F, "browseReapro");
+            Assert.True(Essai.Attendre(() => b.Items.Count == 2 && Essai.Champ(F, "_CurrentCalculReaproTraitment") is DesignProgress.Traitment t
+                && t.Result != TemplateObjet.ProgressStats.TEndResult.EnCours && "P".Equals(Ligne(b, J.CritA).data[8].donnee)));
+            return b;
+        }
+
+        private static BListViewItem Ligne(Browse.Browse B, long Critmod)
+        {
+            foreach (BListViewItem i in B.Items)
+                if (Convert.ToString(i.data[0].donnee) == Critmod.ToString()) return i;
+            return null;
+        }
+
+        /// <summary>
+        /// The sold variant is proposed the shop's code and marked "P"; "Appliquer" saves that code
+        /// in prioreappro for it alone (the unsold variant, with no code, sends nothing), and the
+        /// row then shows it as saved ("E").
+        /// </summary>
+        [Fact]
+        public void ProposedCodeIsSavedForTheSoldVariant()
+        {
+            Jeu j = Donnees();
+            using (SaisiePrioReapro f = new SaisiePrioReapro())
+            {
+                Browse.Browse b = Ouvre(f, j);
+                Assert.Equal(j.Code.ToString(), Ligne(b, j.CritA).data[7].donnee);
+                Essai.Appeler(f, "vButtonApply_Click", f, EventArgs.Empty);
+                Assert.True(Essai.Attendre(() => BaseEssai.Sql("SELECT code_reappro FROM prioreappro WHERE no_critmod = @p0", j.CritA) != null));
+                Assert.Equal(j.Code.ToString(), BaseEssai.Sql("SELECT code_reappro FROM prioreappro WHERE no_critmod = @p0", j.CritA));
+                Assert.Null(BaseEssai.Sql("SELECT code_reappro FROM prioreappro WHERE no_critmod = @p0", j.CritB));
+                Assert.True(Essai.Attendre(() => "E".Equals(Ligne(b, j.CritA).data[8].donnee)));
+                Assert.Equal(j.Code.ToString(), Ligne(b, j.CritA).data[6].donnee);
+            }
+        }
+
+        /// <summary>
+        /// A typed code is store codes joined by dots: an unknown store, a store given twice or a
+        /// trailing dot is refused; "P" is refused where nothing was proposed.
+        /// </summary>
+        [Fact]
+        public void TypedCodeMustListKnownStoresOnce()
+        {
+            Jeu j = Donnees();
+            using (SaisiePrioReapro f = new SaisiePrioReapro())
+            {
+                Browse.Browse b = Ouvre(f, j);
+                Func<long, string, bool> verifie = (crit, code) =>
+                {
+                    BListViewItem l = Ligne(b, crit);
+                    l.data[8].donnee = code;
+                    return (bool)typeof(SaisiePrioReapro).GetMethod("CheckCodeReappro", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(f, new object[] { l });
+                };
+                Assert.True(verifie(j.CritA, j.Code.ToString()));
+                Assert.False(verifie(j.CritA, j.Code + "." + j.Code));
+                Assert.False(verifie(j.CritA, j.Code + "."));
+                Assert.False(verifie(j.CritA, (j.Code + 1).ToString()));
+                Assert.False(verifie(j.CritB, "P"));
+                Assert.True(verifie(j.CritA, "p"));
+            }
+        }
+    }
+}

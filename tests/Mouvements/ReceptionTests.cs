@@ -1,0 +1,116 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using LienSGBDM;
+using norteRo.Metier.Mouvement;
+using RepCommon;
+using TemplateObjet;
+using Xunit;
+
+namespace Tests.Mouvements
+{
+    /// <summary>
+    /// Reception against a supplier order (the business part of RecepCommande's automatic
+    /// reception) and the closing of the reception on its lines screen (LignesReception).
+    /// </summary>
+    public class ReceptionTests
+    {
+        private const BindingFlags Prive = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        private static long Num(string Sql, params object[] Valeurs)
+        {
+            return Convert.ToInt64(BaseEssai.Sql(Sql, Valeurs));
+        }
+
+        /// <summary>
+        /// The automatic reception of a whole order takes what remains of each of its lines (7 - 2
+        /// delivered - 1 cancelled = 4 of size S, 3 of size M) into a new reception of the store,
+        /// linked to the order line by line and detail by detail, at the order's prices. Closing it
+        /// from LignesReception puts the pieces in stock and delivers the order's details.
+        /// </summary>
+        [Fact]
+        public void UneReceptionSurCommandePrendSesLignes()
+        {
+            string cle = Guid.NewGuid().ToString("N").Substring(0, 12);
+            long mag = Num("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "M" + cle);
+            long modele = Num("INSERT INTO modele (code_modele) VALUES (@p0) RETURNING no_modele", cle);
+            long critmod = Num("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, @p1) RETURNING no_critmod", modele, cle);
+            long s = Num("INSERT INTO libtaille (libelle, ordre) VALUES (@p0, 1) RETURNING no_libtaille", "S" + cle);
+            long m = Num("INSERT INTO libtaille (libelle, ordre) VALUES (@p0, 2) RETURNING no_libtaille", "M" + cle);
+            long aS = Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 1) RETURNING no_article", critmod, s, mag);
+            long aM = Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 0) RETURNING no_article", critmod, m, mag);
+            long cde = Num("INSERT INTO entcde (no_magasin, libelle, maj) VALUES (@p0, @p1, 3) RETURNING no_entcde", mag, cle);
+            long lig = Num("INSERT INTO ligcde (no_entcde, no_critmod, code_ligne) VALUES (@p0, @p1, 1) RETURNING no_ligcde", cde, critmod);
+            long dS = Num("INSERT INTO detcde (no_ligcde, no_article, qt_cde, qt_liv, qt_ann, pa, pv) VALUES (@p0, @p1, 7, 2, 1, 12.5, 30) RETURNING no_detcde", lig, aS);
+            long dM = Num("INSERT INTO detcde (no_ligcde, no_article, qt_cde, pa, pv) VALUES (@p0, @p1, 3, 12.5, 30) RETURNING no_detcde", lig, aM);
+
+            MetierEntrer rec;
+            using (ContexteFrontEnd c = new ContexteFrontEnd(new ProgressTraitment()))
+            {
+                rec = MetierEntrer.CreateReception(c);
+                rec.SetAllLibelle(cle);
+                rec.SetAllFlagType(TypeMvt.ReceptionsFourn);
+                rec.ReceptionAuto(c, null, MetierRecCde.ReceptionAutoWhere(0, null, cde, null, null, 0, 0));
+            }
+            long entmvt = rec.GetOneNoEntete().Value;
+            Assert.Equal(cde, Num("SELECT no_entcde FROM entmvt WHERE no_entmvt = @p0", entmvt));
+            Assert.Equal(lig, Num("SELECT no_ligcde FROM ligmvt WHERE no_entmvt = @p0", entmvt));
+            Assert.Equal(4, Num("SELECT d.qt_liv FROM detmvt AS d JOIN ligmvt AS l ON (l.no_ligmvt = d.no_ligmvt) WHERE l.no_entmvt = @p0 AND d.no_detcde = @p1", entmvt, dS));
+            Assert.Equal(3, Num("SELECT d.qt_liv FROM detmvt AS d JOIN ligmvt AS l ON (l.no_ligmvt = d.no_ligmvt) WHERE l.no_entmvt = @p0 AND d.no_detcde = @p1", entmvt, dM));
+            Assert.Equal(12.5m, Convert.ToDecimal(BaseEssai.Sql("SELECT d.pa FROM detmvt AS d JOIN ligmvt AS l ON (l.no_ligmvt = d.no_ligmvt) WHERE l.no_entmvt = @p0 AND d.no_detcde = @p1", entmvt, dM)));
+            Assert.Equal(7, Num("SELECT qt_liv FROM entmvt WHERE no_entmvt = @p0", entmvt));
+
+            object datas;
+            using (ContexteFrontEnd c = new ContexteFrontEnd(new ProgressTraitment()))
+            {
+                datas = Type.GetType("Mouvements.DatasCdeRec, Mouvements", true).GetMethod("LoadEntete")
+                    .Invoke(null, new object[] { c, MetierMvt.TypeRealMvt.Reception, entmvt, false, false });
+            }
+            using (Form f = (Form)Activator.CreateInstance(Type.GetType("Mouvements.LignesReception, Mouvements", true), datas, false))
+            {
+                f.GetType().GetMethod("vButtonCloturer_Click", Prive).Invoke(f, new object[] { null, EventArgs.Empty });
+            }
+            Assert.Equal((int)OpMaj.ADejaMisAjour, Num("SELECT maj FROM entmvt WHERE no_entmvt = @p0", entmvt));
+            Assert.Equal(5, Num("SELECT stock FROM article WHERE no_article = @p0", aS));
+            Assert.Equal(3, Num("SELECT stock FROM article WHERE no_article = @p0", aM));
+            Assert.Equal(6, Num("SELECT qt_liv FROM detcde WHERE no_detcde = @p0", dS));
+            Assert.Equal(3, Num("SELECT qt_liv FROM detcde WHERE no_detcde = @p0", dM));
+            Assert.Equal(0, Num("SELECT qt_cde - qt_liv - qt_ann FROM entcde WHERE no_entcde = @p0", cde));
+        }
+
+        /// <summary>
+        /// A supplier return closed from its lines screen takes its pieces out of stock; a price
+        /// change slip closed the same way leaves the stock alone. Both are then validated.
+        /// </summary>
+        [Fact]
+        public void UnRetourFournisseurSortDuStockUnChangementDePrixNon()
+        {
+            string cle = Guid.NewGuid().ToString("N").Substring(0, 12);
+            long mag = Num("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "M" + cle);
+            long modele = Num("INSERT INTO modele (code_modele) VALUES (@p0) RETURNING no_modele", cle);
+            long critmod = Num("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, @p1) RETURNING no_critmod", modele, cle);
+            long s = Num("INSERT INTO libtaille (libelle, ordre) VALUES (@p0, 1) RETURNING no_libtaille", "S" + cle);
+            long article = Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 10) RETURNING no_article", critmod, s, mag);
+            long multi = Num("SELECT COALESCE(MAX(entmulti), 0) + 1000 FROM entmvt");
+            foreach (TypeMvt type in new[] { TypeMvt.RetourFournisseur, TypeMvt.ChangementPrix })
+            {
+                long ent = Num("INSERT INTO entmvt (no_magasin, libelle, entmulti, flag_type, maj, annulation) VALUES (@p0, @p1, @p2, @p3, -1, false) RETURNING no_entmvt",
+                    mag, cle, multi++, (int)type);
+                long lig = Num("INSERT INTO ligmvt (no_entmvt, no_critmod) VALUES (@p0, @p1) RETURNING no_ligmvt", ent, critmod);
+                Num("INSERT INTO detmvt (no_ligmvt, no_article, qt_liv) VALUES (@p0, @p1, 3) RETURNING no_detmvt", lig, article);
+                object datas;
+                using (ContexteFrontEnd c = new ContexteFrontEnd(new ProgressTraitment()))
+                {
+                    datas = Type.GetType("Mouvements.DatasCdeRec, Mouvements", true).GetMethod("LoadEntete")
+                        .Invoke(null, new object[] { c, MetierMvt.TypeRealMvt.Reception, ent, false, false });
+                }
+                using (Form f = (Form)Activator.CreateInstance(Type.GetType("Mouvements.LignesReception, Mouvements", true), datas, false))
+                {
+                    f.GetType().GetMethod("vButtonCloturer_Click", Prive).Invoke(f, new object[] { null, EventArgs.Empty });
+                }
+                Assert.Equal((int)OpMaj.ADejaMisAjour, Num("SELECT maj FROM entmvt WHERE no_entmvt = @p0", ent));
+                Assert.Equal(7, Num("SELECT stock FROM article WHERE no_article = @p0", article));
+            }
+        }
+    }
+}

@@ -1,0 +1,185 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Listes;
+using quaveZa;
+using Ventes;
+using Xunit;
+
+namespace Tests.Ventes
+{
+    /// <summary>
+    /// The point of sale (Ventes.OVentes driving its window Ventes.StandardVentes): a sale typed at
+    /// the till lands as ligvte / detvte / modreg rows through the replicator.
+    /// </summary>
+    public class OVentesTests
+    {
+        static OVentesTests()
+        {
+            // The user's settings as the till tests set them (VenteTests' static constructor).
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Tests.Tables.VenteTests).TypeHandle);
+        }
+
+        private static long Ligne(string table, string colonnes, params object[] valeurs)
+        {
+            string[] p = new string[valeurs.Length];
+            for (int i = 0; i < p.Length; i++)
+                p[i] = "@p" + i;
+            return Convert.ToInt64(BaseEssai.Sql("INSERT INTO " + table + " (" + colonnes + ") VALUES (" + string.Join(", ", p) + ") RETURNING no_" + table, valeurs));
+        }
+
+        /// <summary>The 12 digits followed by their EAN-13 check digit.</summary>
+        private static string Ean13(string Douze)
+        {
+            int somme = 0;
+            for (int i = 0; i < 12; i++)
+                somme += (Douze[i] - '0') * (i % 2 == 0 ? 1 : 3);
+            return Douze + ((10 - somme % 10) % 10);
+        }
+
+        private static object Valeur(string requete, params object[] valeurs)
+        {
+            return BaseEssai.Sql(requete, valeurs);
+        }
+
+        private readonly System.Collections.Generic.List<string> _Messages = new System.Collections.Generic.List<string>();
+        private readonly System.Collections.Generic.List<Form> _Attendues = new System.Collections.Generic.List<Form>();
+
+        /// <summary>
+        /// Closes any other window that opens (a message box shown by a failed background step) and
+        /// keeps its text, so that the test fails with it instead of waiting on it.
+        /// </summary>
+        private System.Windows.Forms.Timer Surveille()
+        {
+            System.Diagnostics.Trace.Listeners.Add(new Journal(_Messages));
+            System.Windows.Forms.Timer t = new System.Windows.Forms.Timer();
+            t.Interval = 200;
+            t.Tick += delegate
+            {
+                foreach (Form f in new System.Collections.Generic.List<Form>(Application.OpenForms.Cast<Form>()))
+                {
+                    if (_Attendues.Contains(f) || !f.Visible || f.GetType().Name == "ProgressWindow") continue;
+                    string texte = f.GetType().Name + ": " + f.Text;
+                    foreach (Control c in f.Controls) texte += " | " + c.Text;
+                    _Messages.Add(texte);
+                    f.Close();
+                }
+            };
+            t.Start();
+            return t;
+        }
+
+        /// <summary>Keeps the errors the background steps trace.</summary>
+        private sealed class Journal : System.Diagnostics.TraceListener
+        {
+            private readonly System.Collections.Generic.List<string> _Liste;
+            public Journal(System.Collections.Generic.List<string> Liste) { _Liste = Liste; }
+            public override void Write(string message) { }
+            public override void WriteLine(string message) { lock (_Liste) _Liste.Add(message); }
+        }
+
+        /// <summary>Pumps the window's messages until Condition holds (or fails after 30 s).</summary>
+        private void Attendre(Func<bool> Condition, string Quoi)
+        {
+            DateTime fin = DateTime.Now.AddSeconds(30);
+            while (!Condition())
+            {
+                if (_Messages.Count > 0) throw new InvalidOperationException(Quoi + ": " + string.Join(" // ", _Messages));
+                if (DateTime.Now > fin) throw new TimeoutException(Quoi);
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        private static T Champ<T>(object o, string nom)
+        {
+            return (T)o.GetType().GetField(nom, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        private static object Appel(object o, string nom, params object[] args)
+        {
+            return o.GetType().GetMethod(nom, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+
+        /// <summary>
+        /// A sale at the till: the cashier's code opens a ticket, an article read by its barcode
+        /// adds its line at the article's price, 50 in cash pays it and the change is given back as
+        /// a negative cash line; validating writes the ticket, its line and its two payments.
+        /// </summary>
+        [Fact]
+        public void SaleByBarcodePaidInCashWithChangeLandsAsTicketLineAndPayments()
+        {
+            string cle = Guid.NewGuid().ToString("N").Substring(0, 8);
+            DateTime jour = DateTime.Today;
+            long monnaie = Ligne("monnaies", "nom, symbole", "Euro", "E");
+            long mag = Ligne("magasin", "nom, ville, code_magasin, no_monnaies", "Mag " + cle, "Lyon", 70, monnaie);
+            long entvte = Ligne("entvte", "no_magasin, date_vte, caisse", mag, jour, 3);
+            long vendeur = Ligne("vendeur", "code_vendeur, nom, prenom", 4000 + new Random().Next(5000), "Durand", "Paul");
+            int codeVendeur = Convert.ToInt32(Valeur("SELECT code_vendeur FROM vendeur WHERE no_vendeur = @p0", vendeur));
+            long especes = Ligne("reglement", "flag, no_monnaies, type_reg, libelle", (int)(RepCommon.ComportementReglement.EspeceLocale | RepCommon.ComportementReglement.EspèceSeul), monnaie, "ES" + cle, "Espèces");
+            Ligne("reglement", "flag, no_monnaies, type_reg, libelle", (int)(RepCommon.ComportementReglement.NumTicket | RepCommon.ComportementReglement.IndexeConfirm), monnaie, "FT" + cle, "Fin de transaction");
+            long modele = Ligne("modele", "code_modele, libelle", "M" + cle, "Pull " + cle);
+            long critmod = Ligne("critmod", "no_modele, libelle", modele, "Rouge");
+            long taille = Ligne("libtaille", "libelle", "XL");
+            long article = Ligne("article", "no_critmod, no_libtaille, no_magasin, pva, stock", critmod, taille, mag, 32.5m, 5);
+            string code = Ean13("29" + (1000000000L + new Random().Next(999999999)).ToString().Substring(0, 10));
+            long nocode = Ligne("code", "code, type", code, 0);
+            Ligne("critcode", "no_code, no_critmod, no_libtaille", nocode, critmod, taille);
+
+            long pays = Ligne("pays", "pays", "France");
+            BaseEssai.Sql("UPDATE magasin SET no_pays = @p0 WHERE no_magasin = @p1", pays, mag);
+            long taxe = Ligne("groupe_taxe", "libelle", "TVA " + cle);
+            ParamVente.OptionVente.TaxeVenteDefaut = taxe.ToString();
+
+            Form owner = new Form();
+            owner.Show();
+            _Attendues.Add(owner);
+            System.Windows.Forms.Timer surveille = Surveille();
+            OVentes vente = new OVentes();
+            try
+            {
+                vente.Run(entvte.ToString(), owner, jour, 70, mag.ToString(), 3);
+                IVentes fenetre = Champ<IVentes>(vente, "_FenetreVente");
+                _Attendues.Add(fenetre.GetForm());
+                Attendre(() => fenetre.GetForm().Visible && fenetre.ControlCaissier.Enabled, "window ready for the cashier's code");
+                Assert.Equal(OVentes.PhaseDeVente.CodeCassier, Champ<OVentes.PhaseDeVente>(vente, "_PhaseDeVente"));
+
+                vente.DebutDeLaVente(vendeur.ToString());
+                Attendre(() => Champ<object>(vente, "_DebitEncours") != null && fenetre.ControlRecherche.Enabled, "ticket open");
+
+                vente.Add(code, fenetre.ControlRecherche);
+                GestionBase.ClassWrite.TLigVte debit = Champ<GestionBase.ClassWrite.TLigVte>(vente, "_DebitEncours");
+                Attendre(() => debit.DetVtes.Count == 1, "article line");
+                Assert.Equal(32.5m, debit.DetVtes[0].PVT);
+
+                vente.AddReglement(especes.ToString(), 50m);
+                Attendre(() => debit.ModRegs.Count == 1 && debit.ModRegs[0].Rg == 50m, "cash payment");
+
+                // The cashier confirms the cash amount (Tab in its cell): the change is given back.
+                var reglements = fenetre.ListReglement;
+                reglements.Selected = 0;
+                reglements.ControlSaisies[fenetre.Montant.TypeSaisie].Donnee = 50m;
+                Appel(vente, "ListReglement_ValideEdit", reglements, new EventArgsEdit(0, fenetre.Montant, reglements.ControlSaisies[fenetre.Montant.TypeSaisie]));
+                Attendre(() => debit.ModRegs.Count == 2, "change line");
+
+                Assert.True(vente.FinDeDebit());
+                Attendre(() => Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0", entvte)) == 1, "ticket written");
+
+                long ligvte = Convert.ToInt64(Valeur("SELECT no_ligvte FROM ligvte WHERE no_entvte = @p0", entvte));
+                Assert.Equal(32.5m, Convert.ToDecimal(Valeur("SELECT sum(pvt) FROM detvte WHERE no_ligvte = @p0", ligvte)));
+                Assert.Equal(article, Convert.ToInt64(Valeur("SELECT no_article FROM detvte WHERE no_ligvte = @p0", ligvte)));
+                Assert.Equal(50m, Convert.ToDecimal(Valeur("SELECT rg FROM modreg WHERE no_ligvte = @p0 AND rg > 0", ligvte)));
+                Assert.Equal(-17.5m, Convert.ToDecimal(Valeur("SELECT sum(rg) FROM modreg WHERE no_ligvte = @p0 AND rg < 0", ligvte)));
+            }
+            finally
+            {
+                surveille.Stop();
+                if (Champ<IVentes>(vente, "_FenetreVente") != null && !Champ<IVentes>(vente, "_FenetreVente").IsDisposed)
+                    Champ<IVentes>(vente, "_FenetreVente").GetForm().Dispose();
+                owner.Dispose();
+            }
+        }
+    }
+}
