@@ -13,7 +13,8 @@ namespace RepCommon
         /// <summary>Mise à jour faite.</summary>
         Succes = 1, Terminee = Succes, MiseAJour = Succes, ADejaMisAjour = Succes,
         MiseAJourPartielle = 2,
-        CdeCloturees = 3,
+        /// <summary>Commande clôturée : elle peut être réceptionnée (maj = 2 des listes de commandes à recevoir).</summary>
+        CdeCloturees = MiseAJourPartielle,
         Ajout = 4, Insert = Ajout,
         Update = 5, UpdLocal = Update,
         UpdLocalQT = 6,

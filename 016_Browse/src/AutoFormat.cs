@@ -19,7 +19,8 @@ namespace Browse
         ArticleCollection,
         ArticleMarque,
         ArticleSaison,
-        ArticleSousFamille,
+        // 12 est Magasin (en bas).
+        ArticleSousFamille = 13,
         BCategorie1,
         BCategorie2,
         BCategorie3,

@@ -834,7 +834,7 @@ namespace Mouvements
                 {
                     // Warehouses themselves are not sources in warehouse mode. Each store sends to
                     // its own Depot.
-                    if (!magE.IsDepot)
+                    if (!magE.IsDepot && magE.Depot != null)
                     {
                         TransfertAllLigne(magE, magE.Depot);
                     }

@@ -14,6 +14,16 @@ namespace RepGestionSQL
             this.Query = Query ?? "";
         }
 
+        public static implicit operator string(SQLQuery Q)
+        {
+            return Q == null ? null : Q.Query;
+        }
+
+        public static implicit operator SQLQuery(string Q)
+        {
+            return new SQLQuery(0, Q);
+        }
+
         public override string ToString()
         {
             return Query;

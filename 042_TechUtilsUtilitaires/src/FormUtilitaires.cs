@@ -65,6 +65,10 @@ namespace TechUtils.Utilitaires
                 {
                     types = e.Types;
                 }
+                catch (TypeLoadException)
+                {
+                    continue;
+                }
                 foreach (Type t in types)
                     if (t != null && !t.IsAbstract && typeof(IUtilitaires).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)
                         l.Add((IUtilitaires)Activator.CreateInstance(t));

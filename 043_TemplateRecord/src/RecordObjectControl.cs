@@ -305,7 +305,7 @@ namespace TemplateRecord
         {
             if (_Contain == null) return;
             _Contain.SetAgainFlag(vCheckBox_AutoGetBack.Visible && vCheckBox_AutoGetBack.Checked && _Contain.IsInCreation);
-            _Contain.Save();
+            _Contain.SaveData();
         }
 
         public IBrowseRecordFormTemplate GetContain()

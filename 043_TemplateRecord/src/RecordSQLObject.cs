@@ -53,12 +53,6 @@ namespace TemplateRecord
             return null;
         }
 
-        /// <summary>Enregistre la saisie.</summary>
-        public virtual void SaveData()
-        {
-            Save();
-        }
-
         protected override void OnOpeningCreation()
         {
             base.OnOpeningCreation();

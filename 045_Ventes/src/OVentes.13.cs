@@ -197,7 +197,7 @@ namespace Ventes
                                                                           // Sizes come from the article model when it can be
                                                                           // read; otherwise defaults to unit size 1 and metric
                                                                           // system 0.
-                                                                          if (DetVte.Critmod.ReadOk())
+                                                                          if (DetVte != null && DetVte.Critmod != null && DetVte.Critmod.ReadOk())
                                                                           {
                                                                               _EditBoxQte.SystemeMetrique = DetVte.Critmod.Modele.Unite;
                                                                               _EditBoxQte.Taille = DetVte.Critmod.Modele.TailleEnVente;

@@ -1015,7 +1015,7 @@ namespace Ventes {
 
                         // The defective-item message is raised after the switch, so it sees the
                         // final Defectueux flag.
-                        Ventes.GestionVente.MessageDefectueux.Appel(LaDet, _FenetreVente.GetForm());
+                        if (LaDet.Defectueux) Ventes.GestionVente.MessageDefectueux.Appel(LaDet, _FenetreVente.GetForm());
 
                         #region Traitement Carte Prepayée
                         string sNoMagasin = "";

@@ -20,7 +20,7 @@ namespace AvForm
     public partial class VForm : ThemeForm
     {
         private IContainer components;
-        protected VTooltip vToolTip;
+        public VTooltip vToolTip;
         private UserConfort _UserConfort;
         private Form _Parent;
         private bool _Kill;

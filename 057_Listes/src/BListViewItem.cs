@@ -9,6 +9,13 @@ namespace Listes
     /// </summary>
     public class BListViewItem
     {
+        /// <summary>Apparence des lignes d'information et de total : les styles 2 et 3 (StyleCase[0] et [1]) de la liste.</summary>
+        public static class DataApparenceLigne
+        {
+            public const int Info = 2;
+            public const int Total = 3;
+        }
+
         public BListViewModule[] data;
         public object Tag = null;
         public int Height = 0;

@@ -112,5 +112,35 @@ namespace Tests.Mouvements
                 Assert.Equal(7, Num("SELECT stock FROM article WHERE no_article = @p0", article));
             }
         }
+
+        /// <summary>
+        /// The order picker of the reception on order (SelectionCde) lists, in the chosen
+        /// collection, the closed orders (maj = 2) that still have pieces to receive; choosing one
+        /// hands back its number, multi-store number and code.
+        /// </summary>
+        [Fact]
+        public void LaSelectionDeCommandeNeProposeQueLesCommandesAReceptionner()
+        {
+            string cle = Guid.NewGuid().ToString("N").Substring(0, 12);
+            long col = Num("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
+            long ouverte = Num("INSERT INTO entcde (no_collection, libelle, code_ent, entmulti, maj, annulation, qt_cde, qt_liv, qt_ann) VALUES (@p0, @p1, 41, 9041, 2, false, 5, 1, 1) RETURNING no_entcde", col, cle);
+            Num("INSERT INTO entcde (no_collection, libelle, code_ent, entmulti, maj, annulation, qt_cde, qt_liv, qt_ann) VALUES (@p0, @p1, 42, 9042, 2, false, 5, 4, 1) RETURNING no_entcde", col, cle);
+            Num("INSERT INTO entcde (no_collection, libelle, code_ent, entmulti, maj, annulation, qt_cde) VALUES (@p0, @p1, 43, 9043, -1, false, 5) RETURNING no_entcde", col, cle);
+            Num("INSERT INTO entcde (no_collection, libelle, code_ent, entmulti, maj, annulation, qt_cde) VALUES (@p0, @p1, 44, 9044, 2, true, 5) RETURNING no_entcde", col, cle);
+
+            using (global::Mouvements.ReceptionSurCommande.SelectionCde f = new global::Mouvements.ReceptionSurCommande.SelectionCde(false, col))
+            {
+                Browse.Browse liste = (Browse.Browse)f.GetType().GetField("browseCde", Prive).GetValue(f);
+                liste.GeneListe();
+                Assert.Single(liste.Items);
+                liste.Selected = 0;
+                f.GetType().GetMethod("vSelect_Click", Prive).Invoke(f, new object[] { null, EventArgs.Empty });
+                Assert.Equal(DialogResult.OK, f.DialogResult);
+                Assert.Equal(ouverte.ToString(), f.No_EntCde);
+                Assert.Equal("9041", f.Entmulti);
+                Assert.Equal(41, f.Code_Ent);
+                Assert.Equal(new System.Collections.Generic.List<string> { ouverte.ToString() }, f.GetMultiCde());
+            }
+        }
     }
 }

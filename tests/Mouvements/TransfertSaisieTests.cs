@@ -62,6 +62,8 @@ namespace Tests.Mouvements
 
             public void Dispose()
             {
+                // The screens' background work ends (its progress window closes) before they are closed.
+                Attendre(() => !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "ProgressWindow"));
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                     f.Dispose();
                 SGBDM.Replicateur = null;
@@ -87,7 +89,6 @@ namespace Tests.Mouvements
                 Assert.Equal(4, Convert.ToInt32(Scalaire("SELECT qt_d FROM ligtra WHERE no_enttra = @p0 AND no_magasind = @p1 AND no_magasinc = @p2", no, long.Parse(j.MagE), long.Parse(j.MagR))));
                 Assert.Equal(3, Convert.ToInt32(Scalaire("SELECT d.qt_d FROM dettra AS d JOIN ligtra AS l ON (l.no_ligtra = d.no_ligtra) WHERE l.no_enttra = @p0 AND d.no_articled = @p1", no, long.Parse(j.ArtEM))));
                 Assert.Equal(1, Convert.ToInt32(Scalaire("SELECT d.qt_d FROM dettra AS d JOIN ligtra AS l ON (l.no_ligtra = d.no_ligtra) WHERE l.no_enttra = @p0 AND d.no_articled = @p1", no, long.Parse(j.ArtEL))));
-                saisie.Close();
             }
         }
 
@@ -107,7 +108,6 @@ namespace Tests.Mouvements
                 Assert.Equal(150995007, e.NoError);
                 ManageTransfertLigne l = (ManageTransfertLigne)grille.GetType().GetProperty("LigneTransfertSaisie").GetValue(grille);
                 Assert.Equal(0, l.CalculTotalQuantiteEnTransfert());
-                saisie.Close();
             }
         }
 
@@ -137,7 +137,6 @@ namespace Tests.Mouvements
                 Assert.NotEqual((int)OpMaj.Terminee, Convert.ToInt32(Scalaire("SELECT maj FROM enttra WHERE no_enttra = @p0", long.Parse(no))));
                 Assert.Equal(1, Convert.ToInt32(j.Stock(j.MagR, j.TailleM)));
                 Assert.Equal(4, Convert.ToInt32(j.Stock(j.MagE, j.TailleM)));
-                f.Close();
             }
         }
 
@@ -170,7 +169,29 @@ namespace Tests.Mouvements
                 Assert.True(Attendre(() => Scalaire("SELECT count(*) FROM ligtra AS l JOIN enttra AS t ON (t.no_enttra = l.no_enttra) WHERE t.libelle = @p0", libelle) is long n && n == 1));
                 Assert.Equal(2, Convert.ToInt32(Scalaire("SELECT d.qt_d FROM dettra AS d JOIN ligtra AS l ON (l.no_ligtra = d.no_ligtra) JOIN enttra AS t ON (t.no_enttra = l.no_enttra) WHERE t.libelle = @p0 AND l.no_magasind = @p1 AND l.no_magasinc = @p2 AND d.no_articled = @p3",
                     libelle, long.Parse(j.MagE), long.Parse(j.MagR), long.Parse(j.ArtEM))));
-                saisie.Close();
+            }
+        }
+
+        /// <summary>
+        /// Store returns (SaisieRetourMag): the whole stock of the model in the other stores goes back to the
+        /// store chosen; "Appliquer" saves one line from the sender holding it (5 M and 2 L) to that store.
+        /// </summary>
+        [Fact]
+        public void RetourMagasinRapatrieToutLeStock()
+        {
+            using (Jeu j = new Jeu())
+            {
+                string libelle = Unique("Ret");
+                Form saisie = OuvrirSaisie(j, libelle, TypeTra.RetourMag, "SaisieRetourMag");
+                ((SelectionUniversel.AvListeRecherCriteres)Champ(saisie, "avListeRecherCriteres1")).SetFiltreCritmod(j.Critmod);
+                ListeAvecBouton liste = (ListeAvecBouton)Champ(saisie, "listeTransferts");
+                Assert.True(Attendre(() => liste.Items.Cast<BListViewItem>().Any(i => ((InfosMagasin)i.data[0].Tag).NoMagasin == j.MagE && Convert.ToInt32(i.data[3].donnee) == 7)));
+                ((AvTextBox.AvRechFile)Champ(saisie, "avRechFileMagasin")).Choix = j.MagR;
+                Appeler(saisie, "vButtonAppliquer_Click", saisie, EventArgs.Empty);
+
+                Assert.True(Attendre(() => Scalaire("SELECT count(*) FROM ligtra AS l JOIN enttra AS t ON (t.no_enttra = l.no_enttra) WHERE t.libelle = @p0", libelle) is long n && n == 1));
+                Assert.Equal(7, Convert.ToInt32(Scalaire("SELECT l.qt_d FROM ligtra AS l JOIN enttra AS t ON (t.no_enttra = l.no_enttra) WHERE t.libelle = @p0 AND l.no_magasind = @p1 AND l.no_magasinc = @p2",
+                    libelle, long.Parse(j.MagE), long.Parse(j.MagR))));
             }
         }
 
@@ -215,7 +236,6 @@ namespace Tests.Mouvements
                 Assert.Equal(2, Convert.ToInt32(j.Stock(j.MagR, j.TailleM)));
                 Assert.Equal(3, Convert.ToInt32(j.Stock(j.MagE, j.TailleM)));
                 Assert.Equal(0, Convert.ToInt32(Scalaire("SELECT maj FROM ligtra WHERE no_enttra = @p0 AND no_magasinc = @p1", long.Parse(no), long.Parse(magR2))));
-                f.Close();
             }
         }
 
@@ -242,7 +262,6 @@ namespace Tests.Mouvements
                 Assert.True(Attendre(() => (lignes = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "LignesTransfert")) != null));
                 Browse.Browse liste = (Browse.Browse)Champ(lignes, "browseLig");
                 Assert.True(Attendre(() => liste.Items.Count == 2), liste.DerniereRequete);
-                lignes.Close();
             }
         }
 
@@ -272,7 +291,6 @@ namespace Tests.Mouvements
                 Assert.True(Attendre(() => Scalaire("SELECT count(*) FROM ligtra AS l JOIN enttra AS t ON (t.no_enttra = l.no_enttra) WHERE t.libelle = @p0", libelle) is long n && n == 1));
                 Assert.Equal(2, Convert.ToInt32(Scalaire("SELECT d.qt_d FROM dettra AS d JOIN ligtra AS l ON (l.no_ligtra = d.no_ligtra) JOIN enttra AS t ON (t.no_enttra = l.no_enttra) WHERE t.libelle = @p0 AND l.no_magasinc = @p1 AND d.no_articled = @p2",
                     libelle, long.Parse(j.MagR), long.Parse(j.ArtEM))));
-                saisie.Close();
             }
         }
 

@@ -76,8 +76,11 @@ namespace Tests.Ventes
         {
             private readonly System.Collections.Generic.List<string> _Liste;
             public Journal(System.Collections.Generic.List<string> Liste) { _Liste = Liste; }
-            public override void Write(string message) { }
-            public override void WriteLine(string message) { lock (_Liste) _Liste.Add(message); }
+            private string _Debut = "";
+            public override void Write(string message) { _Debut += message; }
+            public override void WriteLine(string message) { lock (_Liste) _Liste.Add(_Debut + message); _Debut = ""; }
+            // The application log's lines (category = level) are not failures of a background step.
+            public override void WriteLine(string message, string category) { }
         }
 
         /// <summary>Pumps the window's messages until Condition holds (or fails after 30 s).</summary>
@@ -129,7 +132,8 @@ namespace Tests.Ventes
             Ligne("critcode", "no_code, no_critmod, no_libtaille", nocode, critmod, taille);
 
             long pays = Ligne("pays", "pays", "France");
-            BaseEssai.Sql("UPDATE magasin SET no_pays = @p0 WHERE no_magasin = @p1", pays, mag);
+            long devise = Ligne("monnaies", "nom, symbole", "Dollar", "$");
+            BaseEssai.Sql("UPDATE magasin SET no_pays = @p0, no_double_monnaie = @p2 WHERE no_magasin = @p1", pays, mag, devise);
             long taxe = Ligne("groupe_taxe", "libelle", "TVA " + cle);
             ParamVente.OptionVente.TaxeVenteDefaut = taxe.ToString();
 
@@ -157,6 +161,8 @@ namespace Tests.Ventes
                 vente.AddReglement(especes.ToString(), 50m);
                 Attendre(() => debit.ModRegs.Count == 1 && debit.ModRegs[0].Rg == 50m, "cash payment");
 
+                vente.AfficheDebit(debit);
+                Attendre(() => fenetre.ListReglement.Items.Count == 1, "payment shown");
                 // The cashier confirms the cash amount (Tab in its cell): the change is given back.
                 var reglements = fenetre.ListReglement;
                 reglements.Selected = 0;
@@ -164,7 +170,10 @@ namespace Tests.Ventes
                 Appel(vente, "ListReglement_ValideEdit", reglements, new EventArgsEdit(0, fenetre.Montant, reglements.ControlSaisies[fenetre.Montant.TypeSaisie]));
                 Attendre(() => debit.ModRegs.Count == 2, "change line");
 
-                Assert.True(vente.FinDeDebit());
+                vente.AfficheDebit(debit);
+                Assert.Equal(-17.5m, debit.ModRegs[1].Rg);
+                Assert.Equal(0m, Champ<decimal>(vente, "_TotalDebit"));
+                vente.FinDeDebit();
                 Attendre(() => Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0", entvte)) == 1, "ticket written");
 
                 long ligvte = Convert.ToInt64(Valeur("SELECT no_ligvte FROM ligvte WHERE no_entvte = @p0", entvte));

@@ -26,7 +26,7 @@ using logger;
 using Port;
 
 using RepClient;
-
+using static RepCommon.Constantes;
 
 using RepGestionBase;
 using RepGestionBase.Replication;
@@ -674,7 +674,7 @@ namespace Mouvements.Etiquettes
 				EltronPrint.TraitmentProc +=
 					delegate(DesignProgress.Traitment Source2, ProgressStats Stats)
 					{
-                        ParamIDirect.OptionIDirect.PortEltron.PrintEtiquetteBon(Options, (TemplateObjet.ProgressTraitment)Source2);
+                        ParamIDirect.OptionIDirect.PortEltron.PrintEtiquetteBon(Options, Source2);
 					};
 				EltronPrint.Execute(Source);
 			}
@@ -1241,7 +1241,7 @@ namespace Mouvements.Etiquettes
 		/// Returns true when no sheet gave a job, so the caller can warn that there is nothing to
 		/// print.
 		/// </summary>
-		private bool LaunchPrepaTraitment(TemplateObjet.ProgressTraitment PrepaTraitment, Dictionary<PrepaKey, PlancheEtiquettes> PEs, Dictionary<PrepaKey, Preparation> NosForMag, PrepaOptions Options)
+		private bool LaunchPrepaTraitment(DesignProgress.Traitment PrepaTraitment, Dictionary<PrepaKey, PlancheEtiquettes> PEs, Dictionary<PrepaKey, Preparation> NosForMag, PrepaOptions Options)
 		{
 			string noEtiToPrint = "";
 			if(!vCheckBoxAllTypes.Checked && avRechFileFormatEtq.Choix != "")

@@ -181,6 +181,8 @@ namespace Mouvements.Mvt
 				{
 					EndUpdate();
 				}
+				// La ligne de total, faite avant les colonnes des tailles, prend toutes les colonnes.
+				donneeTotal = new BListViewItem(Columns.Count);
 			}
 			// Fills one display row per data item. The size columns show quantities, except on
 			// PerfVentes rows where they show sales performance per size. Sizes are numbered from

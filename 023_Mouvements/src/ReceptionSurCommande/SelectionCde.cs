@@ -176,7 +176,7 @@ namespace Mouvements.ReceptionSurCommande
             }
             else
             {
-                this.browseCde.SqlAddWhere = String.Format(@" AND e.maj = 2 " + 
+                this.browseCde.SqlAddWhere += String.Format(@" AND e.maj = 2 " + 
 														   @"AND e.qt_cde - e.qt_liv - e.qt_ann > 0 " + 
 														   @"and e.annulation = false");
             }

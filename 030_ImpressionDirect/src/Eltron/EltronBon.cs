@@ -16,15 +16,20 @@ namespace ImpressionDirect.Eltron
         /// l'ordre demandé, Qte exemplaires de chacune (0 : un), une intercalaire d'abord si demandée ;
         /// "" s'il n'y en a aucune.
         /// </summary>
-        public static string LoadData(TemplateObjet.ProgressTraitment Source, OptionBons Options)
+        public static string LoadData(DesignProgress.Traitment Source, OptionBons Options)
         {
             if (Options.Ligne == null || Options.Ligne.Count == 0)
                 return "";
+#if B9_PARTIAL
+            System.Collections.Generic.List<string> articles = Options.Articles();
+#else
+            System.Collections.Generic.List<string> articles = Options.Ligne;
+#endif
             StringBuilder epl = new StringBuilder();
             if (Options.Intercalaire)
                 epl.Append("\nN\nA20,40,0,4,1,1,R,\"" + Echappe(Options.No_Etiquette) + "\"\nP1\n");
             int copies = Options.Qte > 0 ? Options.Qte : 1;
-            foreach (EtiquetteArticle a in PlancheEtiquettes.LireArticles((ISqlConnectionsPool)SGBDM.ListeConnexions, Options.Ligne, Options.SortingEtiquettesStock))
+            foreach (EtiquetteArticle a in PlancheEtiquettes.LireArticles((ISqlConnectionsPool)SGBDM.ListeConnexions, articles, Options.SortingEtiquettesStock))
             {
                 if (Source != null)
                     Source.CancelCheck();

@@ -65,5 +65,12 @@ namespace VegaControl
         public VTooltip(System.ComponentModel.IContainer cont) : base(cont)
         {
         }
+
+        /// <summary>Donne l'info-bulle du contrôle ; sans Remplacer, une info-bulle déjà donnée reste.</summary>
+        public void SetToolTip(System.Windows.Forms.Control Controle, string Texte, bool Remplacer)
+        {
+            if (Remplacer || string.IsNullOrEmpty(GetToolTip(Controle)))
+                SetToolTip(Controle, Texte);
+        }
     }
 }

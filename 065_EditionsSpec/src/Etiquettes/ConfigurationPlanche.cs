@@ -7,7 +7,6 @@ using Filters;
 using LienSGBDM;
 using RepCommon;
 using RepGestionSQL;
-using TemplateObjet;
 using TemplateObjet.ParamsControl;
 
 namespace EditionsSpec.Etiquettes
@@ -32,7 +31,8 @@ namespace EditionsSpec.Etiquettes
         public string Table = "";
         public List<string> Lignes = new List<string>();
         public List<string> Articles = new List<string>();
-        public string XmlFilter = "";
+        /// <summary>Filtre des lignes (marques, modèles, articles), propre à cette planche.</summary>
+        public FilterComponent Filtre = new FilterComponent();
         public string NoMagasin = "";
 
         /// <summary>La table des lignes d'un type de bon.</summary>
@@ -66,18 +66,50 @@ namespace EditionsSpec.Etiquettes
             Table = TableDuType(Type);
             QtyString = QteDuType(Table);
             Lignes = new List<string>(NosLignes ?? new string[0]);
-            XmlFilter = Filtre == null ? "" : Filtre.XMLFilter;
+            this.Filtre = new FilterComponent();
+            this.Filtre.XMLFilter = Filtre == null ? "" : Filtre.XMLFilter;
+        }
+
+        /// <summary>
+        /// Le format d'étiquettes NoEtiquette (table etiquette) ; UEG_Exception s'il n'existe pas.
+        /// </summary>
+        public static VReport.Etiquette.Etiquettes LoadEtiquetteFormat(DesignProgress.Traitment Source, ISqlConnectionsPool Pool, string NoEtiquette, bool SoldeParDefaut)
+        {
+            IDbConnection c = Pool.GetConnection();
+            try
+            {
+                using (IDbCommand cmd = c.CreateCommand())
+                {
+                    cmd.CommandText = "SELECT " + VReport.Etiquette.Etiquettes.SqlFields("e") + " FROM etiquette AS e WHERE e.no_etiquette = @p0";
+                    IDbDataParameter p = cmd.CreateParameter();
+                    p.ParameterName = "p0";
+                    p.Value = Convert.ToInt64(NoEtiquette);
+                    cmd.Parameters.Add(p);
+                    using (IDataReader r = cmd.ExecuteReader())
+                    {
+                        VReport.Etiquette.Etiquettes e = r.Read() ? VReport.Etiquette.Etiquettes.CreateFromSQLResult(r, SoldeParDefaut) : null;
+                        if (e == null)
+                            throw new logger.UEG_Exception(33554594);
+                        return e;
+                    }
+                }
+            }
+            finally
+            {
+                Pool.ReleaseConnection(c);
+            }
         }
 
         /// <summary>
         /// Une planche des articles rendus (une entrée par étiquette), au format eti, format NoEtiquette.
         /// </summary>
-        public void ConstructPlancheRetourMarchandise(ProgressTraitment Source, IParamsValues Params, ISqlConnectionsPool Pool, VReport.Etiquette.Etiquette eti, List<string> NosArticles, string XmlFilter, string NoMagasin, string NoEtiquette)
+        public void ConstructPlancheRetourMarchandise(DesignProgress.Traitment Source, IParamsValues Params, ISqlConnectionsPool Pool, VReport.Etiquette.Etiquette eti, List<string> NosArticles, string XmlFilter, string NoMagasin, string NoEtiquette)
         {
             Etiquette = eti ?? new VReport.Etiquette.Etiquette();
             Table = "";
             Articles = new List<string>(NosArticles ?? new List<string>());
-            this.XmlFilter = XmlFilter ?? "";
+            this.Filtre = new FilterComponent();
+            this.Filtre.XMLFilter = XmlFilter ?? "";
             this.NoMagasin = NoMagasin ?? "";
             this.NoEtiquette = NoEtiquette ?? "";
         }
@@ -99,13 +131,11 @@ namespace EditionsSpec.Etiquettes
                 + "LEFT JOIN article AS a ON (a.no_article = " + article + ") LEFT JOIN critmod AS c ON (c.no_critmod = l.no_critmod) "
                 + "LEFT JOIN modele AS m ON (m.no_modele = c.no_modele) LEFT JOIN marque AS mar ON (mar.no_marque = m.no_marque) "
                 + "WHERE " + article + " IS NOT NULL AND l.no_lig" + Table + " = ANY(@p0)");
-            if (!string.IsNullOrEmpty(XmlFilter))
+            if (Filtre != null)
             {
-                FilterComponent f = new FilterComponent();
-                f.XMLFilter = XmlFilter;
-                f.FilterQuery(sql.ToString());
-                if (f.SQLFilter != "")
-                    sql.Append(" AND (" + f.SQLFilter + ")");
+                Filtre.FilterQuery(sql.ToString());
+                if (Filtre.SQLFilter != "")
+                    sql.Append(" AND (" + Filtre.SQLFilter + ")");
             }
             sql.Append(" GROUP BY " + article + " ORDER BY MIN(e.code_ent), MIN(l.code_ligne), " + article);
             IDbConnection c = Pool.GetConnection();
@@ -135,16 +165,14 @@ namespace EditionsSpec.Etiquettes
         /// Le travail préparé de ces étiquettes sur une planche de Colonnes colonnes (0 : Colonnes de
         /// la configuration) ; null s'il n'y a aucune étiquette.
         /// </summary>
-        public EditionsSpec.TravailPrepare.TravailImpressionPreparee GetTravailPrepare(ProgressTraitment Source, ISqlConnectionsPool Pool, out int NbEtiquettes, out int NbIntercalaires, int Colonnes)
+        public EditionsSpec.TravailPrepare.TravailImpressionPreparee GetTravailPrepare(DesignProgress.Traitment Source, ISqlConnectionsPool Pool, out int NbEtiquettes, out int NbIntercalaires, int Colonnes)
         {
             PlancheEtiquettesFormat p = (PlancheEtiquettesFormat)CreatePlanche(Pool);
-            if (Colonnes > 0)
-                p.Colonnes = Colonnes;
             EditionsSpec.TravailPrepare.TravailImpressionPreparee t = new EditionsSpec.TravailPrepare.TravailImpressionPreparee();
-            t.Cases = p.Cases(out NbEtiquettes, out NbIntercalaires);
+            t.Colonnes = Colonnes > 0 ? Colonnes : this.Colonnes;
+            t.Cases = p.Cases(t.Colonnes, out NbEtiquettes, out NbIntercalaires);
             if (NbEtiquettes == 0)
                 return null;
-            t.Colonnes = p.Colonnes;
             t.Titre = p.Titre;
             return t;
         }
@@ -198,17 +226,17 @@ namespace EditionsSpec.Etiquettes
         /// Les cases de la planche dans l'ordre (cases déjà utilisées vides, intercalaires et sauts
         /// compris) ; NbEtiquettes et NbIntercalaires comptent les étiquettes d'articles et les intercalaires.
         /// </summary>
-        public List<string> Cases(out int NbEtiquettes, out int NbIntercalaires)
+        public List<string> Cases(int Colonnes, out int NbEtiquettes, out int NbIntercalaires)
         {
             int nbCols = Math.Max(Colonnes, 1);
             List<string> cases = new List<string>();
-            for (int i = 0; i < DecalageLine * nbCols + DecalageColumn; i++)
+            for (int i = 0; i < Configuration.DecalageLine * nbCols + Configuration.DecalageColumn; i++)
                 cases.Add("");
             NbEtiquettes = NbIntercalaires = 0;
             PlancheEtiquettesOptions o = Configuration.CalculOptions;
             CultureInfo culture = Culture ?? CultureInfo.CurrentCulture;
             string modele = null;
-            foreach (EtiquetteArticle a in LireArticles(_PoolFormat, Configuration.LireArticles(_PoolFormat), SortingStock))
+            foreach (EtiquetteArticle a in LireArticles(_PoolFormat, Configuration.LireArticles(_PoolFormat), Configuration.SortingStock))
             {
                 if (modele != null && modele != a.Code_Modele && (o & PlancheEtiquettesOptions.SautPage) != 0)
                     while (cases.Count % nbCols != 0)
@@ -229,12 +257,12 @@ namespace EditionsSpec.Etiquettes
         {
             this.Culture = Culture ?? CultureInfo.CurrentCulture;
             Tables.Clear();
-            string[] cols = new string[Math.Max(Colonnes, 1)];
+            string[] cols = new string[Math.Max(Configuration.Colonnes, 1)];
             for (int i = 0; i < cols.Length; i++)
                 cols[i] = (i + 1).ToString();
             VReport.VReportTable t = AddTable(LoadResources.LoadPack.Translate(this.Culture, "Etiquettes"), cols);
             int nbEtiquettes, nbIntercalaires;
-            List<string> cases = Cases(out nbEtiquettes, out nbIntercalaires);
+            List<string> cases = Cases(cols.Length, out nbEtiquettes, out nbIntercalaires);
             for (int i = 0; i < cases.Count; i += cols.Length)
             {
                 object[] ligne = new object[cols.Length];

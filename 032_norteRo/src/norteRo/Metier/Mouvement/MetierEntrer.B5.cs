@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using RepCommon;
 using RepGestionBase;
+using RepMetier;
 
 namespace norteRo.Metier.Mouvement
 {
@@ -10,9 +11,25 @@ namespace norteRo.Metier.Mouvement
     /// Ce que les écrans de saisie des lignes (SaisieCdeRec, SaisieAjustement) lisent du bon :
     /// les tailles et la disponibilité du modèle en cours, les quantités affichées, les totaux.
     /// </summary>
-    public partial class MetierEntrer
+    public partial class MetierEntrer : CMetier
     {
         private MetierDisponibilite _MetierDisponibilite;
+
+        /// <summary>
+        /// Objet métier des fenêtres de saisie (RecordMetier) : il n'a pas de lignes TClassTable ;
+        /// la sauvegarde de CMetier écrit le bon par Sauvegarde (entêtes, lignes, détails).
+        /// </summary>
+        protected override TClassTable[] NewClass(TClassTable Parent, ContexteCMetier ContexteCMetier)
+        {
+            EvAvantSauvegarde -= SauvegardeDuBon;
+            EvAvantSauvegarde += SauvegardeDuBon;
+            return new TClassTable[0];
+        }
+
+        private void SauvegardeDuBon(object Sender, ContexteMetierEventArgs e)
+        {
+            Sauvegarde(e.ContexteMetier, false);
+        }
 
         /// <summary>Décimales des prix calculés : 4 pour un modèle vendu à la mesure, sinon 2.</summary>
         public int GetRound()
