@@ -102,6 +102,9 @@ namespace Ventes
 			vReglement.Dock = DockStyle.Bottom;
 			vReglement.Height = 160;
 			vReglement.Columns.AddRange(new BColumnHeader[] { cReglement, cDonneeReg, cMontant });
+			// OVentes marks the quarantine of each line in the case after the reference.
+			vDetvte.Quarantaine = true;
+			vReglement.Quarantaine = true;
 			vNote.Dock = DockStyle.Bottom;
 			vNote.Multiline = true;
 			vNote.Height = 40;

@@ -169,6 +169,8 @@ namespace PlugIns.Addons.PluginComportement
     public class PluginComportementEnvironment
     {
         public object Context;
+        /// <summary>Ce que le greffon rend : « Attendre » quand la suite viendra de lui.</summary>
+        public string NoReturns = "";
 
         public PluginComportementEnvironment(object Context)
         {

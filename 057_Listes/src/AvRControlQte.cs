@@ -48,7 +48,8 @@ namespace Listes
 
         public override object Donnee
         {
-            get { return GetConvertionInverce(AvNumerique.Value); }
+            // La quantité saisie, en tableau comme la lisent les grilles ({ quantité }).
+            get { return new object[] { GetConvertionInverce(AvNumerique.Value) }; }
             set
             {
                 decimal v = 0m;

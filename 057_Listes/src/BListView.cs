@@ -362,6 +362,7 @@ namespace Listes
                 // Une case en tableau ({ montant, symbole } ...) garde sa forme : la saisie en remplace la valeur.
                 BListViewModule c = _Items[ligne].Case(col.Index);
                 object v = cs.Donnee;
+                if (v is object[] && ((object[])v).Length == 1) v = ((object[])v)[0];
                 if (c.donnee is object[] && ((object[])c.donnee).Length > 0 && !(v is object[])) ((object[])c.donnee)[0] = v;
                 else c.donnee = v;
             }

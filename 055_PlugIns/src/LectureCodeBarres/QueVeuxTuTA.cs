@@ -84,6 +84,8 @@ namespace LectureCodeBarres
             ChampRecherche = RechercheClient ? r.Substring(prefixe.Length) : r;
 
             Traitment t = new Traitment(LoadResources.LoadPack.Translate("Recherche"));
+            // Un greffon qui répond « Attendre » appellera Fin lui-même (à la fermeture de sa fenêtre).
+            bool attendre = false;
             t.TraitmentProc += delegate(Traitment Source, TemplateObjet.ProgressStats Stats)
             {
                 foreach (ParamPlugRecherche p in ParamsPlug)
@@ -92,12 +94,21 @@ namespace LectureCodeBarres
                 PluginManager manager = PluginManager.DefaultManager;
                 if (manager != null)
                     foreach (PluginLectureCode e in manager.GetEntries<PluginLectureCode>(Rights))
-                        ((IPluggable)Activator.CreateInstance(e.CallEntry)).RunPlug(e, new PluginComportementEnvironment(new object[] { this }));
+                    {
+                        PluginComportementEnvironment env = new PluginComportementEnvironment(new object[] { this });
+                        ((IPluggable)Activator.CreateInstance(e.CallEntry)).RunPlug(e, env);
+                        attendre |= env.NoReturns == "Attendre";
+                    }
                 if (RechercheClient)
                     Informations.RemoveAll(i => i.TypeInformation != TypeInformation.Client && i.TypeInformation != TypeInformation.IsMembre);
                 Source.ContextReturnData = this;
             };
-            if (Fin != null) t.TraitmentComplete += Fin;
+            if (Fin != null)
+                t.TraitmentComplete += delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
+                {
+                    if (!attendre || Error != null)
+                        Fin(Source, Error, ref ExceptionHandled);
+                };
             t.BeginExecute(Control == null ? null : Control.FindForm());
         }
     }

@@ -122,7 +122,8 @@ namespace norteRo.Metier.Mouvement
         /// <summary>Le nombre de places de la grille des tailles (réglages de l'utilisateur).</summary>
         private void Reglages(ContexteMetier ContexteMetier)
         {
-            _Contexte = ContexteMetier;
+            // Un contexte à lui pour ses lectures suivantes : celui de sa création se ferme avec le traitement qui l'a lu.
+            _Contexte = new ContexteMetier(new TemplateObjet.ProgressTraitment(), ContexteMetier.Pool) { UserParams = ContexteMetier.UserParams };
             if (ContexteMetier.UserParams != null && ContexteMetier.UserParams.LocalComportement != null && ContexteMetier.UserParams.LocalComportement.NombreMaxTaille > 0)
                 _NombreMaxTaille = ContexteMetier.UserParams.LocalComportement.NombreMaxTaille;
         }

@@ -46,7 +46,6 @@ namespace norteRo.Metier.Mouvement
                 _Ventes[Tuple.Create(Convert.ToInt64(r.DataReader.GetValue(0)), Convert.ToInt32(r.DataReader.GetValue(1)))] = Convert.ToInt32(r.DataReader.GetValue(2));
             });
             foreach (MvtTaille t in GetTailles()) t.No_GrilleTaille = _NoGrilleTaille;
-            OnEvChangedModele();
         }
 
         private readonly Dictionary<Tuple<long, int>, int> _Ventes = new Dictionary<Tuple<long, int>, int>();
