@@ -65,13 +65,18 @@ namespace TechUtils.Utilitaires
                 {
                     types = e.Types;
                 }
-                catch (TypeLoadException)
-                {
-                    continue;
-                }
                 foreach (Type t in types)
-                    if (t != null && !t.IsAbstract && typeof(IUtilitaires).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)
-                        l.Add((IUtilitaires)Activator.CreateInstance(t));
+                {
+                    try
+                    {
+                        if (t != null && !t.IsAbstract && typeof(IUtilitaires).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)
+                            l.Add((IUtilitaires)Activator.CreateInstance(t));
+                    }
+                    catch (TypeLoadException)
+                    {
+                        // Un type d'une assemblée étrangère au programme (outils de test du dossier) qui ne se charge pas.
+                    }
+                }
             }
             return l;
         }
