@@ -56,6 +56,11 @@ namespace RepCommon
             return Texte(Reader, 0);
         }
 
+        public static string PCode(IParamsValues UserParams, string Code)
+        {
+            return PCode(UserParams, null, Code);
+        }
+
         public static string PCode(IParamsValues UserParams, long Code)
         {
             return PCode(UserParams, null, Code);

@@ -7,6 +7,8 @@ namespace RepCommon
     {
         Commande = 0,
         Mouvement = 1,
-        Transfert = 2
+        Transfert = 2,
+        BonMouvementDeStock = Mouvement,
+        BonTransfert = Transfert
     }
 }

@@ -1,5 +1,3 @@
-#if B9_PARTIAL
-// Compiled once VReport is declared partial (ask of B9 to the lead): UIEtiquettesEdit names its sheets through VReport.
 namespace VReport
 {
     public partial class VReport
@@ -11,4 +9,3 @@ namespace VReport
         }
     }
 }
-#endif

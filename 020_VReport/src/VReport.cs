@@ -9,7 +9,7 @@ namespace VReport
     /// Un état construit : titre, filtres appliqués, puis des tableaux (colonnes, lignes, ligne de total).
     /// ToText le met en page en texte à colonnes alignées ; VReportPreview l'affiche et l'imprime.
     /// </summary>
-    public class VReport
+    public partial class VReport
     {
         public string Titre = "";
 

@@ -11,9 +11,9 @@ namespace RepGestionSQL
     public class SQLReaderResult
     {
         private readonly IDataReader _DataReader;
-        private readonly string _Query;
+        private readonly SQLQuery _Query;
 
-        public SQLReaderResult(IDataReader DataReader, string Query)
+        public SQLReaderResult(IDataReader DataReader, SQLQuery Query)
         {
             _DataReader = DataReader;
             _Query = Query;
@@ -24,7 +24,7 @@ namespace RepGestionSQL
             get { return _DataReader; }
         }
 
-        public string Query
+        public SQLQuery Query
         {
             get { return _Query; }
         }
@@ -55,13 +55,20 @@ namespace RepGestionSQL
         private IDbConnection _SQLConnection;
         private string _Query;
 
-        public SQLDirectReader(ISqlConnectionsPool Pool) : this(Pool, null) { }
+        public SQLDirectReader(ISqlConnectionsPool Pool) : this(Pool, (string)null) { }
 
         public SQLDirectReader(ISqlConnectionsPool Pool, string SQL) : base()
         {
             if (Pool == null) throw new ArgumentNullException("Pool");
             _Pool = Pool;
             _Query = SQL;
+        }
+
+        private SQLQuery[] _Queries;
+
+        public SQLDirectReader(ISqlConnectionsPool Pool, params SQLQuery[] Queries) : this(Pool, (string)null)
+        {
+            _Queries = Queries;
         }
 
         public SQLDirectReader(IDbConnection Connexion) : this(Connexion, null) { }
@@ -123,12 +130,13 @@ namespace RepGestionSQL
                 base.OnTraitmentProc(Stats);
                 CancelCheck();
                 if (RawTraitement != null) RawTraitement(this);
-                if (!string.IsNullOrEmpty(_Query))
+                foreach (SQLQuery q in _Queries ?? new SQLQuery[] { new SQLQuery(0, _Query) })
+                if (!string.IsNullOrEmpty(q.Query))
                 {
                     CancelCheck();
                     using (IDbCommand Cmd = Connexion.CreateCommand())
                     {
-                        Cmd.CommandText = _Query;
+                        Cmd.CommandText = q.Query;
                         Cmd.CommandTimeout = 0;
                         if (DatasTraitment == null)
                         {
@@ -138,7 +146,7 @@ namespace RepGestionSQL
                         {
                             using (IDataReader Rd = Cmd.ExecuteReader())
                             {
-                                DatasTraitment(this, new SQLReaderResult(new LecteurConverti(Rd), _Query));
+                                DatasTraitment(this, new SQLReaderResult(new LecteurConverti(Rd), q));
                             }
                         }
                     }

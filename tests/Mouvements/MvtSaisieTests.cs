@@ -76,7 +76,7 @@ namespace Tests.Mouvements
         /// is put on the line; "Clôture" writes the movement closed (maj 1) with the model's line
         /// and one detail per size, and closes the window.
         /// </summary>
-        [Fact(Skip = "Open: after 'stock' on the line page, BrowseTransfert's row fill throws a NullReferenceException")]
+        [Fact]
         public void UnMouvementSaisiParLAssistantEstEcritEtClos()
         {
             string libelle = Unique("Mvt");
@@ -124,6 +124,8 @@ namespace Tests.Mouvements
                 grille.Selected = recepteur;
                 Appeler(saisie, "browseTransfert1_MouseDown", grille, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                 Appeler(saisie, "vStock_Click", saisie, EventArgs.Empty);
+                Attendre(() => false); System.IO.File.AppendAllText("/tmp/c2dbg.txt", "DBG n=" + grille.Items.Count + "\n");
+                for (int k = 0; k < grille.Items.Count; k++) { var t = (MetierMvt.MvtTransfert)grille.Items[k].Tag; System.IO.File.AppendAllText("/tmp/c2dbg.txt", "DBG " + t.NoMagasin + " " + t.TypeDeLigne + " " + t.Modifiable + " " + string.Join(",", t.GetQuantites()) + " emet=" + f.Metier.GetMvtEntNoMagasin() + " sel=" + grille.Selected + " rec=" + recepteur + "\n"); }
                 Assert.True(Attendre(() => ((MetierMvt.MvtTransfert)grille.Items[recepteur].Tag).GetQuantiteTotal() == 6));
 
                 // Closing; the list then says its models are all done.

@@ -11,7 +11,7 @@ namespace RepGestionBase.Utilitaire.IMessage
         Low = 0,
         Normal = 1,
         High = 2,
-        Eav_ImpressionsMails = 3
+        Eav_ImpressionsMails = Normal
     }
 
     /// <summary>

@@ -20,11 +20,7 @@ namespace ImpressionDirect.Eltron
         {
             if (Options.Ligne == null || Options.Ligne.Count == 0)
                 return "";
-#if B9_PARTIAL
             System.Collections.Generic.List<string> articles = Options.Articles();
-#else
-            System.Collections.Generic.List<string> articles = Options.Ligne;
-#endif
             StringBuilder epl = new StringBuilder();
             if (Options.Intercalaire)
                 epl.Append("\nN\nA20,40,0,4,1,1,R,\"" + Echappe(Options.No_Etiquette) + "\"\nP1\n");

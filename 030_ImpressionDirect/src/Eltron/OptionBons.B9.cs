@@ -1,6 +1,3 @@
-#if B9_PARTIAL
-// Compiled once OptionBons is declared partial (ask of B9 to the lead): the members that
-// Mouvements.Etiquettes.UIEtiquettesEdit sets.
 using System.Collections.Generic;
 using EditionsSpec.Etiquettes;
 using LienSGBDM;
@@ -51,4 +48,3 @@ namespace ImpressionDirect.Eltron
         }
     }
 }
-#endif

@@ -6,7 +6,7 @@ namespace ImpressionDirect.Eltron
     /// <summary>
     /// Ce que l'imprimante d'étiquettes Eltron doit imprimer.
     /// </summary>
-    public class OptionBons
+    public partial class OptionBons
     {
         public enum Modes
         {

@@ -1,6 +1,3 @@
-#if B9_PARTIAL
-// Compiled once PlancheEtiquettes is declared partial (ask of B9 to the lead): the members that
-// Mouvements.Etiquettes.UIEtiquettesEdit and Ventes.Statistiques.Utilitaires call.
 using LienSGBDM;
 using RepCommon;
 using RepGestionSQL;
@@ -51,4 +48,3 @@ namespace EditionsSpec.Etiquettes
         }
     }
 }
-#endif

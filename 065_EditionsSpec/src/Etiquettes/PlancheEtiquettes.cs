@@ -27,7 +27,7 @@ namespace EditionsSpec.Etiquettes
     /// Planche d'étiquettes : une étiquette par entrée d'Articles, rangées par Colonnes,
     /// après les DecalageLine lignes et DecalageColumn cases déjà utilisées de la planche.
     /// </summary>
-    public class PlancheEtiquettes : VReport.VReport, VReport.IVReportBuilder, LienSGBDM.Impressions.IReportPreview
+    public partial class PlancheEtiquettes : VReport.VReport, VReport.IVReportBuilder, LienSGBDM.Impressions.IReportPreview
     {
         private readonly ISqlConnectionsPool _Pool;
 

@@ -253,7 +253,7 @@ namespace norteRo.Metier.Mouvement
             List<long> mags = GetMagasinsActif().Where(n => n != 0).ToList();
             if (_Contexte == null || mags.Count < 2) return true;
             int n = 0;
-            _Contexte.SQLReader("SELECT count(DISTINCT coalesce(no_monnaies, 0)) FROM magasin WHERE no_magasin IN (" + string.Join(",", mags) + ")", r => { n = Convert.ToInt32(r.DataReader.GetValue(0)); });
+            lock (_Contexte) _Contexte.SQLReader("SELECT count(DISTINCT coalesce(no_monnaies, 0)) FROM magasin WHERE no_magasin IN (" + string.Join(",", mags) + ")", r => { n = Convert.ToInt32(r.DataReader.GetValue(0)); });
             return n <= 1;
         }
         /// <summary>Vrai : un seul prix par modèle (pas par taille).</summary>

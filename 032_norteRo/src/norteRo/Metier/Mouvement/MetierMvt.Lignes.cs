@@ -48,7 +48,8 @@ namespace norteRo.Metier.Mouvement
             {
                 int s = 0;
                 if (Metier._Contexte == null) return 0;
-                Metier._Contexte.SQLReader("SELECT coalesce(sum(a.stock), 0) FROM article AS a JOIN libtaille AS t ON (t.no_libtaille = a.no_libtaille) "
+                // Une connexion pour le mouvement : la grille la lit du fil de la fenêtre et des traitements à la fois.
+                lock (Metier._Contexte) Metier._Contexte.SQLReader("SELECT coalesce(sum(a.stock), 0) FROM article AS a JOIN libtaille AS t ON (t.no_libtaille = a.no_libtaille) "
                     + "WHERE a.no_critmod = " + NoCritmod + " AND a.no_magasin = " + NoMagasin + " AND t.ordre = " + Ordre, r => { s = Convert.ToInt32(r.DataReader.GetValue(0)); });
                 return s;
             }
@@ -57,14 +58,15 @@ namespace norteRo.Metier.Mouvement
             private int QteSaisie(int Ordre)
             {
                 if (Metier._Contexte == null) return 0;
-                long article = Article(Metier._Contexte, Ordre);
+                long article;
+                lock (Metier._Contexte) article = Article(Metier._Contexte, Ordre);
                 TClassTable d = article == 0 ? null : Detail(article, false);
                 return d == null ? 0 : (int)Long(d["qt_mvt"]);
             }
 
             /// <summary>
             /// La valeur de la taille d'ordre Ordre selon le genre de la ligne : quantité transférée
-            /// (l'émetteur la voit en négatif), stock, stock après ou reste après le transfert, ventes.
+            /// (rien pour l'émetteur s'il a des récepteurs), stock, stock après ou reste après le transfert, ventes.
             /// </summary>
             public int GetQuantite(int Ordre)
             {
@@ -72,7 +74,8 @@ namespace norteRo.Metier.Mouvement
                 bool emetteur = NoMagasin == Metier.GetMvtEntNoMagasin();
                 switch (TypeDeLigne)
                 {
-                    case TypeLigneAffiche.Analyse: return emetteur ? 0 : q;
+                    // L'émetteur ne montre rien quand des récepteurs portent la quantité ; seul, il la porte.
+                    case TypeLigneAffiche.Analyse: return emetteur && Metier.GetMagasinsActif().Any(m => m != 0 && m != NoMagasin) ? 0 : q;
                     case TypeLigneAffiche.StockDisponible: return Stock(Ordre);
                     case TypeLigneAffiche.StockApres:
                     case TypeLigneAffiche.StockApresSansRetour: return Stock(Ordre) + (emetteur ? -q : q);

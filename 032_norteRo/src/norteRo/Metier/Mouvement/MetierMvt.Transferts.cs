@@ -158,7 +158,8 @@ namespace norteRo.Metier.Mouvement
         /// <summary>Comme GetPrixTras, lu dans le contexte de la création ou de la lecture du mouvement.</summary>
         public List<MvtPrixTra> GetPrixTras(long NoMagasinEmetteur)
         {
-            return _Contexte == null ? new List<MvtPrixTra>() : GetPrixTras(_Contexte, NoMagasinEmetteur);
+            if (_Contexte == null) return new List<MvtPrixTra>();
+            lock (_Contexte) return GetPrixTras(_Contexte, NoMagasinEmetteur);
         }
         #endregion
     }
