@@ -295,7 +295,7 @@ namespace Ventes {
                     // suspended copy carries the card but not bonuses. Those bonuses are
                     // recalculated when the debit is resumed.
                     _DebitEncours.AnnuleBonnusCarte();
-                    var Traitment = new Traitment();
+                    var Traitment = new ProgressTraitment();
                     Traitment.TraitmentProc += TraitmentFt_TraitmentProc;
                     Traitment.TraitmentComplete += this.TraitmentFt_TraitmentComplete_GraphicProc;
 

@@ -263,7 +263,7 @@ namespace Ventes
                 }
                 #endregion
 
-                Traitment TraitmentFt = new Traitment();
+                Traitment TraitmentFt = new ProgressTraitment();
                 TraitmentFt.TraitmentProc += new Traitment.TraitmentEventHandler(TraitmentFt_TraitmentProc);
 
                 // All changes below are made on a clone, so the ticket on screen stays as it was

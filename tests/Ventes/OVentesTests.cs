@@ -108,7 +108,8 @@ namespace Tests.Ventes
         /// <summary>
         /// A sale at the till: the cashier's code opens a ticket, an article read by its barcode
         /// adds its line at the article's price, 50 in cash pays it and, when the cash amount is
-        /// confirmed, the change is given back as a negative cash line, leaving nothing to pay.
+        /// confirmed, the change is given back as a negative cash line, leaving nothing to pay;
+        /// validating the ticket then writes it with its line and both cash rows.
         /// </summary>
         [Fact]
         public void SaleByBarcodePaidInCashGivesTheChangeBack()
@@ -150,43 +151,40 @@ namespace Tests.Ventes
                 Assert.Equal(OVentes.PhaseDeVente.CodeCassier, Champ<OVentes.PhaseDeVente>(vente, "_PhaseDeVente"));
 
                 // The cashier types the seller's code and leaves the field: the sale starts.
-                Console.Error.WriteLine("DBG caissier avant=" + fenetre.ValeurCaissier + " focused=" + fenetre.ControlCaissier.Focused);
                 fenetre.ValeurCaissier = vendeur.ToString();
                 fenetre.GetForm().Activate();
                 fenetre.ControlCaissier.Select();
                 fenetre.ControlNDebit.Select();
-                Console.Error.WriteLine("DBG ndebit " + fenetre.ControlNDebit.Enabled + fenetre.ControlNDebit.Focused + " caiss " + fenetre.ControlCaissier.Focused);
                 Attendre(() => Champ<object>(vente, "_DebitEncours") != null && fenetre.ControlRecherche.Enabled, "ticket open");
 
-                Console.Error.WriteLine("DBG before vente.Add(code, fene " + System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(Champ<object>(vente, "_DebitEncours")) + " caissier=" + fenetre.ValeurCaissier);
                 vente.Add(code, fenetre.ControlRecherche);
                 GestionBase.ClassWrite.TLigVte debit = Champ<GestionBase.ClassWrite.TLigVte>(vente, "_DebitEncours");
                 Attendre(() => debit.DetVtes.Count == 1, "article line");
                 Assert.Equal(32.5m, debit.DetVtes[0].PVT);
                 Assert.Equal(32.5m, Champ<decimal>(vente, "_TotalDebit"));
 
-                Console.Error.WriteLine("DBG before vente.AddReglement(e " + System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(Champ<object>(vente, "_DebitEncours")) + " caissier=" + fenetre.ValeurCaissier);
                 vente.AddReglement(especes.ToString(), 50m);
                 Attendre(() => debit.ModRegs.Count == 1 && debit.ModRegs[0].Rg == 50m, "cash payment");
 
-                Console.Error.WriteLine("DBG before vente.AfficheDebit(d " + System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(Champ<object>(vente, "_DebitEncours")) + " caissier=" + fenetre.ValeurCaissier);
-                vente.AfficheDebit(debit);
                 Attendre(() => fenetre.ListReglement.Items.Count == 1, "payment shown");
                 // The cashier confirms the cash amount (Tab in its cell): the change is given back.
                 var reglements = fenetre.ListReglement;
                 reglements.Selected = 0;
                 reglements.ControlSaisies[fenetre.Montant.TypeSaisie].Donnee = 50m;
-                Console.Error.WriteLine("DBG before Appel(vente, ListRe " + System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(Champ<object>(vente, "_DebitEncours")) + " caissier=" + fenetre.ValeurCaissier);
                 Appel(vente, "ListReglement_ValideEdit", reglements, new EventArgsEdit(0, fenetre.Montant, reglements.ControlSaisies[fenetre.Montant.TypeSaisie]));
                 Attendre(() => debit.ModRegs.Count == 2, "change line");
 
                 Assert.Equal(-17.5m, debit.ModRegs[1].Rg);
                 Assert.Equal(0m, Champ<decimal>(vente, "_TotalDebit"));
 
-                Console.Error.WriteLine("DBG now " + System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(Champ<object>(vente, "_DebitEncours")) + " dbg " + System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(debit));
-                Console.Error.WriteLine("DBG total=" + Champ<decimal>(vente, "_TotalDebit") + " det=" + debit.DetVtes.Count + " reg=" + debit.ModRegs.Count + " same=" + ReferenceEquals(debit, Champ<object>(vente, "_DebitEncours")) + " verrou=" + Champ<bool>(vente, "_Verrou"));
+                // Validation saves the ticket, its article line and both cash rows.
                 Assert.False(vente.FinDeDebit());
-                Attendre(() => Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0", entvte)) == 1, "ticket saved");
+                Attendre(() => Convert.ToInt64(Valeur("SELECT count(*) FROM modreg m JOIN ligvte l ON l.no_ligvte = m.no_ligvte WHERE l.no_entvte = @p0", entvte)) == 2, "ticket saved");
+                Assert.Equal(1L, Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0", entvte)));
+                Assert.Equal(32.5m, Convert.ToDecimal(Valeur("SELECT d.pvt FROM detvte d JOIN ligvte l ON l.no_ligvte = d.no_ligvte WHERE l.no_entvte = @p0 AND d.no_article = @p1 AND d.qt_vte = 1", entvte, article)));
+                Assert.Equal("-17.5 50", Convert.ToString(Valeur("SELECT string_agg(m.rg::text, ' ' ORDER BY m.rg) FROM modreg m JOIN ligvte l ON l.no_ligvte = m.no_ligvte WHERE l.no_entvte = @p0 AND m.no_reglement = @p1", entvte, especes)));
+                // Then the till waits for the next cashier's code.
+                Attendre(() => Champ<OVentes.PhaseDeVente>(vente, "_PhaseDeVente") == OVentes.PhaseDeVente.CodeCassier && fenetre.ControlCaissier.Enabled, "till ready for the next ticket");
             }
             finally
             {

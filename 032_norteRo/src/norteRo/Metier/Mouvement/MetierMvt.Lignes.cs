@@ -92,8 +92,8 @@ namespace norteRo.Metier.Mouvement
 
             public int GetQuantiteTotal() { return GetQuantites().Sum(); }
 
-            /// <summary>Une quantité pour la colonne de saisie : { quantité }.</summary>
-            public object GetValeurMetrique(int Qte) { return new object[] { Qte }; }
+            /// <summary>Une quantité pour la colonne de saisie : { quantité, unité } (PAnalyse lit les deux).</summary>
+            public object GetValeurMetrique(int Qte) { return new object[] { Qte, "" }; }
             public object GetQuantiteMetrique(int Ordre) { return GetValeurMetrique(GetQuantite(Ordre)); }
             public object GetQuantiteMetriqueTotal() { return GetValeurMetrique(GetQuantiteTotal()); }
 
