@@ -94,8 +94,6 @@ namespace Tests.Mouvements
                 cdeInterne.PerformClick();
                 VBlockSaisie entete = Bloc(f, "BEnteteMVT");
                 Assert.True(Attendre(() => entete.Visible));
-System.IO.File.AppendAllText("/tmp/c2dbg.txt", "c1 disp=" + f.IsDisposed + "\n");
-Application.ThreadException += (o, ev) => System.IO.File.AppendAllText("/tmp/c2dbg.txt", "THREADEX " + ev.Exception + "\n"); f.Disposed += delegate { System.IO.File.AppendAllText("/tmp/c2dbg.txt", "DISPOSED " + Environment.StackTrace + "\n"); };
 
                 // Header: label and the store.
                 ((TextBox)Champ(entete, "vLibelle")).Text = libelle;
@@ -103,27 +101,21 @@ Application.ThreadException += (o, ev) => System.IO.File.AppendAllText("/tmp/c2d
                 int l = Enumerable.Range(0, magasins.Items.Count).First(i => ((MetierMvt.MvtMagasin)magasins.Items[i].data[magasins.Columns.Count].donnee).NoMagasin == long.Parse(j.MagE));
                 magasins.SetCheck(l, magasins.Columns[0], CheckState.Checked);
                 Assert.Equal(new[] { long.Parse(j.MagE) }, f.Metier.GetMagasinsActif());
-System.IO.File.AppendAllText("/tmp/c2dbg.txt", "c2 disp=" + f.IsDisposed + "\n");
 
                 // Lines: the sender, then the model chosen in the list of models.
                 Bouton(f, "Saisie par modèle").PerformClick();
                 VBlockSaisie saisie = Bloc(f, "BSaisieQteMVTTra");
                 Assert.True(Attendre(() => saisie.Visible));
-System.IO.File.AppendAllText("/tmp/c2dbg.txt", "c3 disp=" + f.IsDisposed + "\n");
                 // The page takes the stores chosen in the header (its re-affectation), then the sender.
                 saisie.Affectation(f);
-System.IO.File.AppendAllText("/tmp/c2dbg.txt", "c4 disp=" + f.IsDisposed + "\n");
                 ((AvTextBox.AvMagasin)Champ(saisie, "avMagasin")).SetNoMagasin(j.MagE);
                 ((CheckBox)Champ(saisie, "vListeSimple")).Checked = true;
                 BlockListeLigneMVT modeles = (BlockListeLigneMVT)Champ(f, "_Blocklistelignemvt");
                 modeles.browseListe.GeneListeNonThread();
-System.IO.File.AppendAllText("/tmp/c2dbg.txt", "c5 disp=" + f.IsDisposed + "\n");
                 int ligne = Enumerable.Range(0, modeles.browseListe.Items.Count).First(i => Convert.ToString(modeles.browseListe.GetChampDeReference(i)) == j.Critmod);
                 modeles.browseListe.Selected = ligne;
-System.IO.File.AppendAllText("/tmp/c2dbg.txt", "c6 disp=" + f.IsDisposed + "\n");
                 BListView grille = (BListView)Champ(saisie, "browseTransfert1");
                 Assert.True(Attendre(() => f.Metier.IsSaisie), "modèle");
-System.IO.File.AppendAllText("/tmp/c2dbg.txt", "c7 disp=" + f.IsDisposed + "\n");
                 Assert.True(Attendre(() => grille.Items.Count > 0), "grille");
 
                 // The whole stock of the store on its line.
@@ -131,18 +123,13 @@ System.IO.File.AppendAllText("/tmp/c2dbg.txt", "c7 disp=" + f.IsDisposed + "\n")
                     && ((MetierMvt.MvtTransfert)grille.Items[i].Tag).Modifiable);
                 grille.Selected = recepteur;
                 Appeler(saisie, "browseTransfert1_MouseDown", grille, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-                System.IO.File.AppendAllText("/tmp/c2dbg.txt", "avant disp=" + f.IsDisposed + "\n");
                 Appeler(saisie, "vStock_Click", saisie, EventArgs.Empty);
-                System.IO.File.AppendAllText("/tmp/c2dbg.txt", "DBG n=" + grille.Items.Count + " disp=" + f.IsDisposed + "\n");
-                for (int k = 0; k < grille.Items.Count; k++) { var t = (MetierMvt.MvtTransfert)grille.Items[k].Tag; System.IO.File.AppendAllText("/tmp/c2dbg.txt", "DBG " + t.NoMagasin + " " + t.TypeDeLigne + " " + t.Modifiable + " " + string.Join(",", t.GetQuantites()) + " emet=" + f.Metier.GetMvtEntNoMagasin() + " sel=" + grille.Selected + " rec=" + recepteur + "\n"); }
-                Assert.True(Attendre(() => ((MetierMvt.MvtTransfert)grille.Items[recepteur].Tag).GetQuantiteTotal() == 6));
-                System.IO.File.AppendAllText("/tmp/c2dbg.txt", "apres disp=" + f.IsDisposed + "\n");
+                Assert.True(Attendre(() => ((MetierMvt.MvtTransfert)grille.Items[recepteur].Tag).GetQuantiteTotal() == 6), "stock");
 
                 // Closing; the list then says its models are all done.
                 Timer reponse = Repondre(DialogResult.OK);
-                System.IO.File.AppendAllText("/tmp/c2dbg.txt", "F disp=" + f.IsDisposed + " vis=" + f.Visible + " n=" + f.Controls.Count + "\n"); Action<Control> dump = null; dump = c => { foreach (Control x in c.Controls) { if (true) System.IO.File.AppendAllText("/tmp/c2dbg.txt", "CTL " + x.GetType().FullName + " [" + x.Text + "] vis=" + x.Visible + " parent=" + x.Parent.GetType().Name + "\n"); dump(x); } }; dump(f);
                 Bouton(f, "Clôture").PerformClick();
-                Assert.True(Attendre(() => f.IsDisposed || !f.Visible));
+                Assert.True(Attendre(() => f.IsDisposed || !f.Visible), "clôture");
                 reponse.Stop();
             }
 

@@ -18,8 +18,8 @@ namespace Mouvements.Mvt
 		{
 			EvActionBouton += delegate
 			{
-				System.Windows.Forms.Form form = FindForm();
-				Traitment traitment = new Traitment();
+				System.Windows.Forms.Form form = FindForm() ?? _GetMetier as System.Windows.Forms.Form;
+				Traitment traitment = new ProgressTraitment();
 				traitment.TraitmentProc += delegate(Traitment Source, ProgressStats Stats)
 				{
 					ContexteFrontEnd contexte = new ContexteFrontEnd((ProgressTraitment)Source);

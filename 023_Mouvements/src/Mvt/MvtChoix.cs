@@ -283,7 +283,9 @@ namespace Mouvements.Mvt
         {
             // A user click moves straight to the next step. A click raised by code only clears the
             // guard.
-            if (!_DesactiveClique)
+            // The chosen kind goes into the business object first: moving on does not call AvantEnregistrement.
+            object[] options;
+            if (!_DesactiveClique && AvantEnregistrement(out options))
                 OnEnregistrementSuivant();
             else
                 _DesactiveClique = false;

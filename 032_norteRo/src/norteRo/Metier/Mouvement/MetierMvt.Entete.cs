@@ -79,8 +79,10 @@ namespace norteRo.Metier.Mouvement
 
         /// <summary>Les sous-types possibles du genre du mouvement.</summary>
         public List<TypeUniversalMvt> GetTypeDefaut() { return GetTypeDefaut(GetMvtEntTypeEntConfiguration()); }
-        public TypeUniversalMvt GetTypeDefautDefaut() { return GetMvtEntSousTypeConfiguration(); }
-        public void SetTypeDefautDefaut(TypeUniversalMvt Type) { _MvtMagasin["soustype"] = (int)Type; }
+        /// <summary>Le sous-type par défaut des nouveaux mouvements (réglage) : il ne change pas celui du mouvement.</summary>
+        public TypeUniversalMvt GetTypeDefautDefaut() { return _TypeDefautDefaut ?? GetMvtEntSousTypeConfiguration(); }
+        public void SetTypeDefautDefaut(TypeUniversalMvt Type) { _TypeDefautDefaut = Type; }
+        private TypeUniversalMvt? _TypeDefautDefaut;
         /// <summary>Vrai : le sous-type est celui par défaut des nouveaux mouvements.</summary>
         public bool IsTypeDefaut() { return Bool(Champ("typedefaut")); }
         public void SetTypeDefaut(bool Oui) { _MvtMagasin["typedefaut"] = Oui; }
