@@ -26,7 +26,8 @@ namespace RepCommon
         DateReglement = 0x40, Échéance = DateReglement, Echeance = DateReglement,
         NonModifiable = 0x80,
         Devise = 0x100, EspeceDevise = Devise,
-        DeviseLibre = 0x200,
+        /// <summary>Règlement dans la seconde monnaie du magasin (montant converti, rendu en espèces).</summary>
+        DeviseLibre = 0x200, Monnaie = DeviseLibre,
         DevisesOblige = 0x400,
         /// <summary>Remise automatique (bon d'achat lié): compte avec EstUneRemise.</summary>
         LierBonAchatAuto = 0x800,
@@ -113,7 +114,7 @@ namespace RepCommon
         AvoirValeur = IndexeConfirm, BilletEnDevises = IndexeConfirm, AffectationMonnaieMonetique = IndexeConfirm,
         CréditMonnaie = 1 << 29, Carte = CréditMonnaie, IntervalleRemiseTVA = CréditMonnaie,
         CréditPrestation = 1 << 30, CommerçantCarte = CréditPrestation, CarteCommerçant = CréditPrestation,
-        EspèceSeul = unchecked((int)0x80000000), Monnaie = EspèceSeul
+        EspèceSeul = unchecked((int)0x80000000)
     }
 
     /// <summary>

@@ -32,6 +32,13 @@ namespace RepCommon
         TransferOrderReceived = 20,
         ReceptionDirecte = 21,
         ReceptionCentrale = 22,
+        // Genres de réception dont la saisie des lignes (SaisieCdeRec) change : renfort (sans prix,
+        // quantité au plus le stock), consignation et imprimerie (quantité de stock indicative),
+        // validation d'un achat retourné.
+        Renfort = 23,
+        Consignation = 24,
+        Imprimerie = 25,
+        ValidationAchatRetour = 26,
         CorrectionStock = 64, StockAdjustmentPlus = CorrectionStock, AJUSTEMENT_PLUS = CorrectionStock,
         StockAdjustmentMinus = 65, AJUSTEMENT_MOINS = StockAdjustmentMinus,
         CorrectionStockSpeciale = 66,

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using Listes;
 using RepCommon;
@@ -203,6 +204,18 @@ namespace Browse
                     if (alias != null && string.IsNullOrEmpty(Column.ChampSQL)) Column.ChampSQL = alias + ".nom";
                     break;
             }
+        }
+
+        /// <summary>
+        /// Montre la colonne d'une propriété selon son utilisation (-1 non utilisée : cachée,
+        /// 0 utilisée, 1 obligatoire : titre en gras).
+        /// </summary>
+        public static void PDisplay(BColumnHeader Column, Enum Utilisation)
+        {
+            if (Column == null) return;
+            int u = Utilisation == null ? 0 : Convert.ToInt32(Utilisation);
+            Column.NonVisible = u < 0;
+            Column.Font = new Font(Column.Font ?? System.Windows.Forms.Control.DefaultFont, u > 0 ? FontStyle.Bold : FontStyle.Regular);
         }
     }
 }

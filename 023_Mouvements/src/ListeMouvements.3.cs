@@ -281,7 +281,7 @@ WHERE (ml.no_mvtmagasinref = mm.no_mvtmagasin or ml.no_mvtmagasinvers = mm.no_mv
                     // The value arrives as a two-dimensional array. The first index picks one of
                     // the four rows built by the SQL, and the second index walks the linked
                     // movements.
-                    string[,] SoustypesCodes = data[0] as string[,];
+                    string[,] SoustypesCodes = data.Length > 0 ? data[0] as string[,] : null;
                     if (SoustypesCodes != null)
                     {
                         Dictionary<string, List<string>> temp = new Dictionary<string, List<string>>();

@@ -16,7 +16,7 @@ using VegaControl.Templates;
 
 namespace Mouvements
 {
-    public partial class ListeMouvements
+    public partial class ListeMouvements : TelleLio.Lieur.IFormLier
     {
         /// <summary>
         /// Colonne d'une liste : titre, champ lu, format.
@@ -89,7 +89,7 @@ namespace Mouvements
                 + "SUM(d.qt_cde * d.pa) AS pa_cde, SUM(d.qt_liv * d.pa) AS pa_liv, SUM(d.qt_ann * d.pa) AS pa_ann, "
                 + "SUM(d.qt_cde * d.pv) AS pv_cde, SUM(d.qt_cde * d.pv_ht) AS pvht_cde "
                 + "FROM ligcde AS l JOIN detcde AS d ON (d.no_ligcde = l.no_ligcde) GROUP BY l.no_entcde) AS t ON (t.no_entcde = e.no_entcde)",
-                "e.no_entcde", "e.no_collection, e.no_magasin, e.entmulti, e.annulation",
+                "e.no_entcde", "e.no_collection, e.no_magasin, e.entmulti, e.annulation, e.code_ent",
                 bColumnCdeCol, bColumnCdeNoCom, bColumnCdeCodeEntCde, bColumnCdeDate, bColumnCdeMag, bColumnCdeFourn,
                 bColumnCdeType, bColumnCdeLib, bColumnCdeQtCom, bColumnCdeQtRest, bColumnCdeQtRec, bColumnCdeQtAnn,
                 bColumnCdePa, bColumnCdePaRest, bColumnCdePaTheo, bColumnCdePvTheo, bColumnCdePvHTTheo, bColumnCdeSymb2,
@@ -163,7 +163,7 @@ namespace Mouvements
                 + "LEFT JOIN (SELECT l.no_entmvt, SUM(d.qt_liv) AS qt_liv, SUM(d.qt_liv * d.pa) AS pa, SUM(d.qt_liv * d.pv) AS pv, "
                 + "SUM(d.qt_liv * d.pv_ht) AS pvht, SUM(d.frais) AS frais "
                 + "FROM ligmvt AS l JOIN detmvt AS d ON (d.no_ligmvt = l.no_ligmvt) GROUP BY l.no_entmvt) AS t ON (t.no_entmvt = e.no_entmvt)",
-                "e.no_entmvt", "e.no_collection, e.no_magasin, e.entmulti, e.annulation, e.flag_type",
+                "e.no_entmvt", "e.no_collection, e.no_magasin, e.entmulti, e.annulation, e.flag_type, e.code_ent",
                 bColumnRecColl, bColumnRecCodeEnt, bColumnRecCodeEntCde, bColumnRecDateLiv, bColumnRecMag, bColumnRecFourn,
                 bColumnRecType, bColumnRecLib, bColumnRecFrais, bColumnRecQtLiv, bColumnRecPa, bColumnRecPv, bColumnRecPvHT,
                 bColumnRecCoeff, bColumnRecSymb2, bColumnRecEcheance, bTagMvt, bRecTagCde, bRecTagCRC, bFrais, bCoefPaTaxe,
@@ -338,6 +338,16 @@ namespace Mouvements
             vMenuItemEditPreuve = new VMenuItem(LoadPack.Translate("Edition de la preuve de livraison"));
             vMenuItemReliquats = new VMenuItem(LoadPack.Translate("Edition des reliquats"));
             vContextMenuBonTra.MenuItems.AddRange(new MenuItem[] { vMenuItemEditBon, vMenuItemSep, vMenuItemEditAnnul, vMenuItemEditPreuve, vMenuItemReliquats });
+            // Mise à jour des transferts, éditions des bons et des étiquettes des bons choisis.
+            vButtonMajTra.Click += delegate { _MajTra_Click(); };
+            vButtonBonsTra.Click += delegate { _MAutoCdeShow(vButtonBonsTra, vContextMenuBonTra); };
+            vMenuItemEditBon.Click += delegate { EditionBons(new Editions.UIBonsTraEdit(), browseTra, 9); };
+            vButtonBonsCde.Click += delegate { EditionBons(new Editions.UIBonsCdeEdit(), browseCde, 4); };
+            vButtonBonsRec.Click += delegate { EditionBons(new Editions.UIBonsLivEdit(), browseRec, 5); };
+            vButtonEtiqCde.Click += delegate { EditionEtiquettes(new Etiquettes.UIEtiquettesMvtCde(), MetierMvt.TypeRealMvt.CDE_ACHAT, browseCde, null); };
+            vButtonEtiqRec.Click += delegate { EditionEtiquettes(new Etiquettes.UIEtiquettesMvtRec(), MetierMvt.TypeRealMvt.REC_ACHAT, browseRec, null); };
+            vButtonEtiqTra.Click += delegate { EditionEtiquettes(new Etiquettes.UIEtiquettesMvtTra(), MetierMvt.TypeRealMvt.TRANSFERT, browseTra, null); };
+            vButtonEtqTraLig.Click += delegate { EditionEtiquettes(new Etiquettes.UIEtiquettesMvtTra(), MetierMvt.TypeRealMvt.TRANSFERT, browseLigTra, browseLigTra.GetSelectedNoInterne()); };
 
             reActivationCde = new ReActivation(browseCde);
             reActivationRec = new ReActivation(browseRec);
@@ -486,23 +496,60 @@ namespace Mouvements
             string collection = "";
             if (!avCollection1.Checked && !string.IsNullOrEmpty(avCollection1.Choix))
                 collection = Convert.ToInt64(avCollection1.Choix).ToString();
+            // Le modèle choisi (SelectModele) : seuls les bons qui en ont une ligne.
+            string modele = ForceCondition == "" ? "" : "EXISTS (SELECT 1 FROM {0} AS lm WHERE lm.{1} = {2} AND lm.no_critmod = " + ForceCondition + ")";
             switch (_WinShow)
             {
                 case MetierMvt.TypeRealMvt.NONE:
                     return;
                 case MetierMvt.TypeRealMvt.Commande:
-                    browseCde.SqlAddWhere = collection == "" ? "" : "e.no_collection = " + collection;
+                    browseCde.SqlAddWhere = Et(collection == "" ? "" : "e.no_collection = " + collection, string.Format(modele, "ligcde", "no_entcde", "e.no_entcde"));
                     browseCde.GeneListe();
                     break;
                 case MetierMvt.TypeRealMvt.Reception:
-                    browseRec.SqlAddWhere = collection == "" ? "" : "e.no_collection = " + collection;
+                    browseRec.SqlAddWhere = Et(collection == "" ? "" : "e.no_collection = " + collection, string.Format(modele, "ligmvt", "no_entmvt", "e.no_entmvt"));
                     browseRec.GeneListe();
                     break;
                 default:
-                    browseTra.SqlAddWhere = "(mm.typeent & " + (int)_WinShow + ") <> 0"
-                        + (collection == "" ? "" : " AND mm.no_collection = " + collection);
+                    browseTra.SqlAddWhere = Et("(mm.typeent & " + (int)_WinShow + ") <> 0"
+                        + (collection == "" ? "" : " AND mm.no_collection = " + collection), string.Format(modele, "mvtlig", "no_mvtmagasin", "mm.no_mvtmagasin"));
                     browseTra.GeneListe();
                     break;
+            }
+        }
+
+        private static string Et(string A, string B)
+        {
+            return A == "" ? B : B == "" ? A : A + " AND " + B;
+        }
+
+        /// <summary>
+        /// Un écran de sélection de modèles (PluginSelectModele, par TelleLio.Lieur.LieurFiche) ouvre
+        /// la liste sur ce modèle : elle ne montre que les bons qui en ont une ligne, et la saisie des
+        /// mouvements qu'elle ouvre part de ce modèle (ParamListeMouvements d'un seul critère).
+        /// </summary>
+        public void SelectModele(string No_CritMod)
+        {
+            _ParamListeMouvements = new ParamListeMouvements(No_CritMod);
+            ForceCondition = Convert.ToInt64(No_CritMod).ToString();
+            RefreshBrowse();
+        }
+
+        private PlugIns.PluginEntry _PluginEntry;
+
+        /// <summary>
+        /// L'entrée de plug-in qui ouvre la liste (donnée par PluginMenus.Ouvrir) ; une saisie rapide
+        /// (TransfertDirect, TransfertCdeInterne) ouvre, dès la liste montrée, la saisie d'un nouveau
+        /// mouvement du genre de la liste.
+        /// </summary>
+        public PlugIns.PluginEntry PluginEntry
+        {
+            get { return _PluginEntry; }
+            set
+            {
+                _PluginEntry = value;
+                if (value is PlugIns.TransfertDirect || value is PlugIns.TransfertCdeInterne)
+                    Shown += delegate { SaisieMouvement("", false); };
             }
         }
 
@@ -569,6 +616,7 @@ namespace Mouvements
             };
             t.TraitmentComplete += delegate(DesignProgress.Traitment Source, Exception Error, ref bool Handled)
             {
+                Console.WriteLine("DBG fin " + Error);
                 if (Error == null) Liste.GeneListe();
             };
             if (IsHandleCreated && Visible) t.BeginExecute(this);
@@ -610,14 +658,26 @@ namespace Mouvements
         private void _AnnTra_Click(object sender, EventArgs e)
         {
             object no = browseTra.ChampDeReference;
-            if (no == null || !Confirme("Annuler ce bon ?")) return;
+            Console.WriteLine("DBG no=" + no);
+            if (no == null || !Confirme("Annuler ce bon ?")) { Console.WriteLine("DBG refus"); return; }
             long n = Convert.ToInt64(no);
             Lance(s =>
             {
                 RepGestionBase.Replication.Instructions i = new RepGestionBase.Replication.Instructions();
+                // Comme l'annulation d'une réception (AddUtilitaires.GenerationBL) reprend son stock, celle
+                // d'un transfert mis à jour rend les pièces transférées du magasin récepteur à l'émetteur.
+                SQLRead(s, "SELECT a.no_article, SUM(d.qt_mvt) * CASE WHEN a.no_magasin = mm.no_magasin THEN 1 ELSE -1 END "
+                    + "FROM mvtmagasin AS mm JOIN mvtlig AS l ON (l.no_mvtmagasin = mm.no_mvtmagasin) JOIN mvtdet AS d ON (d.no_mvtlig = l.no_mvtlig) "
+                    + "JOIN article AS ad ON (ad.no_article = d.no_article) JOIN article AS a ON (a.no_critmod = ad.no_critmod "
+                    + "AND a.no_libtaille IS NOT DISTINCT FROM ad.no_libtaille AND a.no_magasin IN (mm.no_magasin, mm.no_magasinlien)) "
+                    + "WHERE mm.no_mvtmagasin = " + n + " AND mm.no_magasin <> mm.no_magasinlien AND COALESCE(mm.maj, 0) > 0 AND NOT COALESCE(mm.annulation, false) "
+                    + "AND (mm.typeent & " + (int)(MetierMvt.TypeRealMvt.TRANSFERT | MetierMvt.TypeRealMvt.RTR_TRANSF) + ") <> 0 "
+                    + "GROUP BY a.no_article, a.no_magasin, mm.no_magasin HAVING SUM(d.qt_mvt) <> 0",
+                    r => i.Add(new RepGestionBase.Replication.InstMajArticle(Convert.ToString(r.GetValue(0)), true, new RepGestionBase.Replication.Field("stock", Convert.ToInt32(r.GetValue(1))))));
                 i.Add(new RepGestionBase.Replication.InstructionUpdate("mvtmagasin",
                     new RepGestionBase.Replication.Field[] { new RepGestionBase.Replication.Field("annulation", true) }, Convert.ToString(n)));
-                SGBDM.SendToReplicateur(s, i);
+                RepClient.RepMessage msg = SGBDM.SendToReplicateur(s, i);
+                if (msg.AnswerCode != RepClient.RepAnswerStatus.Succeed) throw new RepGestionBase.RepException(msg);
             }, browseTra);
         }
 
@@ -809,6 +869,35 @@ namespace Mouvements
             imp.ApresParentReactive += delegate { browseTra.GeneListe(); };
             imp.SetBrowseContext(new Mvt.SaisieMvt.ParamSaisieMvt(CollectionChoisie, _WinShow, _ParamListeMouvements));
             imp.LoadData(No, Clone, "");
+        }
+
+        /// <summary>
+        /// Ouvre la mise à jour du transfert (MAJTransfert) de l'entête (no_mvtent) du mouvement
+        /// choisi ; la liste est relue au retour.
+        /// </summary>
+        private void _MajTra_Click()
+        {
+            object ent = browseTra.SelectValide() ? browseTra.GetCustomData(5) : null;
+            if (ent == null || ent is DBNull) return;
+            MAJTransfert f = new MAJTransfert(Convert.ToString(ent));
+            f.ApresParentReactive += delegate { browseTra.GeneListe(); };
+            f.ShowOwned(FindForm());
+        }
+
+        /// <summary>Ouvre l'édition des bons sur les bons choisis (leur numéro : colonne ajoutée Code) de la collection choisie.</summary>
+        private void EditionBons(Editions.UIBonsEdit Fenetre, Browse.Browse Liste, int Code)
+        {
+            List<object[]> bons = new List<object[]>();
+            foreach (int l in Liste.GetMultiSelect()) bons.Add(new object[] { Liste.GetCustomData(l, Code) });
+            Fenetre.PreSelect(CollectionChoisie, bons.ToArray());
+            Fenetre.ShowOwned(FindForm());
+        }
+
+        /// <summary>Ouvre l'édition des étiquettes des bons choisis (ou de leurs lignes Lignes) de la liste.</summary>
+        private void EditionEtiquettes(Etiquettes.UIEtiquettesMvt Fenetre, MetierMvt.TypeRealMvt Type, Browse.Browse Liste, string[] Lignes)
+        {
+            Fenetre.ShowOwned(FindForm());
+            Fenetre.SetBons(Type, Liste, Lignes == null ? Liste.GetSelectedNoInterne() : browseTra.GetSelectedNoInterne(), Lignes);
         }
 
         private void _CdeChangeDate_Click(object sender, EventArgs e)

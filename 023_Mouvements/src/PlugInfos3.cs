@@ -61,6 +61,7 @@ namespace Mouvements
             plugInEntries.Add(new VFormPluginEntry("", prefixeTransf + "-", "", null, CSTRights.accesGable));
             plugInEntries.Add(new VFormPluginEntry("", prefixeTransf + LoadPack.Translate("Edition des &bons"), "", typeof(UIBonsTraEdit), CSTRights.accesGetstockEditBonMvt));
             plugInEntries.Add(new VFormPluginEntry("", prefixeTransf + LoadPack.Translate("Edition des &étiquettes"), "", typeof(UIEtiquettesMvtTra), CSTRights.accesGetstockEtiquetteMvt));
+            plugInEntries.Add(new VFormPluginEntry("", prefixeTransf + LoadPack.Translate("&Facture de transferts cumulés"), "", typeof(FactureTraCumulee), CSTRights.accesGetstockEditBonMvt));
             plugInEntries.Add(new VFormPluginEntry("", prefixeAlerte + LoadPack.Translate("&Priorités de réapprovisionnement"), "", typeof(TransfertsAuto.SaisiePrioReapro), CSTRights.accesGetstockTransfert));
             // DIRECT
             plugInEntries.Add(new TransfertDirect(LoadPack.Translate("Saisie des transferts"), typeof(ListeTransfert), CSTRights.accesGetstockTransfertSgbdm));

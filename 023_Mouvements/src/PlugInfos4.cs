@@ -36,6 +36,15 @@ namespace Mouvements
 			// the other gives the two entry points different access.
 			plugInEntries.Add(new VFormPluginEntry("", prefixeRecep + LoadPack.Translate("&Revalorisation du stock"), "livraison", typeof(Valorisation), CSTRights.accesGetstockValorisation));
 			plugInEntries.Add(new PluginSelectModele(LoadPack.Translate("Revalorisation du stock"), typeof(Valorisation), CSTRights.accesGetstockValorisation));
+			// Slips and labels of supplier orders and receptions, beside their transfer twins of PlugInfos3.
+			plugInEntries.Add(new VFormPluginEntry("-" + prefixeRecep + LoadPack.Translate("&Revalorisation du stock"), prefixeCdes + LoadPack.Translate("Edition des &bons"), "", typeof(Editions.UIBonsCdeEdit), CSTRights.accesGetstockEditBonMvt));
+			plugInEntries.Add(new VFormPluginEntry("", prefixeCdes + LoadPack.Translate("Edition des &étiquettes"), "", typeof(Etiquettes.UIEtiquettesMvtCde), CSTRights.accesGetstockEtiquetteMvt));
+			plugInEntries.Add(new VFormPluginEntry("", prefixeCdes + LoadPack.Translate("&Planches d'étiquettes"), "", typeof(Etiquettes.UIEtiquettesEdit), CSTRights.accesGetstockEtiquetteMvt));
+			plugInEntries.Add(new VFormPluginEntry("", prefixeRecep + LoadPack.Translate("Edition des &bons"), "", typeof(Editions.UIBonsLivEdit), CSTRights.accesGetstockEditBonMvt));
+			plugInEntries.Add(new VFormPluginEntry("", prefixeRecep + LoadPack.Translate("Edition des &étiquettes"), "", typeof(Etiquettes.UIEtiquettesMvtRec), CSTRights.accesGetstockEtiquetteMvt));
+			plugInEntries.Add(new VFormPluginEntry("", prefixeRecep + LoadPack.Translate("&Planches d'étiquettes"), "", typeof(Etiquettes.UIEtiquettesLivEdit), CSTRights.accesGetstockEtiquetteMvt));
+			// The back rebate rewrites the purchase prices of the period's receptions.
+			plugInEntries.Add(new VFormPluginEntry("", prefixeNego + LoadPack.Translate("&Remises arrières"), "", typeof(RemiseArriere.RemiseArriereFrom), CSTRights.RIGHT_CHGTPRIX));
 			return plugInEntries.ToArray();
 		}
 

@@ -2,7 +2,6 @@ using System;
 using LanveTo.Saison;
 using LanveTo.GrilleNiveau;
 using SqlPhotosCollection;
-using Templates;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -57,6 +56,16 @@ namespace Mouvements
         List<TelleLio.Proprieter> listProprieter = new List<TelleLio.Proprieter>();
 
         #region Constructeur #############################################################################################################################
+        /// <summary>
+        /// Saisie ouverte depuis un en-tête (EnteteCommande, EnteteReception) : les données du bon, sans
+        /// fenêtre de lignes appelante.
+        /// </summary>
+        public SaisieCdeRec(DatasCdeRec Datas)
+            : this()
+        {
+            SetBrowseContext(new object[] { Datas, "", "", "", null });
+        }
+
         public SaisieCdeRec()
         {
             InitializeComponent();
@@ -309,7 +318,8 @@ namespace Mouvements
             // though the auto-entry flag it drives is also read during quantity entry.
             _PrixBlockPrix.MenuItems.AddRange(new VMenuItem[] { _PrixAllCritMagPrix, _PrixAllMagPrix, _PrixAllCritPrix, _PrixAllVidePrix, _QteAutoPrixDiff });
 
-            browsePrix.MBrowse.MenuItems.Add(1, _PrixBlockPrix);
+            // The grid brings no entry of its own to this menu, so the two items are appended.
+            browsePrix.MBrowse.MenuItems.Add(_PrixBlockPrix);
 
             // This item and the one in the quantity menu toggle the same _PvModif flag. Both menus
             // therefore always reflect and change a single setting.
@@ -317,7 +327,7 @@ namespace Mouvements
             _PrixPvModif.ActiveChecked = true;
             _PrixPvModif.Click += delegate (object sender, EventArgs e) { _PvModif = !_PvModif; };
 
-            browsePrix.MBrowse.MenuItems.Add(2, _PrixPvModif);
+            browsePrix.MBrowse.MenuItems.Add(_PrixPvModif);
 
             browsePrix.MBrowse.Popup += MBrowsePrix_Popup;
 

@@ -1,5 +1,5 @@
 using System;
-using Echeancier;
+using MouvFlag = RepCommon.TypeMvt;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -565,7 +565,7 @@ namespace Mouvements
                                 {
                                     lock (MutexObj)
                                     {
-                                        d= l.AddDetail(c, null, taille.No_LibTaille);
+                                        d= l.AddDetail(c, null, taille.No_LibTaille.Value);
                                     }
                                 }, (t) =>
                                 {

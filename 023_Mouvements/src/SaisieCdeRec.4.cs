@@ -1,34 +1,25 @@
 using System;
-using Mouvements.Utilitaires.Enums;
-using Templates;
+using PlanAchat;
 using System.Linq;
 using System.Windows.Forms;
-using AccesDonnees.Tools;
 using AvTextBox;
 using DesignProgress;
 using ExtractionWindow;
 using norteRo.Metier.Mouvement;
 using norteRo.Metier.BaseSetup;
-using norteRo.Tools;
 using LienSGBDM;
 using Listes;
 using Mouvements.SaisieLignes;
 using Mouvements.Utilitaires;
-using Parametrage.Tools;
 using RepCommon;
 using RepGestionBase;
 using RepGestionSQL;
-using SerializeManager;
-using SqlRemplisseHisto.Tools;
 using System.Threading;
 using utilitaires;
 using VegaControl;
 using Convert = System.Convert;
 using RepMetier;
-using RepMetier.Metier;
-using SelectionUniversel.Metier;
 using norteRo;
-using RepGestionBase.PIU.ERP;
 
 namespace Mouvements
 {

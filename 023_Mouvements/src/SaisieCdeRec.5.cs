@@ -14,7 +14,6 @@ using VReport;
 using Mouvements;
 using TemplateRecord;
 using LoadResources;
-using Mouvements.PopupTools;
 using Mouvements.Utilitaires;
 using Mouvements.SaisieLignes;
 using TemplateObjet;

@@ -14,7 +14,6 @@ using RepGestionSQL;
 using RepCommon;
 using LoadResources;
 using TemplateRecord;
-using norteRo.Metier.Utilitaires;
 using Parametre;
 using Mouvements.Utilitaires;
 using Mouvements.SaisieLignes;

@@ -7,7 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Text;
 
-using Mouvements.Metier;
+using AllMvtFlagType = RepCommon.TypeMvt;
 using Mouvements.SaisieLignes;
 using LienSGBDM;
 using Parametre;

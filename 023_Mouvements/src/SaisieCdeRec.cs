@@ -1,6 +1,4 @@
 using System;
-using Echeancier;
-using LienSGBDM.SqlCollection;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;

@@ -550,7 +550,7 @@ namespace Ventes
 						e.Valide = false;
 						return;
 					}
-					if (FormatString.IsNumeric(valeur.ToString()) || colunmEdit == _FenetreVente.Statut
+					if (valeur is decimal || FormatString.IsNumeric(valeur.ToString()) || colunmEdit == _FenetreVente.Statut
 						|| colunmEdit == _FenetreVente.Defectueux || colunmEdit == _FenetreVente.Qte)
 					{
 						DetVte = bCw.GetChampDeReference(e.Ligne) as TDetVte;
@@ -832,7 +832,8 @@ namespace Ventes
 			CodeCassier = 1,
 			Vente = 2,
 			Reglement = 3,
-			Recherche = 4
+			// Entre deux débits, la caisse attend le code du caissier : F6, F7, F8, F12 s'y font.
+			Recherche = CodeCassier
 		}
 
 		private void _ReCalculTotalReg()

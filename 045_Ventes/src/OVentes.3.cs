@@ -63,7 +63,7 @@ namespace Ventes
                     object t = Liste.ControlSaisies[_FenetreVente.Montant.TypeSaisie].Donnee;
                     // Any non-numeric input is compared with the Abandon keyword below. Other text
                     // is ignored, leaving the line unchanged.
-                    if (FormatString.IsNumeric(t.ToString()))
+                    if (t is decimal || FormatString.IsNumeric(t.ToString()))
                     {
                         TModReg li = Liste.GetChampDeReference(e.Ligne) as TModReg;
                         decimal nValeur = Convert.ToDecimal(t);

@@ -56,6 +56,9 @@ namespace Ventes
 		private readonly BColumnHeader cStock = Colonne("Stock", 50, 0, false);
 		private readonly BColumnHeader cStatut = Colonne("Statut", 70, 5, true);
 		private readonly BColumnHeader cDefectueux = Colonne("Défaut", 70, 6, true);
+		// Cases cachées que OVentes remplit ensuite : le PVTTC théorique et le cours de la double monnaie.
+		private readonly BColumnHeader cPVTTCTheo = Colonne("PVTTC théorique", 0, 0, false);
+		private readonly BColumnHeader cCours = Colonne("Double monnaie", 0, 0, false);
 		// Colonnes des règlements : le règlement, sa donnée (numéro, échéance, devise ...), le montant.
 		private readonly BColumnHeader cReglement = Colonne("Règlement", 200, 0, false);
 		private readonly BColumnHeader cDonneeReg = Colonne("Donnée", 140, 2, true);
@@ -98,7 +101,9 @@ namespace Ventes
 			haut.Controls.Add(vTotal);
 
 			vDetvte.Dock = DockStyle.Fill;
-			vDetvte.Columns.AddRange(new BColumnHeader[] { cVendeur, cArticle, cQte, cPVU, cRemSolde, cPVT, cPVTHS, cStock, cStatut, cDefectueux });
+			vDetvte.Columns.AddRange(new BColumnHeader[] { cVendeur, cArticle, cQte, cPVU, cRemSolde, cPVT, cPVTHS, cStock, cStatut, cDefectueux, cPVTTCTheo, cCours });
+			cPVTTCTheo.NonVisible = true;
+			cCours.NonVisible = true;
 			vReglement.Dock = DockStyle.Bottom;
 			vReglement.Height = 160;
 			vReglement.Columns.AddRange(new BColumnHeader[] { cReglement, cDonneeReg, cMontant });

@@ -362,5 +362,108 @@ namespace Tests.Impression
             Assert.Contains("{B" + relue.CodeBarre.Code, ticket);
             Assert.EndsWith("\x1DVB\0", ticket);
         }
+
+        /// <summary>
+        /// The invoice slip the till prints when the ticket mode is invoice: the customer of the card,
+        /// the day, each line with its model, the payment's short label, the total and the debit
+        /// number, then the slip is ejected.
+        /// </summary>
+        [Fact]
+        public void InvoiceSlipShowsCustomerLinesPaymentTotalAndDebit()
+        {
+            DateTime jour = new DateTime(2024, 9, 6);
+            string magasin = Ligne("magasin", "nom, code_magasin", Unique("Boutique"), 15);
+            string entvte = Ligne("entvte", "no_magasin, date_vte, caisse", long.Parse(magasin), jour, 1);
+            string especes = Ligne("reglement", "type_reg, libelle, libellecourt, flag", Unique("ESP"), "Paiement en especes", "ESP COMPTANT", (int)ComportementReglement.Espece);
+            string modele = Ligne("modele", "code_modele, libelle", Unique("M"), "Veste lin");
+            TDetVte veste = Detail("VESTE1", 60m, 1);
+            veste.No_Critmod = Ligne("critmod", "no_modele, libelle", long.Parse(modele), "Beige");
+            TLigVte vente = Vente(magasin, entvte, jour, especes, 66m, veste, Detail("CEINT1", 3m, 2));
+            vente.N_Debit = "4";
+
+            OptionVente ov = new OptionVente();
+            ov.No_Magasin = magasin;
+            ov.Code_Magasin = 15;
+            ov.Caisse = 1;
+            ov.Date_Vte = jour;
+            ov.SymboleMonnaies = "EUR";
+            ParamIDirect.OptionIDirect.PortTicket.PrintFacturette(vente, ov, null);
+
+            string slip = Fichier("ticket.prn");
+            Assert.StartsWith("\x1B@", slip);
+            Assert.Contains(vente.Carte.Membre.Nom, slip, StringComparison.OrdinalIgnoreCase);
+            Assert.Contains(LoadPack.StringLangFormat(ov.Culture, "{0:d}", jour), slip);
+            Assert.Contains(LoadPack.StringFormat("{0} x {1} {2:0.00}", 1, "Veste lin", 60m), slip);
+            Assert.Contains(LoadPack.StringFormat("{0} x {1} {2:0.00}", 2, "CEINT1", 6m), slip);
+            Assert.Contains("   Esp comptant ", slip);
+            Assert.Contains(Montant(66m), slip);
+            Assert.Matches(@"\s4\D*$", slip);
+        }
+
+        /// <summary>
+        /// With the ticket grouped by brand, the sale ticket prints its lines in the order of their
+        /// models' brand labels instead of the order they were sold in.
+        /// </summary>
+        [Fact]
+        public void SaleTicketGroupedByBrandPrintsLinesInBrandOrder()
+        {
+            DateTime jour = new DateTime(2024, 9, 7);
+            string magasin = Ligne("magasin", "nom, code_magasin", Unique("Boutique"), 16);
+            string entvte = Ligne("entvte", "no_magasin, date_vte, caisse", long.Parse(magasin), jour, 1);
+            string especes = Ligne("reglement", "type_reg, libelle, flag", Unique("ESP"), "Especes", (int)ComportementReglement.Espece);
+            TDetVte zeta = Detail("ZETA01", 10m, 1);
+            zeta.No_Critmod = Critmod(Ligne("marque", "libelle", "Zeta " + Unique("m")), "Pull");
+            TDetVte alpha = Detail("ALPHA1", 20m, 1);
+            alpha.No_Critmod = Critmod(Ligne("marque", "libelle", "Alpha " + Unique("m")), "Chemise");
+            TLigVte vente = Vente(magasin, entvte, jour, especes, 30m, zeta, alpha);
+
+            OptionVente ov = new OptionVente();
+            ov.No_Magasin = magasin;
+            ov.Code_Magasin = 16;
+            ov.Caisse = 1;
+            ov.Date_Vte = jour;
+            ov.SymboleMonnaies = "EUR";
+            ImpressionVente.EditionTicketVente(vente, ov, PortDef.Ticket.TicketVente);
+            string avant = Fichier("ticket.prn");
+            Assert.True(avant.IndexOf("ZETA01 Pull") < avant.IndexOf("ALPHA1 Chemise"));
+
+            File.Delete(Path.Combine(_Dossier, "ticket.prn"));
+            ParamIDirect.OptionIDirect.RegroupementTicket = TypeRegroupementTicket.Marque;
+            ImpressionVente.EditionTicketVente(vente, ov, PortDef.Ticket.TicketVente);
+            string ticket = Fichier("ticket.prn");
+            Assert.True(ticket.IndexOf("ALPHA1 Chemise") >= 0 && ticket.IndexOf("ALPHA1 Chemise") < ticket.IndexOf("ZETA01 Pull"));
+        }
+
+        private static string Critmod(string Marque, string Libelle)
+        {
+            string modele = Ligne("modele", "code_modele, libelle, no_marque", Unique("M"), Libelle, long.Parse(Marque));
+            return Ligne("critmod", "no_modele, libelle", long.Parse(modele), "Bleu");
+        }
+
+        /// <summary>
+        /// Labels of receipt lines on the Eltron printer: the line numbers given are turned into the
+        /// articles received on them, one label per piece, each with the article's number as barcode.
+        /// </summary>
+        [Fact]
+        public void EltronLabelsOfReceiptLinesPrintTheirArticles()
+        {
+            ParamIDirect.OptionIDirect.PortEltron.SetFichier(Path.Combine(_Dossier, "eltron.prn"));
+            string modele = Ligne("modele", "code_modele, libelle", Unique("M"), "Robe " + Unique("r"));
+            string critmod = Ligne("critmod", "no_modele, libelle", long.Parse(modele), "Noir");
+            string article = Ligne("article", "no_critmod, pva", long.Parse(critmod), 49.9m);
+            string entmvt = Ligne("entmvt", "libelle", Unique("rec"));
+            string ligne = Ligne("ligmvt", "no_entmvt, no_critmod", long.Parse(entmvt), long.Parse(critmod));
+            Ligne("detmvt", "no_ligmvt, no_article, qt_liv", long.Parse(ligne), long.Parse(article), 2);
+
+            ImpressionDirect.Eltron.OptionBons o = new ImpressionDirect.Eltron.OptionBons();
+            o.TypeBon = TypeBon.Mouvement;
+            o.Ligne = new List<string> { ligne };
+            ParamIDirect.OptionIDirect.PortEltron.PrintEtiquetteBon(o, null);
+
+            string epl = Fichier("eltron.prn");
+            Assert.Equal(2, Regex.Matches(epl, "B20,70,0,1,2,4,60,B,\"" + article + "\"").Count);
+            Assert.DoesNotContain(",B,\"" + ligne + "\"", epl);
+            Assert.Contains("49.90", epl);
+        }
     }
 }

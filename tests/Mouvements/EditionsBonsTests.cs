@@ -1,6 +1,13 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Parametre;
+using PlugIns;
+using RepGestionBase;
+using RepGestionSQL;
+using TemplateObjet;
+using TemplateObjet.ParamsControl;
 using Xunit;
 
 namespace Tests.Mouvements
@@ -18,6 +25,19 @@ namespace Tests.Mouvements
             for (int i = 0; i < p.Length; i++)
                 p[i] = "@p" + i;
             return Convert.ToInt64(BaseEssai.Sql("INSERT INTO " + Table + " (" + Colonnes + ") VALUES (" + string.Join(", ", p) + ") RETURNING no_" + Table, Valeurs));
+        }
+
+        /// <summary>
+        /// Signs a new user in as the front end does at start (their settings loaded from their
+        /// profile); returns the settings in force before.
+        /// </summary>
+        internal static IParamsValues Connecte(string Utilisateur)
+        {
+            IParamsValues avant = CurrentUser.Params;
+            long profil = Convert.ToInt64(BaseEssai.Sql("INSERT INTO profil (utilisateur) VALUES (@p0) RETURNING no_profil", Utilisateur));
+            using (ContexteMetier ctx = new ContexteMetier(new ProgressTraitment(), SqlConnectionsPool.Default))
+                CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new ParamsSet(), profil.ToString());
+            return avant;
         }
 
         /// <summary>Un modèle et sa déclinaison ; rend no_critmod.</summary>
@@ -132,6 +152,52 @@ namespace Tests.Mouvements
             string texte = System.IO.File.ReadAllText(pj.DataFilename);
             Assert.Contains("P" + cle, texte);
             Assert.Contains(code.ToString(), texte);
+        }
+
+        /// <summary>
+        /// Opened from its menu entry (Stock|Commandes|Edition des bons), the order slip window's
+        /// "Programmer" opens the task window of the slip print, whose OK writes the task in crontab
+        /// with the chosen slips as its arguments.
+        /// </summary>
+        [Fact]
+        public void SlipPrintScheduledFromItsMenuWindowIsWrittenAsATask()
+        {
+            string cle = Guid.NewGuid().ToString("N").Substring(0, 8);
+            long col = Ligne("collection", "libelle", "Bons-" + cle);
+            long code = 500000 + new Random().Next(100000);
+            PluginManager m = new PluginManager(new IOLicence.IOLicence(), new[] { typeof(global::Mouvements.PlugInfos4).Assembly });
+            VFormPluginEntry e = m.GetEntries<VFormPluginEntry>(IOLicence.Rights.FromString("*", true)).Single(x => x.CallEntry != null && x.CallEntry.Name == "UIBonsCdeEdit");
+            Assert.Equal("&Stock|&Commandes|Edition des &bons", e.MenuPath);
+
+            IParamsValues avant = Connecte("bons-" + cle);
+            Form f = PluginMenus.Ouvrir(e, null);
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += delegate
+            {
+                CronDesigner.CronTaskEdit ed = Application.OpenForms.OfType<CronDesigner.CronTaskEdit>().FirstOrDefault();
+                if (ed == null) return;
+                t.Stop();
+                ed.Libelle.Text = "Bons " + cle;
+                if (ed.Valider()) ed.DialogResult = DialogResult.OK;
+            };
+            try
+            {
+                f.GetType().GetMethod("PreSelect").Invoke(f, new object[] { col.ToString(), new object[] { new object[] { code } } });
+                t.Start();
+                f.GetType().BaseType.GetMethod("vButtonTemplate3_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
+            }
+            finally
+            {
+                t.Stop();
+                f.Close();
+                CurrentUser.Params = avant;
+            }
+
+            Assert.Equal("EditionsSpec|EditionsSpec.Cron.EditBon", BaseEssai.Sql("SELECT operation FROM crontab WHERE libelle = @p0", "Bons " + cle));
+            RepGestionBase.Utilitaire.TacheCron.CronArgsBon a = RepGestionBase.Utilitaire.TacheCron.CronArgsBon.LoadFromXML(Convert.ToString(BaseEssai.Sql("SELECT args FROM crontab WHERE libelle = @p0", "Bons " + cle)));
+            Assert.Equal(col.ToString(), a.NoCollection);
+            Assert.Equal(code.ToString(), Assert.Single(a.Bons).Start);
+            Assert.StartsWith("Bons de ", a.ReportOptions.Name);
         }
     }
 }

@@ -209,6 +209,190 @@ namespace Tests.Mouvements
         }
 
         /// <summary>
+        /// "Cancel a slip" on a transfer that was carried out gives its stock back as cancelling a
+        /// receipt does: the pieces transferred (qt_mvt) leave the receiving store's article of the
+        /// same model and size and return to the sending store's; the movement is marked cancelled.
+        /// </summary>
+        [Fact]
+        public void CancellingATransferPutsItsPiecesBackInTheSendingStore()
+        {
+            string cle = Guid.NewGuid().ToString("N");
+            long col = Nouveau("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
+            long emetteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "E" + cle);
+            long recepteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "R" + cle);
+            long modele = Nouveau("INSERT INTO modele (code_modele) VALUES (@p0) RETURNING no_modele", cle);
+            long critmod = Nouveau("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, @p1) RETURNING no_critmod", modele, cle);
+            long s = Nouveau("INSERT INTO libtaille (libelle) VALUES (@p0) RETURNING no_libtaille", "S" + cle.Substring(0, 8));
+            long m = Nouveau("INSERT INTO libtaille (libelle) VALUES (@p0) RETURNING no_libtaille", "M" + cle.Substring(0, 8));
+            // After the transfer of 3 S and 1 M: the sender keeps 2 S and 0 M, the receiver holds 3 S and 1 M.
+            long eS = Nouveau("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 2) RETURNING no_article", critmod, s, emetteur);
+            long eM = Nouveau("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 0) RETURNING no_article", critmod, m, emetteur);
+            long rS = Nouveau("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 3) RETURNING no_article", critmod, s, recepteur);
+            long rM = Nouveau("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 1) RETURNING no_article", critmod, m, recepteur);
+            long mm = Nouveau("INSERT INTO mvtmagasin (no_collection, typeent, no_magasin, no_magasinlien, code_ent, date_ent, maj) "
+                + "VALUES (@p0, @p1, @p2, @p3, 1, now(), 1) RETURNING no_mvtmagasin", col, (int)MetierMvt.TypeRealMvt.TRANSFERT, emetteur, recepteur);
+            long lig = Nouveau("INSERT INTO mvtlig (no_mvtmagasin, no_critmod, code_ligne) VALUES (@p0, @p1, 1) RETURNING no_mvtlig", mm, critmod);
+            BaseEssai.Sql("INSERT INTO mvtdet (no_mvtlig, no_article, qt_cde, qt_mvt) VALUES (@p0, @p1, 4, 3)", lig, eS);
+            BaseEssai.Sql("INSERT INTO mvtdet (no_mvtlig, no_article, qt_cde, qt_mvt) VALUES (@p0, @p1, 1, 1)", lig, eM);
+
+            AvecCollection(col, delegate
+            {
+                using (ListeTransfert f = new ListeTransfert())
+                {
+                    Collection(f, col);
+                    Browse.Browse b = Champ<Browse.Browse>(f, "browseTra");
+                    Assert.Equal(new List<string> { mm.ToString() }, References(b));
+                    b.Selected = 0;
+                    Timer t = Essai.Repondre(DialogResult.Yes);
+                    try
+                    {
+                        Appelle(f, "_AnnTra_Click");
+                    }
+                    finally
+                    {
+                        t.Stop();
+                    }
+                }
+            });
+            Assert.True(Convert.ToBoolean(BaseEssai.Sql("SELECT annulation FROM mvtmagasin WHERE no_mvtmagasin = @p0", mm)));
+            Assert.Equal(5, Convert.ToInt32(BaseEssai.Sql("SELECT stock FROM article WHERE no_article = @p0", eS)));
+            Assert.Equal(1, Convert.ToInt32(BaseEssai.Sql("SELECT stock FROM article WHERE no_article = @p0", eM)));
+            Assert.Equal(0, Convert.ToInt32(BaseEssai.Sql("SELECT stock FROM article WHERE no_article = @p0", rS)));
+            Assert.Equal(0, Convert.ToInt32(BaseEssai.Sql("SELECT stock FROM article WHERE no_article = @p0", rM)));
+        }
+
+        /// <summary>
+        /// A draft transfer (maj 0) moved no stock: cancelling it only marks it cancelled.
+        /// </summary>
+        [Fact]
+        public void CancellingADraftTransferLeavesTheStock()
+        {
+            string cle = Guid.NewGuid().ToString("N");
+            long col = Nouveau("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
+            long emetteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "E" + cle);
+            long recepteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "R" + cle);
+            long modele = Nouveau("INSERT INTO modele (code_modele) VALUES (@p0) RETURNING no_modele", cle);
+            long critmod = Nouveau("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, @p1) RETURNING no_critmod", modele, cle);
+            long s = Nouveau("INSERT INTO libtaille (libelle) VALUES (@p0) RETURNING no_libtaille", "S" + cle.Substring(0, 8));
+            long eS = Nouveau("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 4) RETURNING no_article", critmod, s, emetteur);
+            long rS = Nouveau("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 0) RETURNING no_article", critmod, s, recepteur);
+            long mm = Nouveau("INSERT INTO mvtmagasin (no_collection, typeent, no_magasin, no_magasinlien, code_ent, date_ent, maj) "
+                + "VALUES (@p0, @p1, @p2, @p3, 1, now(), 0) RETURNING no_mvtmagasin", col, (int)MetierMvt.TypeRealMvt.TRANSFERT, emetteur, recepteur);
+            long lig = Nouveau("INSERT INTO mvtlig (no_mvtmagasin, no_critmod, code_ligne) VALUES (@p0, @p1, 1) RETURNING no_mvtlig", mm, critmod);
+            BaseEssai.Sql("INSERT INTO mvtdet (no_mvtlig, no_article, qt_cde, qt_mvt) VALUES (@p0, @p1, 2, 2)", lig, eS);
+
+            AvecCollection(col, delegate
+            {
+                using (ListeTransfert f = new ListeTransfert())
+                {
+                    Collection(f, col);
+                    Champ<Browse.Browse>(f, "browseTra").Selected = 0;
+                    Timer t = Essai.Repondre(DialogResult.Yes);
+                    try
+                    {
+                        Appelle(f, "_AnnTra_Click");
+                    }
+                    finally
+                    {
+                        t.Stop();
+                    }
+                }
+            });
+            Assert.True(Convert.ToBoolean(BaseEssai.Sql("SELECT annulation FROM mvtmagasin WHERE no_mvtmagasin = @p0", mm)));
+            Assert.Equal(4, Convert.ToInt32(BaseEssai.Sql("SELECT stock FROM article WHERE no_article = @p0", eS)));
+            Assert.Equal(0, Convert.ToInt32(BaseEssai.Sql("SELECT stock FROM article WHERE no_article = @p0", rS)));
+        }
+
+        /// <summary>
+        /// The model-selection entries of PlugInfos (quotes, customer orders), opened by the stock-card
+        /// linker on a model (LieurFiche.Ouvrir), hand the model on: the list shows only the
+        /// movements with a line of that model, and what it passes to the movement entry is that model.
+        /// </summary>
+        [Fact]
+        public void AModelSelectionEntryOpensTheListOnThatModel()
+        {
+            string cle = Guid.NewGuid().ToString("N");
+            long col = Nouveau("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
+            long mag = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "E" + cle);
+            long modele = Nouveau("INSERT INTO modele (code_modele) VALUES (@p0) RETURNING no_modele", cle);
+            long choisi = Nouveau("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, @p1) RETURNING no_critmod", modele, "A" + cle);
+            long autre = Nouveau("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, @p1) RETURNING no_critmod", modele, "B" + cle);
+            long avec = Mouvement(col, MetierMvt.TypeRealMvt.Devis, mag, mag, 1, 0, 1m);
+            BaseEssai.Sql("UPDATE mvtlig SET no_critmod = @p0 WHERE no_mvtmagasin = @p1", choisi, avec);
+            long sans = Mouvement(col, MetierMvt.TypeRealMvt.Devis, mag, mag, 1, 0, 1m);
+            BaseEssai.Sql("UPDATE mvtlig SET no_critmod = @p0 WHERE no_mvtmagasin = @p1", autre, sans);
+
+            PlugIns.PluginManager m = new PlugIns.PluginManager(new IOLicence.IOLicence(), new[] { typeof(ListeMouvements).Assembly });
+            PlugIns.PluginEntry devis = m.Plugins.Find(p => p is PlugInfos).Entries.First(e => e is PlugIns.PluginSelectModele && e.Name == "Devis");
+            AvecCollection(col, delegate
+            {
+                using (ListeTransfert liste = new ListeTransfert())
+                {
+                    TelleLio.Lieur.LieurFiche lieur = Champ<TelleLio.Lieur.LieurFiche>(liste, "_LieurTra");
+                    using (ListeMouvements f = (ListeMouvements)lieur.Ouvrir(devis.CallEntry, choisi.ToString()))
+                    {
+                        Assert.Equal(MetierMvt.TypeRealMvt.Devis, f.CurrentShow);
+                        Collection(f, col);
+                        Assert.Equal(new List<string> { avec.ToString() }, References(Champ<Browse.Browse>(f, "browseTra")));
+                        ListeMouvements.ParamListeMouvements p = Champ<ListeMouvements.ParamListeMouvements>(f, "_ParamListeMouvements");
+                        Assert.Equal(1, p.Type);
+                        Assert.Equal(choisi.ToString(), p.No_Critmod);
+                    }
+                }
+            });
+        }
+
+        /// <summary>
+        /// The transfer panel's buttons open their screens on the chosen transfer: "Mise à jour"
+        /// the transfer update (MAJTransfert) of its header, "Bons" then "Edition du bon" the slip
+        /// printing of its number in the chosen collection, "Etiquettes" the transfer labels of it.
+        /// </summary>
+        [Fact]
+        public void TheTransferButtonsOpenTheirScreensOnTheChosenTransfer()
+        {
+            string cle = Guid.NewGuid().ToString("N");
+            long col = Nouveau("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
+            long emetteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "E" + cle);
+            long recepteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "R" + cle);
+            long ent = Nouveau("INSERT INTO enttra (code_ent, no_collection, libelle, date_ent, optra, typetra, maj) VALUES (7, @p0, @p1, now(), 0, 0, 0) RETURNING no_enttra", col, cle);
+            long mm = Mouvement(col, MetierMvt.TypeRealMvt.TRANSFERT, emetteur, recepteur, 2, 0, 1m);
+            BaseEssai.Sql("UPDATE mvtmagasin SET no_mvtent = @p0, code_ent = 7 WHERE no_mvtmagasin = @p1", ent, mm);
+
+            AvecCollection(col, delegate
+            {
+                using (ListeTransfert f = new ListeTransfert())
+                {
+                    f.Show();
+                    Collection(f, col);
+                    Champ<Browse.Browse>(f, "browseTra").Selected = 0;
+                    MethodInfo clic = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
+                    try
+                    {
+                        clic.Invoke(Champ<Control>(f, "vButtonMajTra"), new object[] { EventArgs.Empty });
+                        Form maj = Application.OpenForms.Cast<Form>().First(o => o is MAJTransfert);
+                        Assert.Equal(ent.ToString(), Convert.ToString(Essai.Champ(maj, "_No_Transfert")));
+
+                        Champ<MenuItem>(f, "vMenuItemEditBon").PerformClick();
+                        Form bons = Application.OpenForms.Cast<Form>().First(o => o.GetType().Name == "UIBonsTraEdit");
+                        object conf = bons.GetType().BaseType.GetField("bonEditConfigurator1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bons);
+                        Assert.Equal(col.ToString(), ((CronDesigner.LocalControls.BonEditConfigurator)conf).NoCollection);
+                        Assert.Equal("7", ((CronDesigner.LocalControls.BonEditConfigurator)conf).SelectedBons.Single().Start);
+
+                        clic.Invoke(Champ<Control>(f, "vButtonEtiqTra"), new object[] { EventArgs.Empty });
+                        Form etiq = Application.OpenForms.Cast<Form>().First(o => o.GetType().Name == "UIEtiquettesMvtTra");
+                        object edit = typeof(global::Mouvements.Etiquettes.UIEtiquettesMvt).GetField("etiquettesEditControl1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(etiq);
+                        Assert.Equal(new[] { mm.ToString() }, (string[])Essai.Champ(edit, "_Bons"));
+                    }
+                    finally
+                    {
+                        foreach (Form o in Application.OpenForms.Cast<Form>().ToArray())
+                            if (o != f && (o is MAJTransfert || o.GetType().Name.StartsWith("UI"))) o.Dispose();
+                    }
+                }
+            });
+        }
+
+        /// <summary>
         /// "Change collection, stores or type" on a transfer opens ChangementDeX with the list's
         /// sending and receiving stores; a new sending store chosen there is written on the
         /// movement, its receiving store stays.

@@ -13,7 +13,7 @@ namespace Tests.Ventes
     /// <summary>
     /// The point of sale (Ventes.OVentes driving its window Ventes.StandardVentes).
     /// </summary>
-    public class OVentesTests
+    public partial class OVentesTests
     {
         static OVentesTests()
         {
@@ -45,6 +45,9 @@ namespace Tests.Ventes
 
         private readonly System.Collections.Generic.List<string> _Messages = new System.Collections.Generic.List<string>();
         private readonly System.Collections.Generic.List<Form> _Attendues = new System.Collections.Generic.List<Form>();
+        /// <summary>The dialogs a test opens on purpose.</summary>
+        private readonly System.Collections.Generic.List<Type> _TypesAttendus = new System.Collections.Generic.List<Type>();
+        private readonly System.Collections.Generic.List<string> _NomsAttendus = new System.Collections.Generic.List<string>();
 
         /// <summary>
         /// Closes any other window that opens (a message box shown by a failed background step) and
@@ -59,7 +62,7 @@ namespace Tests.Ventes
             {
                 foreach (Form f in new System.Collections.Generic.List<Form>(Application.OpenForms.Cast<Form>()))
                 {
-                    if (_Attendues.Contains(f) || !f.Visible || f.GetType().Name == "ProgressWindow") continue;
+                    if (_Attendues.Contains(f) || _TypesAttendus.Any(x => x.IsInstanceOfType(f)) || _NomsAttendus.Any(x => f.GetType().Name.Contains(x)) || !f.Visible || f.GetType().Name == "ProgressWindow") continue;
                     string texte = f.GetType().Name + ": " + f.Text;
                     foreach (Control c in f.Controls) texte += " | " + c.Text;
                     _Messages.Add(texte);

@@ -22,7 +22,11 @@ namespace RepGestionBase.Utilitaire.TacheCron
             /// <summary>Totaux par vendeur.</summary>
             DetailVendeur = 8,
             /// <summary>Écritures comptables des règlements.</summary>
-            ExportComptable = 16
+            ExportComptable = 16,
+            /// <summary>Ce que montre le brouillard des ventes d'une caisse : tout sauf les écritures comptables.</summary>
+            Ventes = Bdd_Caisse | Bdd_CodeClient | HasZA4 | DetailVendeur,
+            /// <summary>Toutes les options.</summary>
+            All = Ventes | ExportComptable
         }
     }
 }

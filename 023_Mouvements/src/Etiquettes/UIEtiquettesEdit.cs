@@ -1052,7 +1052,7 @@ namespace Mouvements.Etiquettes
 								string no_ligne = SqlDataResult.DataReader.GetString(1);
 								string type_eti = SqlDataResult.DataReader.GetString(2);
 								string no_magasin = SqlDataResult.DataReader.GetString(3);
-								string no_marque = SqlDataResult.DataReader.GetString(4);
+								string no_marque = SqlDataResult.DataReader.GetString(4) ?? "";  // a model without brand (NULL) shares the key ""
 								// When the brand option is off, every brand shares the key "".
 								// This merges brands into a single preparation.
 								if(Options != null && !Options.EtiMarque)

@@ -264,9 +264,9 @@ namespace ImpressionDirect.Facturette
 
                 Command(CodePos.FontBGrasX2);
 
-                // This removes everything up to 2 characters after the first dash. If there is no
-                // dash, IndexOf returns -1 and the first 2 characters are removed.
-                num1 = num1.Remove(0, num1.IndexOf("-") + 3);
+                // This removes everything up to 2 characters after the first dash; a number
+                // without a dash is printed whole.
+                num1 = num1.IndexOf("-") < 0 ? num1 : num1.Remove(0, Math.Min(num1.Length, num1.IndexOf("-") + 3));
                 Write("                            " + num1);
 
                 Command(CodePos.EjectPaper);

@@ -10,7 +10,7 @@ namespace ImpressionDirect
     public partial class PortEltron
     {
         /// <summary>
-        /// Imprime en EPL2 une étiquette par entrée de Options.Ligne (n° d'article), dans l'ordre
+        /// Imprime en EPL2 une étiquette par article d'Options.Articles() (Ligne, ou les pièces des lignes de bons), dans l'ordre
         /// demandé : modèle, code modèle et taille, code barres du n° d'article, prix de vente ;
         /// Qte exemplaires de chacune (0 : un), précédées d'une intercalaire portant le format si demandé.
         /// </summary>
@@ -22,7 +22,7 @@ namespace ImpressionDirect
             if (Options.Intercalaire)
                 epl.Append("\nN\nA20,40,0,4,1,1,R,\"" + Echappe(Options.No_Etiquette) + "\"\nP1\n");
             int copies = Options.Qte > 0 ? Options.Qte : 1;
-            foreach (EtiquetteArticle a in PlancheEtiquettes.LireArticles((ISqlConnectionsPool)SGBDM.ListeConnexions, Options.Ligne, Options.SortingEtiquettesStock))
+            foreach (EtiquetteArticle a in PlancheEtiquettes.LireArticles((ISqlConnectionsPool)SGBDM.ListeConnexions, Options.Articles(), Options.SortingEtiquettesStock))
             {
                 epl.Append("\nN\n");
                 epl.Append("A20,10,0,3,1,1,N,\"" + Echappe(a.Libelle) + "\"\n");

@@ -10,7 +10,7 @@ using TemplateObjet;
 namespace ImpressionDirect.Ticket
 {
     /// <summary>
-    /// Ticket de vente : en-tête du magasin, lignes (triées par TDetVteEdit), remises, total,
+    /// Ticket de vente : en-tête du magasin, lignes (triées par Ordre), remises, total,
     /// règlements, détail de TVA en option, pied et coupe. donnees : TLigVte, OptionVente.
     /// </summary>
     public class TicketVente : TEpson, IEditPort
@@ -44,7 +44,7 @@ namespace ImpressionDirect.Ticket
                 foreach (TDetVte d in LigVte.DetVtes)
                     if (d.Quarantaine != TypeQuarantaine.Quarantaine)
                         lignes.Add(d);
-                lignes.Sort(new TDetVteEdit());
+                lignes.Sort(Ordre(lignes));
 
                 decimal total = 0;
                 int articles = 0;
@@ -109,6 +109,31 @@ namespace ImpressionDirect.Ticket
             {
                 Close();
             }
+        }
+
+        /// <summary>
+        /// L'ordre des lignes : par groupe, puis selon le regroupement des réglages (TDetVteComparer :
+        /// libellé de la marque ou de la sous-famille), puis TDetVteEdit.
+        /// </summary>
+        private static Comparison<TDetVte> Ordre(List<TDetVte> Lignes)
+        {
+            TDetVteEdit edit = new TDetVteEdit();
+            TypeRegroupementTicket tri = ParamIDirect.OptionIDirect.RegroupementTicket;
+            if (tri == TypeRegroupementTicket.Aucun)
+                return edit.Compare;
+            Dictionary<string, string> marques = new Dictionary<string, string>();
+            foreach (TDetVte d in Lignes)
+                if (tri == TypeRegroupementTicket.Marque && d.Critmod.ReadOk() && d.Critmod.Modele.ReadOk() && !marques.ContainsKey(d.Critmod.Modele.No_Marque))
+                {
+                    List<object[]> l = Lecture.Lignes("SELECT libelle FROM marque WHERE no_marque::text = @p0", d.Critmod.Modele.No_Marque);
+                    marques.Add(d.Critmod.Modele.No_Marque, l.Count > 0 ? Lecture.Texte(l[0][0]) : "");
+                }
+            TDetVteComparer comparer = new TDetVteComparer(tri, marques);
+            return delegate (TDetVte x, TDetVte y)
+            {
+                int c = comparer.Compare(x, y);
+                return c != 0 ? c : edit.Compare(x, y);
+            };
         }
     }
 }

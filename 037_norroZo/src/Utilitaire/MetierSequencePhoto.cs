@@ -687,6 +687,22 @@ namespace norroZo.Utilitaire
             return MetierSequencePhotoSave;
         }
 
+        /// <summary>
+        /// Le diaporama et sa liste de photos seront écrits comme de nouvelles lignes (un autre
+        /// diaporama), avec l'ordre des photos.
+        /// </summary>
+        public void CloneNew()
+        {
+            lock (MutexRead)
+            {
+                _SequencePhoto.SetCreation();
+                foreach (RepMetier.TClassTable PhotoTable in _SequencePhoto.GetTables("listesequencephoto").A_Afficher)
+                    PhotoTable.SetCreation();
+                _ModifOrdre = true;
+                _CacheCountPhoto = -1;
+            }
+        }
+
         #endregion
 
         #region Vérification

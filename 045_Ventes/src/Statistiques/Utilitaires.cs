@@ -16,6 +16,7 @@ using EditionsSpec.FeuilleJournee;
 using Filters;
 using Port;
 using ImpressionDirect;
+using ImpressionDirect.Eltron;
 using EditionsSpec.Etiquettes;
 using VReport.Etiquette;
 using VReport;
@@ -27,6 +28,7 @@ using LogApplicatif;
 using LoadResources;
 using TemplateObjet;
 using IOLicence;
+using Parametre;
 
 namespace Ventes.Statistiques
 {
@@ -122,7 +124,7 @@ namespace Ventes.Statistiques
                 UtilisateurParam param = Parametre.CurrentUser.ConfortParams;
                 if (SGBDM.Replicateur != null)
                 {
-                    RepMessaging.RepConnectedUser user = SGBDM.Replicateur.CurrentUser;
+                    ReplicateurLocal.Utilisateur user = SGBDM.Replicateur.CurrentUser;
                     // Label sort choices are only saved for profiles other than Administrateur,
                     // Supervisor and ChefDeRayon. The same profile rule applies when options are
                     // loaded and saved.
@@ -754,7 +756,7 @@ namespace Ventes.Statistiques
             this.vBon.Checked = _Param.Bons;
             this.brouillardCaisseParam1.Options = _Param.Brouillard;
             UtilisateurParam param = Parametre.CurrentUser.ConfortParams;
-            RepMessaging.RepConnectedUser user = SGBDM.Replicateur.CurrentUser;
+            ReplicateurLocal.Utilisateur user = SGBDM.Replicateur.CurrentUser;
             if (user != null && user.ProfilToken != IOLicence.TokenKind.Administrateur
             && user.ProfilToken != IOLicence.TokenKind.Supervisor
             && user.ProfilToken != IOLicence.TokenKind.ChefDeRayon)
@@ -807,7 +809,7 @@ namespace Ventes.Statistiques
             // correction and label settings below are only saved for the other profiles.
             Parametre.CurrentUser.ConfortParams.SetParam(base.NomDeSauveGarde, "En Options", _Param.ToXml());
             UtilisateurParam param = Parametre.CurrentUser.ConfortParams;
-            RepMessaging.RepConnectedUser user = SGBDM.Replicateur.CurrentUser;
+            ReplicateurLocal.Utilisateur user = SGBDM.Replicateur.CurrentUser;
             if (user != null && user.ProfilToken != IOLicence.TokenKind.Administrateur
             && user.ProfilToken != IOLicence.TokenKind.Supervisor
             && user.ProfilToken != IOLicence.TokenKind.ChefDeRayon)
@@ -871,7 +873,7 @@ namespace Ventes.Statistiques
         private void Utilitaires_FormClosing(object sender, FormClosingEventArgs e)
         {
             UtilisateurParam param = Parametre.CurrentUser.ConfortParams;
-            RepMessaging.RepConnectedUser user = SGBDM.Replicateur.CurrentUser;
+            ReplicateurLocal.Utilisateur user = SGBDM.Replicateur.CurrentUser;
             if (user != null)
             {
                 // The store list of the correction control is saved on closing whenever a user is

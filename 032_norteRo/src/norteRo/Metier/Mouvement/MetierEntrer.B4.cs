@@ -28,7 +28,7 @@ namespace norteRo.Metier.Mouvement
         }
 
         /// <summary>Une ligne (ligcde ou ligmvt) : un modèle dans un magasin.</summary>
-        public class Ligne
+        public partial class Ligne
         {
             public readonly MetierEntrer MetierEntrer;
             public readonly Entete Entete;
@@ -69,13 +69,14 @@ namespace norteRo.Metier.Mouvement
                     d.No_Article = Lire<long?>(Contexte, "SELECT no_article FROM article WHERE no_critmod = @c AND no_magasin = @m AND no_libtaille = @t ORDER BY no_article LIMIT 1",
                         "@c", No_CritMod.Value, "@m", No_Magasin, "@t", No_LibTaille);
                 }
+                d.LireArticle(Contexte);
                 _Details.Add(d);
                 return d;
             }
         }
 
         /// <summary>Un détail (detcde ou detmvt) : une taille d'une ligne.</summary>
-        public class Detail
+        public partial class Detail
         {
             public readonly Ligne Ligne;
             public long? No_Detail;

@@ -109,7 +109,8 @@ namespace norteRo.Metier.Mouvement
 
         /// <summary>
         /// Lit le modèle No_Modele et rend les lignes de ses articles hors quarantaine dans chaque
-        /// magasin du bon (No_Magasin : un seul), créées si elles manquent (Creation).
+        /// magasin du bon (No_Magasin : un seul), créées si elles manquent (Creation) ; la vie des
+        /// produits est lue sur la période Suivi (DateRef).
         /// </summary>
         public List<Ligne> LoadLigneModeleSansQuarantaine(ContexteMetier Contexte, long No_Modele, long? No_Magasin, bool Creation, MetierModele.ModeleSuivi Suivi, DateTime DateRef)
         {
@@ -129,6 +130,7 @@ namespace norteRo.Metier.Mouvement
                         lignes.Add(AddLigne(magasin, c.No_CritMod.Value));
                 }
             }
+            ReLoadVieProduit(Contexte, Suivi, DateRef);
             return lignes;
         }
 

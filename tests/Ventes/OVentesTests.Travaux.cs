@@ -1,0 +1,204 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AvForm;
+using GestionBase.ClassWrite;
+using LienSGBDM;
+using Xunit;
+
+namespace Tests.Ventes
+{
+    /// <summary>The jobs of the point of sale, each from the key or handler its window wires.</summary>
+    public partial class OVentesTests
+    {
+        /// <summary>
+        /// F7 opens the article help; the article found by its model's name and chosen goes into
+        /// the search field, and Tab there adds its line at the article's price.
+        /// </summary>
+        [Fact]
+        public void ArticleChosenInTheSearchHelpIsAddedByTab()
+        {
+            Caisse c = Ouvrir();
+            try
+            {
+                long article;
+                string code = Article(c, "Veste", 45m, out article);
+                Assert.True(c.Vente.ActionKey(Keys.F7));
+                GestionVteBis.AideArticle aide = Fenetre<GestionVteBis.AideArticle>("article help");
+                aide.Chercher("veste " + c.Cle);
+                ListView liste = aide.Controls.OfType<ListView>().Single();
+                ListViewItem trouve = Assert.Single(liste.Items.Cast<ListViewItem>());
+                Assert.Equal(code, trouve.Text);
+                trouve.Selected = true;
+                aide.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                Attendre(() => c.Fenetre.ValeurRecherche == code, "code in the search field");
+
+                typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c.Fenetre.ControlRecherche, new object[] { Keys.Tab });
+                Attendre(() => c.Debit.DetVtes.Count == 1, "article line");
+                Assert.Equal(article.ToString(), c.Debit.DetVtes[0].Article.No_Interne);
+                Assert.Equal(45m, c.Debit.DetVtes[0].PVT);
+            }
+            finally
+            {
+                Fermer(c);
+            }
+        }
+
+        /// <summary>
+        /// The quantity typed on a line multiplies its total, a 25 % discount typed on another
+        /// lowers its price, and a 10 % ticket discount (a discount payment) comes off the lines'
+        /// total; all of it lands with the saved ticket.
+        /// </summary>
+        [Fact]
+        public void QuantityLineDiscountAndTicketDiscountLandWithTheTicket()
+        {
+            Caisse c = Ouvrir();
+            try
+            {
+                long a, b;
+                string codeA = Article(c, "Chemise", 20m, out a);
+                string codeB = Article(c, "Cravate", 10m, out b);
+                long remise = Ligne("reglement", "flag, no_monnaies, type_reg, libelle", (int)RepCommon.ComportementReglement.RemiseJour, c.Monnaie, "RJ" + c.Cle, "Remise du jour");
+                Lire(c, codeA);
+                Lire(c, codeB);
+                TDetVte ligneA = c.Debit.DetVtes[0], ligneB = c.Debit.DetVtes[1];
+
+                Saisir(c, Rang(c, ligneA), c.Fenetre.Qte, 3);
+                Assert.Equal(3, ligneA.QT_Vte);
+                Assert.Equal(60m, ligneA.PVT);
+                Saisir(c, Rang(c, ligneB), c.Fenetre.RemSolde, 0.25m);
+                Assert.Equal(7.5m, ligneB.PVT);
+                Assert.Equal(67.5m, Champ<decimal>(c.Vente, "_TotalDebit"));
+
+                c.Vente.AddReglement(remise.ToString(), 0, 10);
+                Attendre(() => c.Debit.ModRegs.Count == 1, "ticket discount");
+                Assert.Equal(6.75m, c.Debit.ModRegs[0].Rg);
+                Assert.Equal(60.75m, Champ<decimal>(c.Vente, "_TotalDebit"));
+
+                Payer(c);
+                Assert.Equal("1 7.50|3 60.00", Convert.ToString(Valeur("SELECT string_agg(d.qt_vte || ' ' || round(d.pvt, 2), '|' ORDER BY d.qt_vte) FROM detvte d JOIN ligvte l ON l.no_ligvte = d.no_ligvte WHERE l.no_entvte = @p0", c.EntVte)));
+                Assert.Equal(6.75m, Convert.ToDecimal(Valeur("SELECT m.rg FROM modreg m JOIN ligvte l ON l.no_ligvte = m.no_ligvte WHERE l.no_entvte = @p0 AND m.no_reglement = @p1", c.EntVte, remise)));
+            }
+            finally
+            {
+                Fermer(c);
+            }
+        }
+
+        /// <summary>
+        /// A cashier without the right to sell under the price validates a discounted ticket: a
+        /// supervisor's password is asked, and once given the ticket is saved and the
+        /// authorization logged in the supervisor's name.
+        /// </summary>
+        [Fact]
+        public void DiscountedTicketNeedsSupervisorThenIsSaved()
+        {
+            string g = Guid.NewGuid().ToString("N").Substring(0, 12);
+            Tests.Screens.Essai.Profil("caissier-" + g, "c", "Connexion", new Random().Next(100000, 900000), "Mag caissier " + g);
+            Tests.Screens.Essai.Profil("chef-" + g, "chef", "Connexion;VersementPartiel_Consult;VersementPartiel_Change", new Random().Next(100000, 900000), "Mag chef " + g);
+            SGBDM.Replicateur = new ReplicateurLocal(SGBDM.ListeConnexions, "caissier-" + g);
+            Caisse c = null;
+            try
+            {
+                c = Ouvrir();
+                long a;
+                Lire(c, Article(c, "Gilet", 40m, out a));
+                Saisir(c, 0, c.Fenetre.RemSolde, 0.5m);
+                c.Vente.AddReglement(c.Especes.ToString(), 20m);
+                Attendre(() => c.Debit.ModRegs.Count == 1, "cash payment");
+
+                // While the password is asked, a note beside the search field says why.
+                _TypesAttendus.Add(typeof(VCtrlHotSpot));
+                Assert.False(c.Vente.FinDeDebit());
+                FormPW pw = Fenetre<FormPW>("supervisor's password");
+                Assert.Equal(0L, Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0", c.EntVte)));
+                pw.Saisir("chef-" + g, "chef");
+                Assert.True(pw.Valider());
+                Attendre(() => Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0", c.EntVte)) == 1, "ticket saved");
+                Assert.Equal(20m, Convert.ToDecimal(Valeur("SELECT d.pvt FROM detvte d JOIN ligvte l ON l.no_ligvte = d.no_ligvte WHERE l.no_entvte = @p0", c.EntVte)));
+                Assert.Contains("chef-" + g, Convert.ToString(Valeur("SELECT string_agg(message, ' ') FROM detlog WHERE message LIKE @p0", "%chef-" + g + "%")));
+            }
+            finally
+            {
+                if (c != null) Fermer(c);
+                SGBDM.Replicateur = null;
+            }
+        }
+
+        /// <summary>
+        /// F6 opens the customer help; the member chosen there brings his loyalty card (valid in
+        /// this shop) onto the ticket, and the saved ticket carries the card.
+        /// </summary>
+        [Fact]
+        public void CustomerChosenWithF6PutsTheCardOnTheSavedTicket()
+        {
+            Caisse c = Ouvrir();
+            try
+            {
+                string carte = Tests.Tables.VenteTests.Carte(new torbeZo.TFidelite(), c.Mag.ToString(), 0m);
+                string membre = Convert.ToString(Valeur("SELECT no_membre FROM carte WHERE no_carte = @p0", long.Parse(carte)));
+                long a;
+                Lire(c, Article(c, "Pull", 30m, out a));
+
+                Assert.True(c.Vente.ActionKey(Keys.F6));
+                global::Ventes.GestionVente.AideClient aide = Fenetre<global::Ventes.GestionVente.AideClient>("customer help");
+                AvTextBox.AvRechFile recherche = Champ<AvTextBox.AvRechFile>(aide, "avRechClient");
+                recherche.Choix = membre;
+                Appel(aide, "avRechClient_DataValidated", recherche, EventArgs.Empty);
+                Attendre(() => Champ<object>(aide, "_Membre") != null, "customer read");
+                Appel(aide, "vSelect_Click", aide, EventArgs.Empty);
+                Attendre(() => c.Vente.InfoVente.Carte != null, "card on the ticket");
+                Assert.Equal(carte, c.Vente.InfoVente.Carte.No_Interne);
+                Assert.Equal(membre, c.Vente.InfoVente.Membre.No_Interne);
+
+                Payer(c);
+                Assert.Equal(long.Parse(carte), Convert.ToInt64(Valeur("SELECT no_carte FROM ligvte WHERE no_entvte = @p0", c.EntVte)));
+            }
+            finally
+            {
+                Fermer(c);
+            }
+        }
+
+        /// <summary>
+        /// F9 puts the ticket on hold (saved as pending); between tickets F12 finds it before the
+        /// end of day, asks whether to cancel it and, answered yes, cancels it: its lines and
+        /// payments come to nothing and it is no longer pending.
+        /// </summary>
+        [Fact]
+        public void PendingTicketCancelledBeforeTheEndOfDay()
+        {
+            Caisse c = Ouvrir();
+            try
+            {
+                long a;
+                Lire(c, Article(c, "Echarpe", 15m, out a));
+                Assert.True(c.Vente.ActionKey(Keys.F9));
+                Attendre(() => Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0 AND flag & 1 = 1", c.EntVte)) == 1, "ticket on hold");
+                Attendre(() => Champ<global::Ventes.OVentes.PhaseDeVente>(c.Vente, "_PhaseDeVente") == global::Ventes.OVentes.PhaseDeVente.CodeCassier, "till between tickets");
+
+                // The till's user belongs to the till's shop.
+                BaseEssai.Sql("INSERT INTO profil (utilisateur, password, rights, no_magasin) VALUES (@p0, '', '*', @p1)", "caisse-" + c.Cle, c.Mag);
+                SGBDM.Replicateur = new ReplicateurLocal(SGBDM.ListeConnexions, "caisse-" + c.Cle);
+                _NomsAttendus.Add("MessageBox");
+                System.Windows.Forms.Timer oui = Tests.Screens.Essai.Repondre(DialogResult.Yes);
+                try
+                {
+                    Assert.True(c.Vente.ActionKey(Keys.F12));
+                    Attendre(() => Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0 AND flag & 1 = 1", c.EntVte)) == 0, "pending ticket cancelled");
+                }
+                finally
+                {
+                    oui.Stop();
+                    SGBDM.Replicateur = null;
+                }
+                Assert.Equal(0m, Convert.ToDecimal(Valeur("SELECT coalesce(sum(d.qt_vte * d.pvt), 0) FROM detvte d JOIN ligvte l ON l.no_ligvte = d.no_ligvte WHERE l.no_entvte = @p0", c.EntVte)));
+            }
+            finally
+            {
+                Fermer(c);
+            }
+        }
+    }
+}
