@@ -616,7 +616,6 @@ namespace Mouvements
             };
             t.TraitmentComplete += delegate(DesignProgress.Traitment Source, Exception Error, ref bool Handled)
             {
-                Console.WriteLine("DBG fin " + Error);
                 if (Error == null) Liste.GeneListe();
             };
             if (IsHandleCreated && Visible) t.BeginExecute(this);
@@ -658,8 +657,7 @@ namespace Mouvements
         private void _AnnTra_Click(object sender, EventArgs e)
         {
             object no = browseTra.ChampDeReference;
-            Console.WriteLine("DBG no=" + no);
-            if (no == null || !Confirme("Annuler ce bon ?")) { Console.WriteLine("DBG refus"); return; }
+            if (no == null || !Confirme("Annuler ce bon ?")) return;
             long n = Convert.ToInt64(no);
             Lance(s =>
             {

@@ -144,6 +144,11 @@ namespace Mouvements
         {
             _InfoSaisieCdeRec.ActiveCoefPA = _DatasCdeRec.ActiveCoefPA;
             _InfoSaisieCdeRec.CoefPA = _DatasCdeRec.MetierEntrer.GetAllCoefPa();
+            // Les magasins du bon (nom, ville, monnaies à la date du bon) que les grilles affichent.
+            long? seconde = _DatasCdeRec.MetierEntrer.GetAllNoDoubleMonnaie();
+            DateTime date = _DatasCdeRec.MetierEntrer.GetAllDateEnt();
+            SGBDM.Action(FindForm(), c => _InfoSaisieCdeRec.DicMagasins = CMagasin.LoadMagasins(c, _DatasCdeRec.MetierEntrer.Magasins(), date,
+                seconde.HasValue ? norteRo.Metier.BaseSetup.MetierMonnaiesParites.LoadFromParite(c, seconde.Value, date) : null), null, null, true);
             _Magasins = null;
             _FilterCrit = null;
             _FilterNoMag = "";

@@ -193,8 +193,8 @@ namespace Tests.Mouvements
                 CurrentUser.Params = avant;
             }
 
-            Assert.Equal("EditionsSpec|EditionsSpec.Cron.EditBon", BaseEssai.Sql("SELECT operation FROM crontab WHERE libelle = @p0", "Bons " + cle));
-            RepGestionBase.Utilitaire.TacheCron.CronArgsBon a = RepGestionBase.Utilitaire.TacheCron.CronArgsBon.LoadFromXML(Convert.ToString(BaseEssai.Sql("SELECT args FROM crontab WHERE libelle = @p0", "Bons " + cle)));
+            Assert.Equal("EditionsSpec|EditionsSpec.Cron.EditBon", BaseEssai.Sql("SELECT operation FROM crontab WHERE lower(libelle) = @p0", "bons " + cle));
+            RepGestionBase.Utilitaire.TacheCron.CronArgsBon a = RepGestionBase.Utilitaire.TacheCron.CronArgsBon.LoadFromXML(Convert.ToString(BaseEssai.Sql("SELECT args FROM crontab WHERE lower(libelle) = @p0", "bons " + cle)));
             Assert.Equal(col.ToString(), a.NoCollection);
             Assert.Equal(code.ToString(), Assert.Single(a.Bons).Start);
             Assert.StartsWith("Bons de ", a.ReportOptions.Name);

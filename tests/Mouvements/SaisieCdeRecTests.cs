@@ -74,7 +74,8 @@ namespace Tests.Mouvements
             string cle = Guid.NewGuid().ToString("N").Substring(0, 12);
             long col = Num("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
             long four = Num("INSERT INTO fournisseur (nom) VALUES (@p0) RETURNING no_fournisseur", "F" + cle);
-            long mag = Num("INSERT INTO magasin (nom, code_magasin) VALUES (@p0, @p1) RETURNING no_magasin", "M" + cle, new Random().Next(100000, 999999));
+            long euro = Num("INSERT INTO monnaies (nom, symbole) VALUES ('Euro', 'E') RETURNING no_monnaies");
+            long mag = Num("INSERT INTO magasin (nom, code_magasin, no_monnaies) VALUES (@p0, @p1, @p2) RETURNING no_magasin", "M" + cle, new Random().Next(100000, 999999), euro);
             long grille = Num("INSERT INTO grille_taille (libelle) VALUES (@p0) RETURNING no_grille_taille", "G" + cle);
             long s = Num("INSERT INTO libtaille (libelle, ordre, no_grille_taille) VALUES ('S', 1, @p0) RETURNING no_libtaille", grille);
             long m = Num("INSERT INTO libtaille (libelle, ordre, no_grille_taille) VALUES ('M', 2, @p0) RETURNING no_libtaille", grille);
@@ -103,12 +104,16 @@ namespace Tests.Mouvements
                     ((SelectionUniversel.Control.AvSelectModele)Champ(saisie, "avSelectModele1")).Choix = modele.ToString();
                     Appel(saisie, "_ValidationModele");
                     BListView qte = (BListView)Champ(saisie, "browseQte");
+                    System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener(Console.Out));
+                    Application.ThreadException += (o, e) => Console.WriteLine("DBG thread " + e.Exception);
                     bool ok = Attendre(() => qte.Items.Count > 0);
                     foreach (Form o in Application.OpenForms) Console.WriteLine("DBG form " + o.GetType().Name + " / " + o.Text + " / " + o.Visible);
                     object info = Champ(saisie, "_InfoSaisieCdeRec");
                     object me = Champ(info, "MetierEntrer");
                     Console.WriteLine("DBG modele " + info.GetType().GetProperty("Modele").GetValue(info) + " mags " + Champ(saisie, "_Magasins"));
                     Console.WriteLine("DBG lignes " + ((System.Collections.ICollection)me.GetType().GetMethod("GetLignes", new Type[0]).Invoke(me, null)).Count);
+                    if (!ok) ((ListeAvecBouton)qte).GeneListeNonThread();
+                    Console.WriteLine("DBG items " + qte.Items.Count);
                     Assert.True(ok);
                     Console.WriteLine("lignes " + qte.Items.Count);
                 }

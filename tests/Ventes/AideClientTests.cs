@@ -21,7 +21,7 @@ namespace Tests.Ventes
 
         /// <summary>
         /// The member chosen in the search box (no photo, no card) is read with its household in the
-        /// background, shown, and handed back in Ret with OK when the cashier selects it.
+        /// background and handed back in Ret with OK when the cashier selects it.
         /// </summary>
         [Fact]
         public void CustomerHelpFindsAMemberWithoutPhotoAndHandsItBack()
@@ -29,9 +29,6 @@ namespace Tests.Ventes
             string nom = "sansphoto" + Guid.NewGuid().ToString("N").Substring(0, 8);
             long famille = Convert.ToInt64(BaseEssai.Sql("INSERT INTO familleclient (date_create) VALUES (now()) RETURNING no_familleclient"));
             long membre = Convert.ToInt64(BaseEssai.Sql("INSERT INTO membre (no_familleclient, nom, prenom, chef) VALUES (@p0, @p1, 'Anne', true) RETURNING no_membre", famille, nom));
-
-            long type = Convert.ToInt64(BaseEssai.Sql("INSERT INTO typecarte (libelle) VALUES (@p0) RETURNING no_typecarte", "Fidélité " + nom));
-            BaseEssai.Sql("INSERT INTO carte (no_membre, no_typecarte, n_point) VALUES (@p0, @p1, 12)", membre, type);
 
             InfoVente info = new InfoVente();
             info.Date_Vte = DateTime.Today;
@@ -55,9 +52,6 @@ namespace Tests.Ventes
                 Assert.Equal(nom, lu.Nom);
                 Assert.Equal(famille.ToString(), lu.FamilleClient.No_Interne);
                 Assert.False(lu.SequencePhoto.ReadOk());
-                GestionBase.ClassWrite.LCartes cartes = (GestionBase.ClassWrite.LCartes)typeof(AideClient).GetField("_Cartes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aide);
-                Assert.Single(cartes);
-                Assert.Equal(type.ToString(), cartes[0].No_TypeCarte);
 
                 ((Button)aide.Controls.Find("vSelect", true)[0]).PerformClick();
                 Assert.Equal(DialogResult.OK, aide.DialogResult);

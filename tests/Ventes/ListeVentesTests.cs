@@ -189,22 +189,23 @@ namespace Tests.Ventes
             string monnaie = Ligne("monnaies", "nom, symbole", "Euro", "E");
             string mag = Ligne("magasin", "nom, code_magasin, no_monnaies", Unique("AO"), 64, long.Parse(monnaie));
             string entvte = Ligne("entvte", "no_magasin, date_vte, caisse", long.Parse(mag), DateTime.Today, LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse);
+            // The sale's settings name the default tax (the point of sale refuses to start without one).
+            string taxeAvant = quaveZa.ParamVente.OptionVente.TaxeVenteDefaut;
+            quaveZa.ParamVente.OptionVente.TaxeVenteDefaut = Ligne("groupe_taxe", "libelle", Unique("TVA"));
             SurLeMagasin(mag, delegate
             {
-                System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener(Console.Out));
                 Form f = Ouvrir(_Principale, "&Caisse du jour");
                 global::Ventes.IVentes vente = null;
-                Essai.Attendre(() => false);
-                Console.WriteLine("FORMS " + string.Join(" // ", Application.OpenForms.Cast<Form>().Select(x => x.GetType().Name + ": " + x.Text + " " + string.Join(" | ", x.Controls.Cast<Control>().Select(c => c.Text)))));
-                Assert.True(Essai.Attendre(() => (vente = Application.OpenForms.OfType<global::Ventes.IVentes>().FirstOrDefault()) != null && vente.GetForm().Visible),
-                    string.Join(" // ", Application.OpenForms.Cast<Form>().Select(x => x.GetType().Name + ": " + x.Text + " " + string.Join(" | ", x.Controls.Cast<Control>().Select(c => c.Text)))));
                 try
                 {
+                    Assert.True(Essai.Attendre(() => (vente = Application.OpenForms.OfType<global::Ventes.IVentes>().FirstOrDefault()) != null && vente.GetForm().Visible));
                     Assert.Equal(entvte, ((global::Ventes.OVentes)Essai.Champ(vente, "_OVentes")).InfoVente.No_EntVte);
                 }
                 finally
                 {
-                    vente.GetForm().Dispose();
+                    if (vente != null)
+                        vente.GetForm().Dispose();
+                    quaveZa.ParamVente.OptionVente.TaxeVenteDefaut = taxeAvant;
                 }
             });
         }

@@ -183,6 +183,8 @@ namespace Tests.Ventes
                 SGBDM.Replicateur = new ReplicateurLocal(SGBDM.ListeConnexions, "caisse-" + c.Cle);
                 _NomsAttendus.Add("MessageBox");
                 System.Windows.Forms.Timer oui = Tests.Screens.Essai.Repondre(DialogResult.Yes);
+                // The end of day that follows is not gone on with (D5's FinJournee tests it).
+                System.Windows.Forms.Timer non = Tests.Screens.Essai.Repondre(DialogResult.Cancel);
                 try
                 {
                     Assert.True(c.Vente.ActionKey(Keys.F12));
@@ -191,6 +193,7 @@ namespace Tests.Ventes
                 finally
                 {
                     oui.Stop();
+                    non.Stop();
                     SGBDM.Replicateur = null;
                 }
                 Assert.Equal(0m, Convert.ToDecimal(Valeur("SELECT coalesce(sum(d.qt_vte * d.pvt), 0) FROM detvte d JOIN ligvte l ON l.no_ligvte = d.no_ligvte WHERE l.no_entvte = @p0", c.EntVte)));

@@ -55,24 +55,40 @@ namespace Ventes.Statistiques
 			filtre.FilterQuery(from);
 			string where = filtre.SQLFilter;
 			string cles = string.Join(", ", Cles);
-			string sql = "SELECT " + cles + ", count(DISTINCT l.no_ligvte), coalesce(sum(d.qt_vte), 0), coalesce(sum(d.pvt), 0) " + from
-				+ (where != "" ? " WHERE " + where : "") + " GROUP BY " + cles + " ORDER BY " + cles;
+			string chiffres = "count(DISTINCT l.no_ligvte), coalesce(sum(d.qt_vte), 0), coalesce(sum(d.pvt), 0) " + from + (where != "" ? " WHERE " + where : "");
+			List<object[]> lignes = _Lire("SELECT " + cles + ", " + chiffres + " GROUP BY " + cles + " ORDER BY " + cles);
+			object[] total = _Lire("SELECT " + chiffres)[0];
+			decimal ca = Convert.ToDecimal(total[2]);
 
+			foreach (object[] l in lignes)
+			{
+				string[] cellules = new string[Cles.Length];
+				for (int i = 0; i < Cles.Length; i++)
+					cellules[i] = l[i] is DBNull ? "" : Convert.ToString(l[i]);
+				_Ajoute(cellules, Convert.ToInt64(l[Cles.Length]), Convert.ToInt64(l[Cles.Length + 1]), Convert.ToDecimal(l[Cles.Length + 2]), ca);
+			}
+			string[] pied = new string[Cles.Length];
+			pied[0] = LoadPack.Translate("Total");
+			for (int i = 1; i < pied.Length; i++)
+				pied[i] = "";
+			_Ajoute(pied, Convert.ToInt64(total[0]), Convert.ToInt64(total[1]), ca, ca);
+		}
+
+		private static List<object[]> _Lire(string Sql)
+		{
 			List<object[]> lignes = new List<object[]>();
-			decimal total = 0;
 			IDbConnection cnx = SGBDM.ListeConnexions.GetConnection();
 			try
 			{
 				using (IDbCommand cmd = cnx.CreateCommand())
 				{
-					cmd.CommandText = sql;
+					cmd.CommandText = Sql;
 					using (IDataReader r = cmd.ExecuteReader())
 						while (r.Read())
 						{
 							object[] l = new object[r.FieldCount];
 							r.GetValues(l);
 							lignes.Add(l);
-							total += Convert.ToDecimal(l[l.Length - 1]);
 						}
 				}
 			}
@@ -80,24 +96,7 @@ namespace Ventes.Statistiques
 			{
 				SGBDM.ListeConnexions.ReleaseConnection(cnx);
 			}
-
-			long debits = 0, articles = 0;
-			foreach (object[] l in lignes)
-			{
-				string[] cellules = new string[Cles.Length];
-				for (int i = 0; i < Cles.Length; i++)
-					cellules[i] = l[i] is DBNull ? "" : Convert.ToString(l[i]);
-				long nb = Convert.ToInt64(l[Cles.Length]);
-				long qte = Convert.ToInt64(l[Cles.Length + 1]);
-				debits += nb;
-				articles += qte;
-				_Ajoute(cellules, nb, qte, Convert.ToDecimal(l[Cles.Length + 2]), total);
-			}
-			string[] pied = new string[Cles.Length];
-			pied[0] = LoadPack.Translate("Total");
-			for (int i = 1; i < pied.Length; i++)
-				pied[i] = "";
-			_Ajoute(pied, debits, articles, total, total);
+			return lignes;
 		}
 
 		private void _Ajoute(string[] Cles, long Debits, long Articles, decimal CA, decimal Total)
