@@ -43,8 +43,8 @@ namespace Mouvements
 			plugInEntries.Add(new VFormPluginEntry("", prefixeRecep + LoadPack.Translate("Edition des &bons"), "", typeof(Editions.UIBonsLivEdit), CSTRights.accesGetstockEditBonMvt));
 			plugInEntries.Add(new VFormPluginEntry("", prefixeRecep + LoadPack.Translate("Edition des &étiquettes"), "", typeof(Etiquettes.UIEtiquettesMvtRec), CSTRights.accesGetstockEtiquetteMvt));
 			plugInEntries.Add(new VFormPluginEntry("", prefixeRecep + LoadPack.Translate("&Planches d'étiquettes"), "", typeof(Etiquettes.UIEtiquettesLivEdit), CSTRights.accesGetstockEtiquetteMvt));
-			// The back rebate rewrites the purchase prices of the period's receptions.
-			plugInEntries.Add(new VFormPluginEntry("", prefixeNego + LoadPack.Translate("&Remises arrières"), "", typeof(RemiseArriere.RemiseArriereFrom), CSTRights.RIGHT_CHGTPRIX));
+			// The supplier's back rebate rewrites the purchase prices of the period's receptions.
+			plugInEntries.Add(new VFormPluginEntry("", prefixeCdes + LoadPack.Translate("&Remises arrières"), "", typeof(RemiseArriere.RemiseArriereFrom), CSTRights.RIGHT_CHGTPRIX));
 			return plugInEntries.ToArray();
 		}
 

@@ -362,10 +362,13 @@ namespace Mouvements
                 // TypeSaisie 1 makes the size cells editable for quantities. The metric format and
                 // style keep them aligned with the read-only info grid.
                 _ListeTailleQte[i].TypeSaisie = 1;
+                _ListeTailleQte[i].ColonneEdit = true;
                 _ListeTailleQte[i].FormatChamp = ColumnCasing.Metrique;
                 _ListeTailleQte[i].procStyle = RepCommon.ProcedureFormatage.PSaisieMetrique;
             }
             browseQte.Columns.AddRange(_ListeTailleQte.ToArray());
+            // The total row was made with the designer's columns; it takes a cell per size too.
+            browseQte.donneeTotal = new BListViewItem(browseQte.Columns.Count);
 
             // The info grid has the same number of size columns as the quantity grid, so column i
             // refers to the same size in both. ColonneEdit false makes these figures display-only.

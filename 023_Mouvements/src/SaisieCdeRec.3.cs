@@ -522,7 +522,8 @@ namespace Mouvements
                     else
                     if (controlSaisie is AvRControlMonetaire)
                     {
-                        object[] valeur = (object[])controlSaisie.Donnee;
+                        // The amount comes alone or as { amount, symbol }.
+                        object[] valeur = controlSaisie.Donnee as object[] ?? new object[] { controlSaisie.Donnee };
                         decimal qte = Convert.ToDecimal(valeur[0]);
                         // UpdateQuantities may change qte, and the adjusted value is written back
                         // to the control. Propagation to other stores or options runs only when it
@@ -607,7 +608,7 @@ namespace Mouvements
             }
             catch (Exception ex)
             {
-                ULog.AppLog.Error(ex);
+                ULog.AppLog.Error(ex); Console.WriteLine("DBGD1 valide " + ex);
             }
 
         }

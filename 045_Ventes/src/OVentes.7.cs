@@ -160,6 +160,27 @@ namespace Ventes
         /// </summary>
         public void AddCarteInterne(RetourCarteInterne CarteInterne)
         {
+            // The search gives only the card's code and type: the card itself is read first.
+            if (CarteInterne.No_CP_Carte == "")
+            {
+                Traitment lecture = new Traitment();
+                lecture.TraitmentProc += delegate (Traitment Source, ProgressStats Stats)
+                {
+                    SQLDirectReader Reader = new SQLDirectReader(SGBDM.ListeConnexions);
+                    Reader.RawTraitement += delegate (SQLDirectReader Reader2) { GestionVteBis.Cartepaiement.CartePrePayee.LireCarte(CarteInterne, Reader2); };
+                    Reader.Execute(Source);
+                };
+                lecture.TraitmentComplete += delegate (Traitment Source, Exception Error, ref bool ExceptionHandled)
+                {
+                    if (Error == null) _AddCarteInterne(CarteInterne);
+                };
+                lecture.BeginExecute(_FenetreVente.GetForm());
+            }
+            else _AddCarteInterne(CarteInterne);
+        }
+
+        private void _AddCarteInterne(RetourCarteInterne CarteInterne)
+        {
             if (!CarteInterne.Vendue)
             {
                 if (_CartePrePayee.DicParam.ContainsKey(CarteInterne.No_CP_Param))

@@ -48,10 +48,10 @@ namespace DesignProgress
             Title = title;
         }
 
-        /// <summary>Avancement ; un traitement lancé dans un parent partage celui du parent.</summary>
+        /// <summary>Avancement ; un traitement lancé dans un parent partage celui du parent, sauf s'il a déclaré ses propres étapes.</summary>
         public ProgressStats Stats
         {
-            get { return _Parent != null ? _Parent.Stats : _Stats; }
+            get { return _Parent != null && _Stats.Steps.Count == 0 ? _Parent.Stats : _Stats; }
         }
 
         /// <summary>Traitement dans lequel celui-ci a été lancé par Execute.</summary>

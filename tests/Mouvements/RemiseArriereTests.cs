@@ -48,7 +48,7 @@ namespace Tests.Mouvements
 
             PluginManager m = new PluginManager(new IOLicence.IOLicence(), new[] { typeof(global::Mouvements.PlugInfos4).Assembly });
             VFormPluginEntry e = m.GetEntries<VFormPluginEntry>(IOLicence.Rights.FromString("*", true)).Single(x => x.CallEntry == typeof(global::Mouvements.RemiseArriere.RemiseArriereFrom));
-            Assert.Equal("&Stock|&Négoce|&Remises arrières", e.MenuPath);
+            Assert.Equal("&Stock|&Commandes|&Remises arrières", e.MenuPath);
             TemplateObjet.ParamsControl.IParamsValues avant = EditionsBonsTests.Connecte("ra-" + cle);
             Form f = PluginMenus.Ouvrir(e, null);
             try
@@ -66,7 +66,7 @@ namespace Tests.Mouvements
                 Timer t = new Timer { Interval = 100 };
                 t.Tick += delegate
                 {
-                    Form j = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Text == "Journal");
+                    Form j = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Text == "Journal" && o.Owner == f);
                     if (j == null) return;
                     journal = true;
                     j.Close();

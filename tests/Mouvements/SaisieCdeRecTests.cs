@@ -104,18 +104,29 @@ namespace Tests.Mouvements
                     ((SelectionUniversel.Control.AvSelectModele)Champ(saisie, "avSelectModele1")).Choix = modele.ToString();
                     Appel(saisie, "_ValidationModele");
                     BListView qte = (BListView)Champ(saisie, "browseQte");
-                    System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.TextWriterTraceListener(Console.Out));
-                    Application.ThreadException += (o, e) => Console.WriteLine("DBG thread " + e.Exception);
-                    bool ok = Attendre(() => qte.Items.Count > 0);
-                    foreach (Form o in Application.OpenForms) Console.WriteLine("DBG form " + o.GetType().Name + " / " + o.Text + " / " + o.Visible);
-                    object info = Champ(saisie, "_InfoSaisieCdeRec");
-                    object me = Champ(info, "MetierEntrer");
-                    Console.WriteLine("DBG modele " + info.GetType().GetProperty("Modele").GetValue(info) + " mags " + Champ(saisie, "_Magasins"));
-                    Console.WriteLine("DBG lignes " + ((System.Collections.ICollection)me.GetType().GetMethod("GetLignes", new Type[0]).Invoke(me, null)).Count);
-                    if (!ok) ((ListeAvecBouton)qte).GeneListeNonThread();
-                    Console.WriteLine("DBG items " + qte.Items.Count);
-                    Assert.True(ok);
-                    Console.WriteLine("lignes " + qte.Items.Count);
+                    Assert.True(Attendre(() => qte.Items.Count == 1));
+                    System.Collections.Generic.List<BColumnHeader> tailles = (System.Collections.Generic.List<BColumnHeader>)Champ(saisie, "_ListeTailleQte");
+                    Assert.Equal(new[] { "S", "M" }, tailles.Where(c => !c.NonVisible).Select(c => c.Text).ToArray());
+                    MetierEntrer.Ligne ligne = (MetierEntrer.Ligne)qte.Items[0].data[0].Tag;
+                    Assert.Equal(mag, ligne.No_Magasin);
+                    foreach (var saisi in new[] { new { Col = tailles[0], Qte = 3 }, new { Col = tailles[1], Qte = 2 } })
+                    {
+                        Console.WriteLine("DBG col " + saisi.Col.Index + " edit " + saisi.Col.ColonneEdit + " type " + saisi.Col.TypeSaisie + " n " + qte.Columns.Count + " tag " + qte.Items[0].Tag);
+                        Assert.True(qte.EditCase(0, saisi.Col.Index));
+                        qte.ControlSaisies[saisi.Col.TypeSaisie].Donnee = saisi.Qte;
+                        qte.ValideSaisie();
+                    }
+                    Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 5));
+                    Console.WriteLine("DBG details " + string.Join(",", ligne.GetDetails().Select(d => d.No_LibTaille + ":" + d.Qte + ":" + d.PCF)));
+                    BColumnHeader pcf = (BColumnHeader)qte.GetType().GetProperty("QtePCF").GetValue(qte);
+                    Console.WriteLine("DBG pcf edit " + pcf.ColonneEdit + " " + pcf.TypeSaisie);
+                    Assert.True(qte.EditCase(0, pcf.Index));
+                    qte.ControlSaisies[pcf.TypeSaisie].Donnee = 12.5m;
+                    qte.ValideSaisie();
+                    Assert.True(Attendre(() => ligne.GetDetails().All(d => d.PCF == 12.5m)));
+                    Console.WriteLine("DBG details " + string.Join(",", ligne.GetDetails().Select(d => d.No_LibTaille + ":" + d.Qte + ":" + d.PCF + ":" + d.PV)));
+                    Assert.True(saisie.Save());
+                    Console.WriteLine("DBG ref " + saisie.Reference);
                 }
             });
         }

@@ -160,17 +160,7 @@ namespace Tests.Ventes
                 ((Control)Essai.Champ(fiche, "vLibelle")).Text = "Ouverture";
                 fiche.GetType().GetField("_No_Magasin", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(fiche, mag);
 
-                bool annule = false;
-                object[] args = new object[] { annule };
-                object instruction = fiche.GetType().GetMethod("PrepareSaving", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(fiche, args);
-                using (TemplateObjet.ProgressTraitment t = new TemplateObjet.ProgressTraitment())
-                {
-                    t.TraitmentProc += delegate(DesignProgress.Traitment Source, TemplateObjet.ProgressStats Stats)
-                    {
-                        fiche.GetType().GetMethod("WritingData", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(fiche, new object[] { Source, instruction });
-                    };
-                    t.Execute(null);
-                }
+                Ecrire(fiche);
                 ((Control)fiche).FindForm().Dispose();
             });
 
@@ -178,6 +168,59 @@ namespace Tests.Ventes
                 long.Parse(mag), DateTime.Today, LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse));
             Assert.Equal(153m, BaseEssai.Sql("SELECT fondcaisse FROM gestioncaisse WHERE no_entvte = @p0 AND no_monnaies = @p1", entvte, long.Parse(monnaie)));
             Assert.True(Convert.ToInt64(BaseEssai.Sql("SELECT count(*) FROM detlog WHERE message LIKE '%153%' AND message LIKE '%Euro%' AND datetime >= @p0", debut)) >= 1);
+        }
+
+        /// <summary>
+        /// What Save does once the checks pass (the licence's date check refuses every day):
+        /// PrepareSaving, then WritingData in a background job.
+        /// </summary>
+        private static void Ecrire(global::Ventes.ModifVente Fiche)
+        {
+            System.Reflection.BindingFlags bf = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            object instruction = typeof(global::Ventes.ModifVente).GetMethod("PrepareSaving", bf).Invoke(Fiche, new object[] { false });
+            using (TemplateObjet.ProgressTraitment t = new TemplateObjet.ProgressTraitment())
+            {
+                t.TraitmentProc += delegate(DesignProgress.Traitment Source, TemplateObjet.ProgressStats Stats)
+                {
+                    typeof(global::Ventes.ModifVente).GetMethod("WritingData", bf).Invoke(Fiche, new object[] { Source, instruction });
+                };
+                t.Execute(null);
+            }
+        }
+
+        /// <summary>
+        /// A day opened from the list ("Modifier"): its label and cash float are shown, the date,
+        /// shop, till and float locked; the licence refuses to save it, and behind that check the
+        /// changed label is written on the day.
+        /// </summary>
+        [Fact]
+        public void DayOpenedFromTheListShowsItsFloatLockedAndItsNewLabelIsWritten()
+        {
+            string monnaie = Ligne("monnaies", "nom, symbole", "Euro", "E");
+            string mag = Ligne("magasin", "nom, code_magasin, no_monnaies", Unique("MD"), 65, long.Parse(monnaie));
+            string entvte = Ligne("entvte", "no_magasin, date_vte, caisse, libelle", long.Parse(mag), new DateTime(2023, 5, 2), 5, "Avant");
+            Ligne("gestioncaisse", "no_entvte, no_monnaies, fondcaisse", long.Parse(entvte), long.Parse(monnaie), 80m);
+
+            Form f = Ouvrir(_Principale, "&Journées de ventes");
+            Browse.Browse jours = (Browse.Browse)Essai.Champ(f, "browse1");
+            jours.Selected = Rang(jours, entvte);
+            jours.Modification();
+            global::Ventes.ModifVente fiche = FicheOuverte();
+            Control libelle = (Control)Essai.Champ(fiche, "vLibelle");
+            Assert.True(Essai.Attendre(() => libelle.Text == "Avant"));
+            LienSGBDM.UIs.SchemaNumericUpDown fond = (LienSGBDM.UIs.SchemaNumericUpDown)Essai.Champ(fiche, "vFond_Caisse");
+            Assert.Equal(80m, fond.Value);
+            Assert.False(fond.Enabled);
+            Assert.False(((Control)Essai.Champ(fiche, "vDate")).Enabled);
+            Assert.False(((Control)Essai.Champ(fiche, "vMag")).Enabled);
+
+            libelle.Text = "Apres";
+            Assert.False(fiche.Save());
+            Assert.Equal("Avant", BaseEssai.Sql("SELECT libelle FROM entvte WHERE no_entvte = @p0", long.Parse(entvte)));
+            Ecrire(fiche);
+            Assert.Equal("Apres", BaseEssai.Sql("SELECT libelle FROM entvte WHERE no_entvte = @p0", long.Parse(entvte)));
+            Assert.Equal(80m, BaseEssai.Sql("SELECT fondcaisse FROM gestioncaisse WHERE no_entvte = @p0", long.Parse(entvte)));
+            ((Control)fiche).FindForm().Dispose();
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace Tests.Ventes
         /// <summary>
         /// The till open on today's sales day of a new shop, a ticket started by the seller's code.
         /// </summary>
-        private Caisse Ouvrir()
+        private Caisse Ouvrir(Action<Caisse> Avant = null)
         {
             Caisse c = new Caisse();
             c.Cle = Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -56,6 +56,7 @@ namespace Tests.Ventes
             BaseEssai.Sql("UPDATE magasin SET no_pays = @p0, no_double_monnaie = @p2 WHERE no_magasin = @p1", pays, c.Mag, devise);
             ParamVente.OptionVente.TaxeVenteDefaut = Ligne("groupe_taxe", "libelle", "TVA " + c.Cle).ToString();
 
+            if (Avant != null) Avant(c);
             c.Owner = new Form();
             c.Owner.Show();
             _Attendues.Add(c.Owner);
@@ -108,6 +109,19 @@ namespace Tests.Ventes
             Attendre(() => (f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible)) != null, Quoi);
             _Attendues.Add(f);
             return f;
+        }
+
+        /// <summary>Waits for a message containing this text (the window closed) and forgets it.</summary>
+        private void Message(string Contenu)
+        {
+            DateTime fin = DateTime.Now.AddSeconds(30);
+            while (!_Messages.Any(m => m.Contains(Contenu)))
+            {
+                if (DateTime.Now > fin) throw new TimeoutException(Contenu + ": " + string.Join(" // ", _Messages));
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            _Messages.Clear();
         }
 
         /// <summary>The row of the ticket's list that shows this line.</summary>

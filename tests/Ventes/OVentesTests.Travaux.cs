@@ -203,5 +203,258 @@ namespace Tests.Ventes
                 Fermer(c);
             }
         }
+
+        /// <summary>
+        /// A prepaid card of this shop read in the search field (its type's recognition code
+        /// starts its barcode) pays the ticket up to its value; the rest is paid in cash and the
+        /// saved ticket holds the card's payment.
+        /// </summary>
+        [Fact]
+        public void PrepaidCardReadInTheSearchPaysUpToItsValue()
+        {
+            string prefixe = "8" + new Random().Next(100000, 999999);
+            string code = prefixe + "0007";
+            long carte = 0;
+            Caisse c = Ouvrir(delegate (Caisse k)
+            {
+                torbeZo.OptionCPXml xml = new torbeZo.OptionCPXml();
+                xml.OptionCP = new torbeZo.OptionCP { CodePre = true, CodeDeReconnaissance = prefixe };
+                long critmod = Ligne("critmod", "no_modele, libelle", Ligne("modele", "libelle", "Carte " + k.Cle), "Carte");
+                long param = Ligne("cp_param", "no_critmod, libelle, paramobject", critmod, "Cadeau " + k.Cle, xml.ToXml());
+                BaseEssai.Sql("INSERT INTO cp_magasin (no_cp_param, no_magasin) VALUES (@p0, @p1)", param, k.Mag);
+                Ligne("reglement", "flag, no_monnaies, type_reg, libelle", (int)RepCommon.ComportementReglement.CarteBanqueInterne, k.Monnaie, "CP" + k.Cle, "Carte pré-payée");
+                carte = Ligne("cp_carte", "no_code, no_cp_param, valeur, vendue, date_depart", Ligne("code", "code, type", code, 0), param, 25m, true, k.Jour.AddDays(-10));
+            });
+            try
+            {
+                long a;
+                Lire(c, Article(c, "Manteau", 40m, out a));
+                c.Vente.Add(code, c.Fenetre.ControlRecherche);
+                Attendre(() => c.Debit.ModRegs.Count == 1, "card payment");
+                Assert.Equal(25m, c.Debit.ModRegs[0].Rg);
+                Assert.Equal(15m, Champ<decimal>(c.Vente, "_TotalDebit"));
+
+                Payer(c);
+                Assert.Equal(25m, Convert.ToDecimal(Valeur("SELECT m.rg FROM modreg m JOIN ligvte l ON l.no_ligvte = m.no_ligvte WHERE l.no_entvte = @p0 AND m.no_cp_carte = @p1", c.EntVte, carte)));
+            }
+            finally
+            {
+                Fermer(c);
+            }
+        }
+
+        /// <summary>
+        /// A credit note's barcode read in the search field pays its amount; the rest is paid in
+        /// cash and the saved ticket holds the voucher's payment, the voucher marked as returned.
+        /// </summary>
+        [Fact]
+        public void VoucherReadInTheSearchPaysItsAmount()
+        {
+            Caisse c = Ouvrir();
+            try
+            {
+                Ligne("reglement", "flag, no_monnaies, type_reg, libelle", (int)(RepCommon.ComportementReglement.Avoir | RepCommon.ComportementReglement.Positif), c.Monnaie, "AV" + c.Cle, "Avoir");
+                TBon bon = new TBon();
+                bon.Montant = 15m;
+                bon.Type_Bon = RepCommon.TType_Bon.Avoir;
+                bon.No_Monnaies = c.Monnaie.ToString();
+                bon.Date_Emis = c.Jour.AddDays(-5);
+                bon.Date_Validite = c.Jour.AddDays(30);
+                bon.Code.Type = RepCommon.TInstruction.TTypeDeCode.CodeBarreMembre;
+                string no = Tests.Tables.TablesTests.Envoie(bon.InstructionWrite()).ReturnNo_Interne("bon");
+                string code = Convert.ToString(Valeur("SELECT co.code FROM bon b JOIN code co ON co.no_code = b.no_code WHERE b.no_bon = @p0", long.Parse(no)));
+                long a;
+                Lire(c, Article(c, "Robe", 50m, out a));
+
+                c.Vente.Add(code, c.Fenetre.ControlRecherche);
+                Attendre(() => c.Debit.ModRegs.Count == 1, "voucher payment");
+                Assert.Equal(15m, c.Debit.ModRegs[0].Rg);
+                Assert.Equal(35m, Champ<decimal>(c.Vente, "_TotalDebit"));
+
+                Payer(c);
+                Assert.Equal(15m, Convert.ToDecimal(Valeur("SELECT m.rg FROM modreg m JOIN ligvte l ON l.no_ligvte = m.no_ligvte WHERE l.no_entvte = @p0 AND m.no_bon = @p1", c.EntVte, long.Parse(no))));
+                Assert.Equal(1, Convert.ToInt32(Valeur("SELECT n_retour FROM bon WHERE no_bon = @p0", long.Parse(no))));
+            }
+            finally
+            {
+                Fermer(c);
+            }
+        }
+
+        /// <summary>
+        /// F5 lists the shop's reservations; the one chosen is linked to the ticket and a deposit
+        /// of 25 % of its total is taken (a negative deposit payment that the customer pays in
+        /// cash); the saved ticket holds the link and the deposit.
+        /// </summary>
+        [Fact]
+        public void ReservationChosenWithF5IsLinkedWithItsDeposit()
+        {
+            Caisse c = Ouvrir(delegate (Caisse k)
+            {
+                Ligne("reglement", "flag, no_monnaies, type_reg, libelle", (int)RepCommon.ComportementReglement.Acompte, k.Monnaie, "AC" + k.Cle, "Acompte");
+                Ligne("reglement", "flag, no_monnaies, type_reg, libelle", (int)RepCommon.ComportementReglement.AcompteClient, k.Monnaie, "AR" + k.Cle, "Reprise d'acompte");
+            });
+            try
+            {
+                long reservation = Ligne("si_entcdecli", "no_magasin, typecommande, montanttotal, date_cde", c.Mag, (int)RepCommon.TypeCdeClient.Reservation, 120m, c.Jour);
+                Assert.True(c.Vente.ActionKey(Keys.F5));
+                GestionVteBis.Reservation.ListeReservation liste = Fenetre<GestionVteBis.Reservation.ListeReservation>("reservations");
+                ListViewItem choisie = Assert.Single(liste.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>());
+                Assert.Equal(reservation.ToString(), choisie.Text);
+                choisie.Selected = true;
+                liste.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+
+                global::Ventes.GestionVente.GenerationAcompteResevation acompte = Fenetre<global::Ventes.GestionVente.GenerationAcompteResevation>("deposit");
+                Champ<NumericUpDown>(acompte, "vP100").Value = 25;
+                acompte.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                Attendre(() => c.Debit.ModRegs.Count == 1, "deposit");
+                Assert.Equal(-30m, c.Debit.ModRegs[0].Rg);
+                Assert.Equal(30m, Champ<decimal>(c.Vente, "_TotalDebit"));
+
+                Payer(c);
+                long ligvte = Convert.ToInt64(Valeur("SELECT no_ligvte FROM ligvte WHERE no_entvte = @p0", c.EntVte));
+                Assert.Equal(reservation, Convert.ToInt64(Valeur("SELECT no_si_entcdecli FROM ligvtecdecli WHERE no_ligvte = @p0", ligvte)));
+                Assert.Equal("-30 30", Convert.ToString(Valeur("SELECT string_agg(round(rg)::text, ' ' ORDER BY rg) FROM modreg WHERE no_ligvte = @p0", ligvte)));
+            }
+            finally
+            {
+                Fermer(c);
+            }
+        }
+
+        /// <summary>
+        /// With a points card (its points buy vouchers) on the ticket, F10 opens the points
+        /// dialog; 100 of the card's 150 points spent on one 5.00 voucher give a gift discount of
+        /// 5.00 on the ticket, which lands with it.
+        /// </summary>
+        [Fact]
+        public void CardPointsSpentOnAVoucherGiveAGiftDiscount()
+        {
+            Caisse c = Ouvrir(delegate (Caisse k)
+            {
+                Ligne("reglement", "flag, no_monnaies, type_reg, libelle", 13 << 19, k.Monnaie, "RF" + k.Cle, "Chèque cadeau");
+            });
+            try
+            {
+                torbeZo.TPoint points = new torbeZo.TPoint { Montant = true };
+                points.ActionCarte = torbeZo.TypeCarte.Bon;
+                points.ListMontant.Add(new decimal[] { 5m, 100m });
+                string carte = Tests.Tables.VenteTests.Carte(points, c.Mag.ToString(), 0m);
+                BaseEssai.Sql("UPDATE carte SET n_point = 150 WHERE no_carte = @p0", long.Parse(carte));
+                long a;
+                Lire(c, Article(c, "Sac", 30m, out a));
+                c.Vente.ChangeClient(Convert.ToString(Valeur("SELECT no_membre FROM carte WHERE no_carte = @p0", long.Parse(carte))));
+                Attendre(() => c.Vente.InfoVente.Carte != null, "card on the ticket");
+
+                Assert.True(c.Vente.ActionKey(Keys.F10));
+                global::Ventes.GestionVente.GestionPoint dialogue = Fenetre<global::Ventes.GestionVente.GestionPoint>("points dialog");
+                Listes.BListView montants = Champ<Listes.BListView>(dialogue, "ListPointMontant");
+                Assert.Equal(1, montants.Items.Count);
+                montants.ControlSaisies[1].Donnee = 1m;
+                Appel(dialogue, "ListPointMontant_ValideChampSaisie", montants, new Listes.EventArgsEdit(0, montants.Columns[2], montants.ControlSaisies[1]));
+                Champ<Button>(dialogue, "vValiditer").PerformClick();
+                Attendre(() => c.Debit.ModRegs.Count == 1, "gift discount");
+                Assert.Equal(5m, c.Debit.ModRegs[0].Rg);
+                Assert.Equal(25m, Champ<decimal>(c.Vente, "_TotalDebit"));
+
+                Payer(c);
+                Assert.Equal("5 25", Convert.ToString(Valeur("SELECT string_agg(round(m.rg)::text, ' ' ORDER BY m.rg) FROM modreg m JOIN ligvte l ON l.no_ligvte = m.no_ligvte WHERE l.no_entvte = @p0", c.EntVte)));
+                Assert.Equal(50, Convert.ToInt32(Valeur("SELECT n_point FROM carte WHERE no_carte = @p0", long.Parse(carte))));
+            }
+            finally
+            {
+                Fermer(c);
+            }
+        }
+
+        /// <summary>
+        /// With the till's cap on discounts (30 %), a 45 % discount typed on a line is cut to 30 %.
+        /// </summary>
+        [Fact]
+        public void LineDiscountAboveTheCapIsCutToTheCap()
+        {
+            Caisse c = Ouvrir();
+            try
+            {
+                long a;
+                Lire(c, Article(c, "Jupe", 20m, out a));
+                quaveZa.ParamVente.OptionVente.BP100Solde = true;
+                quaveZa.ParamVente.OptionVente.P100Solde = 30;
+                Saisir(c, Rang(c, c.Debit.DetVtes[0]), c.Fenetre.RemSolde, 0.45m);
+                Assert.Equal(14m, c.Debit.DetVtes[0].PVT);
+            }
+            finally
+            {
+                quaveZa.ParamVente.OptionVente.BP100Solde = false;
+                quaveZa.ParamVente.OptionVente.P100Solde = 100;
+                Fermer(c);
+            }
+        }
+
+        /// <summary>
+        /// A prepaid card whose type is sold in another shop only is refused with a message, and
+        /// nothing is paid.
+        /// </summary>
+        [Fact]
+        public void PrepaidCardOfAnotherShopIsRefused()
+        {
+            string prefixe = "7" + new Random().Next(100000, 999999);
+            Caisse c = Ouvrir(delegate (Caisse k)
+            {
+                torbeZo.OptionCPXml xml = new torbeZo.OptionCPXml();
+                xml.OptionCP = new torbeZo.OptionCP { CodePre = true, CodeDeReconnaissance = prefixe };
+                long critmod = Ligne("critmod", "no_modele, libelle", Ligne("modele", "libelle", "Carte " + k.Cle), "Carte");
+                long param = Ligne("cp_param", "no_critmod, libelle, paramobject", critmod, "Cadeau " + k.Cle, xml.ToXml());
+                BaseEssai.Sql("INSERT INTO cp_magasin (no_cp_param, no_magasin) VALUES (@p0, @p1)", param, Ligne("magasin", "nom", "Autre " + k.Cle));
+                Ligne("cp_carte", "no_code, no_cp_param, valeur, vendue, date_depart", Ligne("code", "code, type", prefixe + "0001", 0), param, 25m, true, k.Jour.AddDays(-10));
+            });
+            try
+            {
+                long a;
+                Lire(c, Article(c, "Bonnet", 12m, out a));
+                c.Vente.Add(prefixe + "0001", c.Fenetre.ControlRecherche);
+                Message("Carte pré-payée ignorée");
+                Assert.Empty(c.Debit.ModRegs);
+                Assert.Equal(12m, Champ<decimal>(c.Vente, "_TotalDebit"));
+            }
+            finally
+            {
+                Fermer(c);
+            }
+        }
+
+        /// <summary>
+        /// When the supervisor's password is not given (Cancel), the discounted ticket is not
+        /// saved and the cashier can go on with it.
+        /// </summary>
+        [Fact]
+        public void RefusedSupervisorLeavesTheTicketOpen()
+        {
+            string g = Guid.NewGuid().ToString("N").Substring(0, 12);
+            Tests.Screens.Essai.Profil("caissier-" + g, "c", "Connexion", new Random().Next(100000, 900000), "Mag caissier " + g);
+            SGBDM.Replicateur = new ReplicateurLocal(SGBDM.ListeConnexions, "caissier-" + g);
+            Caisse c = null;
+            try
+            {
+                c = Ouvrir();
+                long a;
+                Lire(c, Article(c, "Gants", 10m, out a));
+                Saisir(c, 0, c.Fenetre.RemSolde, 0.5m);
+                c.Vente.AddReglement(c.Especes.ToString(), 5m);
+                Attendre(() => c.Debit.ModRegs.Count == 1, "cash payment");
+                _TypesAttendus.Add(typeof(VCtrlHotSpot));
+                Assert.False(c.Vente.FinDeDebit());
+                FormPW pw = Fenetre<FormPW>("supervisor's password");
+                pw.Controls.OfType<Button>().Single(b => b.DialogResult == DialogResult.Cancel).PerformClick();
+                Attendre(() => c.Fenetre.ControlRecherche.Enabled, "ticket open again");
+                Assert.Equal(0L, Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0", c.EntVte)));
+                Assert.Equal(global::Ventes.OVentes.PhaseDeVente.Vente, Champ<global::Ventes.OVentes.PhaseDeVente>(c.Vente, "_PhaseDeVente"));
+            }
+            finally
+            {
+                if (c != null) Fermer(c);
+                SGBDM.Replicateur = null;
+            }
+        }
     }
 }

@@ -255,5 +255,26 @@ namespace Tests.Ventes
             Assert.Equal(4, Convert.ToInt32(BaseEssai.Sql("SELECT n_detail FROM entvte WHERE no_entvte = @p0", long.Parse(entvte))));
             Assert.Equal(0L, Convert.ToInt64(BaseEssai.Sql("SELECT count(*) FROM detvte d JOIN ligvte l ON l.no_ligvte = d.no_ligvte WHERE l.no_entvte = @p0 AND d.maj <> 0", long.Parse(entvte))));
         }
+
+        /// <summary>
+        /// The sales update with no shop ticked in its correction options is refused: the window
+        /// stays open and the day is not reposted.
+        /// </summary>
+        [Fact]
+        public void SalesUpdateWithoutAShopTickedIsRefused()
+        {
+            string mag, a, b;
+            string entvte = Journee(new DateTime(2023, 4, 21), 79, out mag, out a, out b);
+            Utilitaires u = Ouvrir(entvte, ListAction.Maj);
+            ControlCorrection correction = (ControlCorrection)Essai.Champ(u, "controlCorrection1");
+            foreach (LanveTo.AvMagOrdre.DonneeMag d in correction.ListMagasin)
+                d.Check = false;
+            Valider(u);
+
+            Essai.Attendre(() => u.IsDisposed);
+            Assert.False(u.IsDisposed);
+            Assert.Equal(0, Convert.ToInt32(BaseEssai.Sql("SELECT n_maj FROM entvte WHERE no_entvte = @p0", long.Parse(entvte))));
+            Assert.Equal(2L, Convert.ToInt64(BaseEssai.Sql("SELECT count(*) FROM detvte d JOIN ligvte l ON l.no_ligvte = d.no_ligvte WHERE l.no_entvte = @p0 AND d.maj <> 0", long.Parse(entvte))));
+        }
     }
 }

@@ -212,6 +212,45 @@ namespace GestionVteBis.Cartepaiement
          /// The list is built on the first call and cached for good. A later change to the loaded
          /// parameters is not reflected in it.
          /// </summary>
+        /// <summary>
+        /// Complète une carte reconnue à son code (la recherche ne rend que le code et le type) :
+        /// son numéro, sa valeur, vendue ou non, verrou, mot de passe, dates et les magasins de son
+        /// type. Une carte absente de cp_carte reste à vendre.
+        /// </summary>
+        public static void LireCarte(RetourCarteInterne Carte, SQLDirectReader Reader)
+        {
+            using (System.Data.IDbCommand cmd = Reader.SQLConnection.CreateCommand())
+            {
+                cmd.CommandText = "SELECT c.no_cp_carte, c.no_cp_param, c.valeur, c.vendue, c.verrou, c.code, c.date_depart, c.date_validite "
+                    + "FROM cp_carte AS c JOIN code AS co ON (co.no_code = c.no_code) WHERE co.code = @code ORDER BY c.no_cp_carte DESC LIMIT 1";
+                System.Data.IDbDataParameter code = cmd.CreateParameter();
+                code.ParameterName = "code";
+                code.Value = Carte.Code ?? "";
+                cmd.Parameters.Add(code);
+                using (System.Data.IDataReader dr = cmd.ExecuteReader())
+                {
+                    if (!dr.Read()) return;
+                    Carte.No_CP_Carte = Convert.ToString(dr.GetValue(0));
+                    if (!dr.IsDBNull(1)) Carte.No_CP_Param = Convert.ToString(dr.GetValue(1));
+                    Carte.Valeur = dr.IsDBNull(2) ? 0m : Convert.ToDecimal(dr.GetValue(2));
+                    Carte.Vendue = !dr.IsDBNull(3) && Convert.ToBoolean(dr.GetValue(3));
+                    Carte.Verrou = !dr.IsDBNull(4) && Convert.ToBoolean(dr.GetValue(4));
+                    Carte.PW = dr.IsDBNull(5) ? "" : Convert.ToString(dr.GetValue(5)).Trim();
+                    Carte.Date_Depart = dr.IsDBNull(6) ? DateTime.MinValue : Convert.ToDateTime(dr.GetValue(6));
+                    Carte.Date_Validite = dr.IsDBNull(7) ? DateTime.MinValue : Convert.ToDateTime(dr.GetValue(7));
+                }
+                cmd.Parameters.Clear();
+                cmd.CommandText = "SELECT no_magasin FROM cp_magasin WHERE no_cp_param = CAST(@param AS bigint)";
+                System.Data.IDbDataParameter param = cmd.CreateParameter();
+                param.ParameterName = "param";
+                param.Value = Carte.No_CP_Param;
+                cmd.Parameters.Add(param);
+                Carte.No_Magasins.Clear();
+                using (System.Data.IDataReader dr = cmd.ExecuteReader())
+                    while (dr.Read())
+                        Carte.No_Magasins.Add(Convert.ToString(dr.GetValue(0)));
+            }
+        }
          public List<ParamPlugRecherche> ReturnParamPlug()
         {
             if (_ListParam != null) return _ListParam;

@@ -27,6 +27,8 @@ namespace Mouvements.SaisieLignes
         public BrowseCritere()
             : base()
         {
+            // Each row carries the criterion's quarantine in the cell after the data (below).
+            Quarantaine = true;
             AppelLigneParLigne += delegate(List<CritMod> Liste, CritMod DonneeDansListe, Listes.BListViewItem Ligne)
             {
                 CritMod Crit = DonneeDansListe;
