@@ -491,6 +491,7 @@ namespace Mouvements
                 BColumnHeader temp = e.Column;
                 ControlSaisie controlSaisie = e.ControlSaisie;
 
+                Console.WriteLine("DBGD1 ve " + controlSaisie.GetType().Name + " " + controlSaisie.OnValidating() + Environment.StackTrace);
                 if (controlSaisie.OnValidating())
                 {
                     Ligne l = (Ligne)browseQte.Items[e.Ligne].data[0].Tag;

@@ -120,8 +120,11 @@ namespace Tests.Mouvements
                     Console.WriteLine("DBG details " + string.Join(",", ligne.GetDetails().Select(d => d.No_LibTaille + ":" + d.Qte + ":" + d.PCF)));
                     BColumnHeader pcf = (BColumnHeader)qte.GetType().GetProperty("QtePCF").GetValue(qte);
                     Console.WriteLine("DBG pcf edit " + pcf.ColonneEdit + " " + pcf.TypeSaisie);
+                    Control ancien = qte.ControlSaisies[1].Control;
+                    Console.WriteLine("DBG focus " + ancien.ContainsFocus + " " + qte.CanFocus + " " + qte.Focus() + " " + ancien.ContainsFocus + " " + saisie.FindForm().Focused + " " + Form.ActiveForm);
                     Assert.True(qte.EditCase(0, pcf.Index));
                     qte.ControlSaisies[pcf.TypeSaisie].Donnee = 12.5m;
+                    Console.WriteLine("DBG donnee " + qte.ControlSaisies[pcf.TypeSaisie].Donnee + " " + ((NumericUpDown)qte.ControlSaisies[pcf.TypeSaisie].Control).Text);
                     qte.ValideSaisie();
                     Assert.True(Attendre(() => ligne.GetDetails().All(d => d.PCF == 12.5m)));
                     Console.WriteLine("DBG details " + string.Join(",", ligne.GetDetails().Select(d => d.No_LibTaille + ":" + d.Qte + ":" + d.PCF + ":" + d.PV)));

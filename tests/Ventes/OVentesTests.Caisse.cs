@@ -83,11 +83,18 @@ namespace Tests.Ventes
             c.Owner.Dispose();
         }
 
-        /// <summary>The barcode read in the search field: the line is added.</summary>
+        /// <summary>A code read in the search field, then Tab (what the scanner sends).</summary>
+        private static void Scanner(Caisse c, string Code)
+        {
+            c.Fenetre.ValeurRecherche = Code;
+            typeof(Control).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(c.Fenetre.ControlRecherche, new object[] { Keys.Tab });
+        }
+
+        /// <summary>An article's barcode read in the search field: its line is added.</summary>
         private void Lire(Caisse c, string Code)
         {
             int avant = c.Debit.DetVtes.Count;
-            c.Vente.Add(Code, c.Fenetre.ControlRecherche);
+            Scanner(c, Code);
             Attendre(() => c.Debit.DetVtes.Count == avant + 1, "article line");
         }
 
@@ -109,6 +116,13 @@ namespace Tests.Ventes
             Attendre(() => (f = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible)) != null, Quoi);
             _Attendues.Add(f);
             return f;
+        }
+
+        /// <summary>A key pressed in the sale window (its ProcessCmdKey hands it to OVentes); true if handled.</summary>
+        private static bool Touche(Caisse c, Keys Touche)
+        {
+            object[] args = { new Message(), Touche };
+            return (bool)typeof(global::Ventes.StandardVentes).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(c.Fenetre.GetForm(), args);
         }
 
         /// <summary>Waits for a message containing this text (the window closed) and forgets it.</summary>

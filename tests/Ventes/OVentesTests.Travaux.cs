@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using AvForm;
 using GestionBase.ClassWrite;
@@ -24,7 +23,7 @@ namespace Tests.Ventes
             {
                 long article;
                 string code = Article(c, "Veste", 45m, out article);
-                Assert.True(c.Vente.ActionKey(Keys.F7));
+                Assert.True(Touche(c, Keys.F7));
                 GestionVteBis.AideArticle aide = Fenetre<GestionVteBis.AideArticle>("article help");
                 aide.Chercher("veste " + c.Cle);
                 ListView liste = aide.Controls.OfType<ListView>().Single();
@@ -34,7 +33,8 @@ namespace Tests.Ventes
                 aide.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
                 Attendre(() => c.Fenetre.ValeurRecherche == code, "code in the search field");
 
-                typeof(Control).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c.Fenetre.ControlRecherche, new object[] { Keys.Tab });
+                // Tab in the search field adds the article whose code the help put there.
+                Scanner(c, c.Fenetre.ValeurRecherche);
                 Attendre(() => c.Debit.DetVtes.Count == 1, "article line");
                 Assert.Equal(article.ToString(), c.Debit.DetVtes[0].Article.No_Interne);
                 Assert.Equal(45m, c.Debit.DetVtes[0].PVT);
@@ -141,7 +141,7 @@ namespace Tests.Ventes
                 long a;
                 Lire(c, Article(c, "Pull", 30m, out a));
 
-                Assert.True(c.Vente.ActionKey(Keys.F6));
+                Assert.True(Touche(c, Keys.F6));
                 global::Ventes.GestionVente.AideClient aide = Fenetre<global::Ventes.GestionVente.AideClient>("customer help");
                 AvTextBox.AvRechFile recherche = Champ<AvTextBox.AvRechFile>(aide, "avRechClient");
                 recherche.Choix = membre;
@@ -174,7 +174,7 @@ namespace Tests.Ventes
             {
                 long a;
                 Lire(c, Article(c, "Echarpe", 15m, out a));
-                Assert.True(c.Vente.ActionKey(Keys.F9));
+                Assert.True(Touche(c, Keys.F9));
                 Attendre(() => Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0 AND flag & 1 = 1", c.EntVte)) == 1, "ticket on hold");
                 Attendre(() => Champ<global::Ventes.OVentes.PhaseDeVente>(c.Vente, "_PhaseDeVente") == global::Ventes.OVentes.PhaseDeVente.CodeCassier, "till between tickets");
 
@@ -187,7 +187,7 @@ namespace Tests.Ventes
                 System.Windows.Forms.Timer non = Tests.Screens.Essai.Repondre(DialogResult.Cancel);
                 try
                 {
-                    Assert.True(c.Vente.ActionKey(Keys.F12));
+                    Assert.True(Touche(c, Keys.F12));
                     Attendre(() => Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0 AND flag & 1 = 1", c.EntVte)) == 0, "pending ticket cancelled");
                 }
                 finally
@@ -229,7 +229,7 @@ namespace Tests.Ventes
             {
                 long a;
                 Lire(c, Article(c, "Manteau", 40m, out a));
-                c.Vente.Add(code, c.Fenetre.ControlRecherche);
+                Scanner(c, code);
                 Attendre(() => c.Debit.ModRegs.Count == 1, "card payment");
                 Assert.Equal(25m, c.Debit.ModRegs[0].Rg);
                 Assert.Equal(15m, Champ<decimal>(c.Vente, "_TotalDebit"));
@@ -266,7 +266,7 @@ namespace Tests.Ventes
                 long a;
                 Lire(c, Article(c, "Robe", 50m, out a));
 
-                c.Vente.Add(code, c.Fenetre.ControlRecherche);
+                Scanner(c, code);
                 Attendre(() => c.Debit.ModRegs.Count == 1, "voucher payment");
                 Assert.Equal(15m, c.Debit.ModRegs[0].Rg);
                 Assert.Equal(35m, Champ<decimal>(c.Vente, "_TotalDebit"));
@@ -297,7 +297,7 @@ namespace Tests.Ventes
             try
             {
                 long reservation = Ligne("si_entcdecli", "no_magasin, typecommande, montanttotal, date_cde", c.Mag, (int)RepCommon.TypeCdeClient.Reservation, 120m, c.Jour);
-                Assert.True(c.Vente.ActionKey(Keys.F5));
+                Assert.True(Touche(c, Keys.F5));
                 GestionVteBis.Reservation.ListeReservation liste = Fenetre<GestionVteBis.Reservation.ListeReservation>("reservations");
                 ListViewItem choisie = Assert.Single(liste.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>());
                 Assert.Equal(reservation.ToString(), choisie.Text);
@@ -346,7 +346,7 @@ namespace Tests.Ventes
                 c.Vente.ChangeClient(Convert.ToString(Valeur("SELECT no_membre FROM carte WHERE no_carte = @p0", long.Parse(carte))));
                 Attendre(() => c.Vente.InfoVente.Carte != null, "card on the ticket");
 
-                Assert.True(c.Vente.ActionKey(Keys.F10));
+                Assert.True(Touche(c, Keys.F10));
                 global::Ventes.GestionVente.GestionPoint dialogue = Fenetre<global::Ventes.GestionVente.GestionPoint>("points dialog");
                 Listes.BListView montants = Champ<Listes.BListView>(dialogue, "ListPointMontant");
                 Assert.Equal(1, montants.Items.Count);
@@ -412,7 +412,7 @@ namespace Tests.Ventes
             {
                 long a;
                 Lire(c, Article(c, "Bonnet", 12m, out a));
-                c.Vente.Add(prefixe + "0001", c.Fenetre.ControlRecherche);
+                Scanner(c, prefixe + "0001");
                 Message("Carte pré-payée ignorée");
                 Assert.Empty(c.Debit.ModRegs);
                 Assert.Equal(12m, Champ<decimal>(c.Vente, "_TotalDebit"));
