@@ -491,7 +491,6 @@ namespace Mouvements
                 BColumnHeader temp = e.Column;
                 ControlSaisie controlSaisie = e.ControlSaisie;
 
-                Console.WriteLine("DBGD1 ve " + controlSaisie.GetType().Name + " " + controlSaisie.OnValidating() + Environment.StackTrace);
                 if (controlSaisie.OnValidating())
                 {
                     Ligne l = (Ligne)browseQte.Items[e.Ligne].data[0].Tag;
@@ -609,7 +608,7 @@ namespace Mouvements
             }
             catch (Exception ex)
             {
-                ULog.AppLog.Error(ex); Console.WriteLine("DBGD1 valide " + ex);
+                ULog.AppLog.Error(ex);
             }
 
         }

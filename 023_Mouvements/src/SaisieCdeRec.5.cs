@@ -624,8 +624,7 @@ namespace Mouvements
         /// <param name="Valeur">Nouvelle Valeur, peut être corrigée</param>
         /// <param name="index_qte">Index de la ligne de la grille Quantité</param>
         /// <returns>Renvoyer VRAI si il y a des modifications dans les Quantités dans la base de données</returns>
-        private bool UpdateQuantities(BColumnHeader Colonne, List<Detail> Details, ref decimal Valeur, int index_qte) { Console.WriteLine("DBGD1 uq " + Valeur + " " + (Colonne == browseQte.QtePCF) + " " + Details.Count); bool r = UpdateQuantities2(Colonne, Details, ref Valeur, index_qte); Console.WriteLine("DBGD1 uq " + r); return r; }
-        private bool UpdateQuantities2(BColumnHeader Colonne, List<Detail> Details, ref decimal Valeur, int index_qte)
+        private bool UpdateQuantities(BColumnHeader Colonne, List<Detail> Details, ref decimal Valeur, int index_qte)
         {
             MetierMonnaiesParites monnaie = null;
             MetierMonnaiesParites monnaie2 = null;

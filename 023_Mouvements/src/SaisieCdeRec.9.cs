@@ -222,7 +222,7 @@ namespace Mouvements
             /// measure with size 1, so no size or unit from the failed model remains on screen.
             /// </summary>
             internal bool ReinitialiseSurErreur(Traitment tt, Exception ee)
-            { Console.WriteLine("DBGD1 " + ee);
+            {
                 Saisie.avSelectModele1.ResetObject();
                 Saisie.browsePrix.SystemeMetrique = SystemeMetrique.Unitaire;
                 Saisie.browseQte.SystemeMetrique = SystemeMetrique.Unitaire;
@@ -265,8 +265,7 @@ namespace Mouvements
             {
             }
 
-            internal void Charge(ContexteFrontEnd c) { Console.WriteLine("DBGD1 charge"); Charge2(c); }
-            internal void Charge2(ContexteFrontEnd c)
+            internal void Charge(ContexteFrontEnd c)
             {
                 lock (MutexObj)
                 {
@@ -321,9 +320,8 @@ namespace Mouvements
             /// Runs on the UI side after Charge; it assumes Charge left a loaded model, since
             /// Modele is used without a null check.
             /// </summary>
-            internal void Applique(Traitment tt) { try { Applique2(tt); } catch (Exception ex) { Console.WriteLine("DBGD1 ex " + ex); throw; } }
-            internal void Applique2(Traitment tt)
-            { Console.WriteLine("DBGD1 applique");
+            internal void Applique(Traitment tt)
+            {
                 bool bbb = true;
                 // The expected delivery date from the form is applied to all lines before the
                 // stores and exchange rate are rebuilt.
@@ -364,7 +362,7 @@ namespace Mouvements
                 Selection.Saisie.browseQte.GeneListeNonThread();
                 if (Selection.Saisie.browseQte.ContainsFocus)
                     Selection.Saisie.browseQte.EditPremiereCase();
-                Selection.Saisie._Refrech = true; Console.WriteLine("DBGD1 fin " + Selection.Saisie.browseQte.Items.Count);
+                Selection.Saisie._Refrech = true;
                 // Each property editor is pointed at the newly loaded model so later edits apply
                 // to it, not to the previous one.
                 foreach (Proprieter p in Selection.Saisie.listProprieter)

@@ -24,7 +24,7 @@ using TelleLio;
 namespace Mouvements
 {
     /// <summary>Window that lets the user revalue the stock prices of models and their movements</summary>
-    public partial class Valorisation : VForm
+    public partial class Valorisation : VForm, TelleLio.Lieur.IFormLier
     {
         #region Variable
 
@@ -563,6 +563,16 @@ LEFT JOIN valorisation as v ON(v.no_critmod = c.no_critmod and (v.no_dispotaille
             }
             // Checking the filter radio triggers CalculWhere, which applies the filter.
             vRFiltre.Checked = true;
+        }
+
+        /// <summary>
+        /// Opened on a model (PluginSelectModele, by TelleLio.Lieur.LieurFiche): model-by-model
+        /// mode, the list shows only that model's rows.
+        /// </summary>
+        public void SelectModele(string No_CritMod)
+        {
+            vRModele.Checked = true;
+            CalculWhere(Convert.ToInt64(No_CritMod));
         }
 
         private void vDeleteAll_Click(object sender, EventArgs e)

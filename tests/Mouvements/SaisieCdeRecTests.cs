@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -23,16 +24,9 @@ namespace Tests.Mouvements
     [Collection("UiLists")]
     public class SaisieCdeRecTests
     {
-        private const BindingFlags Prive = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
         private static long Num(string Sql, params object[] Valeurs)
         {
             return Convert.ToInt64(BaseEssai.Sql(Sql, Valeurs));
-        }
-
-        private static object Appel(object Objet, string Methode, params object[] Args)
-        {
-            return Objet.GetType().GetMethod(Methode, Prive).Invoke(Objet, Args);
         }
 
         /// <summary>The record screen of type Nom among the open windows.</summary>
@@ -42,16 +36,62 @@ namespace Tests.Mouvements
                 .LastOrDefault(c => c.GetType().Name == Nom && !c.IsDisposed);
         }
 
-        /// <summary>Runs Action with the admin profile's settings and Collection as default collection.</summary>
-        private static void AvecCollection(long Collection, Action Action)
+        /// <summary>A store with its currency, a supplier, a collection and a model (colour Rouge) of sizes S and M.</summary>
+        private class Jeu
+        {
+            public readonly string Cle = Guid.NewGuid().ToString("N").Substring(0, 12);
+            public readonly long Collection, Fournisseur, Magasin, S, M, Modele, CritMod;
+
+            public Jeu()
+            {
+                Collection = Num("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + Cle);
+                Fournisseur = Num("INSERT INTO fournisseur (nom) VALUES (@p0) RETURNING no_fournisseur", "F" + Cle);
+                long euro = Num("INSERT INTO monnaies (nom, symbole) VALUES ('Euro', 'E') RETURNING no_monnaies");
+                Magasin = Num("INSERT INTO magasin (nom, code_magasin, no_monnaies) VALUES (@p0, @p1, @p2) RETURNING no_magasin", "M" + Cle, new Random().Next(100000, 999999), euro);
+                long grille = Num("INSERT INTO grille_taille (libelle) VALUES (@p0) RETURNING no_grille_taille", "G" + Cle);
+                S = Num("INSERT INTO libtaille (libelle, ordre, no_grille_taille) VALUES ('S', 1, @p0) RETURNING no_libtaille", grille);
+                M = Num("INSERT INTO libtaille (libelle, ordre, no_grille_taille) VALUES ('M', 2, @p0) RETURNING no_libtaille", grille);
+                long taxe = Num("INSERT INTO groupe_taxe (libelle) VALUES (@p0) RETURNING no_groupe_taxe", "T" + Cle);
+                long rfs = Num("INSERT INTO sous_famille (libelle, no_groupe_taxe) VALUES (@p0, @p1) RETURNING no_sous_famille", "R" + Cle, taxe);
+                Modele = Num("INSERT INTO modele (code_modele, libelle, no_sous_famille, no_groupe_taxe, no_grille_taille) VALUES (@p0, 'Robe', @p1, @p2, @p3) RETURNING no_modele",
+                    "W" + Cle, rfs, taxe, grille);
+                CritMod = Num("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, 'Rouge') RETURNING no_critmod", Modele);
+            }
+        }
+
+        /// <summary>
+        /// Runs Entree with the admin profile's settings and the collection as default one: "Créer"
+        /// on the supplier orders of the list, the header saved with the supplier and the store,
+        /// then the model chosen in the line entry. Entree gets the line entry and its quantity grid.
+        /// </summary>
+        private static void Commande(Jeu J, Action<RecordObjectControl, BListView> Entree)
         {
             IParamsValues avant = CurrentUser.Params;
             using (ContexteMetier ctx = new ContexteMetier(new ProgressTraitment(), SqlConnectionsPool.Default))
                 CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new ParamsSet(), "16384");
-            CurrentUser.Params.Comportement.CollectionDefaut = Collection.ToString();
+            CurrentUser.Params.Comportement.CollectionDefaut = J.Collection.ToString();
             try
             {
-                Action();
+                using (ListeMouvements f = new ListeMouvements())
+                {
+                    f.CurrentShow = MetierMvt.TypeRealMvt.Commande;
+                    f.Show();
+                    ((Browse.Browse)Champ(f, "browseCde")).Creation();
+                    RecordObjectControl entete = Fiche("EnteteCommande");
+                    Assert.NotNull(entete);
+                    ((AvTextBox.AvRechFile)Champ(entete, "avRechFileFournisseur")).ChoixNo = J.Fournisseur;
+                    ((LanveTo.AvMultiMag)Champ(entete, "avMultiMag1")).IncludeListMags(new[] { J.Magasin });
+                    ((Control)Champ(entete, "vTextBoxLibelle")).Text = J.Cle;
+                    entete.SaveData();
+
+                    RecordObjectControl saisie = Fiche("SaisieCdeRec");
+                    Assert.NotNull(saisie);
+                    ((SelectionUniversel.Control.AvSelectModele)Champ(saisie, "avSelectModele1")).Choix = J.Modele.ToString();
+                    Appeler(saisie, "_ValidationModele");
+                    BListView qte = (BListView)Champ(saisie, "browseQte");
+                    Assert.True(Attendre(() => qte.Items.Count == 1));
+                    Entree(saisie, qte);
+                }
             }
             finally
             {
@@ -62,76 +102,72 @@ namespace Tests.Mouvements
         }
 
         /// <summary>
-        /// "Créer" on the supplier orders of the list opens the order header; saved with a supplier
-        /// and a store, it opens the line entry, where the model is chosen and 3 pieces of size S and
-        /// 2 of size M are entered for the store at a purchase price of 12.5. Saving writes the order
-        /// header of the store (entcde), its line for the model's colour (ligcde) and one detail per
-        /// size (detcde) with the quantities and the price.
+        /// Types Valeur in a cell of the first row of the grid. The focus is first put on the
+        /// window's save button, as when the user clicks the next cell: the editor of the previous
+        /// cell, still focused, would otherwise validate the new cell when it loses the focus.
+        /// </summary>
+        private static void Saisir(RecordObjectControl Saisie, BListView Grille, BColumnHeader Colonne, object Valeur)
+        {
+            ((Control)Champ(Saisie.FindForm(), "vButtonOk")).Focus();
+            Assert.True(Grille.EditCase(0, Colonne.Index));
+            Grille.ControlSaisies[Colonne.TypeSaisie].Donnee = Valeur;
+            Grille.ValideSaisie();
+        }
+
+        /// <summary>
+        /// The model's two sizes S and M are columns of the quantity grid, with one row for the
+        /// store's line of the colour; 3 S and 2 M are entered, then a purchase price of 12.5 for
+        /// the line. Saving writes the order header of the store (entcde, with the supplier and
+        /// the collection), its line for the colour (ligcde) and one detail per size (detcde) with
+        /// the quantities and the price.
         /// </summary>
         [Fact]
         public void UneCommandeSaisieParModeleEtTaillesEstEcrite()
         {
-            string cle = Guid.NewGuid().ToString("N").Substring(0, 12);
-            long col = Num("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
-            long four = Num("INSERT INTO fournisseur (nom) VALUES (@p0) RETURNING no_fournisseur", "F" + cle);
-            long euro = Num("INSERT INTO monnaies (nom, symbole) VALUES ('Euro', 'E') RETURNING no_monnaies");
-            long mag = Num("INSERT INTO magasin (nom, code_magasin, no_monnaies) VALUES (@p0, @p1, @p2) RETURNING no_magasin", "M" + cle, new Random().Next(100000, 999999), euro);
-            long grille = Num("INSERT INTO grille_taille (libelle) VALUES (@p0) RETURNING no_grille_taille", "G" + cle);
-            long s = Num("INSERT INTO libtaille (libelle, ordre, no_grille_taille) VALUES ('S', 1, @p0) RETURNING no_libtaille", grille);
-            long m = Num("INSERT INTO libtaille (libelle, ordre, no_grille_taille) VALUES ('M', 2, @p0) RETURNING no_libtaille", grille);
-            long taxe = Num("INSERT INTO groupe_taxe (libelle) VALUES (@p0) RETURNING no_groupe_taxe", "T" + cle);
-            long rfs = Num("INSERT INTO sous_famille (libelle, no_groupe_taxe) VALUES (@p0, @p1) RETURNING no_sous_famille", "R" + cle, taxe);
-            long modele = Num("INSERT INTO modele (code_modele, libelle, no_sous_famille, no_groupe_taxe, no_grille_taille) VALUES (@p0, 'Robe', @p1, @p2, @p3) RETURNING no_modele",
-                "W" + cle, rfs, taxe, grille);
-            long critmod = Num("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, 'Rouge') RETURNING no_critmod", modele);
-
-            AvecCollection(col, delegate
+            Jeu j = new Jeu();
+            Commande(j, delegate (RecordObjectControl saisie, BListView qte)
             {
-                using (ListeMouvements f = new ListeMouvements())
-                {
-                    f.CurrentShow = MetierMvt.TypeRealMvt.Commande;
-                    f.Show();
-                    ((Browse.Browse)Champ(f, "browseCde")).Creation();
-                    RecordObjectControl entete = Fiche("EnteteCommande");
-                    Assert.NotNull(entete);
-                    ((AvTextBox.AvRechFile)Champ(entete, "avRechFileFournisseur")).ChoixNo = four;
-                    ((LanveTo.AvMultiMag)Champ(entete, "avMultiMag1")).IncludeListMags(new[] { mag });
-                    ((Control)Champ(entete, "vTextBoxLibelle")).Text = cle;
-                    entete.SaveData();
-
-                    RecordObjectControl saisie = Fiche("SaisieCdeRec");
-                    Assert.NotNull(saisie);
-                    ((SelectionUniversel.Control.AvSelectModele)Champ(saisie, "avSelectModele1")).Choix = modele.ToString();
-                    Appel(saisie, "_ValidationModele");
-                    BListView qte = (BListView)Champ(saisie, "browseQte");
-                    Assert.True(Attendre(() => qte.Items.Count == 1));
-                    System.Collections.Generic.List<BColumnHeader> tailles = (System.Collections.Generic.List<BColumnHeader>)Champ(saisie, "_ListeTailleQte");
-                    Assert.Equal(new[] { "S", "M" }, tailles.Where(c => !c.NonVisible).Select(c => c.Text).ToArray());
-                    MetierEntrer.Ligne ligne = (MetierEntrer.Ligne)qte.Items[0].data[0].Tag;
-                    Assert.Equal(mag, ligne.No_Magasin);
-                    foreach (var saisi in new[] { new { Col = tailles[0], Qte = 3 }, new { Col = tailles[1], Qte = 2 } })
-                    {
-                        Console.WriteLine("DBG col " + saisi.Col.Index + " edit " + saisi.Col.ColonneEdit + " type " + saisi.Col.TypeSaisie + " n " + qte.Columns.Count + " tag " + qte.Items[0].Tag);
-                        Assert.True(qte.EditCase(0, saisi.Col.Index));
-                        qte.ControlSaisies[saisi.Col.TypeSaisie].Donnee = saisi.Qte;
-                        qte.ValideSaisie();
-                    }
-                    Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 5));
-                    Console.WriteLine("DBG details " + string.Join(",", ligne.GetDetails().Select(d => d.No_LibTaille + ":" + d.Qte + ":" + d.PCF)));
-                    BColumnHeader pcf = (BColumnHeader)qte.GetType().GetProperty("QtePCF").GetValue(qte);
-                    Console.WriteLine("DBG pcf edit " + pcf.ColonneEdit + " " + pcf.TypeSaisie);
-                    Control ancien = qte.ControlSaisies[1].Control;
-                    Console.WriteLine("DBG focus " + ancien.ContainsFocus + " " + qte.CanFocus + " " + qte.Focus() + " " + ancien.ContainsFocus + " " + saisie.FindForm().Focused + " " + Form.ActiveForm);
-                    Assert.True(qte.EditCase(0, pcf.Index));
-                    qte.ControlSaisies[pcf.TypeSaisie].Donnee = 12.5m;
-                    Console.WriteLine("DBG donnee " + qte.ControlSaisies[pcf.TypeSaisie].Donnee + " " + ((NumericUpDown)qte.ControlSaisies[pcf.TypeSaisie].Control).Text);
-                    qte.ValideSaisie();
-                    Assert.True(Attendre(() => ligne.GetDetails().All(d => d.PCF == 12.5m)));
-                    Console.WriteLine("DBG details " + string.Join(",", ligne.GetDetails().Select(d => d.No_LibTaille + ":" + d.Qte + ":" + d.PCF + ":" + d.PV)));
-                    Assert.True(saisie.Save());
-                    Console.WriteLine("DBG ref " + saisie.Reference);
-                }
+                List<BColumnHeader> tailles = (List<BColumnHeader>)Champ(saisie, "_ListeTailleQte");
+                Assert.Equal(new[] { "S", "M" }, tailles.Where(c => !c.NonVisible).Select(c => c.Text).ToArray());
+                MetierEntrer.Ligne ligne = (MetierEntrer.Ligne)qte.Items[0].data[0].Tag;
+                Assert.Equal(j.Magasin, ligne.No_Magasin);
+                Saisir(saisie, qte, tailles[0], 3);
+                Saisir(saisie, qte, tailles[1], 2);
+                Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 5));
+                Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePCF").GetValue(qte), 12.5m);
+                Assert.True(saisie.Save());
             });
+
+            long ent = Num("SELECT no_entcde FROM entcde WHERE libelle = @p0", j.Cle);
+            Assert.Equal(j.Magasin, Num("SELECT no_magasin FROM entcde WHERE no_entcde = @p0", ent));
+            Assert.Equal(j.Fournisseur, Num("SELECT no_fournisseur FROM entcde WHERE no_entcde = @p0", ent));
+            Assert.Equal(j.Collection, Num("SELECT no_collection FROM entcde WHERE no_entcde = @p0", ent));
+            Assert.Equal(j.CritMod, Num("SELECT no_critmod FROM ligcde WHERE no_entcde = @p0", ent));
+            const string detail = "SELECT {0} FROM detcde AS d JOIN ligcde AS l ON (l.no_ligcde = d.no_ligcde) JOIN article AS a ON (a.no_article = d.no_article) "
+                + "WHERE l.no_entcde = @p0 AND a.no_libtaille = @p1 AND a.no_magasin = @p2";
+            Assert.Equal(3, Num(string.Format(detail, "d.qt_cde"), ent, j.S, j.Magasin));
+            Assert.Equal(2, Num(string.Format(detail, "d.qt_cde"), ent, j.M, j.Magasin));
+            Assert.Equal(12.5m, Convert.ToDecimal(BaseEssai.Sql(string.Format(detail, "d.pa"), ent, j.S, j.Magasin)));
+            Assert.Equal(12.5m, Convert.ToDecimal(BaseEssai.Sql(string.Format(detail, "d.pa"), ent, j.M, j.Magasin)));
+        }
+
+        /// <summary>
+        /// An order line whose quantities have no purchase price is refused: saving stops and no
+        /// line of the order is written.
+        /// </summary>
+        [Fact]
+        public void DesQuantitesSansPrixDAchatNeSEnregistrentPas()
+        {
+            Jeu j = new Jeu();
+            Commande(j, delegate (RecordObjectControl saisie, BListView qte)
+            {
+                List<BColumnHeader> tailles = (List<BColumnHeader>)Champ(saisie, "_ListeTailleQte");
+                MetierEntrer.Ligne ligne = (MetierEntrer.Ligne)qte.Items[0].data[0].Tag;
+                Saisir(saisie, qte, tailles[0], 4);
+                Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 4));
+                Assert.False(saisie.Save());
+            });
+            Assert.Equal(0, Num("SELECT COUNT(*) FROM ligcde AS l JOIN entcde AS e ON (e.no_entcde = l.no_entcde) WHERE e.libelle = @p0", j.Cle));
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Listes;
@@ -96,6 +97,44 @@ namespace Tests.Mouvements
             Assert.Equal(8m, Convert.ToDecimal(BaseEssai.Sql("SELECT pa FROM detmvt WHERE no_detmvt = @p0", detail)));
             Assert.Equal(25m, Convert.ToDecimal(BaseEssai.Sql("SELECT pv FROM detmvt WHERE no_detmvt = @p0", detail)));
             Assert.Equal(0L, Convert.ToInt64(BaseEssai.Sql("SELECT count(*) FROM valorisation WHERE no_profil = @p0", profil)));
+        }
+
+        /// <summary>
+        /// PlugInfos4's model-selection entry, opened by the stock-card linker on a model
+        /// (LieurFiche.Ouvrir), lists only that model's rows, not those of another model.
+        /// </summary>
+        [Fact]
+        public void TheModelSelectionEntryOpensTheWindowOnThatModel()
+        {
+            string cle = Guid.NewGuid().ToString("N");
+            long modele = Convert.ToInt64(BaseEssai.Sql("INSERT INTO modele (code_modele) VALUES (@p0) RETURNING no_modele", cle));
+            long choisi = Convert.ToInt64(BaseEssai.Sql("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, @p1) RETURNING no_critmod", modele, "A" + cle));
+            BaseEssai.Sql("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, @p1)", modele, "B" + cle);
+
+            long profil = Convert.ToInt64(BaseEssai.Sql("INSERT INTO profil (utilisateur) VALUES (@p0) RETURNING no_profil", "essai-" + cle));
+
+            PlugIns.PluginManager m = new PlugIns.PluginManager(new IOLicence.IOLicence(), new[] { typeof(Valorisation).Assembly });
+            PlugIns.PluginEntry entree = m.Plugins.Find(p => p is PlugInfos4).Entries.First(e => e is PlugIns.PluginSelectModele);
+            IParamsValues avant = CurrentUser.Params;
+            using (ContexteMetier ctx = new ContexteMetier(new ProgressTraitment(), SqlConnectionsPool.Default))
+                CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new ParamsSet(), profil.ToString());
+            try
+            {
+                using (Browse.Browse liste = new Browse.Browse())
+                {
+                    TelleLio.Lieur.LieurFiche lieur = TelleLio.Lieur.GenericLieurFiche.CreateForAddCol(liste, 0);
+                    using (Valorisation f = (Valorisation)lieur.Ouvrir(entree.CallEntry, choisi.ToString()))
+                    {
+                        Browse.Browse modeles = Champ<Browse.Browse>(f, "bModeleV");
+                        Assert.Equal(1, modeles.Items.Count);
+                        Assert.Equal(choisi, Convert.ToInt64(modeles.GetCustomData(0, 1)));
+                    }
+                }
+            }
+            finally
+            {
+                CurrentUser.Params = avant;
+            }
         }
 
         private static Button Bouton(Control Parent, DialogResult Resultat)

@@ -249,32 +249,34 @@ namespace Tests.Ventes
             ControlCorrection correction = (ControlCorrection)Essai.Champ(u, "controlCorrection1");
             foreach (LanveTo.AvMagOrdre.DonneeMag d in correction.ListMagasin)
                 d.Check = d.Code_Magasin == 78;
+            // The update ends with its log offered for reading: declined.
+            Timer non = Essai.Repondre(DialogResult.No);
             Valider(u);
 
             Assert.True(Essai.Attendre(() => Convert.ToInt32(BaseEssai.Sql("SELECT n_maj FROM entvte WHERE no_entvte = @p0", long.Parse(entvte))) == 4));
             Assert.Equal(4, Convert.ToInt32(BaseEssai.Sql("SELECT n_detail FROM entvte WHERE no_entvte = @p0", long.Parse(entvte))));
             Assert.Equal(0L, Convert.ToInt64(BaseEssai.Sql("SELECT count(*) FROM detvte d JOIN ligvte l ON l.no_ligvte = d.no_ligvte WHERE l.no_entvte = @p0 AND d.maj <> 0", long.Parse(entvte))));
+            Assert.True(Essai.Attendre(() => !non.Enabled));
         }
 
         /// <summary>
-        /// The sales update with no shop ticked in its correction options is refused: the window
-        /// stays open and the day is not reposted.
+        /// A range of tills ending before its start (the window opened on till 2, the end set to 1)
+        /// is refused: the window stays open and no Z ticket is printed.
         /// </summary>
         [Fact]
-        public void SalesUpdateWithoutAShopTickedIsRefused()
+        public void TillRangeEndingBeforeItsStartIsRefused()
         {
             string mag, a, b;
-            string entvte = Journee(new DateTime(2023, 4, 21), 79, out mag, out a, out b);
-            Utilitaires u = Ouvrir(entvte, ListAction.Maj);
-            ControlCorrection correction = (ControlCorrection)Essai.Champ(u, "controlCorrection1");
-            foreach (LanveTo.AvMagOrdre.DonneeMag d in correction.ListMagasin)
-                d.Check = false;
+            DateTime jour = new DateTime(2023, 4, 21);
+            string entvte = Journee(jour, 79, out mag, out a, out b);
+            Utilitaires u = Ouvrir(entvte, ListAction.Z);
+            ((LienSGBDM.UIs.SchemaNumericUpDown)Essai.Champ(u, "vCaisseFin")).ValueInt = 1;
             Valider(u);
 
-            Essai.Attendre(() => u.IsDisposed);
+            System.Diagnostics.Stopwatch sw = System.Diagnostics.Stopwatch.StartNew();
+            Essai.Attendre(() => u.IsDisposed || Fichier("ticket.prn") != "" || sw.ElapsedMilliseconds > 3000);
             Assert.False(u.IsDisposed);
-            Assert.Equal(0, Convert.ToInt32(BaseEssai.Sql("SELECT n_maj FROM entvte WHERE no_entvte = @p0", long.Parse(entvte))));
-            Assert.Equal(2L, Convert.ToInt64(BaseEssai.Sql("SELECT count(*) FROM detvte d JOIN ligvte l ON l.no_ligvte = d.no_ligvte WHERE l.no_entvte = @p0 AND d.maj <> 0", long.Parse(entvte))));
+            Assert.Equal("", Fichier("ticket.prn"));
         }
     }
 }

@@ -2,12 +2,19 @@ using PlugIns;
 
 namespace LectureCodeBarres
 {
-    /// <summary>La lecture des codes-barres d'articles à la caisse.</summary>
+    /// <summary>La lecture des codes à la caisse : articles, clients, types de règlement, vendeurs, sous-familles.</summary>
     public class PlugInfosLectureCode : Plugin
     {
         protected override PluginEntry[] GetEntries()
         {
-            return new PluginEntry[] { new PluginLectureCode(typeof(PluginCodeArticle)) };
+            return new PluginEntry[]
+            {
+                new PluginLectureCode(typeof(PluginCodeArticle)),
+                new PluginLectureCode(typeof(PluginCodeClient)),
+                new PluginLectureCode(typeof(PluginCodeReglement)),
+                new PluginLectureCode(typeof(PluginCodeVendeur)),
+                new PluginLectureCode(typeof(PluginCodeSousFamille))
+            };
         }
     }
 }
