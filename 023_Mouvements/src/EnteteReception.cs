@@ -250,6 +250,8 @@ namespace Mouvements
 		/// </summary>
 		private void vComboBoxTypeRec_SelectedIndexChanged(object sender, EventArgs e)
 		{
+			// A type the list does not hold (a new slip's type 0) leaves the combo without choice.
+			if (!(vComboBoxTypeRec.SelectedItem is TypeMvt)) return;
 			if (IsFournisseur((TypeMvt)vComboBoxTypeRec.SelectedItem))
 			{
 				avRechFileFournisseur.Enabled = true;

@@ -643,7 +643,7 @@ namespace Ventes {
                         }
                     }
                 };
-            traitement.Execute(null);
+            traitement.Execute(null, ParameCaisse);
         }
 
         /// <summary>

@@ -66,6 +66,12 @@ namespace Tests.Mouvements
         /// </summary>
         private static void Commande(Jeu J, Action<RecordObjectControl, BListView> Entree)
         {
+            Bon(J, MetierMvt.TypeRealMvt.Commande, "browseCde", "EnteteCommande", null, Entree);
+        }
+
+        /// <summary>Same for the slip kind Type, whose list is Liste and header screen Entete (Prepare fills it further).</summary>
+        private static void Bon(Jeu J, MetierMvt.TypeRealMvt Type, string Liste, string Entete, Action<RecordObjectControl> Prepare, Action<RecordObjectControl, BListView> Entree)
+        {
             IParamsValues avant = CurrentUser.Params;
             using (ContexteMetier ctx = new ContexteMetier(new ProgressTraitment(), SqlConnectionsPool.Default))
                 CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new ParamsSet(), "16384");
@@ -74,11 +80,12 @@ namespace Tests.Mouvements
             {
                 using (ListeMouvements f = new ListeMouvements())
                 {
-                    f.CurrentShow = MetierMvt.TypeRealMvt.Commande;
+                    f.CurrentShow = Type;
                     f.Show();
-                    ((Browse.Browse)Champ(f, "browseCde")).Creation();
-                    RecordObjectControl entete = Fiche("EnteteCommande");
+                    ((Browse.Browse)Champ(f, Liste)).Creation();
+                    RecordObjectControl entete = Fiche(Entete);
                     Assert.NotNull(entete);
+                    Prepare?.Invoke(entete);
                     ((AvTextBox.AvRechFile)Champ(entete, "avRechFileFournisseur")).ChoixNo = J.Fournisseur;
                     ((LanveTo.AvMultiMag)Champ(entete, "avMultiMag1")).IncludeListMags(new[] { J.Magasin });
                     ((Control)Champ(entete, "vTextBoxLibelle")).Text = J.Cle;
@@ -149,6 +156,37 @@ namespace Tests.Mouvements
             Assert.Equal(2, Num(string.Format(detail, "d.qt_cde"), ent, j.M, j.Magasin));
             Assert.Equal(12.5m, Convert.ToDecimal(BaseEssai.Sql(string.Format(detail, "d.pa"), ent, j.S, j.Magasin)));
             Assert.Equal(12.5m, Convert.ToDecimal(BaseEssai.Sql(string.Format(detail, "d.pa"), ent, j.M, j.Magasin)));
+        }
+
+        /// <summary>
+        /// A supplier receipt made the same way from the list's receipts (EnteteReception, type
+        /// "réception") writes its header (entmvt), the colour's line (ligmvt) and the received
+        /// pieces per size (detmvt) at the purchase price.
+        /// </summary>
+        [Fact]
+        public void UneReceptionSaisieParModeleEtTaillesEstEcrite()
+        {
+            Jeu j = new Jeu();
+            Bon(j, MetierMvt.TypeRealMvt.Reception, "browseRec", "EnteteReception",
+                e => ((ComboBox)Champ(e, "vComboBoxTypeRec")).SelectedItem = RepCommon.TypeMvt.ReceptionStd,
+                delegate (RecordObjectControl saisie, BListView qte)
+                {
+                    List<BColumnHeader> tailles = (List<BColumnHeader>)Champ(saisie, "_ListeTailleQte");
+                    MetierEntrer.Ligne ligne = (MetierEntrer.Ligne)qte.Items[0].data[0].Tag;
+                    Saisir(saisie, qte, tailles[1], 6);
+                    Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 6));
+                    Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePCF").GetValue(qte), 8m);
+                    Assert.True(saisie.Save());
+                });
+
+            long ent = Num("SELECT no_entmvt FROM entmvt WHERE libelle = @p0", j.Cle);
+            Assert.Equal((int)RepCommon.TypeMvt.ReceptionStd, Num("SELECT flag_type FROM entmvt WHERE no_entmvt = @p0", ent));
+            Assert.Equal(j.Fournisseur, Num("SELECT no_fournisseur FROM entmvt WHERE no_entmvt = @p0", ent));
+            Assert.Equal(j.CritMod, Num("SELECT no_critmod FROM ligmvt WHERE no_entmvt = @p0", ent));
+            const string detail = "SELECT {0} FROM detmvt AS d JOIN ligmvt AS l ON (l.no_ligmvt = d.no_ligmvt) JOIN article AS a ON (a.no_article = d.no_article) "
+                + "WHERE l.no_entmvt = @p0 AND a.no_libtaille = @p1";
+            Assert.Equal(6, Num(string.Format(detail, "d.qt_liv"), ent, j.M));
+            Assert.Equal(8m, Convert.ToDecimal(BaseEssai.Sql(string.Format(detail, "d.pa"), ent, j.M)));
         }
 
         /// <summary>

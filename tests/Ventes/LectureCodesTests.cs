@@ -1,6 +1,9 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
+using TemplateObjet.ParamsControl;
 using Xunit;
 
 namespace Tests.Ventes
@@ -11,6 +14,40 @@ namespace Tests.Ventes
     /// </summary>
     public partial class OVentesTests
     {
+        /// <summary>
+        /// The till tests' user settings with the local behaviour settings (code-bar checks) that
+        /// the customer help reads, as the program's settings give them.
+        /// </summary>
+        private sealed class ParamsAvecLocal : IParamsValues
+        {
+            private readonly IParamsValues _P;
+            public ParamsAvecLocal(IParamsValues P) { _P = P; }
+            public CultureInfo ProfilCulture { get { return _P.ProfilCulture; } }
+            public ParamsSet Set { get { return _P.Set; } }
+            public PreParamsTheme Theme { get { return _P.Theme; } }
+            public PreParamsComportement Comportement { get { return _P.Comportement; } }
+            public PreParamsGraphs Graphs { get { return _P.Graphs; } }
+            public LocalComportement LocalComportement { get { return new LocalComportement(this); } }
+            public string No_Profil { get { return _P.No_Profil; } }
+            public string No_Magasin { get { return _P.No_Magasin; } set { _P.No_Magasin = value; } }
+            public string XmlFilter { get { return _P.XmlFilter; } }
+            public string Username { get { return _P.Username; } }
+            public IOLicence.IOLicence Licence { get { return _P.Licence; } }
+            public bool Drafting { get { return _P.Drafting; } set { _P.Drafting = value; } }
+            public DateTime ValidityDate { get { return _P.ValidityDate; } }
+            public object GetValue(string Params_Key) { return _P.GetValue(Params_Key); }
+            public Color GetColor(string Params_Key) { return _P.GetColor(Params_Key); }
+            public string GetString(string Params_Key) { return _P.GetString(Params_Key); }
+            public Font GetFont(string Params_Key) { return _P.GetFont(Params_Key); }
+            public int GetInt32(string Params_Key) { return _P.GetInt32(Params_Key); }
+            public long GetInt64(string Params_Key) { return _P.GetInt64(Params_Key); }
+            public decimal GetDecimal(string Params_Key) { return _P.GetDecimal(Params_Key); }
+            public bool GetBool(string Params_Key) { return _P.GetBool(Params_Key); }
+            public DateTime GetDateTime(string Params_Key) { return _P.GetDateTime(Params_Key); }
+            public void SetValue(string Params_Key, object Params_Value) { _P.SetValue(Params_Key, Params_Value); }
+            public void Sauvegarde(IContexteMetier IContexteMetier) { _P.Sauvegarde(IContexteMetier); }
+        }
+
         /// <summary>A loyalty card of the shop (its member's) with its own card code; gives the code.</summary>
         private static string CarteAvecCode(Caisse c, out string Carte, out string Membre, bool SansMembre = false)
         {
@@ -64,9 +101,12 @@ namespace Tests.Ventes
         [Fact]
         public void CustomerCardReadInTheCustomerHelpPutsTheCustomerOnTheTicket()
         {
-            Caisse c = Ouvrir();
+            IParamsValues avant = Parametre.CurrentUser.Params;
+            Parametre.CurrentUser.Params = new ParamsAvecLocal(avant);
+            Caisse c = null;
             try
             {
+                c = Ouvrir();
                 string carte, membre;
                 string code = CarteAvecCode(c, out carte, out membre);
                 long a;
@@ -87,7 +127,8 @@ namespace Tests.Ventes
             }
             finally
             {
-                Fermer(c);
+                if (c != null) Fermer(c);
+                Parametre.CurrentUser.Params = avant;
             }
         }
 
@@ -174,6 +215,55 @@ namespace Tests.Ventes
                 Payer(c);
                 Assert.Equal(c.Vendeur, Convert.ToInt64(Valeur("SELECT d.no_vendeur FROM detvte d JOIN ligvte l ON l.no_ligvte = d.no_ligvte WHERE l.no_entvte = @p0 AND d.no_article = @p1", c.EntVte, a)));
                 Assert.Equal(vendeur, Convert.ToInt64(Valeur("SELECT d.no_vendeur FROM detvte d JOIN ligvte l ON l.no_ligvte = d.no_ligvte WHERE l.no_entvte = @p0 AND d.no_article = @p1", c.EntVte, b)));
+            }
+            finally
+            {
+                Fermer(c);
+            }
+        }
+
+        /// <summary>
+        /// A sub-family's department code read in the search field adds a line of that
+        /// sub-family (sold without an article), quantity 1.
+        /// </summary>
+        [Fact]
+        public void SubFamilyCodeReadAtTheTillAddsADepartmentLine()
+        {
+            Caisse c = Ouvrir();
+            try
+            {
+                long sf = Ligne("sous_famille", "code_rfs, libelle, no_groupe_taxe", "RF" + c.Cle, "Divers", long.Parse(quaveZa.ParamVente.OptionVente.TaxeVenteDefaut));
+                Scanner(c, "RF" + c.Cle);
+                Attendre(() => c.Debit.DetVtes.Count == 1, "department line");
+                Assert.Equal(sf.ToString(), c.Debit.DetVtes[0].No_Sous_Famille);
+                Assert.Equal(1, c.Debit.DetVtes[0].QT_Vte);
+            }
+            finally
+            {
+                Fermer(c);
+            }
+        }
+
+        /// <summary>
+        /// With the customer prefix ("C:"), only customers are looked for: a code that is also a
+        /// payment type's code puts the card's customer on the ticket and adds no payment.
+        /// </summary>
+        [Fact]
+        public void CustomerPrefixLooksForCustomersOnly()
+        {
+            Caisse c = Ouvrir();
+            try
+            {
+                string carte, membre;
+                string code = CarteAvecCode(c, out carte, out membre);
+                Ligne("reglement", "flag, no_monnaies, type_reg, libelle", (int)(RepCommon.ComportementReglement.Marque_Cheque | RepCommon.ComportementReglement.Positif), c.Monnaie, code, "Chèque");
+                long a;
+                Lire(c, Article(c, "Gilet", 22m, out a));
+
+                Scanner(c, "C:" + code);
+                Attendre(() => c.Vente.InfoVente.Carte != null, "card on the ticket");
+                Assert.Equal(carte, c.Vente.InfoVente.Carte.No_Interne);
+                Assert.Empty(c.Debit.ModRegs);
             }
             finally
             {
