@@ -116,7 +116,7 @@ namespace Tests.Mouvements
         private static void Saisir(RecordObjectControl Saisie, BListView Grille, BColumnHeader Colonne, object Valeur)
         {
             ((Control)Champ(Saisie.FindForm(), "vButtonOk")).Focus();
-            Assert.True(Grille.EditCase(0, Colonne.Index));
+            Assert.True(Grille.EditCase(0, Colonne.Index), "edit " + Colonne.Text + " " + Colonne.ColonneEdit);
             Grille.ControlSaisies[Colonne.TypeSaisie].Donnee = Valeur;
             Grille.ValideSaisie();
         }
@@ -174,7 +174,7 @@ namespace Tests.Mouvements
                     List<BColumnHeader> tailles = (List<BColumnHeader>)Champ(saisie, "_ListeTailleQte");
                     MetierEntrer.Ligne ligne = (MetierEntrer.Ligne)qte.Items[0].data[0].Tag;
                     Saisir(saisie, qte, tailles[1], 6);
-                    Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 6));
+                    Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 6), "qte " + string.Join(",", ligne.GetDetails().Select(d => d.No_LibTaille + ":" + d.Qte)) + " vis " + string.Join(",", tailles.Where(c => !c.NonVisible).Select(c => c.Text)));
                     Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePCF").GetValue(qte), 8m);
                     Assert.True(saisie.Save());
                 });
