@@ -6,7 +6,7 @@ namespace Ventes
 {
 	/// <summary>
 	/// Les écrans des journées de ventes au menu principal : la liste des journées, l'ouverture de la
-	/// journée du jour de cette caisse et les statistiques et utilitaires de caisses.
+	/// journée du jour de cette caisse (la liste ouvre les statistiques et utilitaires de caisses).
 	/// </summary>
 	public class PlugInfos : Plugin
 	{
@@ -20,8 +20,7 @@ namespace Ventes
 			string menu = LoadPack.Translate("&Ventes") + "|";
 			return new PluginEntry[] {
 				new VFormPluginEntry("", menu + LoadPack.Translate("&Journées de ventes"), "", typeof(ListeVentes), CSTRights.Aucun),
-				new VFormPluginEntry("", menu + LoadPack.Translate("&Caisse du jour"), "", typeof(AutoVente), CSTRights.Aucun),
-				new VFormPluginEntry("", menu + LoadPack.Translate("&Statistiques et utilitaires de caisses"), "", typeof(Statistiques.Utilitaires), CSTRights.Aucun)
+				new VFormPluginEntry("", menu + LoadPack.Translate("&Caisse du jour"), "", typeof(AutoVente), CSTRights.Aucun)
 			};
 		}
 	}

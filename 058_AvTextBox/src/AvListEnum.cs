@@ -7,7 +7,8 @@ namespace AvTextBox
 {
     /// <summary>
     /// Liste des valeurs d'une énumération (Enumeration : nom qualifié du type), une par ligne, avec
-    /// son libellé ; Filter n'en garde que certaines, IFilter en retire ; un double clic clique DoubleClic.
+    /// son libellé ; Filter n'en garde que certaines, IFilter en retire (la première reste choisie si le choix
+    /// disparaît) ; un double clic clique DoubleClic.
     /// </summary>
     public class AvListEnum : BListView
     {
@@ -95,8 +96,10 @@ namespace AvTextBox
                     lignes.Add(l);
                 }
             }
-            RemplaceItems(lignes, null);
-            SelectedItem = choix;
+            BListViewItem choisie = lignes.Count > 0 ? lignes[0] : null;
+            foreach (BListViewItem l in lignes)
+                if (Equals(l.data[Columns.Count].donnee, choix)) choisie = l;
+            RemplaceItems(lignes, choisie);
         }
 
         protected override void OnMouseDoubleClick(MouseEventArgs e)

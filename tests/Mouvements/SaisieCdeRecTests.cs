@@ -116,7 +116,7 @@ namespace Tests.Mouvements
         private static void Saisir(RecordObjectControl Saisie, BListView Grille, BColumnHeader Colonne, object Valeur)
         {
             ((Control)Champ(Saisie.FindForm(), "vButtonOk")).Focus();
-            Assert.True(Grille.EditCase(0, Colonne.Index), "edit " + Colonne.Text + " " + Colonne.ColonneEdit);
+            Assert.True(Grille.EditCase(0, Colonne.Index));
             Grille.ControlSaisies[Colonne.TypeSaisie].Donnee = Valeur;
             Grille.ValideSaisie();
         }
@@ -174,8 +174,10 @@ namespace Tests.Mouvements
                     List<BColumnHeader> tailles = (List<BColumnHeader>)Champ(saisie, "_ListeTailleQte");
                     MetierEntrer.Ligne ligne = (MetierEntrer.Ligne)qte.Items[0].data[0].Tag;
                     Saisir(saisie, qte, tailles[1], 6);
-                    Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 6), "qte " + string.Join(",", ligne.GetDetails().Select(d => d.No_LibTaille + ":" + d.Qte)) + " vis " + string.Join(",", tailles.Where(c => !c.NonVisible).Select(c => c.Text)));
+                    Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 6));
                     Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePCF").GetValue(qte), 8m);
+                    Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePVTTC").GetValue(qte), 20m);
+                    Assert.True(Attendre(() => ligne.GetDetails().All(d => d.PV == 20m)));
                     Assert.True(saisie.Save());
                 });
 
@@ -187,6 +189,7 @@ namespace Tests.Mouvements
                 + "WHERE l.no_entmvt = @p0 AND a.no_libtaille = @p1";
             Assert.Equal(6, Num(string.Format(detail, "d.qt_liv"), ent, j.M));
             Assert.Equal(8m, Convert.ToDecimal(BaseEssai.Sql(string.Format(detail, "d.pa"), ent, j.M)));
+            Assert.Equal(20m, Convert.ToDecimal(BaseEssai.Sql(string.Format(detail, "d.pv"), ent, j.M)));
         }
 
         /// <summary>

@@ -1,0 +1,87 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using GestionBase.ClassWrite;
+using Tests.Screens;
+using Ventes;
+using Xunit;
+
+namespace Tests.Ventes
+{
+    /// <summary>
+    /// The sale-modification window (Ventes.ModificationVte), as the detail button of the list of
+    /// sales days opens it on a saved ticket; the till of OVentesTests writes that ticket.
+    /// </summary>
+    public partial class OVentesTests
+    {
+        /// <summary>
+        /// A ticket saved at the till, chosen in the list of sales days: its detail opens the
+        /// modification window on it, showing its line; Tab on its number reopens it, a second
+        /// unit is typed on the line, paid in cash and validated, and the ticket saved again
+        /// carries the new quantity and total (still one ticket).
+        /// </summary>
+        [Fact]
+        public void ModificationVteShowsTheSavedTicketFromTheListAndSavesItsChange()
+        {
+            Caisse c = Ouvrir();
+            Form principale = new Form { IsMdiContainer = true };
+            ModificationVte fenetre = null;
+            try
+            {
+                long article;
+                Lire(c, Article(c, "Pantalon", 30m, out article));
+                Payer(c);
+                string ligvte = Convert.ToString(Valeur("SELECT no_ligvte FROM ligvte WHERE no_entvte = @p0", c.EntVte));
+                c.Fenetre.GetForm().Dispose();
+
+                _Attendues.Add(principale);
+                _TypesAttendus.Add(typeof(global::Ventes.ListeVentes));
+                Form liste = ListeVentesTests.Ouvrir(principale, "&Journées de ventes");
+                // The program's main window (the front end's), on which the till's loader calls back.
+                AvForm.WindowsManager.Manager.MainWindow = principale;
+                Console.WriteLine("DBG " + principale.IsHandleCreated + " " + (AvForm.WindowsManager.Manager.MainWindow == principale) + " " + AvForm.WindowsManager.Manager.MainWindow.IsHandleCreated);
+                Browse.Browse jours = (Browse.Browse)Essai.Champ(liste, "browse1");
+                Browse.Browse debits = (Browse.Browse)Essai.Champ(liste, "browse2");
+                jours.Selected = ListeVentesTests.Rang(jours, c.EntVte.ToString());
+                debits.Selected = ListeVentesTests.Rang(debits, ligvte);
+                _TypesAttendus.Add(typeof(ModificationVte));
+                ((Button)Essai.Champ(liste, "vDetailDebit")).PerformClick();
+
+                fenetre = Fenetre<ModificationVte>("modification window");
+                OVentes vente = Champ<OVentes>(fenetre, "_OVentes");
+                Assert.True(vente.EnModif);
+                Attendre(() => fenetre.ListDetvte.Items.Count == 1, "ticket line shown");
+                TDetVte ligne = (TDetVte)fenetre.ListDetvte.GetChampDeReference(0);
+                Assert.Equal(article.ToString(), ligne.Article.No_Interne);
+                Assert.Equal(30m, ligne.PVT);
+                Assert.StartsWith("Modification d'une vente", fenetre.Text);
+
+                // Tab on the ticket's number reopens it for change.
+                c.Vente = vente;
+                c.Fenetre = fenetre;
+                Assert.True(fenetre.ControlNDebit.Enabled);
+                typeof(Control).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(fenetre.ControlNDebit, new object[] { Keys.Tab });
+                Attendre(() => Champ<OVentes.PhaseDeVente>(vente, "_PhaseDeVente") == OVentes.PhaseDeVente.Vente, "ticket reopened");
+                Saisir(c, 0, fenetre.Qte, 2);
+                Assert.Equal(60m, c.Debit.DetVtes[0].PVT);
+                Assert.Equal(30m, Champ<decimal>(vente, "_TotalDebit"));
+                int n = c.Debit.ModRegs.Count;
+                vente.AddReglement(c.Especes.ToString(), 30m);
+                Attendre(() => c.Debit.ModRegs.Count == n + 1, "cash payment");
+                Assert.False(vente.FinDeDebit());
+
+                Attendre(() => Convert.ToInt32(Valeur("SELECT coalesce(sum(d.qt_vte), 0) FROM detvte d WHERE d.no_ligvte = @p0 AND d.quarantaine = 0", long.Parse(ligvte))) == 2, "change saved");
+                Assert.Equal(60m, Convert.ToDecimal(Valeur("SELECT sum(d.pvt) FROM detvte d WHERE d.no_ligvte = @p0 AND d.quarantaine = 0", long.Parse(ligvte))));
+                Assert.Equal(60m, Convert.ToDecimal(Valeur("SELECT sum(m.rg) FROM modreg m WHERE m.no_ligvte = @p0 AND m.quarantaine = 0", long.Parse(ligvte))));
+                Assert.Equal(1L, Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0", c.EntVte)));
+            }
+            finally
+            {
+                if (fenetre != null && !fenetre.IsDisposed) fenetre.Dispose();
+                Fermer(c);
+                principale.Dispose();
+                AvForm.WindowsManager.Manager.MainWindow = null;
+            }
+        }
+    }
+}
