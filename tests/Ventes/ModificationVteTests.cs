@@ -39,7 +39,7 @@ namespace Tests.Ventes
                 Form liste = ListeVentesTests.Ouvrir(principale, "&Journées de ventes");
                 // The program's main window (the front end's), on which the till's loader calls back.
                 AvForm.WindowsManager.Manager.MainWindow = principale;
-                Console.WriteLine("DBG " + principale.IsHandleCreated + " " + (AvForm.WindowsManager.Manager.MainWindow == principale) + " " + AvForm.WindowsManager.Manager.MainWindow.IsHandleCreated);
+                Console.WriteLine("DBG " + principale.IsDisposed + " " + principale.Visible + " " + string.Join("//", _Messages) + " " + principale.IsHandleCreated + " " + (AvForm.WindowsManager.Manager.MainWindow == principale) + " " + AvForm.WindowsManager.Manager.MainWindow.IsHandleCreated);
                 Browse.Browse jours = (Browse.Browse)Essai.Champ(liste, "browse1");
                 Browse.Browse debits = (Browse.Browse)Essai.Champ(liste, "browse2");
                 jours.Selected = ListeVentesTests.Rang(jours, c.EntVte.ToString());
