@@ -406,7 +406,7 @@ namespace Mouvements
             {
                 // Reloads only when the chosen model differs from the loaded one, so a repeated
                 // selection keeps the entered quantities.
-                if (_DatasCdeRec.MetierEntrer.MetierModele == null || avListeRecherCriteres1.Choix != _DatasCdeRec.MetierEntrer.MetierModele.GetCritMod().No_CritMod+"")
+                if (_DatasCdeRec.MetierEntrer.MetierModele == null || avListeRecherCriteres1.Choix != _DatasCdeRec.MetierEntrer.MetierModele.GetCritMod()?.No_CritMod+"")
                     ChangeModele(avListeRecherCriteres1.Choix);
             }
             else
@@ -558,6 +558,7 @@ namespace Mouvements
             }
              , delegate(Traitment t, Exception ee)
              {
+                 System.Console.WriteLine("DBG " + ee); //TMPDBG
                  _Infos = new Dictionary<MagTailleKey, DetMvtInfo>();
                  _TailleExiste = new HashSet<long>();
 

@@ -523,7 +523,7 @@ namespace Mouvements
                     if (controlSaisie is AvRControlMonetaire)
                     {
                         // The amount comes alone or as { amount, symbol }.
-                        object[] valeur = controlSaisie.Donnee as object[] ?? new object[] { controlSaisie.Donnee };
+                        object[] valeur = (object[])controlSaisie.Donnee;
                         decimal qte = Convert.ToDecimal(valeur[0]);
                         // UpdateQuantities may change qte, and the adjusted value is written back
                         // to the control. Propagation to other stores or options runs only when it

@@ -403,6 +403,7 @@ namespace Ventes
 			if (EnModif)
 			{
 				_FenetreVente.ControlNDebit.Enabled = true;
+				_FenetreVente.ValeurNDebit = Convert.ToInt64(_DebitEncours.N_Debit);
 				AfficheDebit(_DebitEncours);
 			}
 			else InitNewDebit();

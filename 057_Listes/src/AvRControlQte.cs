@@ -46,12 +46,21 @@ namespace Listes
             return Qte * ConvertionMetrique.CentimetresParMetre / Taille;
         }
 
+        /// <summary>La case saisie quand elle est en tableau ({ quantité, unité }), null sinon.</summary>
+        private object[] _Case;
+
         public override object Donnee
         {
-            // La quantité saisie, en tableau comme la lisent les grilles ({ quantité }).
-            get { return new object[] { GetConvertionInverce(AvNumerique.Value) }; }
+            // La quantité saisie, en tableau comme la lisent les grilles : { quantité, unité gardée de la case }.
+            get
+            {
+                object[] valeur = _Case == null ? new object[1] : (object[])_Case.Clone();
+                valeur[0] = GetConvertionInverce(AvNumerique.Value);
+                return valeur;
+            }
             set
             {
+                _Case = value is object[] && ((object[])value).Length > 0 ? (object[])value : null;
                 decimal v = 0m;
                 if (value != null && !(value is DBNull))
                 {

@@ -395,7 +395,8 @@ namespace Listes
 
         private void Saisie_Leave(object sender, EventArgs e)
         {
-            if (_EditColonne != null) ValideSaisie();
+            // Seul l'éditeur de la case en cours la valide : un autre qui perd le focus a déjà validé la sienne.
+            if (_EditColonne != null && sender == _ControlSaisies[(_EditColonne.TypeSaisie >= 0 && _EditColonne.TypeSaisie < _ControlSaisies.Count) ? _EditColonne.TypeSaisie : 0].Control) ValideSaisie();
         }
         #endregion
 

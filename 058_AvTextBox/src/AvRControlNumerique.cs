@@ -82,10 +82,25 @@ namespace AvTextBox
             return Prix * Taille / ConvertionMetrique.CentimetresParMetre;
         }
 
+        /// <summary>La case saisie quand elle est en tableau ({ montant, symbole }), null sinon.</summary>
+        private object[] _Case;
+
+        /// <summary>Le montant ; d'une case { montant, symbole } : { montant saisi, symbole gardé }.</summary>
         public override object Donnee
         {
-            get { return GetConvertionInverce(AvNumerique.Value); }
-            set { AvNumerique.Value = Math.Max(AvNumerique.Minimum, Math.Min(AvNumerique.Maximum, GetConvertion(Lit(value)))); }
+            get
+            {
+                decimal montant = GetConvertionInverce(AvNumerique.Value);
+                if (_Case == null) return montant;
+                object[] valeur = (object[])_Case.Clone();
+                valeur[0] = montant;
+                return valeur;
+            }
+            set
+            {
+                _Case = value is object[] && ((object[])value).Length > 0 ? (object[])value : null;
+                AvNumerique.Value = Math.Max(AvNumerique.Minimum, Math.Min(AvNumerique.Maximum, GetConvertion(Lit(value))));
+            }
         }
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Listes;
 using RepCommon;
+using static norteRo.Metier.Mouvement.MetierMvt;
 using Xunit;
 
 namespace Tests.Grille
@@ -111,6 +112,92 @@ namespace Tests.Grille
                 Assert.False(l.ValideSaisie());
                 Assert.Single(valides);
                 Assert.Equal("3", l.Items[0].data[c.Index].donnee);
+            }
+        }
+
+        /// <summary>
+        /// A transfer price typed in the price grid of the transfer wizard reaches its MvtPrixTra:
+        /// the monetary editor gives { amount, symbol } as the grid reads it, and the cell keeps the
+        /// receiving shop's symbol.
+        /// </summary>
+        [Fact]
+        public void TransferPriceEnteredReachesTheLineWithItsSymbol()
+        {
+            TemplateObjet.ParamsControl.IParamsValues avant = Parametre.CurrentUser.Params;
+            using (RepGestionBase.ContexteMetier ctx = new RepGestionBase.ContexteMetier(new TemplateObjet.ProgressTraitment(), RepGestionSQL.SqlConnectionsPool.Default))
+                Parametre.CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new TemplateObjet.ParamsControl.ParamsSet(), "16384");
+            Type type = Type.GetType("Mouvements.SaisieLignes.BrowsePrixTra, Mouvements", true);
+            BrowseMem<MvtPrixTra> grille = (BrowseMem<MvtPrixTra>)Activator.CreateInstance(type, true);
+            BColumnHeader pa = (BColumnHeader)type.GetField("bPrixPaMagR", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(grille);
+            MvtPrixTra prix = new MvtPrixTra { NomMagasin = "M" + Guid.NewGuid().ToString("N").Substring(0, 6), PosTaille = 1, Taille = "U", SymboleE = "£", SymboleR = "€", IsSaisieQte = true, PVMagE = 30m };
+            grille.Liste = new List<MvtPrixTra> { prix };
+            try
+            {
+                using (Form f = new Form { Size = new Size(900, 200) })
+                {
+                    grille.Dock = DockStyle.Fill;
+                    f.Controls.Add(grille);
+                    f.Show();
+                    grille.GeneListeNonThread();
+                    grille.Selected = 0;
+
+                    Assert.True(grille.EditCase(0, pa.Index));
+                    ((AvTextBox.AvRControlMonetaire)grille.ControlSaisies[pa.TypeSaisie]).AvNumerique.Value = 12.5m;
+                    Assert.True(grille.ValideSaisie());
+
+                    Assert.Equal(12.5m, prix.PAMagR);
+                    Assert.Equal(new object[] { 12.5m, "€" }, (object[])grille.Items[0].data[pa.Index].donnee);
+                }
+            }
+            finally
+            {
+                Parametre.CurrentUser.Params = avant;
+            }
+        }
+
+        /// <summary>
+        /// Tab from a price cell to a quantity cell (another editor): the price lands, and the
+        /// price editor losing the focus does not validate the quantity cell, whose editor stays open.
+        /// </summary>
+        [Fact]
+        public void TabFromPriceToQuantityLeavesTheQuantityCellOpen()
+        {
+            ListeAvecBouton l = new ListeAvecBouton();
+            BColumnHeader prix = new BColumnHeader { Text = "Prix", Width = 80, ColonneEdit = true, TypeSaisie = 1 };
+            BColumnHeader qte = new BColumnHeader { Text = "Qté", Width = 80, ColonneEdit = true, TypeSaisie = 2 };
+            l.Columns.AddRange(new[] { prix, qte });
+            l.ControlSaisies.Add(new AvTextBox.AvRControlMonetaire());
+            l.ControlSaisies.Add(new AvRControlQte());
+            l.ThreadStart = delegate (ref BListViewItem Sel, BListViewItemCollection Items)
+            {
+                Items.Add(new BListViewItem(new object[] { new object[] { 4m, "€" }, new object[] { 2m, "2" }, "ref" }));
+            };
+            List<string> valides = new List<string>();
+            l.ValideChampSaisie += delegate (object sender, EventArgsEdit e)
+            {
+                valides.Add(e.Column.Text + "=" + Convert.ToDecimal(((object[])e.ControlSaisie.Donnee)[0]));
+            };
+            using (Form f = new Form { Size = new Size(300, 200) })
+            {
+                l.Dock = DockStyle.Fill;
+                f.Controls.Add(l);
+                f.Show();
+                f.Activate();
+                l.GeneListeNonThread();
+                l.Selected = 0;
+
+                Assert.True(l.EditCase(0, prix.Index));
+                Application.DoEvents();
+                ((AvTextBox.AvRControlMonetaire)l.ControlSaisies[1]).AvNumerique.Value = 6m;
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(l.ControlSaisies[1].Control, new object[] { new KeyEventArgs(Keys.Tab) });
+                Application.DoEvents();
+
+                Assert.Equal(new[] { "Prix=6" }, valides.ToArray());
+                Assert.Equal(new object[] { 6m, "€" }, (object[])l.Items[0].data[prix.Index].donnee);
+                Assert.True(l.EnSaisie);
+                Assert.True(l.ControlSaisies[2].Control.Visible);
+                Assert.Equal(qte.Index, l.ColSelect);
             }
         }
     }

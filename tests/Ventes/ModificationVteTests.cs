@@ -25,6 +25,7 @@ namespace Tests.Ventes
         {
             Caisse c = Ouvrir();
             Form principale = new Form { IsMdiContainer = true };
+            TemplateObjet.ParamsControl.IParamsValues avant = Parametre.CurrentUser.Params;
             ModificationVte fenetre = null;
             try
             {
@@ -35,11 +36,13 @@ namespace Tests.Ventes
                 c.Fenetre.GetForm().Dispose();
 
                 _Attendues.Add(principale);
+                // The user's settings as the front end loads them (ListeVentesTests).
+                using (RepGestionBase.ContexteMetier ctx = new RepGestionBase.ContexteMetier(new TemplateObjet.ProgressTraitment(), RepGestionSQL.SqlConnectionsPool.Default))
+                    Parametre.CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new TemplateObjet.ParamsControl.ParamsSet(), "16384");
                 _TypesAttendus.Add(typeof(global::Ventes.ListeVentes));
                 Form liste = ListeVentesTests.Ouvrir(principale, "&Journées de ventes");
                 // The program's main window (the front end's), on which the till's loader calls back.
                 AvForm.WindowsManager.Manager.MainWindow = principale;
-                Console.WriteLine("DBG " + principale.IsDisposed + " " + principale.Visible + " " + string.Join("//", _Messages) + " " + principale.IsHandleCreated + " " + (AvForm.WindowsManager.Manager.MainWindow == principale) + " " + AvForm.WindowsManager.Manager.MainWindow.IsHandleCreated);
                 Browse.Browse jours = (Browse.Browse)Essai.Champ(liste, "browse1");
                 Browse.Browse debits = (Browse.Browse)Essai.Champ(liste, "browse2");
                 jours.Selected = ListeVentesTests.Rang(jours, c.EntVte.ToString());
@@ -48,7 +51,7 @@ namespace Tests.Ventes
                 ((Button)Essai.Champ(liste, "vDetailDebit")).PerformClick();
 
                 fenetre = Fenetre<ModificationVte>("modification window");
-                OVentes vente = Champ<OVentes>(fenetre, "_OVentes");
+                OVentes vente = (OVentes)typeof(StandardVentes).GetField("_OVentes", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(fenetre);
                 Assert.True(vente.EnModif);
                 Attendre(() => fenetre.ListDetvte.Items.Count == 1, "ticket line shown");
                 TDetVte ligne = (TDetVte)fenetre.ListDetvte.GetChampDeReference(0);
@@ -56,12 +59,20 @@ namespace Tests.Ventes
                 Assert.Equal(30m, ligne.PVT);
                 Assert.StartsWith("Modification d'une vente", fenetre.Text);
 
-                // Tab on the ticket's number reopens it for change.
+                // The ticket's number is shown; Tab on it asks for the cashier's code, which
+                // reopens the ticket for change.
                 c.Vente = vente;
                 c.Fenetre = fenetre;
                 Assert.True(fenetre.ControlNDebit.Enabled);
+                Assert.Equal(Convert.ToInt64(Valeur("SELECT n_debit FROM ligvte WHERE no_ligvte = @p0", long.Parse(ligvte))), fenetre.ValeurNDebit);
                 typeof(Control).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(fenetre.ControlNDebit, new object[] { Keys.Tab });
+                Attendre(() => fenetre.ControlCaissier.Enabled, "cashier's code asked");
+                fenetre.ValeurCaissier = c.Vendeur.ToString();
+                fenetre.Activate();
+                fenetre.ControlCaissier.Select();
+                fenetre.ControlNDebit.Select();
                 Attendre(() => Champ<OVentes.PhaseDeVente>(vente, "_PhaseDeVente") == OVentes.PhaseDeVente.Vente, "ticket reopened");
+                Assert.Same(ligne, c.Debit.DetVtes[0]);
                 Saisir(c, 0, fenetre.Qte, 2);
                 Assert.Equal(60m, c.Debit.DetVtes[0].PVT);
                 Assert.Equal(30m, Champ<decimal>(vente, "_TotalDebit"));
@@ -81,6 +92,7 @@ namespace Tests.Ventes
                 Fermer(c);
                 principale.Dispose();
                 AvForm.WindowsManager.Manager.MainWindow = null;
+                Parametre.CurrentUser.Params = avant;
             }
         }
     }

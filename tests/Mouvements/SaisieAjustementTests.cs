@@ -1,0 +1,133 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Listes;
+using Mouvements;
+using norteRo.Metier.Mouvement;
+using Parametre;
+using RepCommon;
+using RepGestionBase;
+using RepGestionSQL;
+using TemplateObjet;
+using TemplateObjet.ParamsControl;
+using TemplateRecord;
+using Xunit;
+using static Tests.Screens.Essai;
+
+namespace Tests.Mouvements
+{
+    /// <summary>
+    /// A stock slip other than a receipt (stock correction) created from the movement list: its
+    /// header (EnteteReception), its lines entered by model in SaisieAjustement (store × size),
+    /// then closed from its lines screen (LignesReception).
+    /// </summary>
+    [Collection("UiLists")]
+    public class SaisieAjustementTests
+    {
+        private const BindingFlags Prive = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        private static long Num(string Sql, params object[] Valeurs)
+        {
+            return Convert.ToInt64(BaseEssai.Sql(Sql, Valeurs));
+        }
+
+        /// <summary>The data set of SaisieCdeRecTests (store, collection, model Rouge of sizes S and M).</summary>
+        private static object Jeu()
+        {
+            return Activator.CreateInstance(typeof(SaisieCdeRecTests).GetNestedType("Jeu", BindingFlags.NonPublic), true);
+        }
+
+        private static long Val(object Jeu, string Nom)
+        {
+            return (long)Jeu.GetType().GetField(Nom).GetValue(Jeu);
+        }
+
+        private static string Cle(object Jeu)
+        {
+            return (string)Jeu.GetType().GetField("Cle").GetValue(Jeu);
+        }
+
+        /// <summary>The record screen of type Nom among the open windows.</summary>
+        private static RecordObjectControl Fiche(string Nom)
+        {
+            return Application.OpenForms.OfType<RecordStdObjectContainer>().Select(o => o.GetContain()).OfType<RecordObjectControl>()
+                .LastOrDefault(c => c.GetType().Name == Nom && !c.IsDisposed);
+        }
+
+        /// <summary>
+        /// The model has 5 pieces of size S in stock at a purchase price of 7. A stock correction
+        /// of the store is created from the list's receipts ("Créer", type correction de stock),
+        /// the model chosen in the correction screen shows the store's three rows (correction,
+        /// before, after); -2 typed under S shows 3 after. Saving writes the correction header
+        /// (entmvt), the colour's line (ligmvt) and the detail of the S article (detmvt, -2 at
+        /// the PA 7); closing the slip from the lines screen that opens brings the stock to 3.
+        /// </summary>
+        [Fact]
+        public void UneCorrectionDeStockSaisieParModeleEstEcriteEtCloturee()
+        {
+            object j = Jeu();
+            long mag = Val(j, "Magasin"), critmod = Val(j, "CritMod"), s = Val(j, "S");
+            long article = Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock, pa) VALUES (@p0, @p1, @p2, 5, 7) RETURNING no_article", critmod, s, mag);
+
+            IParamsValues avant = CurrentUser.Params;
+            using (ContexteMetier ctx = new ContexteMetier(new ProgressTraitment(), SqlConnectionsPool.Default))
+                CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new ParamsSet(), "16384");
+            CurrentUser.Params.Comportement.CollectionDefaut = Val(j, "Collection").ToString();
+            try
+            {
+                using (ListeMouvements f = new ListeMouvements())
+                {
+                    f.CurrentShow = MetierMvt.TypeRealMvt.Reception;
+                    f.Show();
+                    ((Browse.Browse)Champ(f, "browseRec")).Creation();
+                    RecordObjectControl entete = Fiche("EnteteReception");
+                    Assert.NotNull(entete);
+                    ((ComboBox)Champ(entete, "vComboBoxTypeRec")).SelectedItem = TypeMvt.CorrectionStock;
+                    ((LanveTo.AvMultiMag)Champ(entete, "avMultiMag1")).IncludeListMags(new[] { mag });
+                    ((Control)Champ(entete, "vTextBoxLibelle")).Text = Cle(j);
+                    entete.SaveData();
+
+                    RecordObjectControl saisie = Fiche("SaisieAjustement");
+                    Assert.NotNull(saisie);
+                    // The model is chosen once the window has shown and listed the models.
+                    SelectionUniversel.AvListeRecherCriteres recherche = (SelectionUniversel.AvListeRecherCriteres)Champ(saisie, "avListeRecherCriteres1");
+                    Assert.True(Attendre(() => ((ListView)Champ(recherche, "_Liste")).Items.Count > 0));
+                    recherche.SetFiltreCritmod(critmod.ToString());
+                    BListView grille = (BListView)Champ(saisie, "browseAjust");
+                    BColumnHeader colS = ((BColumnHeader[])Champ(saisie, "_ListTaille"))[0];
+                    Assert.True(Attendre(() => grille.Items.Count == 3 && colS.Text == "S"));
+
+                    ((Control)Champ(saisie.FindForm(), "vButtonOk")).Focus();
+                    Assert.True(grille.EditCase(0, colS.Index));
+                    grille.ControlSaisies[1].Donnee = new object[] { -2 };
+                    grille.ValideSaisie();
+                    Assert.Equal(3m, Convert.ToDecimal(((object[])grille.Items[2].data[colS.Index].donnee)[0]));
+                    Assert.True(saisie.Save());
+                    saisie.FindForm().Close();
+
+                    Form lignes = null;
+                    Assert.True(Attendre(() => (lignes = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.GetType().Name == "LignesReception" && !o.IsDisposed)) != null));
+                    lignes.GetType().GetMethod("vButtonCloturer_Click", Prive).Invoke(lignes, new object[] { null, EventArgs.Empty });
+                    lignes.Dispose();
+                }
+            }
+            finally
+            {
+                foreach (Form o in Application.OpenForms.Cast<Form>().ToArray())
+                    if (o is RecordStdObjectContainer || o.GetType().Name == "LignesReception") o.Dispose();
+                CurrentUser.Params = avant;
+            }
+
+            long ent = Num("SELECT no_entmvt FROM entmvt WHERE libelle = @p0", Cle(j));
+            Assert.Equal((int)TypeMvt.CorrectionStock, Num("SELECT flag_type FROM entmvt WHERE no_entmvt = @p0", ent));
+            Assert.Equal(mag, Num("SELECT no_magasin FROM entmvt WHERE no_entmvt = @p0", ent));
+            Assert.Equal(critmod, Num("SELECT no_critmod FROM ligmvt WHERE no_entmvt = @p0", ent));
+            const string detail = "SELECT {0} FROM detmvt AS d JOIN ligmvt AS l USING (no_ligmvt) WHERE l.no_entmvt = @p0 AND d.no_article = @p1";
+            Assert.Equal(-2, Num(string.Format(detail, "d.qt_liv"), ent, article));
+            Assert.Equal(7m, Convert.ToDecimal(BaseEssai.Sql(string.Format(detail, "d.pa"), ent, article)));
+            Assert.Equal((int)OpMaj.ADejaMisAjour, Num("SELECT maj FROM entmvt WHERE no_entmvt = @p0", ent));
+            Assert.Equal(3, Num("SELECT stock FROM article WHERE no_article = @p0", article));
+        }
+    }
+}
