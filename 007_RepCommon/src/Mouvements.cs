@@ -39,8 +39,6 @@ namespace RepCommon
         Consignation = 24,
         Imprimerie = 25,
         ValidationAchatRetour = 26,
-        // Commande fournisseur répartie ensuite entre les magasins (répartition).
-        CommandeRepartition = 27,
         CorrectionStock = 64, StockAdjustmentPlus = CorrectionStock, AJUSTEMENT_PLUS = CorrectionStock,
         StockAdjustmentMinus = 65, AJUSTEMENT_MOINS = StockAdjustmentMinus,
         CorrectionStockSpeciale = 66,

@@ -558,7 +558,6 @@ namespace Mouvements
             }
              , delegate(Traitment t, Exception ee)
              {
-                 System.Console.WriteLine("DBG " + ee); //TMPDBG
                  _Infos = new Dictionary<MagTailleKey, DetMvtInfo>();
                  _TailleExiste = new HashSet<long>();
 
@@ -990,9 +989,10 @@ namespace Mouvements
         /// </summary>
         protected override object PrepareSaving(ref bool Cancel)
         {
-            Instructions instr = (Instructions)base.PrepareSaving(ref Cancel);
+            foreach (DetMvtInfo i in _Infos.Values) if (i.Detail != null) i.Detail.Qte = i.Detail.Qt_Liv; // the slip saves Qte as detmvt.qt_liv
+            object instr = base.PrepareSaving(ref Cancel);
 
-            if (instr == null || instr.Count == 0)
+            if (instr == null || (instr as Instructions)?.Count == 0)
             {
                 switch (_OptionSuivant)
                 {

@@ -46,7 +46,7 @@ namespace Listes
             return Qte * ConvertionMetrique.CentimetresParMetre / Taille;
         }
 
-        /// <summary>La case saisie quand elle est en tableau ({ quantité, unité }), null sinon.</summary>
+        /// <summary>La dernière case en tableau ({ quantité, unité }) donnée à la saisie ; une quantité seule la garde.</summary>
         private object[] _Case;
 
         public override object Donnee
@@ -60,7 +60,7 @@ namespace Listes
             }
             set
             {
-                _Case = value is object[] && ((object[])value).Length > 0 ? (object[])value : null;
+                if (value is object[] && ((object[])value).Length > 0) _Case = (object[])value;
                 decimal v = 0m;
                 if (value != null && !(value is DBNull))
                 {

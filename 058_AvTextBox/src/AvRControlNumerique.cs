@@ -82,10 +82,10 @@ namespace AvTextBox
             return Prix * Taille / ConvertionMetrique.CentimetresParMetre;
         }
 
-        /// <summary>La case saisie quand elle est en tableau ({ montant, symbole }), null sinon.</summary>
+        /// <summary>La dernière case en tableau ({ montant, symbole }) donnée à la saisie ; un montant seul la garde.</summary>
         private object[] _Case;
 
-        /// <summary>Le montant ; d'une case { montant, symbole } : { montant saisi, symbole gardé }.</summary>
+        /// <summary>{ montant saisi, symbole gardé } après une case en tableau ; le montant seul sinon.</summary>
         public override object Donnee
         {
             get
@@ -98,7 +98,7 @@ namespace AvTextBox
             }
             set
             {
-                _Case = value is object[] && ((object[])value).Length > 0 ? (object[])value : null;
+                if (value is object[] && ((object[])value).Length > 0) _Case = (object[])value;
                 AvNumerique.Value = Math.Max(AvNumerique.Minimum, Math.Min(AvNumerique.Maximum, GetConvertion(Lit(value))));
             }
         }
