@@ -522,7 +522,6 @@ namespace Mouvements
                     else
                     if (controlSaisie is AvRControlMonetaire)
                     {
-                        // The amount comes alone or as { amount, symbol }.
                         object[] valeur = (object[])controlSaisie.Donnee;
                         decimal qte = Convert.ToDecimal(valeur[0]);
                         // UpdateQuantities may change qte, and the adjusted value is written back

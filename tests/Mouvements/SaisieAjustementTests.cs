@@ -56,6 +56,47 @@ namespace Tests.Mouvements
         }
 
         /// <summary>
+        /// Runs Entree with the admin profile's settings and the collection as default one: "Créer"
+        /// on the list's receipts, the header saved as a stock correction of the store, then the
+        /// correction screen once shown, with its grid and model search.
+        /// </summary>
+        private static void Correction(object J, Action<RecordObjectControl, BListView, SelectionUniversel.AvListeRecherCriteres> Entree)
+        {
+            IParamsValues avant = CurrentUser.Params;
+            using (ContexteMetier ctx = new ContexteMetier(new ProgressTraitment(), SqlConnectionsPool.Default))
+                CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new ParamsSet(), "16384");
+            CurrentUser.Params.Comportement.CollectionDefaut = Val(J, "Collection").ToString();
+            try
+            {
+                using (ListeMouvements f = new ListeMouvements())
+                {
+                    f.CurrentShow = MetierMvt.TypeRealMvt.Reception;
+                    f.Show();
+                    ((Browse.Browse)Champ(f, "browseRec")).Creation();
+                    RecordObjectControl entete = Fiche("EnteteReception");
+                    Assert.NotNull(entete);
+                    ((ComboBox)Champ(entete, "vComboBoxTypeRec")).SelectedItem = TypeMvt.CorrectionStock;
+                    ((LanveTo.AvMultiMag)Champ(entete, "avMultiMag1")).IncludeListMags(new[] { Val(J, "Magasin") });
+                    ((Control)Champ(entete, "vTextBoxLibelle")).Text = Cle(J);
+                    entete.SaveData();
+
+                    RecordObjectControl saisie = Fiche("SaisieAjustement");
+                    Assert.NotNull(saisie);
+                    // The model is chosen once the window has shown and listed the models.
+                    SelectionUniversel.AvListeRecherCriteres recherche = (SelectionUniversel.AvListeRecherCriteres)Champ(saisie, "avListeRecherCriteres1");
+                    Assert.True(Attendre(() => ((ListView)Champ(recherche, "_Liste")).Items.Count > 0));
+                    Entree(saisie, (BListView)Champ(saisie, "browseAjust"), recherche);
+                }
+            }
+            finally
+            {
+                foreach (Form o in Application.OpenForms.Cast<Form>().ToArray())
+                    if (o is RecordStdObjectContainer || o.GetType().Name == "LignesReception") o.Dispose();
+                CurrentUser.Params = avant;
+            }
+        }
+
+        /// <summary>
         /// The model has 5 pieces of size S in stock at a purchase price of 7. A stock correction
         /// of the store is created from the list's receipts ("Créer", type correction de stock),
         /// the model chosen in the correction screen shows the store's three rows (correction,
@@ -70,54 +111,24 @@ namespace Tests.Mouvements
             long mag = Val(j, "Magasin"), critmod = Val(j, "CritMod"), s = Val(j, "S");
             long article = Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock, pa) VALUES (@p0, @p1, @p2, 5, 7) RETURNING no_article", critmod, s, mag);
 
-            IParamsValues avant = CurrentUser.Params;
-            using (ContexteMetier ctx = new ContexteMetier(new ProgressTraitment(), SqlConnectionsPool.Default))
-                CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new ParamsSet(), "16384");
-            CurrentUser.Params.Comportement.CollectionDefaut = Val(j, "Collection").ToString();
-            try
+            Correction(j, delegate (RecordObjectControl saisie, BListView grille, SelectionUniversel.AvListeRecherCriteres recherche)
             {
-                using (ListeMouvements f = new ListeMouvements())
-                {
-                    f.CurrentShow = MetierMvt.TypeRealMvt.Reception;
-                    f.Show();
-                    ((Browse.Browse)Champ(f, "browseRec")).Creation();
-                    RecordObjectControl entete = Fiche("EnteteReception");
-                    Assert.NotNull(entete);
-                    ((ComboBox)Champ(entete, "vComboBoxTypeRec")).SelectedItem = TypeMvt.CorrectionStock;
-                    ((LanveTo.AvMultiMag)Champ(entete, "avMultiMag1")).IncludeListMags(new[] { mag });
-                    ((Control)Champ(entete, "vTextBoxLibelle")).Text = Cle(j);
-                    entete.SaveData();
+                recherche.SetFiltreCritmod(critmod.ToString());
+                BColumnHeader colS = ((BColumnHeader[])Champ(saisie, "_ListTaille"))[0];
+                Assert.True(Attendre(() => grille.Items.Count == 3 && colS.Text == "S"));
 
-                    RecordObjectControl saisie = Fiche("SaisieAjustement");
-                    Assert.NotNull(saisie);
-                    // The model is chosen once the window has shown and listed the models.
-                    SelectionUniversel.AvListeRecherCriteres recherche = (SelectionUniversel.AvListeRecherCriteres)Champ(saisie, "avListeRecherCriteres1");
-                    Assert.True(Attendre(() => ((ListView)Champ(recherche, "_Liste")).Items.Count > 0));
-                    recherche.SetFiltreCritmod(critmod.ToString());
-                    BListView grille = (BListView)Champ(saisie, "browseAjust");
-                    BColumnHeader colS = ((BColumnHeader[])Champ(saisie, "_ListTaille"))[0];
-                    Assert.True(Attendre(() => grille.Items.Count == 3 && colS.Text == "S"));
+                ((Control)Champ(saisie.FindForm(), "vButtonOk")).Focus();
+                Assert.True(grille.EditCase(0, colS.Index));
+                ((NumericUpDown)grille.ControlSaisies[colS.TypeSaisie].Control).Value = -2;
+                grille.ValideSaisie();
+                Assert.Equal(3m, Convert.ToDecimal(((object[])grille.Items[2].data[colS.Index].donnee)[0]));
+                Assert.True(saisie.Save());
+                saisie.FindForm().Close();
 
-                    ((Control)Champ(saisie.FindForm(), "vButtonOk")).Focus();
-                    Assert.True(grille.EditCase(0, colS.Index));
-                    grille.ControlSaisies[1].Donnee = new object[] { -2 };
-                    grille.ValideSaisie();
-                    Assert.Equal(3m, Convert.ToDecimal(((object[])grille.Items[2].data[colS.Index].donnee)[0]));
-                    Assert.True(saisie.Save());
-                    saisie.FindForm().Close();
-
-                    Form lignes = null;
-                    Assert.True(Attendre(() => (lignes = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.GetType().Name == "LignesReception" && !o.IsDisposed)) != null));
-                    lignes.GetType().GetMethod("vButtonCloturer_Click", Prive).Invoke(lignes, new object[] { null, EventArgs.Empty });
-                    lignes.Dispose();
-                }
-            }
-            finally
-            {
-                foreach (Form o in Application.OpenForms.Cast<Form>().ToArray())
-                    if (o is RecordStdObjectContainer || o.GetType().Name == "LignesReception") o.Dispose();
-                CurrentUser.Params = avant;
-            }
+                Form lignes = null;
+                Assert.True(Attendre(() => (lignes = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.GetType().Name == "LignesReception" && !o.IsDisposed)) != null));
+                lignes.GetType().GetMethod("vButtonCloturer_Click", Prive).Invoke(lignes, new object[] { null, EventArgs.Empty });
+            });
 
             long ent = Num("SELECT no_entmvt FROM entmvt WHERE libelle = @p0", Cle(j));
             Assert.Equal((int)TypeMvt.CorrectionStock, Num("SELECT flag_type FROM entmvt WHERE no_entmvt = @p0", ent));
@@ -128,6 +139,27 @@ namespace Tests.Mouvements
             Assert.Equal(7m, Convert.ToDecimal(BaseEssai.Sql(string.Format(detail, "d.pa"), ent, article)));
             Assert.Equal((int)OpMaj.ADejaMisAjour, Num("SELECT maj FROM entmvt WHERE no_entmvt = @p0", ent));
             Assert.Equal(3, Num("SELECT stock FROM article WHERE no_article = @p0", article));
+        }
+
+        /// <summary>
+        /// A model found with the size read from its barcode (the search's No_LibTaille, here M)
+        /// puts the grid's cursor on that size's correction cell instead of the first size; the
+        /// read size is then forgotten, so the next model starts on its first size.
+        /// </summary>
+        [Fact]
+        public void LaTailleLueAuCodeBarresPlaceLaSaisieSurSaColonne()
+        {
+            object j = Jeu();
+            Correction(j, delegate (RecordObjectControl saisie, BListView grille, SelectionUniversel.AvListeRecherCriteres recherche)
+            {
+                recherche.No_LibTaille = Val(j, "M");
+                recherche.SetFiltreCritmod(Val(j, "CritMod").ToString());
+                BColumnHeader colM = ((BColumnHeader[])Champ(saisie, "_ListTaille"))[1];
+                Assert.True(Attendre(() => grille.Items.Count == 3 && colM.Text == "M"));
+                Assert.Equal(0, grille.Selected);
+                Assert.Equal(colM.Index, grille.ColSelect);
+                Assert.Equal(0L, recherche.No_LibTaille);
+            });
         }
     }
 }

@@ -68,12 +68,12 @@ namespace Tests.Mouvements
                 Assert.True(Attendre(() => ligne.GetDetails().Exists(d => d.Qte == 4)));
                 Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePCF").GetValue(qte), 10m);
                 Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePVTTC").GetValue(qte), 25m);
-                // The panel is filled when its tab is opened.
+                // The user picks the store's row, then opens the panel's tab, which fills it.
+                qte.Selected = -1;
+                qte.Selected = 0;
                 ((TabControl)Champ(saisie, "vTabSaisie")).SelectedTab = (TabPage)Champ(saisie, "vTabPageInfoRenta");
                 Control panneau = (Control)Champ(saisie, "vInfosRenta");
-                bool okdbg = Attendre(() => Chiffre(panneau, "vLabMarge") == 60m);
-                Console.WriteLine("DBG " + (Champ(saisie, "_Lastselect") == null) + " " + (Champ(saisie, "_CurrentMonnaie") == null) + " " + ((TabControl)Champ(saisie, "vTabSaisie")).SelectedTab.Name + " " + ((Control)Champ(panneau, "vLabMarge")).Text + " | " + ((Control)Champ(panneau, "vLabTxMarge")).Text + " | " + ((Control)Champ(panneau, "vLabMargeCde")).Text + " | " + string.Join(";", ligne.GetDetails().ConvertAll(d => d.Qte + "/" + d.PA + "/" + d.PCF + "/" + d.PV)));
-                Assert.True(okdbg);
+                Assert.True(Attendre(() => Chiffre(panneau, "vLabMarge") == 60m));
                 Assert.Equal(150m, Chiffre(panneau, "vLabTxMarge"));
                 Assert.Equal(60m, Chiffre(panneau, "vLabTxMarque"));
             });
