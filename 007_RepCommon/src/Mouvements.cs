@@ -39,6 +39,8 @@ namespace RepCommon
         Consignation = 24,
         Imprimerie = 25,
         ValidationAchatRetour = 26,
+        // Commande fournisseur à répartir ensuite entre les magasins (répartition).
+        CommandeRepartition = 27,
         CorrectionStock = 64, StockAdjustmentPlus = CorrectionStock, AJUSTEMENT_PLUS = CorrectionStock,
         StockAdjustmentMinus = 65, AJUSTEMENT_MOINS = StockAdjustmentMinus,
         CorrectionStockSpeciale = 66,

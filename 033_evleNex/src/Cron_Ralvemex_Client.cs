@@ -148,7 +148,7 @@ namespace evleNex
                                     String pwd = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("motdepasse"));
                                     if (mail == "")
                                     {
-                                        String [] codes = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("codes")).Split(',');
+                                        String [] codes = (SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("codes")) ?? "").Split(','); // membre sans carte : pas de code
                                         string code = "";
                                         foreach (String s in codes)
                                         {

@@ -128,6 +128,8 @@ namespace Tests.Mouvements
                 Form lignes = null;
                 Assert.True(Attendre(() => (lignes = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.GetType().Name == "LignesReception" && !o.IsDisposed)) != null));
                 lignes.GetType().GetMethod("vButtonCloturer_Click", Prive).Invoke(lignes, new object[] { null, EventArgs.Empty });
+                // The closing runs on a worker thread (the window is shown); the window closes once it is done.
+                Assert.True(Attendre(() => lignes.IsDisposed));
             });
 
             long ent = Num("SELECT no_entmvt FROM entmvt WHERE libelle = @p0", Cle(j));
@@ -159,6 +161,36 @@ namespace Tests.Mouvements
                 Assert.Equal(0, grille.Selected);
                 Assert.Equal(colM.Index, grille.ColSelect);
                 Assert.Equal(0L, recherche.No_LibTaille);
+            });
+        }
+
+        /// <summary>
+        /// A stock correction cannot take out more than the stock: -7 typed where 3 pieces are in
+        /// stock becomes -3 (0 after), and where the stock is already negative (-2) it becomes 0.
+        /// </summary>
+        [Fact]
+        public void UneCorrectionNeSortPasPlusQueLeStock()
+        {
+            object j = Jeu();
+            long mag = Val(j, "Magasin"), critmod = Val(j, "CritMod");
+            Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 3) RETURNING no_article", critmod, Val(j, "S"), mag);
+            Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, -2) RETURNING no_article", critmod, Val(j, "M"), mag);
+            Correction(j, delegate (RecordObjectControl saisie, BListView grille, SelectionUniversel.AvListeRecherCriteres recherche)
+            {
+                recherche.SetFiltreCritmod(critmod.ToString());
+                BColumnHeader[] tailles = (BColumnHeader[])Champ(saisie, "_ListTaille");
+                Assert.True(Attendre(() => grille.Items.Count == 3 && tailles[1].Text == "M"));
+                foreach (BColumnHeader c in tailles.Take(2))
+                {
+                    Assert.True(grille.EditCase(0, c.Index));
+                    ((NumericUpDown)grille.ControlSaisies[c.TypeSaisie].Control).Value = -7;
+                    grille.ValideSaisie();
+                }
+                Func<int, int, decimal> cellule = (l, c) => Convert.ToDecimal(((object[])grille.Items[l].data[tailles[c].Index].donnee)[0]);
+                Assert.Equal(-3m, cellule(0, 0));
+                Assert.Equal(0m, cellule(2, 0));
+                Assert.Equal(0m, cellule(0, 1));
+                Assert.Equal(-2m, cellule(2, 1));
             });
         }
     }

@@ -181,6 +181,8 @@ namespace Tests.Ventes
                 // The till's user belongs to the till's shop.
                 BaseEssai.Sql("INSERT INTO profil (utilisateur, password, rights, no_magasin) VALUES (@p0, '', '*', @p1)", "caisse-" + c.Cle, c.Mag);
                 SGBDM.Replicateur = new ReplicateurLocal(SGBDM.ListeConnexions, "caisse-" + c.Cle);
+                // The shops an earlier test read are kept: re-read them so that this test's shop is known.
+                SGBDM.Magasins = null;
                 _NomsAttendus.Add("MessageBox");
                 System.Windows.Forms.Timer oui = Tests.Screens.Essai.Repondre(DialogResult.Yes);
                 // The end of day that follows is not gone on with (D5's FinJournee tests it).

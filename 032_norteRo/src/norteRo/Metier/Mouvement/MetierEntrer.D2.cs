@@ -17,8 +17,11 @@ namespace norteRo.Metier.Mouvement
         /// <summary>Genres de document que la répartition des lignes distingue.</summary>
         public static class TypeDocumentRepartition
         {
-            /// <summary>Le genre que GetAllMvtFlagType rend pour une commande fournisseur normale (flag_type 0).</summary>
-            public const TypeMvt enCommandeFournisseur = (TypeMvt)TypeCde.CdeNormale;
+            /// <summary>
+            /// Le genre d'une commande fournisseur à répartir entre les magasins (pas celui d'une
+            /// commande normale, flag_type 0).
+            /// </summary>
+            public const TypeMvt enCommandeFournisseur = TypeMvt.CommandeRepartition;
         }
 
         private MetierVieProduit _VieProduit;
