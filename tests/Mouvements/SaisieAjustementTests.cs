@@ -144,18 +144,21 @@ namespace Tests.Mouvements
         }
 
         /// <summary>
-        /// A model found with the size read from its barcode (the search's No_LibTaille, here M)
-        /// puts the grid's cursor on that size's correction cell instead of the first size; the
-        /// read size is then forgotten, so the next model starts on its first size.
+        /// A barcode read in the model search finds its model and size (M): the grid's cursor goes
+        /// to that size's correction cell instead of the first size; the read size is then
+        /// forgotten, so the next model starts on its first size.
         /// </summary>
         [Fact]
         public void LaTailleLueAuCodeBarresPlaceLaSaisieSurSaColonne()
         {
             object j = Jeu();
+            string ean = "29" + DateTime.Now.Ticks.ToString().Substring(7);
+            long code = Num("INSERT INTO code (code, type) VALUES (@p0, 1) RETURNING no_code", ean);
+            Num("INSERT INTO critcode (no_code, no_critmod, no_libtaille) VALUES (@p0, @p1, @p2) RETURNING no_critcode", code, Val(j, "CritMod"), Val(j, "M"));
             Correction(j, delegate (RecordObjectControl saisie, BListView grille, SelectionUniversel.AvListeRecherCriteres recherche)
             {
-                recherche.No_LibTaille = Val(j, "M");
-                recherche.SetFiltreCritmod(Val(j, "CritMod").ToString());
+                ((TextBox)Champ(recherche, "_Recherche")).Text = ean;
+                recherche.GeneListe();
                 BColumnHeader colM = ((BColumnHeader[])Champ(saisie, "_ListTaille"))[1];
                 Assert.True(Attendre(() => grille.Items.Count == 3 && colM.Text == "M"));
                 Assert.Equal(0, grille.Selected);

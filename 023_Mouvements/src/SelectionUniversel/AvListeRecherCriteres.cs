@@ -10,7 +10,8 @@ using RepGestionSQL;
 namespace SelectionUniversel
 {
     /// <summary>
-    /// Recherche des modèles (critmod) : un texte de recherche sur le code ou le libellé, la liste des
+    /// Recherche des modèles (critmod) : un texte de recherche sur le code ou le libellé (un code-barres lu
+    /// donne son modèle et sa taille, No_LibTaille), la liste des
     /// modèles retenus par le filtre ; choisir une ligne lève EvNewSelectModele, Choix rend son numéro.
     /// </summary>
     public partial class AvListeRecherCriteres : UserControl
@@ -113,7 +114,15 @@ namespace SelectionUniversel
                 valeurs.Add(no);
             }
             string texte = _Recherche.Text.Trim();
-            if (texte != "")
+            object[] lu = texte != "" ? CodeBarres(texte) : null;
+            if (lu != null)
+            {
+                // Un code-barres lu donne son modèle-coloris et sa taille.
+                conditions.Add("c.no_critmod = @p" + valeurs.Count);
+                valeurs.Add(lu[0]);
+                No_LibTaille = lu[1] is DBNull ? 0 : Convert.ToInt64(lu[1]);
+            }
+            else if (texte != "")
             {
                 conditions.Add("(m.code_modele ILIKE @p" + valeurs.Count + " OR m.libelle ILIKE @p" + valeurs.Count + ")");
                 valeurs.Add("%" + texte + "%");
@@ -150,7 +159,30 @@ namespace SelectionUniversel
                 _Liste.Items.Add(it);
             }
             _Liste.EndUpdate();
+            if (lu != null && _Liste.Items.Count > 0) _Liste.Items[0].Selected = true;
             SelectionChangee();
+        }
+
+        /// <summary>Le modèle-coloris et la taille du code-barres Code (tables code, critcode), null s'il n'y est pas.</summary>
+        private static object[] CodeBarres(string Code)
+        {
+            object[] lu = null;
+            SQLDirectReader r = new SQLDirectReader(SGBDM.ListeConnexions);
+            r.RawTraitement += delegate(SQLDirectReader Reader)
+            {
+                using (IDbCommand cmd = Reader.SQLConnection.CreateCommand())
+                {
+                    cmd.CommandText = "SELECT cc.no_critmod, cc.no_libtaille FROM code AS c JOIN critcode AS cc ON (cc.no_code = c.no_code) WHERE upper(c.code) = upper(@code)";
+                    IDbDataParameter p = cmd.CreateParameter();
+                    p.ParameterName = "code";
+                    p.Value = Code;
+                    cmd.Parameters.Add(p);
+                    using (IDataReader rd = cmd.ExecuteReader())
+                        if (rd.Read()) lu = new object[] { rd.GetValue(0), rd.GetValue(1) };
+                }
+            };
+            r.Execute(null);
+            return lu;
         }
 
         /// <summary>Choisit le modèle No_Critmod s'il est dans la liste.</summary>
