@@ -453,6 +453,8 @@ namespace Tests.Impression
             string article = Ligne("article", "no_critmod, pva", long.Parse(critmod), 49.9m);
             string entmvt = Ligne("entmvt", "libelle", Unique("rec"));
             string ligne = Ligne("ligmvt", "no_entmvt, no_critmod", long.Parse(entmvt), long.Parse(critmod));
+            // On a fresh database the line may take the article's number: the next one doesn't.
+            if (ligne == article) ligne = Ligne("ligmvt", "no_entmvt, no_critmod", long.Parse(entmvt), long.Parse(critmod));
             Ligne("detmvt", "no_ligmvt, no_article, qt_liv", long.Parse(ligne), long.Parse(article), 2);
 
             ImpressionDirect.Eltron.OptionBons o = new ImpressionDirect.Eltron.OptionBons();
