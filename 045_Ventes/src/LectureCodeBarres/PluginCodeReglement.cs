@@ -1,9 +1,6 @@
 using System;
 using System.Data;
 using norteRo.QueVeuxTu;
-using PlugIns;
-using PlugIns.Addons.PluginComportement;
-using RepGestionSQL;
 
 namespace LectureCodeBarres
 {
@@ -11,32 +8,16 @@ namespace LectureCodeBarres
     /// Lecture du code d'un type de règlement (reglement.type_reg) à la caisse : le type trouvé est
     /// rendu en RetourReglement, que la vente ajoute en règlement (OVentes.AddReglement).
     /// </summary>
-    public class PluginCodeReglement : IPluggable
+    public class PluginCodeReglement : PluginCodeSQL
     {
-        public event EventHandler EvPlugIn;
-
-        public void RunPlug(PluginEntry Options, object param)
+        protected override string Requete(QueVeuxTuTA Q)
         {
-            object[] ctx = (object[])((PluginComportementEnvironment)param).Context;
-            QueVeuxTuTA q = (QueVeuxTuTA)ctx[0];
-            if (q.RechercheClient || q.ChampRecherche == "") return;
-            SQLDirectReader reader = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions);
-            reader.RawTraitement += delegate(SQLDirectReader Reader)
-            {
-                using (IDbCommand cmd = Reader.SQLConnection.CreateCommand())
-                {
-                    cmd.CommandText = "SELECT no_reglement FROM reglement WHERE upper(type_reg) = upper(@code)";
-                    IDbDataParameter code = cmd.CreateParameter();
-                    code.ParameterName = "code";
-                    code.Value = q.ChampRecherche;
-                    cmd.Parameters.Add(code);
-                    using (IDataReader dr = cmd.ExecuteReader())
-                        while (dr.Read())
-                            q.Informations.Add(new RetourReglement { No_Reglement = Convert.ToString(dr.GetValue(0)) });
-                }
-            };
-            reader.Execute(null);
-            if (EvPlugIn != null) EvPlugIn(this, EventArgs.Empty);
+            return Q.RechercheClient ? null : "SELECT no_reglement FROM reglement WHERE upper(type_reg) = upper(@code)";
+        }
+
+        protected override RetourRecherche Retour(IDataReader Dr)
+        {
+            return new RetourReglement { No_Reglement = Convert.ToString(Dr.GetValue(0)) };
         }
     }
 }
