@@ -102,14 +102,7 @@ namespace Browse
                 _DerniereRequete = requete;
                 List<BColumnHeader> lues = new List<BColumnHeader>();
                 List<int> largeurs = new List<int>();
-                foreach (BColumnHeader c in Columns)
-                {
-                    if (string.IsNullOrEmpty(c.ChampSQL)) continue;
-                    lues.Add(c);
-                    largeurs.Add(Math.Max(1, DecoupeColonnes(c.ChampSQL).Count));
-                }
-                int nbLues = 0;
-                foreach (int n in largeurs) nbLues += n;
+                int nbLues = ColonnesLues(lues, largeurs);
                 int nbAjout = DecoupeColonnes(SqlAddColSelect).Count;
                 // La case qui suit la référence (quarantaine) est toujours là : les lignes ajoutées par procGT l'écrivent.
                 int nbCases = Columns.Count + 2;
@@ -131,28 +124,9 @@ namespace Browse
                         for (int i = 0; i <= nbLues; i++) cle.Append(Convert.ToString(Valeur(rd, i))).Append('\u0001');
                         if (ligneCourante == null || cle.ToString() != cleCourante)
                         {
-                            BListViewItem item = new BListViewItem(nbCases);
-                            int o = 0;
-                            for (int i = 0; i < lues.Count; i++)
-                            {
-                                if (largeurs[i] == 1) item.data[lues[i].Index].donnee = Valeur(rd, o);
-                                else
-                                {
-                                    object[] parts = new object[largeurs[i]];
-                                    for (int k = 0; k < parts.Length; k++) parts[k] = Valeur(rd, o + k);
-                                    item.data[lues[i].Index].donnee = parts;
-                                }
-                                o += largeurs[i];
-                            }
-                            object refLigne = Valeur(rd, nbLues);
-                            if (refLigne != null && !(refLigne is string)) refLigne = Convert.ToString(refLigne, System.Globalization.CultureInfo.InvariantCulture);
-                            item.data[Columns.Count].donnee = refLigne;
+                            BListViewItem item = LigneLue(rd, lues, largeurs, nbCases, nbAjout);
+                            object refLigne = item.data[Columns.Count].donnee;
                             item.data[Columns.Count + 1].donnee = 0;
-                            if (nbAjout > 0)
-                            {
-                                item.CustomData = new object[nbAjout];
-                                for (int k = 0; k < nbAjout; k++) item.CustomData[k] = Valeur(rd, nbLues + 1 + k);
-                            }
                             if (arbre) PlaceDansArbre(item, chemin, ItemsTrie, nbCases);
                             else ItemsTrie.Add(item);
                             if (MemeReference(refLigne, reference)) selection = item;

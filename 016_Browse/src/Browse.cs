@@ -155,14 +155,7 @@ namespace Browse
             // Une colonne dont ChampSQL liste plusieurs champs reçoit leurs valeurs en tableau.
             List<BColumnHeader> lues = new List<BColumnHeader>();
             List<int> largeurs = new List<int>();
-            foreach (BColumnHeader c in Columns)
-            {
-                if (string.IsNullOrEmpty(c.ChampSQL)) continue;
-                lues.Add(c);
-                largeurs.Add(Math.Max(1, DecoupeColonnes(c.ChampSQL).Count));
-            }
-            int nbLues = 0;
-            foreach (int n in largeurs) nbLues += n;
+            ColonnesLues(lues, largeurs);
             int nbAjout = DecoupeColonnes(SqlAddColSelect).Count;
             int nbCases = Columns.Count + (_Quarantaine ? 2 : 1);
             List<BrowseColumnHeader> tmp = new List<BrowseColumnHeader>();
@@ -182,29 +175,9 @@ namespace Browse
                 int l = 0;
                 while (rd.Read())
                 {
-                    BListViewItem item = new BListViewItem(nbCases);
-                    int o = 0;
-                    for (int i = 0; i < lues.Count; i++)
-                    {
-                        if (largeurs[i] == 1) item.data[lues[i].Index].donnee = Valeur(rd, o);
-                        else
-                        {
-                            object[] parts = new object[largeurs[i]];
-                            for (int k = 0; k < parts.Length; k++) parts[k] = Valeur(rd, o + k);
-                            item.data[lues[i].Index].donnee = parts;
-                        }
-                        o += largeurs[i];
-                    }
-                    object refLigne = Valeur(rd, nbLues);
-                    // Les fiches lisent la référence en texte ((string)ChampDeReference).
-                    if (refLigne != null && !(refLigne is string)) refLigne = Convert.ToString(refLigne, System.Globalization.CultureInfo.InvariantCulture);
-                    item.data[Columns.Count].donnee = refLigne;
+                    BListViewItem item = LigneLue(rd, lues, largeurs, nbCases, nbAjout);
+                    object refLigne = item.data[Columns.Count].donnee;
                     if (_Quarantaine) item.data[Columns.Count + 1].donnee = "0";
-                    if (nbAjout > 0)
-                    {
-                        item.CustomData = new object[nbAjout];
-                        for (int k = 0; k < nbAjout; k++) item.CustomData[k] = Valeur(rd, nbLues + 1 + k);
-                    }
                     if (!Correspond(item)) continue;
                     if (arbre) PlaceDansArbre(item, chemin, ItemsTrie, nbCases);
                     else ItemsTrie.Add(item);
@@ -225,6 +198,51 @@ namespace Browse
             }
             if (LigneTotal) EcritTotaux(totaux);
             if (selection != null) IndexDeSelection = selection;
+        }
+
+        /// <summary>
+        /// Les colonnes que la requête lit et le nombre de champs de chacune (une colonne dont ChampSQL
+        /// liste plusieurs champs reçoit leurs valeurs en tableau) ; rend le nombre de champs lus.
+        /// </summary>
+        private int ColonnesLues(List<BColumnHeader> Lues, List<int> Largeurs)
+        {
+            int nbLues = 0;
+            foreach (BColumnHeader c in Columns)
+            {
+                if (string.IsNullOrEmpty(c.ChampSQL)) continue;
+                Lues.Add(c);
+                Largeurs.Add(Math.Max(1, DecoupeColonnes(c.ChampSQL).Count));
+                nbLues += Largeurs[Largeurs.Count - 1];
+            }
+            return nbLues;
+        }
+
+        /// <summary>La ligne lue : ses colonnes, sa référence (case Columns.Count) et les champs ajoutés (CustomData).</summary>
+        private BListViewItem LigneLue(IDataReader rd, List<BColumnHeader> lues, List<int> largeurs, int nbCases, int nbAjout)
+        {
+            BListViewItem item = new BListViewItem(nbCases);
+            int o = 0;
+            for (int i = 0; i < lues.Count; i++)
+            {
+                if (largeurs[i] == 1) item.data[lues[i].Index].donnee = Valeur(rd, o);
+                else
+                {
+                    object[] parts = new object[largeurs[i]];
+                    for (int k = 0; k < parts.Length; k++) parts[k] = Valeur(rd, o + k);
+                    item.data[lues[i].Index].donnee = parts;
+                }
+                o += largeurs[i];
+            }
+            object refLigne = Valeur(rd, o);
+            // Les fiches lisent la référence en texte ((string)ChampDeReference).
+            if (refLigne != null && !(refLigne is string)) refLigne = Convert.ToString(refLigne, System.Globalization.CultureInfo.InvariantCulture);
+            item.data[Columns.Count].donnee = refLigne;
+            if (nbAjout > 0)
+            {
+                item.CustomData = new object[nbAjout];
+                for (int k = 0; k < nbAjout; k++) item.CustomData[k] = Valeur(rd, o + 1 + k);
+            }
+            return item;
         }
 
         private static object Valeur(IDataReader Rd, int i)
