@@ -668,10 +668,11 @@ namespace Mouvements
                     + "FROM mvtmagasin AS mm JOIN mvtlig AS l ON (l.no_mvtmagasin = mm.no_mvtmagasin) JOIN mvtdet AS d ON (d.no_mvtlig = l.no_mvtlig) "
                     + "JOIN article AS ad ON (ad.no_article = d.no_article) JOIN article AS a ON (a.no_critmod = ad.no_critmod "
                     + "AND a.no_libtaille IS NOT DISTINCT FROM ad.no_libtaille AND a.no_magasin IN (mm.no_magasin, mm.no_magasinlien)) "
-                    + "WHERE mm.no_mvtmagasin = " + n + " AND mm.no_magasin <> mm.no_magasinlien AND COALESCE(mm.maj, 0) > 0 AND NOT COALESCE(mm.annulation, false) "
-                    + "AND (mm.typeent & " + (int)(MetierMvt.TypeRealMvt.TRANSFERT | MetierMvt.TypeRealMvt.RTR_TRANSF) + ") <> 0 "
+                    + "WHERE mm.no_mvtmagasin = @p0 AND mm.no_magasin <> mm.no_magasinlien AND COALESCE(mm.maj, 0) > 0 AND NOT COALESCE(mm.annulation, false) "
+                    + "AND (mm.typeent & @p1) <> 0 "
                     + "GROUP BY a.no_article, a.no_magasin, mm.no_magasin HAVING SUM(d.qt_mvt) <> 0",
-                    r => i.Add(new RepGestionBase.Replication.InstMajArticle(Convert.ToString(r.GetValue(0)), true, new RepGestionBase.Replication.Field("stock", Convert.ToInt32(r.GetValue(1))))));
+                    r => i.Add(new RepGestionBase.Replication.InstMajArticle(Convert.ToString(r.GetValue(0)), true, new RepGestionBase.Replication.Field("stock", Convert.ToInt32(r.GetValue(1))))),
+                    n, (int)(MetierMvt.TypeRealMvt.TRANSFERT | MetierMvt.TypeRealMvt.RTR_TRANSF));
                 i.Add(new RepGestionBase.Replication.InstructionUpdate("mvtmagasin",
                     new RepGestionBase.Replication.Field[] { new RepGestionBase.Replication.Field("annulation", true) }, Convert.ToString(n)));
                 RepClient.RepMessage msg = SGBDM.SendToReplicateur(s, i);
@@ -697,7 +698,7 @@ namespace Mouvements
                     + " FROM " + TableDet + " AS d JOIN " + TableLig + " AS l ON (l." + ChampLig + " = d." + ChampLig + ") "
                     + (Recredite ? "JOIN mvtmagasin AS mm ON (mm.no_mvtmagasin = l.no_mvtmagasin) LEFT JOIN article AS a ON (a.no_article = d.no_article) "
                         + "LEFT JOIN article AS a2 ON (a2.no_critmod = a.no_critmod AND a2.no_libtaille IS NOT DISTINCT FROM a.no_libtaille AND a2.no_magasin = mm.no_magasin) " : "")
-                    + "WHERE l." + ChampEnt + " = " + n + " AND " + Reste + " - COALESCE(d.qt_ann, 0) > 0";
+                    + "WHERE l." + ChampEnt + " = @p0 AND " + Reste + " - COALESCE(d.qt_ann, 0) > 0";
                 SQLRead(s, sql, r =>
                 {
                     decimal reste = Convert.ToDecimal(r.GetValue(1));
@@ -710,7 +711,7 @@ namespace Mouvements
                         if (!stocks.TryGetValue(article, out stock)) stock = Convert.ToDecimal(r.GetValue(4));
                         stocks[article] = stock + reste - Convert.ToDecimal(r.GetValue(2));
                     }
-                });
+                }, n);
                 foreach (KeyValuePair<string, decimal> a in stocks)
                     i.Add(new RepGestionBase.Replication.InstructionUpdate("article",
                         new RepGestionBase.Replication.Field[] { new RepGestionBase.Replication.Field("stock", Convert.ToInt32(a.Value)) }, a.Key));
@@ -718,12 +719,25 @@ namespace Mouvements
             }, Liste);
         }
 
-        private static void SQLRead(DesignProgress.Traitment Source, string Sql, Action<System.Data.IDataReader> Ligne)
+        /// <summary>Lit Sql (valeurs en paramètres @p0, @p1 ...) et passe chaque ligne à Ligne.</summary>
+        private static void SQLRead(DesignProgress.Traitment Source, string Sql, Action<System.Data.IDataReader> Ligne, params object[] Valeurs)
         {
-            RepGestionSQL.SQLDirectReader r = new RepGestionSQL.SQLDirectReader(SGBDM.ListeConnexions, Sql);
-            r.DatasTraitment += (RepGestionSQL.SQLDirectReader R, RepGestionSQL.SQLReaderResult Res) =>
+            RepGestionSQL.SQLDirectReader r = new RepGestionSQL.SQLDirectReader(SGBDM.ListeConnexions);
+            r.RawTraitement += delegate(RepGestionSQL.SQLDirectReader Reader)
             {
-                while (Res.DataReader.Read()) Ligne(Res.DataReader);
+                using (System.Data.IDbCommand cmd = Reader.SQLConnection.CreateCommand())
+                {
+                    cmd.CommandText = Sql;
+                    for (int i = 0; i < Valeurs.Length; i++)
+                    {
+                        System.Data.IDbDataParameter p = cmd.CreateParameter();
+                        p.ParameterName = "p" + i;
+                        p.Value = Valeurs[i];
+                        cmd.Parameters.Add(p);
+                    }
+                    using (System.Data.IDataReader rd = cmd.ExecuteReader())
+                        while (rd.Read()) Ligne(rd);
+                }
             };
             r.Execute(Source);
         }
