@@ -1,14 +1,14 @@
 -- Settings store (037 norroZo.Parametre.MetierParametre) and internal mailbox (037 norroZo.IMail.MetierMsg).
 -- params_*: one row per setting whose value differs from its default, by level: shared (params_base),
 -- store (params_magasin), profile (params_profil), store and profile (params_magasin_profil).
-CREATE TABLE IF NOT EXISTS params_base (
+CREATE TABLE params_base (
     no_params_base bigserial PRIMARY KEY,
     params_key text NOT NULL DEFAULT '',
     params_value text,
     quarantaine integer NOT NULL DEFAULT 0
 );
 
-CREATE TABLE IF NOT EXISTS params_magasin (
+CREATE TABLE params_magasin (
     no_params_magasin bigserial PRIMARY KEY,
     no_magasin bigint,
     params_key text NOT NULL DEFAULT '',
@@ -16,7 +16,7 @@ CREATE TABLE IF NOT EXISTS params_magasin (
     quarantaine integer NOT NULL DEFAULT 0
 );
 
-CREATE TABLE IF NOT EXISTS params_profil (
+CREATE TABLE params_profil (
     no_params_profil bigserial PRIMARY KEY,
     no_profil bigint,
     params_key text NOT NULL DEFAULT '',
@@ -24,7 +24,7 @@ CREATE TABLE IF NOT EXISTS params_profil (
     quarantaine integer NOT NULL DEFAULT 0
 );
 
-CREATE TABLE IF NOT EXISTS params_magasin_profil (
+CREATE TABLE params_magasin_profil (
     no_params_magasin_profil bigserial PRIMARY KEY,
     no_magasin bigint,
     no_profil bigint,
@@ -36,7 +36,7 @@ CREATE TABLE IF NOT EXISTS params_magasin_profil (
 -- Internal messages: the message (body "text/plain[<base64>]"), one imessageprofil row per profile
 -- and folder (INBOX, SENT, TRASH, ANNOUNCE; shown 0 unread, 1 read), attachments stored once
 -- (piece_jointe, matched on md5 and size) in base64 blocks of 32000 bytes (piece_jointe_data).
-CREATE TABLE IF NOT EXISTS imessage (
+CREATE TABLE imessage (
     no_imessage bigserial PRIMARY KEY,
     dateposted timestamp,
     fromname text NOT NULL DEFAULT '',
@@ -48,7 +48,7 @@ CREATE TABLE IF NOT EXISTS imessage (
     quarantaine integer NOT NULL DEFAULT 0
 );
 
-CREATE TABLE IF NOT EXISTS imessageprofil (
+CREATE TABLE imessageprofil (
     no_imessageprofil bigserial PRIMARY KEY,
     no_imessage bigint,
     no_profil bigint,
@@ -57,7 +57,7 @@ CREATE TABLE IF NOT EXISTS imessageprofil (
     date_modified timestamp
 );
 
-CREATE TABLE IF NOT EXISTS piece_jointe (
+CREATE TABLE piece_jointe (
     no_piece_jointe bigserial PRIMARY KEY,
     nom text NOT NULL DEFAULT '',
     type text NOT NULL DEFAULT '',
@@ -67,14 +67,14 @@ CREATE TABLE IF NOT EXISTS piece_jointe (
     nb_block integer NOT NULL DEFAULT 0
 );
 
-CREATE TABLE IF NOT EXISTS piece_jointe_imessage (
+CREATE TABLE piece_jointe_imessage (
     no_piece_jointe_imessage bigserial PRIMARY KEY,
     no_imessage bigint,
     no_piece_jointe bigint,
     nom text NOT NULL DEFAULT ''
 );
 
-CREATE TABLE IF NOT EXISTS piece_jointe_data (
+CREATE TABLE piece_jointe_data (
     no_piece_jointe bigint,
     data text NOT NULL DEFAULT '',
     ordre integer NOT NULL DEFAULT 0
@@ -87,27 +87,25 @@ BEGIN
     RETURN NEW;
 END;
 $$ LANGUAGE plpgsql;
-
-DROP TRIGGER IF EXISTS piece_jointe_data_recu ON piece_jointe_data;
 CREATE TRIGGER piece_jointe_data_recu AFTER INSERT ON piece_jointe_data
     FOR EACH ROW EXECUTE FUNCTION piece_jointe_data_recu();
 
 -- Groups of profiles (system notices go to the group named after the notice type) and mailing lists.
-CREATE TABLE IF NOT EXISTS groupe_profils (
+CREATE TABLE groupe_profils (
     no_groupe_profils bigserial PRIMARY KEY,
     groupname text NOT NULL DEFAULT '',
     rights text NOT NULL DEFAULT '',
     quarantaine integer NOT NULL DEFAULT 0
 );
 
-CREATE TABLE IF NOT EXISTS groupe_profils_composition (
+CREATE TABLE groupe_profils_composition (
     no_groupe_profils_composition bigserial PRIMARY KEY,
     no_groupe_profils bigint,
     no_profil bigint,
     actif boolean NOT NULL DEFAULT true
 );
 
-CREATE TABLE IF NOT EXISTS listediffusion (
+CREATE TABLE listediffusion (
     no_listediffusion bigserial PRIMARY KEY,
     libelle text NOT NULL DEFAULT '',
     destinataires text NOT NULL DEFAULT '',

@@ -1,10 +1,10 @@
--- B9: label formats, print preparations and their log.
+-- Label formats, print preparations and their log.
 
 -- Label formats (VReport.Etiquette.Etiquettes): a label for normal prices, one for sales and a
 -- second sale label. Each definition lists the label's fields, one per line: a field name
 -- (Libelle, Code modele, Taille, Prix, Code barre, Marque ...) or a fixed text in braces ({Soldes}).
 -- typeetiquette 0: article labels (the pickers' SQLAddCondition "AND TypeEtiquette = '0'").
-CREATE TABLE IF NOT EXISTS etiquette (
+CREATE TABLE etiquette (
     no_etiquette bigserial PRIMARY KEY,
     code text NOT NULL DEFAULT '',
     libelle text NOT NULL DEFAULT '',
@@ -16,7 +16,7 @@ CREATE TABLE IF NOT EXISTS etiquette (
 );
 
 -- Prepared print jobs waiting in a store (UIEtiquettesEdit's "Préparations"): statut 1 waiting.
-CREATE TABLE IF NOT EXISTS prepaimpression (
+CREATE TABLE prepaimpression (
     no_prepaimpression bigserial PRIMARY KEY,
     statut integer NOT NULL DEFAULT 1,
     no_magasin bigint,
@@ -30,7 +30,7 @@ CREATE TABLE IF NOT EXISTS prepaimpression (
 );
 
 -- What was done with preparations (CronDesigner.PreparationImpression.ManagePrepaImpression.Log).
-CREATE TABLE IF NOT EXISTS prepaimpressionlog (
+CREATE TABLE prepaimpressionlog (
     no_prepaimpressionlog bigserial PRIMARY KEY,
     dateaction timestamp,
     typeaction integer NOT NULL DEFAULT 0,
