@@ -57,7 +57,7 @@ DROP TRIGGER IF EXISTS ligcde_entcde_totaux ON ligcde;
 CREATE TRIGGER ligcde_entcde_totaux AFTER INSERT OR UPDATE OF no_entcde, qt_cde, qt_liv, qt_ann, pa, patheo_liv, patheo_ann, pv OR DELETE ON ligcde
     FOR EACH ROW EXECUTE PROCEDURE ligcde_entcde_totaux();
 
--- Receipt line totals from its details, header quantity from its lines.
+-- Receipt line totals from its details, header quantity and purchase total from its lines.
 CREATE OR REPLACE FUNCTION detmvt_totaux() RETURNS trigger AS $$
 DECLARE
     l bigint;
@@ -68,7 +68,8 @@ BEGIN
         FROM (SELECT COALESCE(SUM(qt_liv), 0) AS ql, COALESCE(SUM(qt_liv * pa), 0) AS pa, COALESCE(SUM(qt_liv * pv), 0) AS pv,
                      COALESCE(SUM(qt_liv * pv_ht), 0) AS pvht FROM detmvt WHERE no_ligmvt = l) AS t
         WHERE no_ligmvt = l;
-        UPDATE entmvt SET qt_liv = (SELECT COALESCE(SUM(qt_liv), 0) FROM ligmvt WHERE no_entmvt = entmvt.no_entmvt)
+        UPDATE entmvt SET qt_liv = (SELECT COALESCE(SUM(qt_liv), 0) FROM ligmvt WHERE no_entmvt = entmvt.no_entmvt),
+                          pa = (SELECT COALESCE(SUM(pa), 0) FROM ligmvt WHERE no_entmvt = entmvt.no_entmvt)
         WHERE no_entmvt = (SELECT no_entmvt FROM ligmvt WHERE no_ligmvt = l);
     END LOOP;
     RETURN NULL;

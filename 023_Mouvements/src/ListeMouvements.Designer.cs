@@ -309,8 +309,11 @@ namespace Mouvements
             browseCde.BCreer = vButtonCreateCde; browseCde.BModifier = vButtonModifyCde;
             browseRec.BCreer = vButtonCreateRec; browseRec.BModifier = vButtonModifyRec;
             browseTra.BCreer = vButtonCreateTra; browseTra.BModifier = vButtonModifyTra;
-            browseCde.TypeFormSaisie = "Mouvements.LignesCommande, Mouvements";
-            browseRec.TypeFormSaisie = "Mouvements.LignesReception, Mouvements";
+            // Un bon existant s'ouvre sur son entête, qui ouvre ensuite ses lignes (RecordEnteteControl.SetBrowseContext).
+            browseCde.TypeFormSaisie = "Mouvements.EnteteCommande, Mouvements";
+            browseRec.TypeFormSaisie = "Mouvements.EnteteReception, Mouvements";
+            browseCde.EventModification += delegate(object s, BrowseEventDataArgs a) { a.BrowseContext = new object[] { MetierMvt.TypeRealMvt.Commande, CollectionChoisie, null, this, browseCde.CurrentFilter }; };
+            browseRec.EventModification += delegate(object s, BrowseEventDataArgs a) { a.BrowseContext = new object[] { MetierMvt.TypeRealMvt.Reception, CollectionChoisie, null, this, browseRec.CurrentFilter }; };
             // Un nouveau bon fournisseur passe par son entête, qui ouvre ensuite la saisie des lignes.
             browseCde.EventCreation += delegate(object s, BrowseEventDataArgs a) { a.Cancel = true; SaisieEntete(browseCde, "Mouvements.EnteteCommande, Mouvements", MetierMvt.TypeRealMvt.Commande); };
             browseRec.EventCreation += delegate(object s, BrowseEventDataArgs a) { a.Cancel = true; SaisieEntete(browseRec, "Mouvements.EnteteReception, Mouvements", MetierMvt.TypeRealMvt.Reception); };
@@ -340,6 +343,8 @@ namespace Mouvements
             vContextMenuBonTra.MenuItems.AddRange(new MenuItem[] { vMenuItemEditBon, vMenuItemSep, vMenuItemEditAnnul, vMenuItemEditPreuve, vMenuItemReliquats });
             // Mise à jour des transferts, éditions des bons et des étiquettes des bons choisis.
             vButtonMajTra.Click += delegate { _MajTra_Click(); };
+            vBMajCde.Click += delegate { MiseAJour(browseCde, MetierMvt.TypeRealMvt.Cde); };
+            vBMajRec.Click += delegate { MiseAJour(browseRec, MetierMvt.TypeRealMvt.Reception); };
             vButtonBonsTra.Click += delegate { _MAutoCdeShow(vButtonBonsTra, vContextMenuBonTra); };
             vMenuItemEditBon.Click += delegate { EditionBons(new Editions.UIBonsTraEdit(), browseTra, 9); };
             vButtonBonsCde.Click += delegate { EditionBons(new Editions.UIBonsCdeEdit(), browseCde, 4); };
@@ -894,6 +899,24 @@ namespace Mouvements
             MAJTransfert f = new MAJTransfert(Convert.ToString(ent));
             f.ApresParentReactive += delegate { browseTra.GeneListe(); };
             f.ShowOwned(FindForm());
+        }
+
+        /// <summary>
+        /// « Mise à jour » d'une commande ou d'une réception : ouvre les lignes du bon choisi
+        /// (LignesCommande, LignesReception), dont « Clôturer » le met à jour ; la liste est relue au retour.
+        /// </summary>
+        private void MiseAJour(Browse.Browse Liste, MetierMvt.TypeRealMvt Type)
+        {
+            if (!Liste.SelectValide()) return;
+            long no = Convert.ToInt64(Liste.ChampDeReference);
+            DatasCdeRec datas = null;
+            SGBDM.Action(FindForm(), c => { datas = DatasCdeRec.LoadEntete(c, Type, no, false, _ModifFull); }, t =>
+            {
+                datas.toUpdate = this;
+                AvForm.VForm f = Type == MetierMvt.TypeRealMvt.Cde ? (AvForm.VForm)new LignesCommande(datas, no.ToString(), false) : new LignesReception(datas, false);
+                f.ApresParentReactive += delegate { Liste.GeneListe(); };
+                f.ShowOwned(FindForm());
+            }, null, true);
         }
 
         /// <summary>Ouvre l'édition des bons sur les bons choisis (leur numéro : colonne ajoutée Code) de la collection choisie.</summary>

@@ -191,6 +191,17 @@ namespace Mouvements
         }
 
         /// <summary>
+        /// After the lines are written, the lines window is joined to this window (refreshligne)
+        /// as SaisieAjustement does. Run at once rather than deferred: the save closes this window
+        /// right after writing, and the lines window opens on that close.
+        /// </summary>
+        protected override void WritingData(Traitment WritingTraitment, object Data)
+        {
+            base.WritingData(WritingTraitment, Data);
+            this.Invoke(new ThreadStart(_InvokeOpenDetailsLignes));
+        }
+
+        /// <summary>
         /// Opens the line-detail window first; when the window is to close after saving, nothing
         /// else is done. Otherwise the short DoEvents/Sleep loops let pending messages run, so the
         /// tab switch and focus below act on a laid-out window.

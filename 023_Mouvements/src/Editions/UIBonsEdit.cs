@@ -278,10 +278,11 @@ namespace Mouvements.Editions
 
 		private void vButtonTemplate2_Click(object sender, EventArgs e)
 		{
-			// Refuses to print with no slip selected and logs a translated error instead.
+			// Refuses to print with no slip selected: the translated error is logged and shown.
 			if (bonEditConfigurator1.SelectedBons.Length == 0)
 			{
 				logger.PolarisLogs.logs.AddError(new Exception(LoadResources.LoadPack.Translate("Vous devez choisir des bons à éditer !")));
+				MessageBox.Show(this.FindForm(), LoadResources.LoadPack.Translate("Vous devez choisir des bons à éditer !"), LoadResources.LoadPack.Translate("Avertissement"));
 				return;
 			}
 

@@ -53,6 +53,9 @@ namespace EditionsSpec.Bons
 
         protected abstract string Prix { get; }
 
+        /// <summary>Montant de la ligne l (ses colonnes pa des totaux en tiennent le total).</summary>
+        protected virtual string Montant { get { return Quantite + " * " + Prix; } }
+
         /// <summary>Colonnes propres au type, placées entre le libellé et la quantité (expressions SQL et titres).</summary>
         protected virtual string[] ColonnesLigne { get { return new string[0]; } }
 
@@ -87,7 +90,7 @@ namespace EditionsSpec.Bons
                     foreach (object[] l in lignes)
                     {
                         qte += Qte(l);
-                        montant += Qte(l) * PrixLigne(l);
+                        montant += MontantLigne(l);
                     }
                     qteTotale += qte;
                     montantTotal += montant;
@@ -121,17 +124,17 @@ namespace EditionsSpec.Bons
                 foreach (object[] l in LireLignes(Convert.ToInt64(e[0])))
                 {
                     List<object> v = new List<object>();
-                    for (int i = 0; i < l.Length - 2; i++)
+                    for (int i = 0; i < l.Length - 3; i++)
                         v.Add(l[i]);
                     v.Add(Qte(l));
                     if (AvecPrix)
                     {
                         v.Add(PrixLigne(l));
-                        v.Add(Qte(l) * PrixLigne(l));
+                        v.Add(MontantLigne(l));
                     }
                     t.AddLigne(v.ToArray());
                     qte += Qte(l);
-                    montant += Qte(l) * PrixLigne(l);
+                    montant += MontantLigne(l);
                 }
                 object[] total = new object[cols.Count];
                 total[0] = LoadPack.Translate(Culture, "Total");
@@ -153,10 +156,15 @@ namespace EditionsSpec.Bons
 
         private static long Qte(object[] l)
         {
-            return l[l.Length - 2] == null ? 0 : Convert.ToInt64(l[l.Length - 2]);
+            return l[l.Length - 3] == null ? 0 : Convert.ToInt64(l[l.Length - 3]);
         }
 
         private static decimal PrixLigne(object[] l)
+        {
+            return l[l.Length - 2] == null ? 0 : Convert.ToDecimal(l[l.Length - 2]);
+        }
+
+        private static decimal MontantLigne(object[] l)
         {
             return l[l.Length - 1] == null ? 0 : Convert.ToDecimal(l[l.Length - 1]);
         }
@@ -185,13 +193,13 @@ namespace EditionsSpec.Bons
         }
 
         /// <summary>
-        /// Lignes vivantes d'un bon : code, modèle, libellé, colonnes du type, quantité, prix.
+        /// Lignes vivantes d'un bon : code, modèle, libellé, colonnes du type, quantité, prix, montant.
         /// </summary>
         protected List<object[]> LireLignes(long NoEnt)
         {
             string cols = ColonnesLigne.Length > 0 ? string.Join(", ", ColonnesLigne) + ", " : "";
             return Lire(_Pool, "SELECT l.code_ligne, coalesce(mo.code_modele, ''), trim(coalesce(mo.libelle, '') || ' ' || coalesce(c.libelle, '')), " + cols
-                        + Quantite + ", " + Prix + " FROM lig" + Table + " AS l LEFT JOIN critmod AS c ON (c.no_critmod = l.no_critmod)"
+                        + Quantite + ", " + Prix + ", " + Montant + " FROM lig" + Table + " AS l LEFT JOIN critmod AS c ON (c.no_critmod = l.no_critmod)"
                         + " LEFT JOIN modele AS mo ON (mo.no_modele = c.no_modele)" + JointuresLigne
                         + " WHERE l.no_ent" + Table + " = @p0 AND l.quarantaine = 0 ORDER BY l.code_ligne", NoEnt);
         }

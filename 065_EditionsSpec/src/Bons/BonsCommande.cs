@@ -26,6 +26,9 @@ namespace EditionsSpec.Bons
 
         protected override string Quantite { get { return "l.qt_cde"; } }
 
-        protected override string Prix { get { return "l.pa"; } }
+        // l.pa holds the line total (totals triggers): the unit price is that total over the quantity.
+        protected override string Prix { get { return "sdiv(l.pa, l.qt_cde)"; } }
+
+        protected override string Montant { get { return "l.pa"; } }
     }
 }
