@@ -36,6 +36,12 @@ namespace Tests.Mouvements
                 .LastOrDefault(c => c.GetType().Name == Nom && !c.IsDisposed);
         }
 
+        /// <summary>A field of the movement list (the plug-in's list is a subclass).</summary>
+        private static object DeLaListe(ListeMouvements F, string Nom)
+        {
+            return typeof(ListeMouvements).GetField(Nom, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(F);
+        }
+
         /// <summary>A store with its currency, a supplier, a collection and a model (colour Rouge) of sizes S and M.</summary>
         private class Jeu
         {
@@ -69,7 +75,11 @@ namespace Tests.Mouvements
             Bon(J, MetierMvt.TypeRealMvt.Commande, "browseCde", "EnteteCommande", null, Entree);
         }
 
-        /// <summary>Same for the slip kind Type, whose list is Liste and header screen Entete (Prepare fills it further).</summary>
+        /// <summary>
+        /// Same for the slip kind Type, whose list is Liste and header screen Entete (Prepare fills it further). The list
+        /// is the one of PlugInfos' first entry as the menu opens it (just behind its licence option), switched by its
+        /// radio button to the supplier orders or receipts.
+        /// </summary>
         private static void Bon(Jeu J, MetierMvt.TypeRealMvt Type, string Liste, string Entete, Action<RecordObjectControl> Prepare, Action<RecordObjectControl, BListView> Entree)
         {
             IParamsValues avant = CurrentUser.Params;
@@ -78,11 +88,13 @@ namespace Tests.Mouvements
             CurrentUser.Params.Comportement.CollectionDefaut = J.Collection.ToString();
             try
             {
-                using (ListeMouvements f = new ListeMouvements())
+                PlugIns.PluginEntry entree = new PlugIns.PluginManager(new IOLicence.IOLicence(), new[] { typeof(ListeMouvements).Assembly })
+                    .Plugins.Find(p => p is PlugInfos).Entries.First(e => e is PlugIns.VFormPluginEntry);
+                using (ListeMouvements f = (ListeMouvements)PlugIns.PluginMenus.Ouvrir(entree, null))
                 {
-                    f.CurrentShow = Type;
-                    f.Show();
-                    ((Browse.Browse)Champ(f, Liste)).Creation();
+                    ((RadioButton)DeLaListe(f, Type == MetierMvt.TypeRealMvt.Commande ? "vrCommandeFournisseur" : "vrReceptionFournisseur")).Checked = true;
+                    Assert.Equal(Type, f.CurrentShow);
+                    ((Browse.Browse)DeLaListe(f, Liste)).Creation();
                     RecordObjectControl entete = Fiche(Entete);
                     Assert.NotNull(entete);
                     Prepare?.Invoke(entete);
@@ -103,7 +115,7 @@ namespace Tests.Mouvements
             finally
             {
                 foreach (Form o in Application.OpenForms.Cast<Form>().ToArray())
-                    if (o is RecordStdObjectContainer) o.Dispose();
+                    if (o is RecordStdObjectContainer || o.GetType().Name.StartsWith("Lignes")) o.Dispose();
                 CurrentUser.Params = avant;
             }
         }
@@ -161,24 +173,33 @@ namespace Tests.Mouvements
         /// <summary>
         /// A supplier receipt made the same way from the list's receipts (EnteteReception, type
         /// "réception") writes its header (entmvt), the colour's line (ligmvt) and the received
-        /// pieces per size (detmvt) at the purchase price.
+        /// pieces per size (detmvt) at the purchase price. Saved, the entry gives way to the lines
+        /// window (LignesReception), whose "Clôturer" raises the store's stock by 4 S and 3 M.
         /// </summary>
         [Fact]
         public void UneReceptionSaisieParModeleEtTaillesEstEcrite()
         {
             Jeu j = new Jeu();
+            long aS = Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 1) RETURNING no_article", j.CritMod, j.S, j.Magasin);
+            long aM = Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 2) RETURNING no_article", j.CritMod, j.M, j.Magasin);
             Bon(j, MetierMvt.TypeRealMvt.Reception, "browseRec", "EnteteReception",
                 e => ((ComboBox)Champ(e, "vComboBoxTypeRec")).SelectedItem = RepCommon.TypeMvt.ReceptionStd,
                 delegate (RecordObjectControl saisie, BListView qte)
                 {
                     List<BColumnHeader> tailles = (List<BColumnHeader>)Champ(saisie, "_ListeTailleQte");
                     MetierEntrer.Ligne ligne = (MetierEntrer.Ligne)qte.Items[0].data[0].Tag;
-                    Saisir(saisie, qte, tailles[1], 6);
-                    Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 6));
+                    Saisir(saisie, qte, tailles[0], 4);
+                    Saisir(saisie, qte, tailles[1], 3);
+                    Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 7));
                     Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePCF").GetValue(qte), 8m);
                     Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePVTTC").GetValue(qte), 20m);
                     Assert.True(Attendre(() => ligne.GetDetails().All(d => d.PV == 20m)));
                     Assert.True(saisie.Save());
+
+                    Form lignes = null;
+                    Assert.True(Attendre(() => (lignes = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.GetType().Name == "LignesReception")) != null));
+                    Appeler(lignes, "vButtonCloturer_Click", null, EventArgs.Empty);
+                    Assert.True(Attendre(() => Num("SELECT stock FROM article WHERE no_article = @p0", aM) == 5));
                 });
 
             long ent = Num("SELECT no_entmvt FROM entmvt WHERE libelle = @p0", j.Cle);
@@ -187,9 +208,11 @@ namespace Tests.Mouvements
             Assert.Equal(j.CritMod, Num("SELECT no_critmod FROM ligmvt WHERE no_entmvt = @p0", ent));
             const string detail = "SELECT {0} FROM detmvt AS d JOIN ligmvt AS l ON (l.no_ligmvt = d.no_ligmvt) JOIN article AS a ON (a.no_article = d.no_article) "
                 + "WHERE l.no_entmvt = @p0 AND a.no_libtaille = @p1";
-            Assert.Equal(6, Num(string.Format(detail, "d.qt_liv"), ent, j.M));
+            Assert.Equal(3, Num(string.Format(detail, "d.qt_liv"), ent, j.M));
             Assert.Equal(8m, Convert.ToDecimal(BaseEssai.Sql(string.Format(detail, "d.pa"), ent, j.M)));
             Assert.Equal(20m, Convert.ToDecimal(BaseEssai.Sql(string.Format(detail, "d.pv"), ent, j.M)));
+            Assert.Equal(5, Num("SELECT stock FROM article WHERE no_article = @p0", aS));
+            Assert.Equal(5, Num("SELECT stock FROM article WHERE no_article = @p0", aM));
         }
 
         /// <summary>
