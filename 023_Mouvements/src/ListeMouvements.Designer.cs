@@ -946,9 +946,20 @@ namespace Mouvements
             f.ShowOwned(FindForm());
         }
 
+        /// <summary>
+        /// Réception sur commande (ReceptionSurCommande.LignesRepCde) de la commande choisie : son
+        /// entête (EntRC) la reprend, ses restes sont reçus (RecepCommande) ; les listes sont relues au retour.
+        /// </summary>
         private void _ReceptCommande_Click(object sender, EventArgs e)
         {
-            browseRec.Creation();
+            if (!browseCde.SelectValide()) return;
+            ReceptionSurCommande.LignesRepCde f = new ReceptionSurCommande.LignesRepCde();
+            f.No_Collection = Convert.ToString(browseCde.GetCustomData(0));
+            f.Code_EntCde = Convert.ToInt64(browseCde.GetCustomData(4));
+            f.CreateRecordWindow(FindForm());
+            f.SetBrowseContext(new object[] { null, f.No_Collection, "" });
+            f.ApresParentReactive += delegate { browseCde.GeneListe(); browseRec.GeneListe(); };
+            f.LoadData("", false, "");
         }
 
         private void _EcheancierRec_Click(object sender, EventArgs e)

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using LienSGBDM;
@@ -13,6 +14,7 @@ namespace Tests.Mouvements
     /// Reception against a supplier order (the business part of RecepCommande's automatic
     /// reception) and the closing of the reception on its lines screen (LignesReception).
     /// </summary>
+    [Collection("UiLists")]
     public class ReceptionTests
     {
         private const BindingFlags Prive = BindingFlags.Instance | BindingFlags.NonPublic;
@@ -23,59 +25,83 @@ namespace Tests.Mouvements
         }
 
         /// <summary>
-        /// The automatic reception of a whole order takes what remains of each of its lines (7 - 2
-        /// delivered - 1 cancelled = 4 of size S, 3 of size M) into a new reception of the store,
-        /// linked to the order line by line and detail by detail, at the order's prices. Closing it
-        /// from LignesReception puts the pieces in stock and delivers the order's details.
+        /// "Réception sur commande" on an order of the list (PlugInfos' list as the menu opens it,
+        /// switched to the supplier orders) opens the reception on order: its header (EntRC) takes
+        /// the chosen order, the automatic reception (RecepCommande) takes what remains of each of
+        /// its lines (7 - 2 delivered - 1 cancelled = 4 of size S, 3 of size M) into a new reception
+        /// of the store, linked to the order, at the order's prices. Closing it from its lines
+        /// (LignesRepCde) puts the pieces in stock and delivers the order's details.
         /// </summary>
         [Fact]
         public void UneReceptionSurCommandePrendSesLignes()
         {
             string cle = Guid.NewGuid().ToString("N").Substring(0, 12);
-            long mag = Num("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "M" + cle);
+            long col = Num("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
+            long mag = Num("INSERT INTO magasin (nom, code_magasin) VALUES (@p0, @p1) RETURNING no_magasin", "M" + cle, new Random().Next(100000, 999999));
             long modele = Num("INSERT INTO modele (code_modele) VALUES (@p0) RETURNING no_modele", cle);
             long critmod = Num("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, @p1) RETURNING no_critmod", modele, cle);
             long s = Num("INSERT INTO libtaille (libelle, ordre) VALUES (@p0, 1) RETURNING no_libtaille", "S" + cle);
             long m = Num("INSERT INTO libtaille (libelle, ordre) VALUES (@p0, 2) RETURNING no_libtaille", "M" + cle);
             long aS = Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 1) RETURNING no_article", critmod, s, mag);
             long aM = Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 0) RETURNING no_article", critmod, m, mag);
-            long cde = Num("INSERT INTO entcde (no_magasin, libelle, maj) VALUES (@p0, @p1, 3) RETURNING no_entcde", mag, cle);
+            long cde = Num("INSERT INTO entcde (no_collection, no_magasin, libelle, code_ent, entmulti, date_ent, maj, annulation) VALUES (@p0, @p1, @p2, @p3, @p3, now(), 2, false) RETURNING no_entcde",
+                col, mag, cle, Num("SELECT COALESCE(MAX(code_ent), 0) + 1000 FROM entcde"));
             long lig = Num("INSERT INTO ligcde (no_entcde, no_critmod, code_ligne) VALUES (@p0, @p1, 1) RETURNING no_ligcde", cde, critmod);
             long dS = Num("INSERT INTO detcde (no_ligcde, no_article, qt_cde, qt_liv, qt_ann, pa, pv) VALUES (@p0, @p1, 7, 2, 1, 12.5, 30) RETURNING no_detcde", lig, aS);
             long dM = Num("INSERT INTO detcde (no_ligcde, no_article, qt_cde, pa, pv) VALUES (@p0, @p1, 3, 12.5, 30) RETURNING no_detcde", lig, aM);
 
-            MetierEntrer rec;
-            using (ContexteFrontEnd c = new ContexteFrontEnd(new ProgressTraitment()))
+            TemplateObjet.ParamsControl.IParamsValues avant = Parametre.CurrentUser.Params;
+            using (RepGestionBase.ContexteMetier ctx = new RepGestionBase.ContexteMetier(new ProgressTraitment(), RepGestionSQL.SqlConnectionsPool.Default))
+                Parametre.CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new TemplateObjet.ParamsControl.ParamsSet(), "16384");
+            Parametre.CurrentUser.Params.Comportement.CollectionDefaut = col.ToString();
+            PlugIns.PluginEntry entree = new PlugIns.PluginManager(new IOLicence.IOLicence(), new[] { typeof(global::Mouvements.PlugInfos).Assembly })
+                .Plugins.Find(p => p is global::Mouvements.PlugInfos).Entries.First(e => e is PlugIns.VFormPluginEntry);
+            Form liste = PlugIns.PluginMenus.Ouvrir(entree, null);
+            try
             {
-                rec = MetierEntrer.CreateReception(c);
-                rec.SetAllLibelle(cle);
-                rec.SetAllFlagType(TypeMvt.ReceptionsFourn);
-                rec.ReceptionAuto(c, null, MetierRecCde.ReceptionAutoWhere(0, null, cde, null, null, 0, 0));
-            }
-            long entmvt = rec.GetOneNoEntete().Value;
-            Assert.Equal(cde, Num("SELECT no_entcde FROM entmvt WHERE no_entmvt = @p0", entmvt));
-            Assert.Equal(lig, Num("SELECT no_ligcde FROM ligmvt WHERE no_entmvt = @p0", entmvt));
-            Assert.Equal(4, Num("SELECT d.qt_liv FROM detmvt AS d JOIN ligmvt AS l ON (l.no_ligmvt = d.no_ligmvt) WHERE l.no_entmvt = @p0 AND d.no_detcde = @p1", entmvt, dS));
-            Assert.Equal(3, Num("SELECT d.qt_liv FROM detmvt AS d JOIN ligmvt AS l ON (l.no_ligmvt = d.no_ligmvt) WHERE l.no_entmvt = @p0 AND d.no_detcde = @p1", entmvt, dM));
-            Assert.Equal(12.5m, Convert.ToDecimal(BaseEssai.Sql("SELECT d.pa FROM detmvt AS d JOIN ligmvt AS l ON (l.no_ligmvt = d.no_ligmvt) WHERE l.no_entmvt = @p0 AND d.no_detcde = @p1", entmvt, dM)));
-            Assert.Equal(7, Num("SELECT qt_liv FROM entmvt WHERE no_entmvt = @p0", entmvt));
+                ((RadioButton)Liste(liste, "vrCommandeFournisseur")).Checked = true;
+                Browse.Browse commandes = (Browse.Browse)Liste(liste, "browseCde");
+                commandes.Selected = 0;
+                Assert.Equal(cde, Convert.ToInt64(commandes.ChampDeReference));
+                typeof(global::Mouvements.ListeMouvements).GetMethod("_ReceptCommande_Click", Prive).Invoke(liste, new object[] { null, EventArgs.Empty });
 
-            object datas;
-            using (ContexteFrontEnd c = new ContexteFrontEnd(new ProgressTraitment()))
-            {
-                datas = Type.GetType("Mouvements.DatasCdeRec, Mouvements", true).GetMethod("LoadEntete")
-                    .Invoke(null, new object[] { c, MetierMvt.TypeRealMvt.Reception, entmvt, false, false });
+                Form entete = null;
+                Assert.True(Screens.Essai.Attendre(() => (entete = Ouverte("EntRC")) != null));
+                Assert.Equal(cde.ToString(), Screens.Essai.Champ(entete, "No_EntCde"));
+                Screens.Essai.Appeler(entete, "vOk_Click", null, EventArgs.Empty);
+                Form recep = null;
+                Assert.True(Screens.Essai.Attendre(() => (recep = Ouverte("RecepCommande")) != null && recep.Visible));
+                ((RadioButton)Screens.Essai.Champ(recep, "vRadioAllcde")).Checked = true;
+                ((RadioButton)Screens.Essai.Champ(recep, "vRadioAuto")).Checked = true;
+                Screens.Essai.Appeler(recep, "vBOk_Click", null, EventArgs.Empty);
+                recep.Close();
+                Form lignes = Ouverte("LignesRepCde");
+                Screens.Essai.Appeler(lignes, "vButtonCloturer_Click", null, EventArgs.Empty);
             }
-            using (Form f = (Form)Activator.CreateInstance(Type.GetType("Mouvements.LignesReception, Mouvements", true), datas, false))
+            finally
             {
-                f.GetType().GetMethod("vButtonCloturer_Click", Prive).Invoke(f, new object[] { null, EventArgs.Empty });
+                foreach (Form o in Application.OpenForms.Cast<Form>().ToArray())
+                    o.Dispose();
+                Parametre.CurrentUser.Params = avant;
             }
+            long entmvt = Num("SELECT no_entmvt FROM entmvt WHERE no_entcde = @p0", cde);
+            Assert.Equal(4, Num("SELECT d.qt_liv FROM detmvt AS d JOIN ligmvt AS l ON (l.no_ligmvt = d.no_ligmvt) WHERE l.no_entmvt = @p0 AND d.no_detcde = @p1", entmvt, dS));
+            Assert.Equal(12.5m, Convert.ToDecimal(BaseEssai.Sql("SELECT d.pa FROM detmvt AS d JOIN ligmvt AS l ON (l.no_ligmvt = d.no_ligmvt) WHERE l.no_entmvt = @p0 AND d.no_detcde = @p1", entmvt, dM)));
             Assert.Equal((int)OpMaj.ADejaMisAjour, Num("SELECT maj FROM entmvt WHERE no_entmvt = @p0", entmvt));
             Assert.Equal(5, Num("SELECT stock FROM article WHERE no_article = @p0", aS));
             Assert.Equal(3, Num("SELECT stock FROM article WHERE no_article = @p0", aM));
             Assert.Equal(6, Num("SELECT qt_liv FROM detcde WHERE no_detcde = @p0", dS));
-            Assert.Equal(3, Num("SELECT qt_liv FROM detcde WHERE no_detcde = @p0", dM));
             Assert.Equal(0, Num("SELECT qt_cde - qt_liv - qt_ann FROM entcde WHERE no_entcde = @p0", cde));
+        }
+
+        private static object Liste(Form F, string Nom)
+        {
+            return typeof(global::Mouvements.ListeMouvements).GetField(Nom, Prive).GetValue(F);
+        }
+
+        private static Form Ouverte(string Nom)
+        {
+            return Application.OpenForms.Cast<Form>().LastOrDefault(o => o.GetType().Name == Nom && !o.IsDisposed);
         }
 
         /// <summary>

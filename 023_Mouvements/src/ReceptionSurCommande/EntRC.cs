@@ -118,6 +118,12 @@ namespace Mouvements.ReceptionSurCommande
         private void Affiche()
         {
             bool nouvelle = EntMultiMvt == "";
+            // Une réception lancée sur une commande de la liste (LignesRepCde.Code_EntCde) la reprend.
+            if (nouvelle && No_EntCde == "" && Code_Ent != 0)
+            {
+                No_EntCde = Commande(Code_Ent);
+                LitCommande();
+            }
             vBCde.Enabled = nouvelle;
             vMode.Enabled = nouvelle;
             avMagasinRec.Enabled = nouvelle;
@@ -140,6 +146,32 @@ namespace Mouvements.ReceptionSurCommande
                 Affiche();
             };
             choix.ShowOwned(this);
+        }
+
+        /// <summary>Le numéro de la commande de code Code dans la collection No_Collection ("" : aucune).</summary>
+        private string Commande(long Code)
+        {
+            System.Data.IDbConnection c = SGBDM.ListeConnexions.GetConnection();
+            try
+            {
+                using (System.Data.IDbCommand cmd = c.CreateCommand())
+                {
+                    cmd.CommandText = "SELECT no_entcde FROM entcde WHERE code_ent = @p0 AND no_collection = @p1 AND NOT COALESCE(annulation, false) ORDER BY no_entcde LIMIT 1";
+                    object[] valeurs = { Code, long.TryParse(No_Collection, out long col) ? col : 0L };
+                    for (int i = 0; i < valeurs.Length; i++)
+                    {
+                        System.Data.IDbDataParameter p = cmd.CreateParameter();
+                        p.ParameterName = "p" + i;
+                        p.Value = valeurs[i];
+                        cmd.Parameters.Add(p);
+                    }
+                    return Convert.ToString(cmd.ExecuteScalar());
+                }
+            }
+            finally
+            {
+                SGBDM.ListeConnexions.ReleaseConnection(c);
+            }
         }
 
         /// <summary>Le fournisseur, le magasin, le genre, le libellé et le coefficient de la commande choisie.</summary>
