@@ -69,6 +69,7 @@ namespace Tests.Mouvements
             }
         }
 
+        /// <summary>The lines' pa hold their totals (totals triggers): the slip shows each unit price and line total.</summary>
         [Fact]
         public void OrderSlipHoldsItsLinesAndTotal()
         {
@@ -76,8 +77,8 @@ namespace Tests.Mouvements
             long col = Ligne("collection", "libelle", "Bons-" + cle);
             long code = 700000 + new Random().Next(100000);
             long ent = Ligne("entcde", "no_collection, code_ent, libelle, date_ent, quarantaine", col, code, "Cde " + cle, new DateTime(2024, 3, 4), 0);
-            Ligne("ligcde", "no_entcde, no_critmod, code_ligne, qt_cde, pa, quarantaine", ent, Critmod("C" + cle), 1L, 5, 12.5m, 0);
-            Ligne("ligcde", "no_entcde, no_critmod, code_ligne, qt_cde, pa, quarantaine", ent, Critmod("D" + cle), 2L, 2, 10m, 0);
+            Ligne("ligcde", "no_entcde, no_critmod, code_ligne, qt_cde, pa, quarantaine", ent, Critmod("C" + cle), 1L, 5, 200m, 0);
+            Ligne("ligcde", "no_entcde, no_critmod, code_ligne, qt_cde, pa, quarantaine", ent, Critmod("D" + cle), 2L, 2, 40m, 0);
 
             VReport.VReport r = Edite("UIBonsCdeEdit", col, code);
 
@@ -85,9 +86,9 @@ namespace Tests.Mouvements
             Assert.Contains(code.ToString(), t.Titre);
             Assert.Equal(2, t.Lignes.Count);
             Assert.Equal("C" + cle, t.Lignes[0][1]);
-            Assert.Equal("5", t.Lignes[0][4]);
+            Assert.Equal(new[] { "5", "40.00", "200.00" }, new[] { t.Lignes[0][4], t.Lignes[0][5], t.Lignes[0][6] });
             Assert.Equal("7", t.Total[4]);
-            Assert.Equal("82.50", t.Total[6]);
+            Assert.Equal("240.00", t.Total[6]);
         }
 
         [Fact]
@@ -97,12 +98,12 @@ namespace Tests.Mouvements
             long col = Ligne("collection", "libelle", "Bons-" + cle);
             long code = 800000 + new Random().Next(100000);
             long ent = Ligne("entmvt", "no_collection, code_ent, libelle, date_ent, quarantaine", col, code, "Rec " + cle, new DateTime(2024, 3, 5), 0);
-            Ligne("ligmvt", "no_entmvt, no_critmod, code_ligne, qt_liv, pa, quarantaine", ent, Critmod("R" + cle), 1L, 3, 4m, 0);
+            Ligne("ligmvt", "no_entmvt, no_critmod, code_ligne, qt_liv, pa, quarantaine", ent, Critmod("R" + cle), 1L, 7, 101m, 0);
 
             VReport.VReport r = Edite("UIBonsLivEdit", col, code);
 
             VReport.VReportTable t = Assert.Single(r.Tables);
-            Assert.Equal(new[] { "1", "R" + cle, "Pull R" + cle + " Rouge", "3", "4.00", "12.00" }, Assert.Single(t.Lignes));
+            Assert.Equal(new[] { "1", "R" + cle, "Pull R" + cle + " Rouge", "7", "14.43", "101.00" }, Assert.Single(t.Lignes));
         }
 
         [Fact]
@@ -157,7 +158,7 @@ namespace Tests.Mouvements
         /// <summary>
         /// Opened from its menu entry (Stock|Commandes|Edition des bons), the order slip window's
         /// "Programmer" opens the task window of the slip print, whose OK writes the task in crontab
-        /// with the chosen slips as its arguments.
+        /// with the chosen slips as its arguments. "Editer" with no slip chosen is refused in a message.
         /// </summary>
         [Fact]
         public void SlipPrintScheduledFromItsMenuWindowIsWrittenAsATask()
@@ -182,6 +183,21 @@ namespace Tests.Mouvements
             };
             try
             {
+                string refus = null;
+                Timer r = new Timer { Interval = 100 };
+                r.Tick += delegate
+                {
+                    Form b = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.GetType().Name.Contains("MessageBox"));
+                    if (b == null) return;
+                    r.Stop();
+                    refus = b.Text;
+                    b.Close();
+                };
+                r.Start();
+                f.GetType().BaseType.GetMethod("vButtonTemplate2_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });
+                r.Stop();
+                Assert.Equal("Avertissement", refus);
+
                 f.GetType().GetMethod("PreSelect").Invoke(f, new object[] { col.ToString(), new object[] { new object[] { code } } });
                 t.Start();
                 f.GetType().BaseType.GetMethod("vButtonTemplate3_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, EventArgs.Empty });

@@ -42,7 +42,8 @@ namespace Tests.Mouvements
             long cm = Ligne("critmod", "no_modele, libelle", mo, "Rouge");
             long mag = Ligne("magasin", "code_magasin, nom", new Random().Next(100000, 999999), "Mag " + cle);
             long art = Ligne("article", "no_critmod, no_magasin, stock, pa, pamp", cm, mag, 10, 10m, 10m);
-            long ent = Ligne("entmvt", "no_fournisseur, no_magasin, date_ent, flag_type, pa", fournisseur, mag, jour, (int)TypeMvt.Achat, 100m);
+            // The header's purchase total (100) comes from its details through the totals triggers.
+            long ent = Ligne("entmvt", "no_fournisseur, no_magasin, date_ent, flag_type", fournisseur, mag, jour, (int)TypeMvt.Achat);
             long lig = Ligne("ligmvt", "no_entmvt, no_critmod", ent, cm);
             long det = Ligne("detmvt", "no_ligmvt, no_article, qt_liv, pa, flag_type", lig, art, 10, 10m, (int)TypeMvt.Achat);
 
