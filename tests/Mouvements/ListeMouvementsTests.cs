@@ -393,6 +393,72 @@ namespace Tests.Mouvements
         }
 
         /// <summary>
+        /// From PlugInfos' list as the menu opens it: "Modifier" on a receipt opens its header
+        /// (EnteteReception), whose save opens its lines (LignesReception), whose "Clôturer" puts
+        /// its 3 pieces in stock; "Mise à jour" on an order opens its lines (LignesCommande), whose
+        /// "Clôturer" closes it.
+        /// </summary>
+        [Fact]
+        public void AReceiptIsModifiedThroughItsHeaderAndAnOrderUpdatedThroughItsLines()
+        {
+            string cle = Guid.NewGuid().ToString("N");
+            long col = Nouveau("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
+            long fournisseur = Nouveau("INSERT INTO fournisseur (nom) VALUES (@p0) RETURNING no_fournisseur", "F" + cle);
+            long euro = Nouveau("INSERT INTO monnaies (nom, symbole) VALUES ('Euro', 'E') RETURNING no_monnaies");
+            long mag = Nouveau("INSERT INTO magasin (nom, code_magasin, no_monnaies) VALUES (@p0, @p1, @p2) RETURNING no_magasin", "M" + cle, new Random().Next(100000, 999999), euro);
+            long modele = Nouveau("INSERT INTO modele (code_modele) VALUES (@p0) RETURNING no_modele", cle);
+            long critmod = Nouveau("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, @p1) RETURNING no_critmod", modele, cle);
+            long s = Nouveau("INSERT INTO libtaille (libelle, ordre) VALUES (@p0, 1) RETURNING no_libtaille", "S" + cle.Substring(0, 8));
+            long art = Nouveau("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 1) RETURNING no_article", critmod, s, mag);
+            long multi = Nouveau("SELECT COALESCE(MAX(entmulti), 0) + 1000 FROM entmvt");
+            long rec = Nouveau("INSERT INTO entmvt (no_collection, no_magasin, no_fournisseur, libelle, code_ent, entmulti, date_ent, flag_type, maj, annulation) "
+                + "VALUES (@p0, @p1, @p2, @p3, @p4, @p4, now(), @p5, -1, false) RETURNING no_entmvt", col, mag, fournisseur, cle, multi, (int)RepCommon.TypeMvt.ReceptionStd);
+            long ligRec = Nouveau("INSERT INTO ligmvt (no_entmvt, no_critmod, code_ligne) VALUES (@p0, @p1, 1) RETURNING no_ligmvt", rec, critmod);
+            BaseEssai.Sql("INSERT INTO detmvt (no_ligmvt, no_article, qt_liv, pa) VALUES (@p0, @p1, 3, 10)", ligRec, art);
+            long cde = Nouveau("INSERT INTO entcde (no_collection, no_magasin, no_fournisseur, libelle, code_ent, entmulti, date_ent, maj, annulation) "
+                + "VALUES (@p0, @p1, @p2, @p3, @p4, @p4, now(), -1, false) RETURNING no_entcde", col, mag, fournisseur, cle, Nouveau("SELECT COALESCE(MAX(entmulti), 0) + 1000 FROM entcde"));
+            long ligCde = Nouveau("INSERT INTO ligcde (no_entcde, no_critmod, code_ligne) VALUES (@p0, @p1, 1) RETURNING no_ligcde", cde, critmod);
+            BaseEssai.Sql("INSERT INTO detcde (no_ligcde, no_article, qt_cde, pa) VALUES (@p0, @p1, 5, 10)", ligCde, art);
+
+            PlugIns.PluginEntry entree = new PlugIns.PluginManager(new IOLicence.IOLicence(), new[] { typeof(ListeMouvements).Assembly })
+                .Plugins.Find(p => p is PlugInfos).Entries.First(e => e is PlugIns.VFormPluginEntry);
+            AvecCollection(col, delegate
+            {
+                ListeMouvements f = (ListeMouvements)PlugIns.PluginMenus.Ouvrir(entree, null);
+                try
+                {
+                    Champ<RadioButton>(f, "vrReceptionFournisseur").Checked = true;
+                    Collection(f, col);
+                    Browse.Browse b = Champ<Browse.Browse>(f, "browseRec");
+                    Assert.Equal(new List<string> { rec.ToString() }, References(b));
+                    b.Selected = 0;
+                    b.Modification();
+                    TemplateRecord.RecordObjectControl entete = Application.OpenForms.OfType<TemplateRecord.RecordStdObjectContainer>()
+                        .Select(o => (TemplateRecord.RecordObjectControl)o.GetContain()).Single(c => c.GetType().Name == "EnteteReception");
+                    entete.SaveData();
+                    Form lignes = null;
+                    Assert.True(Essai.Attendre(() => (lignes = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.GetType().Name == "LignesReception")) != null));
+                    Essai.Appeler(lignes, "vButtonCloturer_Click", null, EventArgs.Empty);
+                    Assert.True(Essai.Attendre(() => Convert.ToInt32(BaseEssai.Sql("SELECT stock FROM article WHERE no_article = @p0", art)) == 4));
+
+                    Champ<RadioButton>(f, "vrCommandeFournisseur").Checked = true;
+                    Assert.Equal(new List<string> { cde.ToString() }, References(Champ<Browse.Browse>(f, "browseCde")));
+                    Champ<Browse.Browse>(f, "browseCde").Selected = 0;
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Champ<Control>(f, "vBMajCde"), new object[] { EventArgs.Empty });
+                    lignes = Application.OpenForms.Cast<Form>().Single(o => o.GetType().Name == "LignesCommande");
+                    Essai.Appeler(lignes, "vButtonValider_Click", null, EventArgs.Empty);
+                }
+                finally
+                {
+                    foreach (Form o in Application.OpenForms.Cast<Form>().ToArray())
+                        o.Dispose();
+                }
+            });
+            Assert.Equal((int)RepCommon.OpMaj.ADejaMisAjour, Convert.ToInt32(BaseEssai.Sql("SELECT maj FROM entmvt WHERE no_entmvt = @p0", rec)));
+            Assert.Equal((int)RepCommon.OpMaj.CdeCloturees, Convert.ToInt32(BaseEssai.Sql("SELECT maj FROM entcde WHERE no_entcde = @p0", cde)));
+        }
+
+        /// <summary>
         /// "Change collection, stores or type" on a transfer opens ChangementDeX with the list's
         /// sending and receiving stores; a new sending store chosen there is written on the
         /// movement, its receiving store stays.
