@@ -60,6 +60,9 @@ namespace Tests.Mouvements
             try
             {
                 ((RadioButton)Liste(liste, "vrCommandeFournisseur")).Checked = true;
+                AvTextBox.AvCollection collection = (AvTextBox.AvCollection)Liste(liste, "avCollection1");
+                collection.Checked = false;
+                collection.Choix = col.ToString();
                 Browse.Browse commandes = (Browse.Browse)Liste(liste, "browseCde");
                 commandes.Selected = 0;
                 Assert.Equal(cde, Convert.ToInt64(commandes.ChampDeReference));
