@@ -267,7 +267,8 @@ namespace Ventes
                             ImpressionDirect.ParamIDirect.OptionIDirect.PortTicket.PrintFacturette(ligvte, Optionvente, null);
                     }
                 }
-                else if (EnModif && ligvte.DebitEnAttente)
+                // A modification, pending or validated, closes its window.
+                if (EnModif)
                 {
                     _DebitEncours = null;
                     _Promo.SetDebit(_DebitEncours);

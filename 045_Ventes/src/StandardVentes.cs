@@ -7,6 +7,7 @@ using Browse;
 using LanveTo;
 using Listes;
 using LoadResources;
+using Port;
 using VegaControl;
 
 namespace Ventes
@@ -21,8 +22,9 @@ namespace Ventes
 	{
 		public event EventHandler<EventArgProcessCmdKey> EventProcessCmdKey;
 
-		private OVentes _OVentes;
-		private int _Ticket = 0;
+		protected OVentes _OVentes;
+		// La vente imprime son ticket (PortDef.Ticket) : rien d'autre dans le code ne règle ce mode.
+		private int _Ticket = PortDef.Ticket.TicketVente;
 		private bool _CanFacture = false;
 		private bool _Photo = false;
 
@@ -84,12 +86,25 @@ namespace Ventes
 
 			Panel haut = new Panel();
 			haut.Dock = DockStyle.Top;
-			haut.Height = 58;
+			// À la largeur de la fenêtre, pour que le total ancré à droite y reste.
+			haut.SetBounds(0, 0, ClientSize.Width, 58);
 			Ajoute(haut, "N° débit", 8, vNDebit, 110);
 			vListeDebits.Text = "...";
 			vListeDebits.SetBounds(124, 24, 26, 22);
 			haut.Controls.Add(vListeDebits);
 			Ajoute(haut, "Caissier", 160, vCaissier, 150);
+			// Le code du vendeur saisi est cherché dans vendeur ; Choix est son numéro.
+			vCaissier.Table = "vendeur";
+			vCaissier.Champ = "code_vendeur::text";
+			vCaissier.RefInterne = "vendeur.no_vendeur";
+			// Cherché avant que OVentes ne lise le choix (Validated), AvRecherche ne cherchant qu'après ;
+			// un texte qui n'est pas un code (le nom du vendeur d'un débit repris) garde le choix fait.
+			vCaissier.Validating += delegate
+			{
+				string choix = vCaissier.Choix;
+				vCaissier.RechercheInformation("");
+				if (vCaissier.Choix == "") vCaissier.Choix = choix;
+			};
 			Ajoute(haut, "Recherche", 320, vRecherche, 260);
 			vActivationCarte.Text = LoadPack.Translate("Carte");
 			vActivationCarte.SetBounds(590, 24, 70, 22);
@@ -149,6 +164,17 @@ namespace Ventes
 			Controls.Add(haut);
 			ResumeLayout(false);
 			ChangementDePhase(OVentes.PhaseDeVente.EnAttente);
+		}
+
+		/// <summary>
+		/// Centrée sur sa parente (AutoVente, parquée hors de l'écran), la fenêtre s'ouvrirait en
+		/// partie hors de l'écran : elle est ramenée dans l'écran.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			Rectangle ecran = Screen.FromControl(this).WorkingArea;
+			Location = new Point(Math.Max(ecran.Left, Math.Min(Left, ecran.Right - Width)), Math.Max(ecran.Top, Math.Min(Top, ecran.Bottom - Height)));
 		}
 
 		private static void Ajoute(Panel Haut, string Titre, int X, Control Zone, int Largeur)

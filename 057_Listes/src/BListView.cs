@@ -393,6 +393,16 @@ namespace Listes
             else if (e.KeyCode == Keys.Escape) { AnnuleSaisie(); Focus(); e.Handled = true; }
         }
 
+        /// <summary>
+        /// Tab dans un éditeur qui ne le reçoit pas en KeyDown (le NumericUpDown d'un montant sous
+        /// Mono) : la case est validée par Tab comme dans Saisie_KeyDown.
+        /// </summary>
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            if (keyData == Keys.Tab && EnSaisie) { SaisieParTab(); return true; }
+            return base.ProcessDialogKey(keyData);
+        }
+
         private void Saisie_Leave(object sender, EventArgs e)
         {
             // Seul l'éditeur de la case en cours la valide : un autre qui perd le focus a déjà validé la sienne.
