@@ -17,8 +17,8 @@ namespace Tests.Ventes
         /// <summary>
         /// A ticket saved at the till, chosen in the list of sales days: its detail opens the
         /// modification window on it, showing its line; Tab on its number reopens it, a second
-        /// unit is typed on the line, paid in cash and validated, and the ticket saved again
-        /// carries the new quantity and total (still one ticket).
+        /// unit is typed on the line, paid in cash and validated by the window's button, which
+        /// closes it; the ticket saved again carries the new quantity and total (still one ticket).
         /// </summary>
         [Fact]
         public void ModificationVteShowsTheSavedTicketFromTheListAndSavesItsChange()
@@ -79,7 +79,9 @@ namespace Tests.Ventes
                 int n = c.Debit.ModRegs.Count;
                 vente.AddReglement(c.Especes.ToString(), 30m);
                 Attendre(() => c.Debit.ModRegs.Count == n + 1, "cash payment");
-                Assert.False(vente.FinDeDebit());
+                // The window's Valider button validates the change, then the window closes.
+                ((Button)Essai.Champ(fenetre, "vValider")).PerformClick();
+                Attendre(() => fenetre.IsDisposed, "modification window closed");
 
                 Attendre(() => Convert.ToInt32(Valeur("SELECT coalesce(sum(d.qt_vte), 0) FROM detvte d WHERE d.no_ligvte = @p0 AND d.quarantaine = 0", long.Parse(ligvte))) == 2, "change saved");
                 Assert.Equal(60m, Convert.ToDecimal(Valeur("SELECT sum(d.pvt) FROM detvte d WHERE d.no_ligvte = @p0 AND d.quarantaine = 0", long.Parse(ligvte))));
