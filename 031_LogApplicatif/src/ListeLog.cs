@@ -525,6 +525,8 @@ namespace LogApplicatif
 
         private void ListeLog_Load(object sender, EventArgs e)
         {
+            // The logs are listed on opening (selecting SelectReference, the log a treatment offers).
+            this.browse1.GeneListe();
             Traitment bgw = new Traitment();
             RepGestionBase.Utilitaire.FilterBalise filterbalise = null;
             bgw.TraitmentProc += delegate(Traitment Source, ProgressStats Stats)

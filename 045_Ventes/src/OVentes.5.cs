@@ -884,6 +884,8 @@ namespace Ventes {
                         LCritmod Critmod = (LCritmod)Datas[1];
                         LaDet.SetArticle(Article);
                         LaDet.SetCritmod(Critmod);
+                        // The line of an article carries its model's sub-family (turnover per family).
+                        if (Critmod.ReadOk()) LaDet.No_Sous_Famille = Critmod.Modele.No_Sous_Famille;
                         LaDet.No_LigVte = _DebitEncours.No_Interne;
                         GestionBase.ClassRead.LTaxes Taxes = null;
                         // Taxes come from the model's tax group when the model was read. Otherwise

@@ -90,10 +90,7 @@ namespace AvForm
                 Location = new Point(Parent.Left + (Parent.Width - Width) / 2, Parent.Top + (Parent.Height - Height) / 2);
                 Parent.Enabled = false;
             }
-            // Fenêtre non modale : un bouton à DialogResult la ferme comme une fenêtre modale.
-            foreach (Control c in Tous(this))
-                if (c is IButtonControl && ((IButtonControl)c).DialogResult != DialogResult.None)
-                    c.Click += Bouton_Click;
+            // Fenêtre non modale : un bouton à DialogResult ne la ferme pas, elle reste ouverte jusqu'à ce que son code la ferme.
             Show();
         }
 
@@ -228,12 +225,6 @@ namespace AvForm
             if (_Parent != null && ApresParentReactive != null)
                 ApresParentReactive(this, EventArgs.Empty);
             _Parent = null;
-        }
-
-        private void Bouton_Click(object sender, EventArgs e)
-        {
-            if (!IsDisposed && Visible && DialogResult != DialogResult.None)
-                Close();
         }
 
         private static IEnumerable<Control> Tous(Control Parent)

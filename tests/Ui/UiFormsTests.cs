@@ -106,7 +106,8 @@ namespace Tests.Ui
 
         /// <summary>
         /// ShowOwned keeps the parent disabled while the window is open; a button with a
-        /// DialogResult closes it, and ApresParentReactive comes with the parent enabled again.
+        /// DialogResult leaves it open until its code closes it, and ApresParentReactive comes with
+        /// the parent enabled again.
         /// </summary>
         [Fact]
         public void ShowOwnedDisablesTheParentUntilTheWindowCloses()
@@ -128,9 +129,12 @@ namespace Tests.Ui
 
             ok.PerformClick();
             Application.DoEvents();
+            Assert.True(f.Visible);
+            Assert.False(parent.Enabled);
+            f.Close();
+            Application.DoEvents();
             Assert.True(parentActif);
             Assert.Equal(DialogResult.OK, resultat);
-            Assert.False(f.Visible);
             parent.Close();
         }
 

@@ -105,9 +105,10 @@ namespace Tests.Ventes
             return u;
         }
 
+        /// <summary>Clicks "Valider".</summary>
         private static void Valider(Utilitaires U)
         {
-            Essai.Appeler(U, "vOk_Click", U, EventArgs.Empty);
+            ((Button)Essai.Champ(U, "vOk")).PerformClick();
         }
 
         /// <summary>The analysis window that opens, its rows as text.</summary>
@@ -277,6 +278,53 @@ namespace Tests.Ventes
             Essai.Attendre(() => u.IsDisposed || Fichier("ticket.prn") != "" || sw.ElapsedMilliseconds > 3000);
             Assert.False(u.IsDisposed);
             Assert.Equal("", Fichier("ticket.prn"));
+        }
+
+        /// <summary>
+        /// "Valider" leaves the window open: the cash journal's preview, then the daily sheet's, open
+        /// from it one after the other.
+        /// </summary>
+        [Fact]
+        public void WindowStaysOpenForTheCashJournalThenTheDailySheet()
+        {
+            string mag, a, b;
+            string entvte = Journee(new DateTime(2023, 4, 24), 80, out mag, out a, out b);
+            Utilitaires u = Ouvrir(entvte, ListAction.Brouillard);
+            Valider(u);
+            Assert.True(Essai.Attendre(() => Application.OpenForms.OfType<VReport.VReportPreview>().Any(f => f.Text == "Brouillard de caisse" && f.Visible)));
+            Assert.True(u.Visible);
+
+            ((AvTextBox.AvListEnum)Essai.Champ(u, "avAction")).SelectedItem = ListAction.FeuilleJournee;
+            Valider(u);
+            Assert.True(Essai.Attendre(() => Application.OpenForms.OfType<VReport.VReportPreview>().Any(f => f.Report.Tables.Any(t => t.Titre == "Journées") && f.Visible)));
+            Assert.True(u.Visible);
+        }
+
+        /// <summary>
+        /// The sales update ends with its log offered for reading: accepted, the log viewer opens on
+        /// the update's log, listed and selected, its page showing its lines.
+        /// </summary>
+        [Fact]
+        public void SalesUpdateOffersItsLogWhichListsItsLines()
+        {
+            string mag, a, b;
+            string entvte = Journee(new DateTime(2023, 4, 25), 81, out mag, out a, out b);
+            Utilitaires u = Ouvrir(entvte, ListAction.Maj);
+            foreach (LanveTo.AvMagOrdre.DonneeMag d in ((ControlCorrection)Essai.Champ(u, "controlCorrection1")).ListMagasin)
+                d.Check = d.Code_Magasin == 81;
+            Timer oui = Essai.Repondre(DialogResult.Yes);
+            Valider(u);
+
+            LogApplicatif.ListeLog log = null;
+            Assert.True(Essai.Attendre(() => (log = Application.OpenForms.OfType<LogApplicatif.ListeLog>().FirstOrDefault()) != null && Essai.Champ(log, "_LogWriter") != null));
+            oui.Dispose();
+            Browse.Browse liste = (Browse.Browse)Essai.Champ(log, "browse1");
+            Assert.True(liste.SelectValide());
+            Assert.Equal("Mise à jour des ventes", BaseEssai.Sql("SELECT titre FROM logapplicatif WHERE no_logapplicatif = @p0", Convert.ToInt64(liste.ChampDeReference)));
+            RepGestionBase.Utilitaire.LogWriter lw = (RepGestionBase.Utilitaire.LogWriter)Essai.Champ(log, "_LogWriter");
+            string page = ((RepGestionBase.Utilitaire.FilterBalise)Essai.Champ(log, "_FilterBalise")).Changement(lw.GenerationHtml(null));
+            Assert.Contains(LoadPack.StringFormat("Journée du {0:d}", new DateTime(2023, 4, 25)), page);
+            Assert.Contains("Mise à jour terminée", page);
         }
     }
 }

@@ -96,7 +96,11 @@ namespace LectureCodeBarres
                     foreach (PluginLectureCode e in manager.GetEntries<PluginLectureCode>(Rights))
                     {
                         PluginComportementEnvironment env = new PluginComportementEnvironment(new object[] { this });
-                        ((IPluggable)Activator.CreateInstance(e.CallEntry)).RunPlug(e, env);
+                        // Un lecteur peut ouvrir une fenêtre : il tourne sur le fil de la fenêtre de la recherche.
+                        MethodInvoker lire = delegate { ((IPluggable)Activator.CreateInstance(e.CallEntry)).RunPlug(e, env); };
+                        Form f = Source.GetForm();
+                        if (f != null && f.IsHandleCreated && !f.IsDisposed) f.Invoke(lire);
+                        else lire();
                         attendre |= env.NoReturns == "Attendre";
                     }
                 if (RechercheClient)
