@@ -40,6 +40,7 @@ namespace GestionVteBis
             Button ok = new Button() { Text = LoadPack.Translate("OK"), Bounds = new Rectangle(450, 388, 85, 25) };
             ok.Click += delegate { Valider(); };
             Button annuler = new Button() { Text = LoadPack.Translate("Annuler"), DialogResult = DialogResult.Cancel, Bounds = new Rectangle(545, 388, 85, 25) };
+            annuler.Click += delegate { Close(); };
             Controls.AddRange(new Control[] { vTexte, chercher, vListe, ok, annuler });
             AcceptButton = chercher;
             CancelButton = annuler;

@@ -36,6 +36,7 @@ namespace Ventes
             vAnnuler.Text = LoadPack.Translate("Annuler");
             vAnnuler.Location = new Point(185, 50);
             vAnnuler.DialogResult = DialogResult.Cancel;
+            vAnnuler.Click += delegate { Close(); };
             Controls.AddRange(new Control[] { l, vCP, vOk, vAnnuler });
             AcceptButton = vOk;
             CancelButton = vAnnuler;

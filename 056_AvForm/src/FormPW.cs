@@ -50,6 +50,7 @@ namespace AvForm
             _MotDePasse = new TextBox { Location = new Point(115, 59), Size = new Size(175, 20), UseSystemPasswordChar = true };
             _Ok = new Button { Text = LoadPack.Translate("&OK"), Location = new Point(134, 96), Size = new Size(75, 24) };
             _Annuler = new Button { Text = LoadPack.Translate("&Annuler"), Location = new Point(215, 96), Size = new Size(75, 24), DialogResult = DialogResult.Cancel };
+            _Annuler.Click += delegate { Close(); };
             _Ok.Click += delegate { Valider(); };
             Controls.AddRange(new Control[] { droit, lu, _Utilisateur, lp, _MotDePasse, _Ok, _Annuler });
             AcceptButton = _Ok;

@@ -59,6 +59,7 @@ namespace GestionVteBis.Cartepaiement
             Button Annuler = new Button();
             Annuler.Text = LoadPack.Translate("Annuler");
             Annuler.DialogResult = DialogResult.Cancel;
+            Annuler.Click += delegate { Close(); };
             Annuler.SetBounds(255, ClientSize.Height - 35, 75, 25);
             Controls.Add(Ok);
             Controls.Add(Annuler);

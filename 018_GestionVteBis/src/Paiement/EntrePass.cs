@@ -38,6 +38,7 @@ namespace GestionVteBis.Paiement
             Button Annuler = new Button();
             Annuler.Text = LoadPack.Translate("Annuler");
             Annuler.DialogResult = DialogResult.Cancel;
+            Annuler.Click += delegate { Close(); };
             Annuler.SetBounds(215, 75, 75, 25);
             Controls.AddRange(new Control[] { L, _Saisie, _Erreur, Ok, Annuler });
             AcceptButton = Ok;

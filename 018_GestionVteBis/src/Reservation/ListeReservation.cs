@@ -35,6 +35,7 @@ namespace GestionVteBis.Reservation
             Button ok = new Button() { Text = LoadPack.Translate("OK"), Bounds = new Rectangle(410, 345, 85, 25) };
             ok.Click += delegate { Valider(); };
             Button annuler = new Button() { Text = LoadPack.Translate("Annuler"), DialogResult = DialogResult.Cancel, Bounds = new Rectangle(505, 345, 85, 25) };
+            annuler.Click += delegate { Close(); };
             Controls.AddRange(new Control[] { vListe, ok, annuler });
             CancelButton = annuler;
             Charger(No_Magasin, No_Membre, Date_Vte);

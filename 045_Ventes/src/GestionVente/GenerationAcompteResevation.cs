@@ -32,6 +32,8 @@ namespace Ventes.GestionVente
             vP100.Value = 100;
             Button ok = new Button() { Text = LoadPack.Translate("OK"), DialogResult = DialogResult.OK, Bounds = new Rectangle(110, 95, 85, 25) };
             Button annuler = new Button() { Text = LoadPack.Translate("Annuler"), DialogResult = DialogResult.Cancel, Bounds = new Rectangle(205, 95, 85, 25) };
+            ok.Click += delegate { Close(); };
+            annuler.Click += delegate { Close(); };
             Controls.AddRange(new Control[] { vAcompte, vReprise, l, vP100, ok, annuler });
             AcceptButton = ok;
             CancelButton = annuler;

@@ -67,6 +67,7 @@ namespace Ventes.GestionVente
                 Close();
             };
             Button annuler = new Button() { Text = LoadPack.Translate("Annuler"), DialogResult = DialogResult.Cancel, Bounds = new Rectangle(425, 300, 85, 25) };
+            annuler.Click += delegate { Close(); };
             Controls.AddRange(new Control[] { vPoints, vListe, lq, vQte, vCadeaux, vCheque, ok, annuler });
             CancelButton = annuler;
         }

@@ -40,6 +40,7 @@ namespace Ventes.GestionVente
             Button annuler = new Button();
             annuler.Text = LoadPack.Translate("&Annuler");
             annuler.DialogResult = DialogResult.Cancel;
+            annuler.Click += delegate { Close(); };
             annuler.SetBounds(272, 116, 80, 26);
             CancelButton = annuler;
             Controls.AddRange(new Control[] { titre, _Message, ok, annuler });

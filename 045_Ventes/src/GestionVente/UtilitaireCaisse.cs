@@ -26,6 +26,7 @@ namespace Ventes.GestionVente
             Button tiroir = new Button() { Text = LoadPack.Translate("Ouvrir le tiroir"), Bounds = new Rectangle(10, 10, 240, 30) };
             tiroir.Click += delegate { OuvrirTiroir(); };
             Button fermer = new Button() { Text = LoadPack.Translate("Fermer"), DialogResult = DialogResult.Cancel, Bounds = new Rectangle(10, 50, 240, 30) };
+            fermer.Click += delegate { Close(); };
             Controls.AddRange(new Control[] { tiroir, fermer });
             CancelButton = fermer;
         }
