@@ -36,7 +36,7 @@ CREATE TRIGGER photo_t_lastmaj BEFORE UPDATE ON photo FOR EACH ROW EXECUTE PROCE
 -- 036 TacheExportFact: the invoices (facture) of stock transfers between shops (mvtmagasin and its lines), with the
 -- shops' and the companies' accounts (cpt_compte, by family through cpt_liencomptarfs), and their articles.
 ALTER TABLE facture
-    ADD COLUMN IF NOT EXISTS datecreation timestamp,
+    ADD COLUMN IF NOT EXISTS datecreation timestamp DEFAULT now(),
     ADD COLUMN IF NOT EXISTS quarantaine integer DEFAULT 0,
     ADD COLUMN IF NOT EXISTS no_magasin bigint,
     ADD COLUMN IF NOT EXISTS no_magasine bigint,
