@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using AvForm;
@@ -31,9 +33,29 @@ namespace Tests.Impression
                     c.SelectedIndex = i;
         }
 
+        /// <summary>Clicks the preview's "Imprimer" and gives the text of the PDF that CUPS-PDF writes for it.</summary>
+        private static string Imprime(Form Apercu)
+        {
+            string dossier = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            DateTime avant = DateTime.Now.AddSeconds(-1);
+            Tous(Apercu).OfType<Button>().Single(b => b.Text == "Imprimer").PerformClick();
+            for (int i = 0; i < 300; i++, System.Threading.Thread.Sleep(200))
+                foreach (FileInfo f in Directory.Exists(dossier) ? new DirectoryInfo(dossier).GetFiles("*.pdf") : new FileInfo[0])
+                    if (f.LastWriteTime >= avant && f.Length > 0 && f.LastWriteTime < DateTime.Now.AddSeconds(-1))
+                    {
+                        ProcessStartInfo psi = new ProcessStartInfo("pdftotext", "\"" + f.FullName + "\" -");
+                        psi.UseShellExecute = false;
+                        psi.RedirectStandardOutput = true;
+                        using (Process p = Process.Start(psi))
+                            return p.StandardOutput.ReadToEnd();
+                    }
+            return "";
+        }
+
         /// <summary>
-        /// An invoice to a company: its issuing shop, the company and the note are saved on table
-        /// facture, the window closes and the invoice's preview shows them with the shop's address.
+        /// An invoice to a company: its issuing shop, the company, the note and its date are saved on table
+        /// facture, the window closes and the invoice's preview shows them with the shop's address;
+        /// "Imprimer" prints them on the default printer (setup.sh's CUPS-PDF: a PDF in ~/PDF).
         /// </summary>
         [Fact]
         public void InvoiceToACompanyIsSavedThenPrinted()
@@ -59,12 +81,18 @@ namespace Tests.Impression
                 Assert.Equal(long.Parse(mag), Scalaire("SELECT no_magasin FROM facture WHERE no_facture = @p0", no));
                 Assert.Equal(2, Scalaire("SELECT typerecepteur FROM facture WHERE no_facture = @p0", no));
                 Assert.Equal("Livraison du 12", Scalaire("SELECT note FROM facture WHERE no_facture = @p0", no));
+                Assert.True((bool)Scalaire("SELECT datecreation > now() - interval '1 minute' FROM facture WHERE no_facture = @p0", no));
                 Assert.True(f.IsDisposed || !f.Visible);
                 VReport.VReportPreview apercu = Application.OpenForms.OfType<VReport.VReportPreview>().Last();
                 Assert.Contains("Facture n° " + no, apercu.Contenu);
                 Assert.Contains(nomMag, apercu.Contenu);
                 Assert.Contains("1 place Bellecour 69002 Lyon", apercu.Contenu);
                 Assert.Contains(nomSoc, apercu.Contenu);
+
+                string pdf = Imprime(apercu);
+                Assert.Contains("Facture n° " + no, pdf);
+                Assert.Contains(nomSoc, pdf);
+                Assert.True(apercu.Visible);
                 apercu.Close();
             }
             finally
