@@ -7,7 +7,8 @@ namespace FrontEnd
 {
     /// <summary>
     /// The main window: its menus are built from the plug-ins' entries. A VForm (its size and place kept for the
-    /// user), declared as the program's main window: the screens it opens find it as their owner.
+    /// user), opened maximised (the forms it hosts are taller than its normal size), declared as the program's main
+    /// window: the screens it opens find it as their owner.
     /// </summary>
     public class MainWindow : AvForm.VForm
     {
@@ -19,6 +20,7 @@ namespace FrontEnd
         {
             Text = "Gestion commerciale";
             Size = new Size(1024, 700);
+            WindowState = FormWindowState.Maximized;
             IsMdiContainer = true;
             MainMenuStrip = MainMenu;
             BarreStatut.Items.Add(TexteStatut);

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using Parametre;
 using PlugIns;
 using quaveZa;
@@ -15,7 +16,8 @@ namespace Tests.FrontEnd
     {
         /// <summary>
         /// The front end's start (FrontEnd.Demarrage, as Program.Main calls it) reads the user's profile,
-        /// then the user's params: a theme setting kept by profile and the till's options kept by store.
+        /// then the user's params: a theme setting kept by profile and the till's options kept by store; then the main
+        /// window opens maximised.
         /// </summary>
         [Fact]
         public void StartGivesAUserWhoseParamsAreReadFromTheDatabase()
@@ -47,12 +49,23 @@ namespace Tests.FrontEnd
                 Assert.False(p.Theme.ParamsUneligneSur2);
                 Assert.True(ParamVente.OptionVente.Promotion);
                 Assert.Equal(42, ParamVente.OptionVente.P100Remise);
+
+                using (Form principale = (Form)Activator.CreateInstance(frontEnd.GetType("FrontEnd.MainWindow"), manager, CurrentUser.Profil, nom))
+                {
+                    // its state once the user's kept window settings are read (VForm.OnLoad), as asked of the window
+                    // manager (a bare Xvfb has none to carry it out)
+                    FormWindowState etat = FormWindowState.Minimized;
+                    principale.Load += delegate { etat = principale.WindowState; };
+                    principale.Show();
+                    Assert.Equal(FormWindowState.Maximized, etat);
+                }
             }
             finally
             {
                 CurrentUser.Profil = avant;
                 CurrentUser.Params = avantParams;
                 ParamVente.OptionVente = avantOptions;
+                AvForm.WindowsManager.Manager.MainWindow = null;
             }
         }
     }
