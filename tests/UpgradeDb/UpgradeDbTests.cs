@@ -133,6 +133,8 @@ namespace Tests.UpgradeDb
             Assert.False(Directory.Exists(current), output);
             Assert.Contains("port = 5433", File.ReadAllText(PgRoot + "/16.0/data/postgresql.conf"));
             Assert.Equal(1L, _Scalar("SELECT count(*) FROM upgrade_check WHERE k = @k", key));
+            // the replication service's settings (the file it was started with) name the new server's tools
+            Assert.Equal(PgRoot + "/16.0/bin/", RepConfigsCollection.LoadFromXmlFile("/etc/polaris/repdconf.xml").RepServices[0].BddSaveUtilities);
 
             RepStream stream = new RepStream();
             stream.Open(new ProgressTraitment(null), "localhost", 7380);

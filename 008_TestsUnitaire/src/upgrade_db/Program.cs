@@ -410,11 +410,12 @@ namespace upgrade_db
 
                     // On recherche la config du service de réplication
                     RepConfigsCollection _repConfigs = null;
+                    string _repConfigsFile = null;
                     foreach (string drive in System.Environment.GetLogicalDrives())
                     {
                         string filepath = drive + @"etc\polaris\repdconf.xml";
                         if (File.Exists(filepath))
-                            _repConfigs = RepConfigsCollection.LoadFromXmlFile(filepath);
+                            _repConfigs = RepConfigsCollection.LoadFromXmlFile(_repConfigsFile = filepath);
                     }
                     if (_repConfigs == null)
                         throw new Exception("Impossible de déterminer la configuration du service de réplication !");
@@ -640,7 +641,7 @@ namespace upgrade_db
                         // On met a jour la conf polaris (config du service de réplication)
                         foreach (var rep_service in _repConfigs.RepServices)
                             rep_service.BddSaveUtilities = Params.NewPgPath + "bin" + Path.DirectorySeparatorChar;
-                        _repConfigs.SaveToXmlFile(@"C:\etc\polaris\repdconf.xml");
+                        _repConfigs.SaveToXmlFile(_repConfigsFile);
                     }
                         
 
