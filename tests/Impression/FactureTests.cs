@@ -33,21 +33,31 @@ namespace Tests.Impression
                     c.SelectedIndex = i;
         }
 
-        /// <summary>Clicks the preview's "Imprimer" and gives the text of the PDF that CUPS-PDF writes for it.</summary>
-        private static string Imprime(Form Apercu)
+        /// <summary>
+        /// Clicks the preview's "Imprimer" and gives the text of the PDF that CUPS-PDF writes for it (the new PDF that
+        /// holds Texte), then removes the PDF.
+        /// </summary>
+        private static string Imprime(Form Apercu, string Texte)
         {
-            string dossier = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+            DirectoryInfo dossier = new DirectoryInfo(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF"));
             DateTime avant = DateTime.Now.AddSeconds(-1);
             Tous(Apercu).OfType<Button>().Single(b => b.Text == "Imprimer").PerformClick();
             for (int i = 0; i < 300; i++, System.Threading.Thread.Sleep(200))
-                foreach (FileInfo f in Directory.Exists(dossier) ? new DirectoryInfo(dossier).GetFiles("*.pdf") : new FileInfo[0])
+                foreach (FileInfo f in Directory.Exists(dossier.FullName) ? dossier.GetFiles("*.pdf") : new FileInfo[0])
                     if (f.LastWriteTime >= avant && f.Length > 0 && f.LastWriteTime < DateTime.Now.AddSeconds(-1))
                     {
                         ProcessStartInfo psi = new ProcessStartInfo("pdftotext", "\"" + f.FullName + "\" -");
                         psi.UseShellExecute = false;
                         psi.RedirectStandardOutput = true;
                         using (Process p = Process.Start(psi))
-                            return p.StandardOutput.ReadToEnd();
+                        {
+                            string texte = p.StandardOutput.ReadToEnd();
+                            if (texte.Contains(Texte))
+                            {
+                                f.Delete();
+                                return texte;
+                            }
+                        }
                     }
             return "";
         }
@@ -89,8 +99,7 @@ namespace Tests.Impression
                 Assert.Contains("1 place Bellecour 69002 Lyon", apercu.Contenu);
                 Assert.Contains(nomSoc, apercu.Contenu);
 
-                string pdf = Imprime(apercu);
-                Assert.Contains("Facture n° " + no, pdf);
+                string pdf = Imprime(apercu, "Facture n° " + no + "\n");
                 Assert.Contains(nomSoc, pdf);
                 Assert.True(apercu.Visible);
                 apercu.Close();
