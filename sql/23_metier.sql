@@ -83,7 +83,7 @@ CREATE TABLE facture (
     -- Invoices of transfers (023 movements)
     no_mvtmagasin bigint,
     -- The export of transfer invoices (036 TacheExportFact).
-    datecreation timestamp,
+    datecreation timestamp DEFAULT now(),
     quarantaine integer DEFAULT 0
 );
 
