@@ -963,23 +963,20 @@ namespace Mouvements
     }
 
     /// <summary>
-    /// Relit une liste quand sa fenêtre redevient active après une saisie.
+    /// Relit une liste quand sa fenêtre redevient active après une saisie : les saisies s'ouvrent
+    /// par ShowOwned, qui désactive la fenêtre de la liste jusqu'à leur fermeture (une fille MDI
+    /// ne reçoit pas Enter au retour).
     /// </summary>
     public class ReActivation
     {
         private readonly Browse.Browse _Liste;
-        private bool _Saisie;
 
         public ReActivation(Browse.Browse Liste)
         {
             _Liste = Liste;
-            _Liste.EventApresCreation += delegate { _Saisie = true; };
-            _Liste.EventApresModification += delegate { _Saisie = true; };
-            _Liste.Enter += delegate
+            _Liste.EnabledChanged += delegate
             {
-                if (!_Saisie) return;
-                _Saisie = false;
-                _Liste.GeneListe();
+                if (_Liste.Enabled && _Liste.Visible) _Liste.GeneListe();
             };
         }
     }

@@ -459,11 +459,13 @@ namespace Mouvements
         {
             Ligne lqte = (Ligne)browseQte.Items[e.Ligne].data[0].Tag;
             // Column 0 is always allowed. On Pm lines only size columns can be edited. A refused
-            // edit sends the cursor back to the first cell.
+            // edit on a line opens its first size cell (EditPremiereCase would reopen the refused
+            // column, the selected one).
             if (lqte == null || (e.Colonne>0 && lqte.CritMod.Pm && !this._ListeTailleQte.Contains(e.Column)))
             {
                 e.Valide = false;
-                browseQte.EditPremiereCase();
+                BColumnHeader taille = lqte == null ? null : _ListeTailleQte.Find(c => !c.NonVisible);
+                if (taille != null) browseQte.EditCase(e.Ligne, taille.Index);
             }
         }
         /// <summary>

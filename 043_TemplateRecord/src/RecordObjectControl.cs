@@ -251,8 +251,8 @@ namespace TemplateRecord
 
         /// <summary>Le bas de la fenêtre : Enregistrer, Fermer, retour à une page de création vierge.</summary>
         protected VegaControl.VPanel vPanelBottom;
-        protected VegaControl.VButton vButtonOk;
-        protected VegaControl.VButton vButtonCancel;
+        protected VegaControl.Templates.VButtonTemplate vButtonOk;
+        protected VegaControl.Templates.VButtonTemplate vButtonCancel;
         /// <summary>Coché en création : après l'enregistrement la fenêtre revient à une page de création vierge.</summary>
         protected VegaControl.VCheckBox vCheckBox_AutoGetBack;
 
@@ -260,8 +260,8 @@ namespace TemplateRecord
         public RecordStdObjectContainer()
         {
             vPanelBottom = new VegaControl.VPanel { Name = "vPanelBottom", Dock = DockStyle.Bottom, Height = 34 };
-            vButtonOk = new VegaControl.VButton { Name = "vButtonOk", Text = LoadPack.Translate("&Enregistrer"), Size = new Size(90, 24), Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
-            vButtonCancel = new VegaControl.VButton { Name = "vButtonCancel", Text = LoadPack.Translate("&Fermer"), Size = new Size(90, 24), Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
+            vButtonOk = new VegaControl.Templates.VButtonTemplate { Name = "vButtonOk", Text = LoadPack.Translate("&Enregistrer"), Size = new Size(90, 24), Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
+            vButtonCancel = new VegaControl.Templates.VButtonTemplate { Name = "vButtonCancel", Text = LoadPack.Translate("&Fermer"), Size = new Size(90, 24), Anchor = AnchorStyles.Right | AnchorStyles.Bottom };
             vCheckBox_AutoGetBack = new VegaControl.VCheckBox { Name = "vCheckBox_AutoGetBack", Text = LoadPack.Translate("Nouvelle saisie après l'enregistrement"), AutoSize = true, Location = new Point(6, 8), Visible = false };
             vPanelBottom.Controls.Add(vButtonOk);
             vPanelBottom.Controls.Add(vButtonCancel);

@@ -55,7 +55,7 @@ namespace Listes
             get
             {
                 object[] valeur = _Case == null ? new object[1] : (object[])_Case.Clone();
-                valeur[0] = GetConvertionInverce(AvNumerique.Value);
+                valeur[0] = GetConvertionInverce(ValeurTapee(AvNumerique));
                 return valeur;
             }
             set

@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace Listes
@@ -29,6 +31,17 @@ namespace Listes
                 }
                 _NegatifAutorise = value;
             }
+        }
+
+        /// <summary>
+        /// La valeur d'une zone numérique avec le texte tapé : sous Mono, Value ne suit le texte
+        /// tapé qu'après coup (un chiffre tapé ne la change pas toujours).
+        /// </summary>
+        protected static decimal ValeurTapee(NumericUpDown Zone)
+        {
+            decimal d;
+            if (!decimal.TryParse(Zone.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out d) || d == Zone.Value) return Zone.Value;
+            return Math.Max(Zone.Minimum, Math.Min(Zone.Maximum, d));
         }
     }
 }

@@ -44,7 +44,7 @@ namespace AvTextBox
 
         public override object Donnee
         {
-            get { return AvNumerique.Value; }
+            get { return ValeurTapee(AvNumerique); }
             set { AvNumerique.Value = Math.Max(AvNumerique.Minimum, Math.Min(AvNumerique.Maximum, Lit(value))); }
         }
     }
@@ -90,7 +90,7 @@ namespace AvTextBox
         {
             get
             {
-                decimal montant = GetConvertionInverce(AvNumerique.Value);
+                decimal montant = GetConvertionInverce(ValeurTapee(AvNumerique));
                 if (_Case == null) return montant;
                 object[] valeur = (object[])_Case.Clone();
                 valeur[0] = montant;
