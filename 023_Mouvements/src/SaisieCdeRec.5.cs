@@ -1,6 +1,7 @@
 using System;
 using static norteRo.Metier.Mouvement.MetierModele;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Listes;
 using LanveTo;
@@ -52,6 +53,10 @@ namespace Mouvements
             // passed by the caller is used as is, so it must already be valid for those lines.
             if (!detail.Ligne.CritMod.Pm && index_prix == -1) // index de la grille des prix
             {
+                // The price grid is built when its tab is shown: built before the line had its
+                // details (typed quantities), it has no row for them and is built again.
+                if (!Enumerable.Range(0, browsePrix.Items.Count).Any(i => detail.IsLigne((Ligne)browsePrix.Items[i].data[0].Tag)))
+                    browsePrix.GeneListeNonThread();
                 for (int i = 0; i < browsePrix.Items.Count; i++)
                 {
                     Ligne li = (Ligne)browsePrix.Items[i].data[0].Tag;

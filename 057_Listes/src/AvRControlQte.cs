@@ -70,6 +70,8 @@ namespace Listes
                 v = GetConvertion(v);
                 AvNumerique.DecimalPlaces = SystemeMetrique == SystemeMetrique.Metre ? 2 : AvNumerique.DecimalPlaces;
                 AvNumerique.Value = Math.Max(AvNumerique.Minimum, Math.Min(AvNumerique.Maximum, v));
+                // Sélectionnée, la quantité affichée est remplacée par ce qui est tapé.
+                AvNumerique.Select(0, AvNumerique.Text.Length);
             }
         }
     }

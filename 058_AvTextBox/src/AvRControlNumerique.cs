@@ -45,7 +45,12 @@ namespace AvTextBox
         public override object Donnee
         {
             get { return ValeurTapee(AvNumerique); }
-            set { AvNumerique.Value = Math.Max(AvNumerique.Minimum, Math.Min(AvNumerique.Maximum, Lit(value))); }
+            set
+            {
+                AvNumerique.Value = Math.Max(AvNumerique.Minimum, Math.Min(AvNumerique.Maximum, Lit(value)));
+                // Sélectionné, le nombre affiché est remplacé par ce qui est tapé.
+                AvNumerique.Select(0, AvNumerique.Text.Length);
+            }
         }
     }
 
@@ -100,6 +105,7 @@ namespace AvTextBox
             {
                 if (value is object[] && ((object[])value).Length > 0) _Case = (object[])value;
                 AvNumerique.Value = Math.Max(AvNumerique.Minimum, Math.Min(AvNumerique.Maximum, GetConvertion(Lit(value))));
+                AvNumerique.Select(0, AvNumerique.Text.Length);
             }
         }
     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Listes;
 using Mouvements;
@@ -66,11 +67,31 @@ namespace Tests.Mouvements
         /// </summary>
         private static void Commande(Jeu J, Action<RecordObjectControl, BListView> Entree)
         {
-            Bon(J, MetierMvt.TypeRealMvt.Commande, "browseCde", "EnteteCommande", null, Entree);
+            Bon(J, "Cde", "EnteteCommande", null, Entree);
         }
 
-        /// <summary>Same for the slip kind Type, whose list is Liste and header screen Entete (Prepare fills it further).</summary>
-        private static void Bon(Jeu J, MetierMvt.TypeRealMvt Type, string Liste, string Entete, Action<RecordObjectControl> Prepare, Action<RecordObjectControl, BListView> Entree)
+        /// <summary>
+        /// The movement list as its menu entry opens it (PlugInfos' first entry through
+        /// PluginMenus.Ouvrir, just behind the licence's option check), switched to the supplier
+        /// orders (Genre "Cde") or receipts ("Rec") by its choice on the left, and "Créer" clicked.
+        /// </summary>
+        internal static ListeMouvements Creer(string Genre)
+        {
+            PlugIns.PluginManager m = new PlugIns.PluginManager(new IOLicence.IOLicence(), new[] { typeof(ListeMouvements).Assembly });
+            ListeMouvements f = (ListeMouvements)PlugIns.PluginMenus.Ouvrir(m.Plugins.Find(p => p is PlugInfos).Entries.First(e => e is PlugIns.VFormPluginEntry), null);
+            ((RadioButton)ChampListe(f, Genre == "Cde" ? "vrCommandeFournisseur" : "vrReceptionFournisseur")).PerformClick();
+            ((Button)ChampListe(f, "vButtonCreate" + Genre)).PerformClick();
+            return f;
+        }
+
+        /// <summary>The field Nom of the movement list F (of a ListeMouvements subclass).</summary>
+        internal static object ChampListe(ListeMouvements F, string Nom)
+        {
+            return typeof(ListeMouvements).GetField(Nom, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(F);
+        }
+
+        /// <summary>Same for the list's slips of Genre, whose header screen is Entete (Prepare fills it further).</summary>
+        private static void Bon(Jeu J, string Genre, string Entete, Action<RecordObjectControl> Prepare, Action<RecordObjectControl, BListView> Entree)
         {
             IParamsValues avant = CurrentUser.Params;
             using (ContexteMetier ctx = new ContexteMetier(new ProgressTraitment(), SqlConnectionsPool.Default))
@@ -78,18 +99,15 @@ namespace Tests.Mouvements
             CurrentUser.Params.Comportement.CollectionDefaut = J.Collection.ToString();
             try
             {
-                using (ListeMouvements f = new ListeMouvements())
+                using (ListeMouvements f = Creer(Genre))
                 {
-                    f.CurrentShow = Type;
-                    f.Show();
-                    ((Browse.Browse)Champ(f, Liste)).Creation();
                     RecordObjectControl entete = Fiche(Entete);
                     Assert.NotNull(entete);
                     Prepare?.Invoke(entete);
                     ((AvTextBox.AvRechFile)Champ(entete, "avRechFileFournisseur")).ChoixNo = J.Fournisseur;
                     ((LanveTo.AvMultiMag)Champ(entete, "avMultiMag1")).IncludeListMags(new[] { J.Magasin });
                     ((Control)Champ(entete, "vTextBoxLibelle")).Text = J.Cle;
-                    entete.SaveData();
+                    ((Button)Champ(entete.FindForm(), "vButtonOk")).PerformClick();
 
                     RecordObjectControl saisie = Fiche("SaisieCdeRec");
                     Assert.NotNull(saisie);
@@ -108,25 +126,39 @@ namespace Tests.Mouvements
             }
         }
 
+        [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr Nom);
+        [DllImport("libX11")] private static extern int XSetInputFocus(IntPtr Display, IntPtr Fenetre, int Retour, IntPtr Moment);
+        [DllImport("libX11")] private static extern int XCloseDisplay(IntPtr Display);
+
         /// <summary>
-        /// Types Valeur in a cell of the first row of the grid. The focus is first put on the
-        /// window's save button, as when the user clicks the next cell: the editor of the previous
-        /// cell, still focused, would otherwise validate the new cell when it loses the focus.
+        /// Types Touches (SendKeys) into the window F as the user would, F having the keyboard
+        /// (the X input focus, which a click gives; Xvfb has no window manager to give it).
         /// </summary>
-        private static void Saisir(RecordObjectControl Saisie, BListView Grille, BColumnHeader Colonne, object Valeur)
+        internal static void Taper(Form F, string Touches)
         {
-            ((Control)Champ(Saisie.FindForm(), "vButtonOk")).Focus();
+            IntPtr d = XOpenDisplay(IntPtr.Zero);
+            XSetInputFocus(d, F.Handle, 2, IntPtr.Zero);
+            XCloseDisplay(d);
+            for (int i = 0; i < 5; i++, System.Threading.Thread.Sleep(20)) Application.DoEvents();
+            SendKeys.SendWait(Touches);
+            Application.DoEvents();
+        }
+
+        /// <summary>Opens a cell of the first row of the grid and types Chiffres, then Enter, in it.</summary>
+        private static void Saisir(RecordObjectControl Saisie, BListView Grille, BColumnHeader Colonne, string Chiffres)
+        {
             Assert.True(Grille.EditCase(0, Colonne.Index));
-            Grille.ControlSaisies[Colonne.TypeSaisie].Donnee = Valeur;
-            Grille.ValideSaisie();
+            Taper(Saisie.FindForm(), Chiffres);
+            Taper(Saisie.FindForm(), "{ENTER}");
         }
 
         /// <summary>
         /// The model's two sizes S and M are columns of the quantity grid, with one row for the
-        /// store's line of the colour; 3 S and 2 M are entered, then a purchase price of 12.5 for
-        /// the line. Saving writes the order header of the store (entcde, with the supplier and
-        /// the collection), its line for the colour (ligcde) and one detail per size (detcde) with
-        /// the quantities and the price.
+        /// store's line of the colour; 3 S and 2 M are typed, then a purchase price of 20 for the
+        /// line (the "Prix avancés" tab never shown). Saving writes the order header of the store
+        /// (entcde, with the supplier and the collection), its line for the colour (ligcde) and one
+        /// detail per size (detcde) with the quantities and the price; once the entry window is
+        /// closed, the list shows the order.
         /// </summary>
         [Fact]
         public void UneCommandeSaisieParModeleEtTaillesEstEcrite()
@@ -138,11 +170,20 @@ namespace Tests.Mouvements
                 Assert.Equal(new[] { "S", "M" }, tailles.Where(c => !c.NonVisible).Select(c => c.Text).ToArray());
                 MetierEntrer.Ligne ligne = (MetierEntrer.Ligne)qte.Items[0].data[0].Tag;
                 Assert.Equal(j.Magasin, ligne.No_Magasin);
-                Saisir(saisie, qte, tailles[0], 3);
-                Saisir(saisie, qte, tailles[1], 2);
+                Saisir(saisie, qte, tailles[0], "3");
+                Saisir(saisie, qte, tailles[1], "2");
                 Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 5));
-                Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePCF").GetValue(qte), 12.5m);
-                Assert.True(saisie.Save());
+                Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePCF").GetValue(qte), "20");
+                // The "Prix avancés" tab, never shown, has the line's price.
+                BListView prix = (BListView)Champ(saisie, "browsePrix");
+                BColumnHeader pcf = (BColumnHeader)Champ(prix, "PrixPCF");
+                Assert.Equal(20m, Convert.ToDecimal(((object[])prix.Items.Single().data[pcf.Index].donnee)[0]));
+                Form fenetre = saisie.FindForm();
+                ((Button)Champ(fenetre, "vButtonOk")).PerformClick();
+                Assert.True(fenetre.IsDisposed);
+                Browse.Browse liste = (Browse.Browse)ChampListe(Application.OpenForms.OfType<ListeMouvements>().Single(), "browseCde");
+                string no = Convert.ToString(BaseEssai.Sql("SELECT no_entcde FROM entcde WHERE libelle = @p0", j.Cle));
+                Assert.True(Attendre(() => Enumerable.Range(0, liste.Items.Count).Any(i => Convert.ToString(liste.GetChampDeReference(i)) == no)));
             });
 
             long ent = Num("SELECT no_entcde FROM entcde WHERE libelle = @p0", j.Cle);
@@ -154,8 +195,8 @@ namespace Tests.Mouvements
                 + "WHERE l.no_entcde = @p0 AND a.no_libtaille = @p1 AND a.no_magasin = @p2";
             Assert.Equal(3, Num(string.Format(detail, "d.qt_cde"), ent, j.S, j.Magasin));
             Assert.Equal(2, Num(string.Format(detail, "d.qt_cde"), ent, j.M, j.Magasin));
-            Assert.Equal(12.5m, Convert.ToDecimal(BaseEssai.Sql(string.Format(detail, "d.pa"), ent, j.S, j.Magasin)));
-            Assert.Equal(12.5m, Convert.ToDecimal(BaseEssai.Sql(string.Format(detail, "d.pa"), ent, j.M, j.Magasin)));
+            Assert.Equal(20m, Convert.ToDecimal(BaseEssai.Sql(string.Format(detail, "d.pa"), ent, j.S, j.Magasin)));
+            Assert.Equal(20m, Convert.ToDecimal(BaseEssai.Sql(string.Format(detail, "d.pa"), ent, j.M, j.Magasin)));
         }
 
         /// <summary>
@@ -167,16 +208,16 @@ namespace Tests.Mouvements
         public void UneReceptionSaisieParModeleEtTaillesEstEcrite()
         {
             Jeu j = new Jeu();
-            Bon(j, MetierMvt.TypeRealMvt.Reception, "browseRec", "EnteteReception",
+            Bon(j, "Rec", "EnteteReception",
                 e => ((ComboBox)Champ(e, "vComboBoxTypeRec")).SelectedItem = RepCommon.TypeMvt.ReceptionStd,
                 delegate (RecordObjectControl saisie, BListView qte)
                 {
                     List<BColumnHeader> tailles = (List<BColumnHeader>)Champ(saisie, "_ListeTailleQte");
                     MetierEntrer.Ligne ligne = (MetierEntrer.Ligne)qte.Items[0].data[0].Tag;
-                    Saisir(saisie, qte, tailles[1], 6);
+                    Saisir(saisie, qte, tailles[1], "6");
                     Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 6));
-                    Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePCF").GetValue(qte), 8m);
-                    Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePVTTC").GetValue(qte), 20m);
+                    Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePCF").GetValue(qte), "8");
+                    Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePVTTC").GetValue(qte), "20");
                     Assert.True(Attendre(() => ligne.GetDetails().All(d => d.PV == 20m)));
                     Assert.True(saisie.Save());
                 });
@@ -204,7 +245,7 @@ namespace Tests.Mouvements
             {
                 List<BColumnHeader> tailles = (List<BColumnHeader>)Champ(saisie, "_ListeTailleQte");
                 MetierEntrer.Ligne ligne = (MetierEntrer.Ligne)qte.Items[0].data[0].Tag;
-                Saisir(saisie, qte, tailles[0], 4);
+                Saisir(saisie, qte, tailles[0], "4");
                 Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 4));
                 Assert.False(saisie.Save());
             });
