@@ -57,8 +57,9 @@ namespace Tests.Mouvements
 
         /// <summary>
         /// Runs Entree with the admin profile's settings and the collection as default one: "Créer"
-        /// on the list's receipts, the header saved as a stock correction of the store, then the
-        /// correction screen once shown, with its grid and model search.
+        /// on the receipts of the list opened from its menu entry, the header saved as a stock
+        /// correction of the store, then the correction screen once shown, with its grid and model
+        /// search.
         /// </summary>
         private static void Correction(object J, Action<RecordObjectControl, BListView, SelectionUniversel.AvListeRecherCriteres> Entree)
         {
@@ -68,17 +69,14 @@ namespace Tests.Mouvements
             CurrentUser.Params.Comportement.CollectionDefaut = Val(J, "Collection").ToString();
             try
             {
-                using (ListeMouvements f = new ListeMouvements())
+                using (ListeMouvements f = SaisieCdeRecTests.Creer("Rec"))
                 {
-                    f.CurrentShow = MetierMvt.TypeRealMvt.Reception;
-                    f.Show();
-                    ((Browse.Browse)Champ(f, "browseRec")).Creation();
                     RecordObjectControl entete = Fiche("EnteteReception");
                     Assert.NotNull(entete);
                     ((ComboBox)Champ(entete, "vComboBoxTypeRec")).SelectedItem = TypeMvt.CorrectionStock;
                     ((LanveTo.AvMultiMag)Champ(entete, "avMultiMag1")).IncludeListMags(new[] { Val(J, "Magasin") });
                     ((Control)Champ(entete, "vTextBoxLibelle")).Text = Cle(J);
-                    entete.SaveData();
+                    ((Button)Champ(entete.FindForm(), "vButtonOk")).PerformClick();
 
                     RecordObjectControl saisie = Fiche("SaisieAjustement");
                     Assert.NotNull(saisie);
@@ -102,7 +100,8 @@ namespace Tests.Mouvements
         /// the model chosen in the correction screen shows the store's three rows (correction,
         /// before, after); -2 typed under S shows 3 after. Saving writes the correction header
         /// (entmvt), the colour's line (ligmvt) and the detail of the S article (detmvt, -2 at
-        /// the PA 7); closing the slip from the lines screen that opens brings the stock to 3.
+        /// the PA 7); closing the slip from the lines screen that opens brings the stock to 3, and
+        /// the list shows the correction.
         /// </summary>
         [Fact]
         public void UneCorrectionDeStockSaisieParModeleEstEcriteEtCloturee()
@@ -117,19 +116,23 @@ namespace Tests.Mouvements
                 BColumnHeader colS = ((BColumnHeader[])Champ(saisie, "_ListTaille"))[0];
                 Assert.True(Attendre(() => grille.Items.Count == 3 && colS.Text == "S"));
 
-                ((Control)Champ(saisie.FindForm(), "vButtonOk")).Focus();
+                Form fenetre = saisie.FindForm();
+                Assert.Equal(VegaControl.Templates.VButtonTemplateType.Cancel56, ((VegaControl.Templates.VButtonTemplate)Champ(fenetre, "vButtonCancel")).ButtonTemplate);
                 Assert.True(grille.EditCase(0, colS.Index));
-                ((NumericUpDown)grille.ControlSaisies[colS.TypeSaisie].Control).Value = -2;
-                grille.ValideSaisie();
+                SaisieCdeRecTests.Taper(fenetre, "-2");
+                SaisieCdeRecTests.Taper(fenetre, "{ENTER}");
                 Assert.Equal(3m, Convert.ToDecimal(((object[])grille.Items[2].data[colS.Index].donnee)[0]));
                 Assert.True(saisie.Save());
-                saisie.FindForm().Close();
+                fenetre.Close();
 
                 Form lignes = null;
                 Assert.True(Attendre(() => (lignes = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.GetType().Name == "LignesReception" && !o.IsDisposed)) != null));
                 lignes.GetType().GetMethod("vButtonCloturer_Click", Prive).Invoke(lignes, new object[] { null, EventArgs.Empty });
                 // The closing runs on a worker thread (the window is shown); the window closes once it is done.
                 Assert.True(Attendre(() => lignes.IsDisposed));
+                Browse.Browse liste = (Browse.Browse)SaisieCdeRecTests.ChampListe(Application.OpenForms.OfType<ListeMouvements>().Single(), "browseRec");
+                string no = Convert.ToString(BaseEssai.Sql("SELECT no_entmvt FROM entmvt WHERE libelle = @p0", Cle(j)));
+                Assert.True(Attendre(() => Enumerable.Range(0, liste.Items.Count).Any(i => Convert.ToString(liste.GetChampDeReference(i)) == no)));
             });
 
             long ent = Num("SELECT no_entmvt FROM entmvt WHERE libelle = @p0", Cle(j));
