@@ -171,6 +171,7 @@ namespace Tests.Mouvements
                 MetierEntrer.Ligne ligne = (MetierEntrer.Ligne)qte.Items[0].data[0].Tag;
                 Assert.Equal(j.Magasin, ligne.No_Magasin);
                 Saisir(saisie, qte, tailles[0], "3");
+                Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 3));
                 Saisir(saisie, qte, tailles[1], "2");
                 Assert.True(Attendre(() => ligne.GetDetails().Sum(d => d.Qte) == 5));
                 Saisir(saisie, qte, (BColumnHeader)qte.GetType().GetProperty("QtePCF").GetValue(qte), "20");
@@ -250,6 +251,29 @@ namespace Tests.Mouvements
                 Assert.False(saisie.Save());
             });
             Assert.Equal(0, Num("SELECT COUNT(*) FROM ligcde AS l JOIN entcde AS e ON (e.no_entcde = l.no_entcde) WHERE e.libelle = @p0", j.Cle));
+        }
+
+        /// <summary>
+        /// On a colour priced per size only its sizes are typed in the quantity grid: a
+        /// double-click on the line's P.C.F.H.T. opens the line's first size cell instead.
+        /// </summary>
+        [Fact]
+        public void UnDoubleClicSurLePrixDUneCouleurPrixParTailleOuvreSaPremiereTaille()
+        {
+            Jeu j = new Jeu();
+            BaseEssai.Sql("UPDATE critmod SET pm = true WHERE no_critmod = @p0", j.CritMod);
+            Commande(j, delegate (RecordObjectControl saisie, BListView qte)
+            {
+                const BindingFlags prive = BindingFlags.Instance | BindingFlags.NonPublic;
+                BColumnHeader pcf = (BColumnHeader)qte.GetType().GetProperty("QtePCF").GetValue(qte);
+                System.Drawing.Rectangle r = (System.Drawing.Rectangle)typeof(BListView).GetMethod("RectangleCase", prive).Invoke(qte, new object[] { 0, pcf });
+                Assert.Same(pcf, qte.ColonneA(new System.Drawing.Point(r.X + 2, r.Y + 2)));
+                MouseEventArgs clic = new MouseEventArgs(MouseButtons.Left, 2, r.X + 2, r.Y + 2, 0);
+                typeof(Control).GetMethod("OnMouseDown", prive).Invoke(qte, new object[] { clic });
+                typeof(Control).GetMethod("OnMouseDoubleClick", prive).Invoke(qte, new object[] { clic });
+                Assert.True(qte.EnSaisie);
+                Assert.Equal(((List<BColumnHeader>)Champ(saisie, "_ListeTailleQte"))[0].Index, qte.ColSelect);
+            });
         }
     }
 }
