@@ -26,7 +26,7 @@ namespace Tests.Mouvements
             Action<RecordObjectControl> type = e => ((ComboBox)Champ(e, "vComboBoxTypeRec")).SelectedItem = RepCommon.TypeMvt.ReceptionStd;
             try
             {
-                typeof(SaisieCdeRecTests).GetMethod("Bon", Statique).Invoke(null, new object[] { jeu, MetierMvt.TypeRealMvt.Reception, "browseRec", "EnteteReception", type, Entree });
+                typeof(SaisieCdeRecTests).GetMethod("Bon", Statique).Invoke(null, new object[] { jeu, "Rec", "EnteteReception", type, Entree });
             }
             catch (TargetInvocationException x)
             {
