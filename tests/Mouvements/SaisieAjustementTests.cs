@@ -69,7 +69,8 @@ namespace Tests.Mouvements
             CurrentUser.Params.Comportement.CollectionDefaut = Val(J, "Collection").ToString();
             try
             {
-                using (ListeMouvements f = SaisieCdeRecTests.Creer("Rec"))
+                using (Form principale = new Form())
+                using (ListeMouvements f = SaisieCdeRecTests.Creer(principale, "Rec"))
                 {
                     RecordObjectControl entete = Fiche("EnteteReception");
                     Assert.NotNull(entete);

@@ -71,14 +71,17 @@ namespace Tests.Mouvements
         }
 
         /// <summary>
-        /// The movement list as its menu entry opens it (PlugInfos' first entry through
-        /// PluginMenus.Ouvrir, just behind the licence's option check), switched to the supplier
-        /// orders (Genre "Cde") or receipts ("Rec") by its choice on the left, and "Créer" clicked.
+        /// The movement list as its menu entry opens it in the front end's main window Principale
+        /// (an MDI container): PlugInfos' first entry through PluginMenus.Ouvrir, just behind the
+        /// licence's option check; switched to the supplier orders (Genre "Cde") or receipts
+        /// ("Rec") by its choice on the left, and "Créer" clicked.
         /// </summary>
-        internal static ListeMouvements Creer(string Genre)
+        internal static ListeMouvements Creer(Form Principale, string Genre)
         {
+            Principale.IsMdiContainer = true;
+            Principale.Show();
             PlugIns.PluginManager m = new PlugIns.PluginManager(new IOLicence.IOLicence(), new[] { typeof(ListeMouvements).Assembly });
-            ListeMouvements f = (ListeMouvements)PlugIns.PluginMenus.Ouvrir(m.Plugins.Find(p => p is PlugInfos).Entries.First(e => e is PlugIns.VFormPluginEntry), null);
+            ListeMouvements f = (ListeMouvements)PlugIns.PluginMenus.Ouvrir(m.Plugins.Find(p => p is PlugInfos).Entries.First(e => e is PlugIns.VFormPluginEntry), Principale);
             ((RadioButton)ChampListe(f, Genre == "Cde" ? "vrCommandeFournisseur" : "vrReceptionFournisseur")).PerformClick();
             ((Button)ChampListe(f, "vButtonCreate" + Genre)).PerformClick();
             return f;
@@ -99,7 +102,8 @@ namespace Tests.Mouvements
             CurrentUser.Params.Comportement.CollectionDefaut = J.Collection.ToString();
             try
             {
-                using (ListeMouvements f = Creer(Genre))
+                using (Form principale = new Form())
+                using (ListeMouvements f = Creer(principale, Genre))
                 {
                     RecordObjectControl entete = Fiche(Entete);
                     Assert.NotNull(entete);
@@ -158,7 +162,7 @@ namespace Tests.Mouvements
         /// line (the "Prix avancés" tab never shown). Saving writes the order header of the store
         /// (entcde, with the supplier and the collection), its line for the colour (ligcde) and one
         /// detail per size (detcde) with the quantities and the price; once the entry window is
-        /// closed, the list shows the order.
+        /// closed, the list shows the order's 5 pieces.
         /// </summary>
         [Fact]
         public void UneCommandeSaisieParModeleEtTaillesEstEcrite()
@@ -182,9 +186,12 @@ namespace Tests.Mouvements
                 Form fenetre = saisie.FindForm();
                 ((Button)Champ(fenetre, "vButtonOk")).PerformClick();
                 Assert.True(fenetre.IsDisposed);
-                Browse.Browse liste = (Browse.Browse)ChampListe(Application.OpenForms.OfType<ListeMouvements>().Single(), "browseCde");
+                ListeMouvements f = Application.OpenForms.OfType<ListeMouvements>().Single();
+                Browse.Browse liste = (Browse.Browse)ChampListe(f, "browseCde");
+                int commandee = ((BColumnHeader)ChampListe(f, "bColumnCdeQtCom")).Index;
                 string no = Convert.ToString(BaseEssai.Sql("SELECT no_entcde FROM entcde WHERE libelle = @p0", j.Cle));
-                Assert.True(Attendre(() => Enumerable.Range(0, liste.Items.Count).Any(i => Convert.ToString(liste.GetChampDeReference(i)) == no)));
+                Assert.True(Attendre(() => Enumerable.Range(0, liste.Items.Count).Any(i => Convert.ToString(liste.GetChampDeReference(i)) == no
+                    && Convert.ToDecimal(liste.Items[i].data[commandee].donnee) == 5)));
             });
 
             long ent = Num("SELECT no_entcde FROM entcde WHERE libelle = @p0", j.Cle);
