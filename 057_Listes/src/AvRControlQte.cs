@@ -55,7 +55,7 @@ namespace Listes
             get
             {
                 object[] valeur = _Case == null ? new object[1] : (object[])_Case.Clone();
-                valeur[0] = GetConvertionInverce(AvNumerique.Value);
+                valeur[0] = GetConvertionInverce(ValeurTapee(AvNumerique));
                 return valeur;
             }
             set
@@ -70,6 +70,8 @@ namespace Listes
                 v = GetConvertion(v);
                 AvNumerique.DecimalPlaces = SystemeMetrique == SystemeMetrique.Metre ? 2 : AvNumerique.DecimalPlaces;
                 AvNumerique.Value = Math.Max(AvNumerique.Minimum, Math.Min(AvNumerique.Maximum, v));
+                // Sélectionnée, la quantité affichée est remplacée par ce qui est tapé.
+                AvNumerique.Select(0, AvNumerique.Text.Length);
             }
         }
     }

@@ -44,8 +44,13 @@ namespace AvTextBox
 
         public override object Donnee
         {
-            get { return AvNumerique.Value; }
-            set { AvNumerique.Value = Math.Max(AvNumerique.Minimum, Math.Min(AvNumerique.Maximum, Lit(value))); }
+            get { return ValeurTapee(AvNumerique); }
+            set
+            {
+                AvNumerique.Value = Math.Max(AvNumerique.Minimum, Math.Min(AvNumerique.Maximum, Lit(value)));
+                // Sélectionné, le nombre affiché est remplacé par ce qui est tapé.
+                AvNumerique.Select(0, AvNumerique.Text.Length);
+            }
         }
     }
 
@@ -90,7 +95,7 @@ namespace AvTextBox
         {
             get
             {
-                decimal montant = GetConvertionInverce(AvNumerique.Value);
+                decimal montant = GetConvertionInverce(ValeurTapee(AvNumerique));
                 if (_Case == null) return montant;
                 object[] valeur = (object[])_Case.Clone();
                 valeur[0] = montant;
@@ -100,6 +105,7 @@ namespace AvTextBox
             {
                 if (value is object[] && ((object[])value).Length > 0) _Case = (object[])value;
                 AvNumerique.Value = Math.Max(AvNumerique.Minimum, Math.Min(AvNumerique.Maximum, GetConvertion(Lit(value))));
+                AvNumerique.Select(0, AvNumerique.Text.Length);
             }
         }
     }
