@@ -232,6 +232,8 @@ namespace Tests.Ventes
             string monnaie = Ligne("monnaies", "nom, symbole", "Euro", "E");
             string mag = Ligne("magasin", "nom, code_magasin, no_monnaies", Unique("AO"), 64, long.Parse(monnaie));
             string entvte = Ligne("entvte", "no_magasin, date_vte, caisse", long.Parse(mag), DateTime.Today, LienSGBDM.SGBDM.Replicateur.CurrentToken.CodeCaisse);
+            // The end-of-transaction payment type (the point of sale refuses to start without one).
+            Ligne("reglement", "flag, no_monnaies, type_reg, libelle", (int)(RepCommon.ComportementReglement.NumTicket | RepCommon.ComportementReglement.IndexeConfirm), long.Parse(monnaie), Unique("FT"), "Fin de transaction");
             // The sale's settings name the default tax (the point of sale refuses to start without one).
             string taxeAvant = quaveZa.ParamVente.OptionVente.TaxeVenteDefaut;
             quaveZa.ParamVente.OptionVente.TaxeVenteDefaut = Ligne("groupe_taxe", "libelle", Unique("TVA"));
