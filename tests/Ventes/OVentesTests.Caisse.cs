@@ -61,16 +61,26 @@ namespace Tests.Ventes
             c.Owner.Show();
             _Attendues.Add(c.Owner);
             _Surveille = Surveille();
-            c.Vente = new OVentes();
-            c.Vente.Run(c.EntVte.ToString(), c.Owner, c.Jour, 70, c.Mag.ToString(), 3);
-            c.Fenetre = Champ<IVentes>(c.Vente, "_FenetreVente");
-            _Attendues.Add(c.Fenetre.GetForm());
-            Attendre(() => c.Fenetre.GetForm().Visible && c.Fenetre.ControlCaissier.Enabled, "window ready for the cashier's code");
-            c.Fenetre.ValeurCaissier = c.Vendeur.ToString();
-            c.Fenetre.GetForm().Activate();
-            c.Fenetre.ControlCaissier.Select();
-            c.Fenetre.ControlNDebit.Select();
-            Attendre(() => c.Debit != null && c.Fenetre.ControlRecherche.Enabled, "ticket open");
+            try
+            {
+                c.Vente = new OVentes();
+                c.Vente.Run(c.EntVte.ToString(), c.Owner, c.Jour, 70, c.Mag.ToString(), 3);
+                c.Fenetre = Champ<IVentes>(c.Vente, "_FenetreVente");
+                _Attendues.Add(c.Fenetre.GetForm());
+                Attendre(() => c.Fenetre.GetForm().Visible && c.Fenetre.ControlCaissier.Enabled, "window ready for the cashier's code");
+                c.Fenetre.ValeurCaissier = c.Vendeur.ToString();
+                c.Fenetre.GetForm().Activate();
+                c.Fenetre.ControlCaissier.Select();
+                c.Fenetre.ControlNDebit.Select();
+                Attendre(() => c.Debit != null && c.Fenetre.ControlRecherche.Enabled, "ticket open");
+            }
+            catch
+            {
+                // A till that fails to open leaves no window behind for the next tests.
+                if (c.Vente != null && c.Fenetre == null) c.Fenetre = Champ<IVentes>(c.Vente, "_FenetreVente");
+                Fermer(c);
+                throw;
+            }
             return c;
         }
 
