@@ -141,7 +141,8 @@ namespace Tests.Mouvements
         internal static void Taper(Form F, string Touches)
         {
             IntPtr d = XOpenDisplay(IntPtr.Zero);
-            XSetInputFocus(d, F.Handle, 2, IntPtr.Zero);
+            // RevertToPointerRoot: once F is closed the keyboard goes back to the pointer, as Xvfb starts.
+            XSetInputFocus(d, F.Handle, 1, IntPtr.Zero);
             XCloseDisplay(d);
             for (int i = 0; i < 5; i++, System.Threading.Thread.Sleep(20)) Application.DoEvents();
             SendKeys.SendWait(Touches);
