@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using LienSGBDM;
 using Listes;
+using Mouvements;
 using Mouvements.Mvt;
 using norteRo.Metier.Mouvement;
 using TemplateRecord.Block;
@@ -21,15 +22,16 @@ namespace Tests.Mouvements
     {
         private static readonly Random _Hasard = new Random();
 
-        /// <summary>A store and a model with sizes S and M that it holds (4 and 2 pieces).</summary>
+        /// <summary>A store and a model with sizes S and M that it holds (4 and 2 pieces), another store.</summary>
         private class Jeu : IDisposable
         {
-            public string MagE, Collection, Critmod, ArtS, ArtM;
+            public string MagE, MagR, Collection, Critmod, ArtS, ArtM;
 
             public Jeu()
             {
                 string g = Guid.NewGuid().ToString("N").Substring(0, 10);
-                MagE = Profil("mvt-" + g, "x", "EmissionTransfertServiceMag", _Hasard.Next(100000, 999999), "Emet " + g);
+                MagE = Profil("mvt-" + g, "x", "EmissionTransfertServiceMag;GestRetourMair;accesGetstockTransfert", _Hasard.Next(100000, 999999), "Emet " + g);
+                MagR = Ligne("magasin", "code_magasin, nom", _Hasard.Next(100000, 999999), "Rec " + g);
                 Collection = Ligne("collection", "libelle", "Col " + g);
                 string modele = Ligne("modele", "code_modele, libelle", "W" + g, "Robe");
                 Critmod = Ligne("critmod", "no_modele, libelle", long.Parse(modele), "Rouge");
@@ -41,6 +43,13 @@ namespace Tests.Mouvements
                 _Params = Parametre.CurrentUser.Params;
                 using (RepGestionBase.ContexteMetier ctx = new RepGestionBase.ContexteMetier(new TemplateObjet.ProgressTraitment(), RepGestionSQL.SqlConnectionsPool.Default))
                     Parametre.CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new TemplateObjet.ParamsControl.ParamsSet(), SGBDM.Replicateur.CurrentUser.No_Profil);
+                Parametre.CurrentUser.Params.Comportement.CollectionDefaut = Collection;
+            }
+
+            public int Stock(string Mag, string Taille)
+            {
+                return Convert.ToInt32(Scalaire("SELECT a.stock FROM article AS a JOIN libtaille AS t USING (no_libtaille) WHERE a.no_critmod = @p0 AND a.no_magasin = @p1 AND t.libelle = @p2",
+                    long.Parse(Critmod), long.Parse(Mag), Taille) ?? 0);
             }
 
             private readonly TemplateObjet.ParamsControl.IParamsValues _Params;
@@ -106,8 +115,7 @@ namespace Tests.Mouvements
                 Bouton(f, "Saisie par modèle").PerformClick();
                 VBlockSaisie saisie = Bloc(f, "BSaisieQteMVTTra");
                 Assert.True(Attendre(() => saisie.Visible));
-                // The page takes the stores chosen in the header (its re-affectation), then the sender.
-                saisie.Affectation(f);
+                // The page, shown, takes the stores chosen in the header; then the sender.
                 ((AvTextBox.AvMagasin)Champ(saisie, "avMagasin")).SetNoMagasin(j.MagE);
                 ((CheckBox)Champ(saisie, "vListeSimple")).Checked = true;
                 BlockListeLigneMVT modeles = (BlockListeLigneMVT)Champ(f, "_Blocklistelignemvt");
@@ -140,6 +148,105 @@ namespace Tests.Mouvements
             Assert.Equal(long.Parse(j.Critmod), Convert.ToInt64(Scalaire("SELECT no_critmod FROM mvtlig WHERE no_mvtmagasin = @p0", no)));
             Assert.Equal(4L, Convert.ToInt64(Scalaire("SELECT d.qt_mvt FROM mvtdet AS d JOIN mvtlig AS l USING (no_mvtlig) WHERE l.no_mvtmagasin = @p0 AND d.no_article = @p1", no, long.Parse(j.ArtS))));
             Assert.Equal(2L, Convert.ToInt64(Scalaire("SELECT d.qt_mvt FROM mvtdet AS d JOIN mvtlig AS l USING (no_mvtlig) WHERE l.no_mvtmagasin = @p0 AND d.no_article = @p1", no, long.Parse(j.ArtM))));
+        }
+
+        /// <summary>
+        /// "Saisie des transferts" of PlugInfos3 opened as the menu does: the wizard on a new transfer
+        /// offers the store movements; "Transfert direct", stores A and B ticked, 3 S and 1 M keyed on
+        /// B's row and "Clôture" move them from A's stock to B's (B's articles made). The list's
+        /// "Mise à jour" opens MAJTransfert on it with its line, whose update shows its log over the
+        /// window; "Annulation d'un bon" then gives both stocks back.
+        /// </summary>
+        [Fact]
+        public void UnTransfertClosDeplaceLeStockEtSonAnnulationLeRend()
+        {
+            string libelle = Unique("Tra");
+            using (Jeu j = new Jeu())
+            {
+                PlugIns.Plugin p3 = new PlugIns.PluginManager(new IOLicence.IOLicence(), new[] { typeof(ListeMouvements).Assembly }).Plugins.Find(p => p is PlugInfos3);
+                ListeMouvements liste = (ListeMouvements)PlugIns.PluginMenus.Ouvrir(p3.Entries.First(e => e is PlugIns.TransfertDirect), null);
+                SaisieMvt f = null;
+                Assert.True(Attendre(() => (f = Application.OpenForms.OfType<SaisieMvt>().FirstOrDefault()) != null && f.Metier != null && f.Visible));
+
+                // Type: the store movements only.
+                VBlockSaisie choix = Bloc(f, "MvtChoix");
+                Assert.Equal(new[] { "vRetourMarchandise", "vRetroMagasin", "vTransDirect" }, choix.Controls.OfType<RadioButton>().Where(r => r.Visible).Select(r => r.Name).OrderBy(n => n));
+                ((RadioButton)Champ(choix, "vTransDirect")).PerformClick();
+                VBlockSaisie entete = Bloc(f, "BEnteteMVT");
+                Assert.True(Attendre(() => entete.Visible));
+                ((TextBox)Champ(entete, "vLibelle")).Text = libelle;
+                BListView magasins = (BListView)Champ(entete, "browseMagasin");
+                foreach (string m in new[] { j.MagE, j.MagR })
+                    magasins.SetCheck(Enumerable.Range(0, magasins.Items.Count).First(i => ((MetierMvt.MvtMagasin)magasins.Items[i].data[magasins.Columns.Count].donnee).NoMagasin == long.Parse(m)), magasins.Columns[0], CheckState.Checked);
+
+                // Lines: the sender A (offered by the page), the model, 3 S and 1 M on B's row.
+                Bouton(f, "Saisie par modèle").PerformClick();
+                VBlockSaisie saisie = Bloc(f, "BSaisieQteMVTTra");
+                Assert.True(Attendre(() => saisie.Visible));
+                AvTextBox.AvMagasin emetteur = (AvTextBox.AvMagasin)Champ(saisie, "avMagasin");
+                emetteur.SetNoMagasin(j.MagE);
+                Assert.Equal(j.MagE, emetteur.Choix);
+                ((CheckBox)Champ(saisie, "vListeSimple")).Checked = true;
+                BlockListeLigneMVT modeles = (BlockListeLigneMVT)Champ(f, "_Blocklistelignemvt");
+                modeles.browseListe.GeneListeNonThread();
+                modeles.browseListe.Selected = Enumerable.Range(0, modeles.browseListe.Items.Count).First(i => Convert.ToString(modeles.browseListe.GetChampDeReference(i)) == j.Critmod);
+                BListView grille = (BListView)Champ(saisie, "browseTransfert1");
+                Func<int> ligneB = () => Enumerable.Range(0, grille.Items.Count).FirstOrDefault(i => grille.Items[i].Tag is MetierMvt.MvtTransfert t && t.NoMagasin == long.Parse(j.MagR) && t.Modifiable);
+                Assert.True(Attendre(() => f.Metier.IsSaisie && grille.Items.Count > 0 && ligneB() > 0));
+                MetierMvt.MvtTransfert b = (MetierMvt.MvtTransfert)grille.Items[ligneB()].Tag;
+                foreach (Tuple<int, int> q in new[] { Tuple.Create(1, 3), Tuple.Create(2, 1) })
+                {
+                    BColumnHeader col = grille.Columns.Cast<BColumnHeader>().First(c => c.TypeSaisie == 1 && c.Tag is MetierMvt.MvtTaille t && t.Ordre == q.Item1);
+                    Assert.True(grille.EditCase(ligneB(), col.Index));
+                    grille.ControlSaisies[1].Donnee = new object[] { q.Item2, "" };
+                    grille.ValideSaisie();
+                    Assert.True(Attendre(() => b.GetQuantite(q.Item1) == q.Item2), "taille " + q.Item1);
+                }
+                Timer reponse = Repondre(DialogResult.OK);
+                Bouton(f, "Clôture").PerformClick();
+                Assert.True(Attendre(() => f.IsDisposed || !f.Visible), "clôture");
+                reponse.Stop();
+                Assert.Equal(new[] { 1, 1, 3, 1 }, new[] { j.Stock(j.MagE, "S"), j.Stock(j.MagE, "M"), j.Stock(j.MagR, "S"), j.Stock(j.MagR, "M") });
+
+                // "Mise à jour": its line, its update and the log over the window.
+                Browse.Browse tra = (Browse.Browse)typeof(ListeMouvements).GetField("browseTra", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(liste);
+                long no = Convert.ToInt64(Scalaire("SELECT no_mvtmagasin FROM mvtmagasin WHERE libelle = @p0", libelle));
+                Assert.True(Attendre(() => Enumerable.Range(0, tra.Items.Count).Any(i => Convert.ToInt64(tra.GetChampDeReference(i)) == no)), "liste");
+                tra.Selected = Enumerable.Range(0, tra.Items.Count).First(i => Convert.ToInt64(tra.GetChampDeReference(i)) == no);
+                typeof(ListeMouvements).GetMethod("_MajTra_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(liste, null);
+                MAJTransfert maj = null;
+                Assert.True(Attendre(() => (maj = Application.OpenForms.OfType<MAJTransfert>().FirstOrDefault()) != null && Champ(maj, "_TransfertWork") != null), "maj");
+                ((CheckBox)Champ(maj, "vCheckDisplayAll")).Checked = true;
+                Assert.True(Attendre(() => ((BListView)Champ(maj, "browseLigTra")).Items.Count == 1), "lignes");
+                ((RadioButton)Champ(maj, "vRadioModeAuto")).Checked = true;
+                // Asked, the log shows over the window: its owner is noted and it is closed.
+                Timer journal = Repondre(DialogResult.Yes);
+                Form proprietaire = null;
+                Timer log = new Timer { Interval = 100 };
+                log.Tick += delegate
+                {
+                    Form l = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "ListeLog" && x.Visible);
+                    if (l == null) return;
+                    log.Stop();
+                    proprietaire = l.Owner;
+                    l.Close();
+                };
+                log.Start();
+                Appeler(maj, "vButtonValider_Click", maj, EventArgs.Empty);
+                Assert.True(Attendre(() => proprietaire != null), "log");
+                log.Stop();
+                journal.Stop();
+                Assert.Same(maj, proprietaire);
+
+                // Cancelling gives both stocks back.
+                Assert.True(Attendre(() => Enumerable.Range(0, tra.Items.Count).Any(i => Convert.ToInt64(tra.GetChampDeReference(i)) == no)), "liste");
+                tra.Selected = Enumerable.Range(0, tra.Items.Count).First(i => Convert.ToInt64(tra.GetChampDeReference(i)) == no);
+                Timer oui = Repondre(DialogResult.Yes);
+                typeof(ListeMouvements).GetMethod("_AnnTra_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(liste, new object[] { liste, EventArgs.Empty });
+                Assert.True(Attendre(() => j.Stock(j.MagE, "S") == 4), "annulation");
+                oui.Stop();
+                Assert.Equal(new[] { 4, 2, 0, 0 }, new[] { j.Stock(j.MagE, "S"), j.Stock(j.MagE, "M"), j.Stock(j.MagR, "S"), j.Stock(j.MagR, "M") });
+            }
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Mouvements.Mvt
 					_GetMetier.SetNo(((CMetier)(object)base.Metier).RetourRef());
 				};
 				traitment.TraitmentComplete += OnTraitmentComplete;
-				traitment.BeginExecute(((System.Windows.Forms.Control)(object)Parent).FindForm(), Array.Empty<object>());
+				traitment.BeginExecute(FindForm() ?? _GetMetier as System.Windows.Forms.Form, Array.Empty<object>());
 			};
 		}
 

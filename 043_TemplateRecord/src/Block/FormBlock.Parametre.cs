@@ -135,10 +135,14 @@ namespace TemplateRecord.Block
             if (Visible && Page != null) Montre(Page);
         }
 
-        /// <summary>Montre la page : son bloc, ses options en boutons, sa liste (ou celle de la fenêtre).</summary>
+        /// <summary>
+        /// Montre la page : son bloc, ses options en boutons, sa liste (ou celle de la fenêtre). Une page
+        /// montrée après l'ouverture reprend l'objet métier (Affectation), tel que les autres pages l'ont fait.
+        /// </summary>
         private void Montre(ParametreIBlock Page)
         {
             if (Page == null || Page.Block == null) return;
+            if (_Courante != null && Page != _Courante) Page.Block.Affectation(this);
             _Courante = Page;
             _Corps.SuspendLayout();
             foreach (Control c in _Corps.Controls) c.Visible = false;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using RepCommon;
 using RepGestionBase;
+using RepGestionBase.Replication;
 using RepMetier;
 
 namespace norteRo.Metier.Mouvement
@@ -129,11 +130,81 @@ namespace norteRo.Metier.Mouvement
         public bool GetAutoCoefficient() { return Bool(Champ("autocoef")); }
         public void SetAutoCoefficient(bool Oui) { _MvtMagasin["autocoef"] = Oui; }
 
-        /// <summary>Clôt le mouvement : il est mis à jour et ne se modifie plus.</summary>
+        /// <summary>
+        /// Clôt le mouvement : il est mis à jour et ne se modifie plus ; la sauvegarde qui suit fait le
+        /// transfert (InstructionsCloture).
+        /// </summary>
         public void Cloture()
         {
             _MvtMagasin["maj"] = 1;
             _MvtMagasin["date_validation"] = DateTime.Now;
+            _ACloturer = true;
+        }
+
+        private bool _ACloturer;
+
+        /// <summary>
+        /// Ce que fait la clôture d'un transfert, dans la transaction de sa sauvegarde : chaque pièce d'un
+        /// détail (article de l'émetteur) passe à l'article de même modèle et taille du récepteur (créé
+        /// s'il manque) ; le transfert est écrit fait (enttra, ligtra, dettra) et l'entête du mouvement
+        /// (no_mvtent) le désigne, pour la mise à jour des transferts.
+        /// </summary>
+        private void EcrireCloture(ContexteMetier Ctx)
+        {
+            long emetteur = GetMvtEntNoMagasin(), recepteur = GetMagasinReception();
+            if (!_ACloturer || (GetMvtEntTypeEntConfiguration() & TypeRealMvt.TRANSFERT) == 0 || recepteur == 0 || recepteur == emetteur) return;
+            Instructions r = new Instructions();
+            object noEnt = Lire(Ctx, "SELECT nextval(pg_get_serial_sequence('enttra', 'no_enttra'))")[0];
+            r.Add(new InstructionInsert("enttra", new Field("no_enttra", noEnt), new Field("no_collection", _MvtMagasin["no_collection"]), new Field("libelle", GetMvtEntLibelle()),
+                new Field("date_ent", DateTime.Now), new Field("optra", (int)OpTra.Emission), new Field("typetra", (int)TypeTra.MagToMag), new Field("maj", (int)OpMaj.Terminee)));
+            int code = 0;
+            foreach (TClassTable l in _MvtMagasin.GetTables("mvtlig").Where(x => !x.A_Supprimer))
+            {
+                InstructionInsert lig = new InstructionInsert("ligtra", new Field("no_enttra", noEnt), new Field("code_ligne", ++code), new Field("no_critmod", l["no_critmod"]),
+                    new Field("no_magasind", emetteur), new Field("no_magasinc", recepteur), new Field("maj", 2));
+                int total = 0;
+                foreach (TClassTable d in l.GetTables("mvtdet").Where(x => !x.A_Supprimer && Long(x["qt_mvt"]) != 0))
+                {
+                    int q = (int)Long(d["qt_mvt"]);
+                    object[] a = Lire(Ctx, "SELECT a.no_critmod, a.no_libtaille, (SELECT min(no_article) FROM article WHERE no_critmod = a.no_critmod AND no_libtaille IS NOT DISTINCT FROM a.no_libtaille AND no_magasin = @p1) "
+                        + "FROM article AS a WHERE a.no_article = @p0", Long(d["no_article"]), recepteur);
+                    if (a[2] == null)
+                        r.Add(new InstructionInsert("article", new Field("no_article", a[2] = Lire(Ctx, "SELECT nextval(pg_get_serial_sequence('article', 'no_article'))")[0]),
+                            new Field("no_critmod", a[0]), new Field("no_libtaille", a[1]), new Field("no_magasin", recepteur), new Field("stock", 0)));
+                    r.Add(new InstMajArticle(Convert.ToString(d["no_article"]), true, new Field("stock", -q)));
+                    r.Add(new InstMajArticle(Convert.ToString(a[2]), true, new Field("stock", q)));
+                    lig.Instructions.Add(new InstructionInsert("dettra", new Field("no_libtaille", a[1]), new Field("no_articled", d["no_article"]), new Field("no_articlec", a[2]),
+                        new Field("qt_d", q), new Field("qt_t", q)));
+                    total += q;
+                }
+                lig.Fields.Add(new Field("qt_d", total));
+                lig.Fields.Add(new Field("qt_t", total));
+                r.Add(lig);
+            }
+            r.Add(new InstructionUpdate("mvtmagasin", new Field("no_mvtent", noEnt), RetourRef()));
+            Ctx.SendToReplicateur(r);
+        }
+
+        /// <summary>La première ligne de Sql (valeurs en @p0, @p1 ...) lue sur la connexion de Ctx ; NULL se lit null.</summary>
+        private static object[] Lire(ContexteMetier Ctx, string Sql, params object[] Valeurs)
+        {
+            using (System.Data.IDbCommand c = Ctx.SqlConnection.CreateCommand())
+            {
+                c.CommandText = Sql;
+                for (int i = 0; i < Valeurs.Length; i++)
+                {
+                    System.Data.IDbDataParameter p = c.CreateParameter();
+                    p.ParameterName = "p" + i;
+                    p.Value = Valeurs[i];
+                    c.Parameters.Add(p);
+                }
+                using (System.Data.IDataReader rd = c.ExecuteReader())
+                {
+                    object[] v = new object[rd.FieldCount];
+                    if (rd.Read()) for (int i = 0; i < v.Length; i++) v[i] = rd.IsDBNull(i) ? null : rd.GetValue(i);
+                    return v;
+                }
+            }
         }
         #endregion
 

@@ -22,6 +22,8 @@ namespace norteRo.Metier.Mouvement
 
         private MetierMvt()
         {
+            EvApresSauvegardeAvantCommit += (s, e) => EcrireCloture(e.ContexteMetier);
+            EvApresSauvegarde += delegate { _ACloturer = false; };
         }
 
         private class Ref_MvtMagasin : TRefTable
@@ -372,6 +374,8 @@ namespace norteRo.Metier.Mouvement
                 if (article == 0) return 0;
                 lock (Metier.MutexRead)
                 {
+                    // La quantité va au magasin de la ligne quand ce n'est pas l'émetteur : il est le récepteur.
+                    if (NoMagasin != Metier.GetMvtEntNoMagasin()) Metier.SetMagasinReception(NoMagasin);
                     TClassTable d = Detail(article, true);
                     if (d == null) return 0;
                     int q = Remplace ? Qte : (int)Long(d["qt_mvt"]) + Qte;

@@ -81,7 +81,8 @@ namespace norteRo.Metier.Mouvement
             ENT_STO_BASE_ACHAT = 0x1001C,
             ENT_STO_BASE_VENTE = 0x1001D,
             SortieRetrocession = 0x1001E,
-            SortieMagasin = 0x1001F,
+            // Sortie d'un magasin vers un autre : le genre des transferts de marchandises (typeent), que la page des types de l'assistant lit ainsi.
+            [Description("Transferts de marchandises")] SortieMagasin = TransReception,
             SortieDepotAchat = 0x10020,
             SortieDepot = 0x10021,
             ReceptionMultiple = 0x10022,
