@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Listes;
 using Mouvements.TransfertsAuto;
@@ -97,6 +98,38 @@ namespace Tests.Mouvements
                 Assert.False(verifie(j.CritB, "P"));
                 Assert.True(verifie(j.CritA, "p"));
             }
+        }
+
+        /// <summary>
+        /// The entry of PlugInfos3 opened as the menu does: Enter in the model search searches and
+        /// leaves the window open (its OK button is not pressed); choosing a variant lists its
+        /// shops, and double-clicking it opens the stock card on it.
+        /// </summary>
+        [Fact]
+        public void EnterKeepsTheWindowAndAVariantOpensItsStockCard()
+        {
+            Jeu j = Donnees();
+            TemplateObjet.ParamsControl.IParamsValues avant = global::Parametre.CurrentUser.Params;
+            using (RepGestionBase.ContexteMetier ctx = new RepGestionBase.ContexteMetier(new TemplateObjet.ProgressTraitment(), RepGestionSQL.SqlConnectionsPool.Default))
+                global::Parametre.CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new TemplateObjet.ParamsControl.ParamsSet(), "16384");
+            PlugIns.Plugin p3 = new PlugIns.PluginManager(new IOLicence.IOLicence(), new[] { typeof(SaisiePrioReapro).Assembly }).Plugins.Find(p => p is global::Mouvements.PlugInfos3);
+            using (SaisiePrioReapro f = (SaisiePrioReapro)PlugIns.PluginMenus.Ouvrir(p3.Entries.First(e => e.CallEntry == typeof(SaisiePrioReapro)), null))
+            {
+                Browse.Browse b = Ouvre(f, j);
+                TextBox recherche = (TextBox)Essai.Champ(Essai.Champ(f, "avListeRecherModeles1"), "_Recherche");
+                Assert.False((bool)typeof(Control).GetMethod("ProcessDialogKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(recherche, new object[] { Keys.Enter }));
+                Assert.False(f.IsDisposed);
+                Assert.True(f.Visible);
+
+                b.Selected = b.Items.IndexOf(Ligne(b, j.CritA));
+                Essai.Appeler(f, "browseReapro_SelectedIndexChanged", b, EventArgs.Empty);
+                Assert.Equal(1, ((ListeAvecBouton)Essai.Champ(f, "browseInfos")).Items.Count);
+                Essai.Appeler(f, "browseReapro_DoubleClick", b, EventArgs.Empty);
+                Form fiche = null;
+                Assert.True(Essai.Attendre(() => (fiche = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "FSMere" && x.Visible)) != null));
+                fiche.Dispose();
+            }
+            global::Parametre.CurrentUser.Params = avant;
         }
     }
 }

@@ -1170,8 +1170,7 @@ namespace Mouvements.TransfertsAuto
                         BListViewItem item;
                         foreach (KeyValuePair<string, InfoPerfMag> mag_infos in CalcReapproModele.InfosCritmod[browseReapro.SelectedItem.data[0].donnee.ToString()])
                         {
-                            item = new BListViewItem();
-                            item.data = new BListViewModule[9];
+                            item = new BListViewItem(9);
                             item.data[0].donnee = mag_infos.Key + " - " + FormatString.Style(mag_infos.Value.Magasin);
                             item.data[1].donnee = Math.Round(mag_infos.Value.IndVte, 4);
                             item.data[2].donnee = Math.Round(mag_infos.Value.PA, Parametre.CurrentUser.Params.Comportement.TailleDecimal);

@@ -37,6 +37,12 @@ namespace SelectionUniversel.Control
             Controls.Add(_Recherche);
         }
 
+        /// <summary>Entrée est à la recherche (son KeyDown), non au bouton par défaut de la fenêtre.</summary>
+        protected override bool ProcessDialogKey(Keys keyData)
+        {
+            return keyData != Keys.Enter && base.ProcessDialogKey(keyData);
+        }
+
         /// <summary>Numéro du modèle choisi ("" sans choix).</summary>
         public string Choix
         {
