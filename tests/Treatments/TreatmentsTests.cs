@@ -48,7 +48,7 @@ namespace Tests.Treatments
 
         /// <summary>
         /// A price-change file (entprixbar and its prixcode line) goes through "TRAITMENT MAJChgPrixBar":
-        /// the article takes the new selling price, a price-change slip (entmvt of type Prix) records the
+        /// the article takes the new selling price (its model's other size keeps its own), a price-change slip (entmvt of type Prix) records the
         /// article's stock at the new price, the file and its line are marked done, and the answer names
         /// the treatment's log.
         /// </summary>
@@ -62,11 +62,14 @@ namespace Tests.Treatments
             string ent = Ligne("entprixbar", "date, no_magasin, no_collection, libelle, flag, ndemarque, maj",
                 DateTime.Today, long.Parse(mag), long.Parse(collection), libelle, (int)OpRec.Prix, 1, 0);
             string ligne = Ligne("prixcode", "no_entprixbar, code, pv, maj", long.Parse(ent), code, 15m, 0);
+            string artL = Ligne("article", "no_critmod, no_libtaille, no_magasin, pva", long.Parse(critmod), long.Parse(Ligne("libtaille", "libelle, ordre", "L", 3)), long.Parse(mag), 50m);
 
             RepMessage m = Envoie("TRAITMENT", "MAJChgPrixBar " + ent + " off");
 
             Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
             Assert.Equal(15m, Scalaire("SELECT pva FROM article WHERE no_article = @p0", long.Parse(art)));
+            // Prices per size: the other size of the model keeps its own.
+            Assert.Equal(50m, Scalaire("SELECT pva FROM article WHERE no_article = @p0", long.Parse(artL)));
             Assert.Equal(1, Scalaire("SELECT maj FROM prixcode WHERE no_prixcode = @p0", long.Parse(ligne)));
             Assert.Equal(1, Scalaire("SELECT maj FROM entprixbar WHERE no_entprixbar = @p0", long.Parse(ent)));
             Assert.Equal((int)TypeMvt.Prix, Scalaire("SELECT flag_type FROM entmvt WHERE libelle = @p0", libelle));

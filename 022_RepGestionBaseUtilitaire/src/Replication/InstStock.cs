@@ -206,7 +206,8 @@ namespace RepGestionBase.Replication
 
     /// <summary>
     /// Nouveaux prix (achat hors coefficient, achat, vente) des articles d'un modèle dans un magasin ;
-    /// un prix à zéro n'est pas changé.
+    /// un prix à zéro n'est pas changé. En Recalcul, les prix sont tenus par taille et déjà écrits
+    /// article par article : aucune autre taille ne prend ceux-ci.
     /// </summary>
     [Serializable]
     public class InstMajPrix : Instruction
@@ -232,7 +233,7 @@ namespace RepGestionBase.Replication
             if (PAHC != 0) champs.Add(new Field("pa_hc", PAHC));
             if (PA != 0) champs.Add(new Field("pa", PA));
             if (PV != 0) champs.Add(new Field("pva", PV));
-            if (champs.Count > 0)
+            if (champs.Count > 0 && Tarification != Tarification.Recalcul)
                 Contexte.MettreAJour("article", champs, "no_critmod = {0} AND no_magasin = {1}", new object[] { No_Critmod, No_Magasin });
             return null;
         }
