@@ -727,6 +727,9 @@ namespace FicheStock
          // data[1] the row label and data[2] the running total. For example, ordre 0 lands in
          // data[2+0]... so ordre must start where the size columns begin after those three.
          long pos = BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("ordre"))) + 2;
+         // A model without a size grid has no size columns (nor a size without ordre): its
+         // quantities then go to the total alone.
+         bool enTaille = pos > 2 && pos < items[0].data.Length;
          long l1 = BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("qlv")));
          long l2 = BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("cde")));
          // Four counters per size row: qlv feeds the Réceptions row, cde the Commandes row, qvt
@@ -745,7 +748,7 @@ namespace FicheStock
 
          if (vCheckCde.Checked)
          {
-            itemC.data[pos].donnee = new object[] { l2, ConvertionMetrique.AfficheQte(_systememetrique, l2, _tailleenvente) };
+            if (enTaille) itemC.data[pos].donnee = new object[] { l2, ConvertionMetrique.AfficheQte(_systememetrique, l2, _tailleenvente) };
 
             // The total in data[2] accumulates across the sizes of one shop. Each cell holds {raw
             // quantity, display text}, and only element 0 is summed. For example, sizes 3 and 5
@@ -756,7 +759,7 @@ namespace FicheStock
 
          if (vCheckRec.Checked)
          {
-            itemR.data[pos].donnee = new object[] { l1, ConvertionMetrique.AfficheQte(_systememetrique, l1, _tailleenvente) };
+            if (enTaille) itemR.data[pos].donnee = new object[] { l1, ConvertionMetrique.AfficheQte(_systememetrique, l1, _tailleenvente) };
 
             Tmp = Convert.ToInt64(((object[])itemR.data[2].Donnees)[0]) + l1;
             itemR.data[2].donnee = new object[] { Tmp, ConvertionMetrique.AfficheQte(_systememetrique, Tmp, _tailleenvente) };
@@ -764,7 +767,7 @@ namespace FicheStock
 
          if (vCheckSto.Checked)
          {
-            itemA.data[pos].donnee = new object[] { l4, ConvertionMetrique.AfficheQte(_systememetrique, l4, _tailleenvente) };
+            if (enTaille) itemA.data[pos].donnee = new object[] { l4, ConvertionMetrique.AfficheQte(_systememetrique, l4, _tailleenvente) };
 
             Tmp = Convert.ToInt64(((object[])itemA.data[2].Donnees)[0]) + l4;
             itemA.data[2].donnee = new object[] { Tmp, ConvertionMetrique.AfficheQte(_systememetrique, Tmp, _tailleenvente) };
@@ -772,7 +775,7 @@ namespace FicheStock
 
          if (vCheckVte.Checked)
          {
-            itemV.data[pos].donnee = new object[] { l3, ConvertionMetrique.AfficheQte(_systememetrique, l3, _tailleenvente) };
+            if (enTaille) itemV.data[pos].donnee = new object[] { l3, ConvertionMetrique.AfficheQte(_systememetrique, l3, _tailleenvente) };
             Tmp = Convert.ToInt64(((object[])itemV.data[2].Donnees)[0]) + l3;
             itemV.data[2].donnee = new object[] { Tmp, ConvertionMetrique.AfficheQte(_systememetrique, Tmp, _tailleenvente) };
          }
