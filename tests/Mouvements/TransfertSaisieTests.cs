@@ -130,9 +130,12 @@ namespace Tests.Mouvements
                 ((RadioButton)Champ(f, "vRadioSelonMag")).Checked = true;
                 ((CheckBox)Champ(f, "vCheckBoxEnableMagE")).Checked = false;
                 ((AvTextBox.AvMagasin)Champ(f, "avMagasinR")).SetNoMagasin(j.MagR);
+                // The log of the treatment is offered once it ends: declined.
+                Timer non = Repondre(DialogResult.No);
                 Appeler(f, "vButtonValider_Click", f, EventArgs.Empty);
 
                 Assert.True(Attendre(() => Convert.ToInt32(Scalaire("SELECT maj FROM ligtra WHERE no_enttra = @p0 AND no_magasinc = @p1", long.Parse(no), long.Parse(j.MagR))) == 2));
+                Assert.True(Attendre(() => !non.Enabled));
                 Assert.Equal(0, Convert.ToInt32(Scalaire("SELECT maj FROM ligtra WHERE no_enttra = @p0 AND no_magasinc = @p1", long.Parse(no), long.Parse(magR2))));
                 Assert.NotEqual((int)OpMaj.Terminee, Convert.ToInt32(Scalaire("SELECT maj FROM enttra WHERE no_enttra = @p0", long.Parse(no))));
                 Assert.Equal(1, Convert.ToInt32(j.Stock(j.MagR, j.TailleM)));
