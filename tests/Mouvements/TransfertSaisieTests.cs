@@ -225,7 +225,9 @@ namespace Tests.Mouvements
                 Assert.True(Attendre(() => grille.GetType().GetProperty("LigneTransfertSaisie").GetValue(grille) != null));
                 Assert.Equal(j.MagR, ((AvTextBox.AvMagasin)Champ(grille, "avMagasinRec")).Choix);
                 Assert.Equal(0, Saisir(grille, "M", 2).NoError);
-                Timer oui = Repondre(DialogResult.Yes);
+                Timer oui = Repondre(DialogResult.Yes), non = null;
+                // Once confirmed, the log of the treatment is offered when it ends: declined.
+                oui.Tick += delegate { if (!oui.Enabled && non == null) non = Repondre(DialogResult.No); };
                 try
                 {
                     Appeler(manuelle, "vButtonValider_Click", manuelle, EventArgs.Empty);
@@ -236,6 +238,7 @@ namespace Tests.Mouvements
                 }
 
                 Assert.True(Attendre(() => Convert.ToInt32(Scalaire("SELECT maj FROM ligtra WHERE no_enttra = @p0 AND no_magasinc = @p1", long.Parse(no), long.Parse(j.MagR))) == 2));
+                Assert.True(Attendre(() => non != null && !non.Enabled));
                 Assert.Equal(2, Convert.ToInt32(j.Stock(j.MagR, j.TailleM)));
                 Assert.Equal(3, Convert.ToInt32(j.Stock(j.MagE, j.TailleM)));
                 Assert.Equal(0, Convert.ToInt32(Scalaire("SELECT maj FROM ligtra WHERE no_enttra = @p0 AND no_magasinc = @p1", long.Parse(no), long.Parse(magR2))));
