@@ -144,7 +144,7 @@ namespace Tests.Mouvements
             // RevertToPointerRoot: once F is closed the keyboard goes back to the pointer, as Xvfb starts.
             XSetInputFocus(d, F.Handle, 1, IntPtr.Zero);
             XCloseDisplay(d);
-            for (int i = 0; i < 5; i++, System.Threading.Thread.Sleep(20)) Application.DoEvents();
+            for (int i = 0; i < 5 || (i < 100 && !F.ContainsFocus); i++, System.Threading.Thread.Sleep(20)) Application.DoEvents();
             SendKeys.SendWait(Touches);
             Application.DoEvents();
         }
