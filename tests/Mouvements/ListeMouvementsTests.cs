@@ -107,7 +107,7 @@ namespace Tests.Mouvements
                     Assert.Equal("Transferts de marchandises", f.Text);
                     Collection(f, col);
                     Browse.Browse b = Champ<Browse.Browse>(f, "browseTra");
-                    Assert.Equal(new List<string> { t1.ToString(), t2.ToString() }, References(b));
+                    Assert.Equal(new List<string> { t1.ToString(), t2.ToString() }.OrderBy(x => x).ToList(), References(b));
                     BListViewItem total = b.donneeTotal;
                     Assert.Equal(8d, Convert.ToDouble(total.data[Champ<Browse.BrowseColumnHeader>(f, "bTraQtCde").Index].donnee));
                     Assert.Equal(7d, Convert.ToDouble(total.data[Champ<Browse.BrowseColumnHeader>(f, "bTraQtMvt").Index].donnee));
