@@ -67,7 +67,9 @@ namespace Listes
         public Color ColorSelectContour { get; set; } = SystemColors.Highlight;
         public Color ColorSelectFond { get; set; } = Color.FromArgb(189, 219, 248);
         public int TailleHeader { get; set; } = 20;
-        public int Tailleligne { get; set; } = 18;
+        private int _Tailleligne = 18;
+        /// <summary>Hauteur des lignes en pixels ; une ligne n'est pas dessinée moins haute que sa police ne le demande.</summary>
+        public int Tailleligne { get { return Math.Max(_Tailleligne, Font.Height); } set { _Tailleligne = value; } }
         public int TailleSupHeader { get; set; } = 20;
         public int TailleEspace { get; set; } = 4;
         public bool SupHeaderVisible { get; set; }

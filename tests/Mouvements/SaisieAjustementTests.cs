@@ -148,6 +148,28 @@ namespace Tests.Mouvements
         }
 
         /// <summary>
+        /// The grid's three rows (correction, before, after) are each as high as their text: a
+        /// click on the last pixel line of a row's text selects that row.
+        /// </summary>
+        [Fact]
+        public void LesLignesDeLaCorrectionSontAussiHautesQueLeurTexte()
+        {
+            object j = Jeu();
+            Correction(j, delegate (RecordObjectControl saisie, BListView grille, SelectionUniversel.AvListeRecherCriteres recherche)
+            {
+                recherche.SetFiltreCritmod(Val(j, "CritMod").ToString());
+                Assert.True(Attendre(() => grille.Items.Count == 3));
+                MethodInfo clic = typeof(BListView).GetMethod("OnMouseDown", Prive);
+                for (int l = 2; l >= 0; l--)
+                {
+                    int y = grille.TailleHeader + (l + 1) * grille.Font.Height - 1;
+                    clic.Invoke(grille, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, y, 0) });
+                    Assert.Equal(l, grille.Selected);
+                }
+            });
+        }
+
+        /// <summary>
         /// A barcode read in the model search finds its model and size (M): the grid's cursor goes
         /// to that size's correction cell instead of the first size; the read size is then
         /// forgotten, so the next model starts on its first size.
