@@ -728,8 +728,9 @@ namespace FicheStock
          // data[2+0]... so ordre must start where the size columns begin after those three.
          long pos = BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("ordre"))) + 2;
          // A model without a size grid has no size columns (nor a size without ordre): its
-         // quantities then go to the total alone.
-         bool enTaille = pos > 2 && pos < items[0].data.Length;
+         // quantities then go to the total alone. Past the size columns lie the reference and the
+         // quarantine, never written here.
+         bool enTaille = pos > 2 && pos < browse2.Columns.Count;
          long l1 = BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("qlv")));
          long l2 = BListView.ConvertEntier(Reader.GetValue(Reader.GetOrdinal("cde")));
          // Four counters per size row: qlv feeds the Réceptions row, cde the Commandes row, qvt

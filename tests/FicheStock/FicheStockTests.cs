@@ -110,6 +110,28 @@ namespace Tests.FicheStock
         }
 
         /// <summary>
+        /// A model without a size grid whose size has ordre 1: the size lands in no cell past the
+        /// (absent) size columns, so the shop's row keeps the shop as its reference.
+        /// </summary>
+        [Fact]
+        public void ModelWithoutSizeGridKeepsTheShopAsReference()
+        {
+            string cle = Guid.NewGuid().ToString("N");
+            long tS = Convert.ToInt64(BaseEssai.Sql("INSERT INTO libtaille (libelle, ordre) VALUES ('S', 1) RETURNING no_libtaille"));
+            long modele = Convert.ToInt64(BaseEssai.Sql("INSERT INTO modele (code_modele, libelle, unite, tailleenvente) VALUES (@p0, 'Gilet', 0, 1) RETURNING no_modele", cle));
+            long critmod = Convert.ToInt64(BaseEssai.Sql("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, 'Gris') RETURNING no_critmod", modele));
+            long mag = Convert.ToInt64(BaseEssai.Sql("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "A" + cle));
+            BaseEssai.Sql("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock, cde) VALUES (@p0, @p1, @p2, 3, 2)", critmod, tS, mag);
+
+            AvecFiche(critmod, tfs =>
+            {
+                Browse.Browse g = Grille(tfs.TabForms.First(t => t.Titre == "Magasins"));
+                Assert.Equal(2L, Qte(g.Items[0], 2));
+                Assert.Equal(mag.ToString(), Convert.ToString(g.GetChampDeReference(0)));
+            });
+        }
+
+        /// <summary>
         /// Loads the user's parameters as the front end does, opens the stock card as the entry
         /// screens do (by type name) beside a model list, and selects the critmod in that list.
         /// </summary>
