@@ -63,13 +63,18 @@ namespace VReport
 
         private void Doc_PrintPage(object sender, PrintPageEventArgs e)
         {
-            float y = e.MarginBounds.Top;
+            // En points, police en unités de la page : sous Mono, le texte de l'imprimante prend ses coordonnées
+            // pour des points et grossit une police en points, ce qui le poussait hors de la page (à droite, en bas).
+            e.Graphics.PageUnit = GraphicsUnit.Point;
+            float y = e.MarginBounds.Top * 0.72f;
             float h = _Texte.Font.GetHeight(e.Graphics);
-            while (_Position < _Lignes.Length && y + h <= e.MarginBounds.Bottom)
+            Font police = new Font(_Texte.Font.FontFamily, _Texte.Font.SizeInPoints, FontStyle.Regular, GraphicsUnit.World);
+            while (_Position < _Lignes.Length && y + h <= e.MarginBounds.Bottom * 0.72f)
             {
-                e.Graphics.DrawString(_Lignes[_Position++], _Texte.Font, Brushes.Black, e.MarginBounds.Left, y);
+                e.Graphics.DrawString(_Lignes[_Position++], police, Brushes.Black, e.MarginBounds.Left * 0.72f, y);
                 y += h;
             }
+            police.Dispose();
             e.HasMorePages = _Position < _Lignes.Length;
         }
     }
