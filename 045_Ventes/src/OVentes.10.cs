@@ -277,6 +277,10 @@ namespace Ventes
                 }
 
                 // relancer une nouvelle vente ou fermer la fenêtre si modif de vente
+                InfoVente.Membre = null;
+                InfoVente.Carte = null;
+                InfoVente.OComptes = null;
+                InfoVente.OBons = null;
                 InitNewDebit();
             }
 

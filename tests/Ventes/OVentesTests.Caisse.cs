@@ -156,15 +156,16 @@ namespace Tests.Ventes
             throw new InvalidOperationException("line not shown");
         }
 
-        /// <summary>Pays the rest in cash and validates: the ticket is saved.</summary>
+        /// <summary>Pays the rest in cash and validates: the ticket is saved (one more of the day).</summary>
         private void Payer(Caisse c)
         {
             decimal reste = Champ<decimal>(c.Vente, "_TotalDebit");
             int n = c.Debit.ModRegs.Count;
+            long debits = Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0", c.EntVte));
             c.Vente.AddReglement(c.Especes.ToString(), reste);
             Attendre(() => c.Debit.ModRegs.Count == n + 1, "cash payment");
             Xunit.Assert.False(c.Vente.FinDeDebit());
-            Attendre(() => Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0", c.EntVte)) == 1, "ticket saved");
+            Attendre(() => Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0", c.EntVte)) == debits + 1, "ticket saved");
         }
     }
 }
