@@ -403,7 +403,8 @@ namespace Ventes
 			if (EnModif)
 			{
 				_FenetreVente.ControlNDebit.Enabled = true;
-				_FenetreVente.ValeurNDebit = Convert.ToInt64(_DebitEncours.N_Debit);
+				_MaxNDebit = Convert.ToInt64(_DebitEncours.N_Debit);
+				_FenetreVente.ValeurNDebit = _MaxNDebit;
 				AfficheDebit(_DebitEncours);
 			}
 			else InitNewDebit();

@@ -19,9 +19,12 @@ namespace Tests.Ventes
         /// modification window on it, showing its line; Tab on its number reopens it, a second
         /// unit is typed on the line, paid in cash and validated by the window's button, which
         /// closes it; the ticket saved again carries the new quantity and total (still one ticket).
+        /// The same for the last of the day's tickets when it is not the first.
         /// </summary>
-        [Fact]
-        public void ModificationVteShowsTheSavedTicketFromTheListAndSavesItsChange()
+        [Theory]
+        [InlineData(1)]
+        [InlineData(2)]
+        public void ModificationVteShowsTheSavedTicketFromTheListAndSavesItsChange(int Debits)
         {
             Caisse c = Ouvrir();
             Form principale = new Form { IsMdiContainer = true };
@@ -30,9 +33,14 @@ namespace Tests.Ventes
             try
             {
                 long article;
-                Lire(c, Article(c, "Pantalon", 30m, out article));
-                Payer(c);
-                string ligvte = Convert.ToString(Valeur("SELECT no_ligvte FROM ligvte WHERE no_entvte = @p0", c.EntVte));
+                string code = Article(c, "Pantalon", 30m, out article);
+                for (int i = 0; i < Debits; i++)
+                {
+                    if (i > 0) Suivant(c, c.Vendeur);
+                    Lire(c, code);
+                    Payer(c);
+                }
+                string ligvte = Convert.ToString(Valeur("SELECT no_ligvte FROM ligvte WHERE no_entvte = @p0 ORDER BY n_debit DESC LIMIT 1", c.EntVte));
                 c.Fenetre.GetForm().Dispose();
 
                 _Attendues.Add(principale);
@@ -86,7 +94,7 @@ namespace Tests.Ventes
                 Attendre(() => Convert.ToInt32(Valeur("SELECT coalesce(sum(d.qt_vte), 0) FROM detvte d WHERE d.no_ligvte = @p0 AND d.quarantaine = 0", long.Parse(ligvte))) == 2, "change saved");
                 Assert.Equal(60m, Convert.ToDecimal(Valeur("SELECT sum(d.pvt) FROM detvte d WHERE d.no_ligvte = @p0 AND d.quarantaine = 0", long.Parse(ligvte))));
                 Assert.Equal(60m, Convert.ToDecimal(Valeur("SELECT sum(m.rg) FROM modreg m WHERE m.no_ligvte = @p0 AND m.quarantaine = 0", long.Parse(ligvte))));
-                Assert.Equal(1L, Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0", c.EntVte)));
+                Assert.Equal((long)Debits, Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0", c.EntVte)));
             }
             finally
             {
