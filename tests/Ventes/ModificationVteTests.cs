@@ -18,7 +18,7 @@ namespace Tests.Ventes
         /// A ticket saved at the till, chosen in the list of sales days: its detail opens the
         /// modification window on it, showing its line; Tab on its number reopens it, a second
         /// unit is typed on the line, paid in cash and validated by the window's button, which
-        /// closes it; the ticket saved again carries the new quantity and total (still one ticket).
+        /// closes it; the ticket saved again carries the new quantity and total (no ticket added).
         /// The same for the last of the day's tickets when it is not the first.
         /// </summary>
         [Theory]
