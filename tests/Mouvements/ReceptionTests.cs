@@ -29,7 +29,7 @@ namespace Tests.Mouvements
         /// switched to the supplier orders) opens the reception on order: its header (EntRC) takes
         /// the chosen order, the automatic reception (RecepCommande) takes what remains of each of
         /// its lines (7 - 2 delivered - 1 cancelled = 4 of size S, 3 of size M) into a new reception
-        /// of the store, linked to the order, at the order's prices. Closing it from its lines
+        /// of the store, linked to the order and its supplier, at the order's prices. Closing it from its lines
         /// (LignesRepCde) puts the pieces in stock and delivers the order's details.
         /// </summary>
         [Fact]
@@ -44,8 +44,9 @@ namespace Tests.Mouvements
             long m = Num("INSERT INTO libtaille (libelle, ordre) VALUES (@p0, 2) RETURNING no_libtaille", "M" + cle);
             long aS = Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 1) RETURNING no_article", critmod, s, mag);
             long aM = Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 0) RETURNING no_article", critmod, m, mag);
-            long cde = Num("INSERT INTO entcde (no_collection, no_magasin, libelle, code_ent, entmulti, date_ent, maj, annulation) VALUES (@p0, @p1, @p2, @p3, @p3, now(), 2, false) RETURNING no_entcde",
-                col, mag, cle, Num("SELECT COALESCE(MAX(code_ent), 0) + 1000 FROM entcde"));
+            long fourn = Num("INSERT INTO fournisseur (nom) VALUES (@p0) RETURNING no_fournisseur", "F" + cle);
+            long cde = Num("INSERT INTO entcde (no_collection, no_magasin, libelle, code_ent, entmulti, date_ent, maj, annulation, no_fournisseur) VALUES (@p0, @p1, @p2, @p3, @p3, now(), 2, false, @p4) RETURNING no_entcde",
+                col, mag, cle, Num("SELECT COALESCE(MAX(code_ent), 0) + 1000 FROM entcde"), fourn);
             long lig = Num("INSERT INTO ligcde (no_entcde, no_critmod, code_ligne) VALUES (@p0, @p1, 1) RETURNING no_ligcde", cde, critmod);
             long dS = Num("INSERT INTO detcde (no_ligcde, no_article, qt_cde, qt_liv, qt_ann, pa, pv) VALUES (@p0, @p1, 7, 2, 1, 12.5, 30) RETURNING no_detcde", lig, aS);
             long dM = Num("INSERT INTO detcde (no_ligcde, no_article, qt_cde, pa, pv) VALUES (@p0, @p1, 3, 12.5, 30) RETURNING no_detcde", lig, aM);
@@ -88,6 +89,7 @@ namespace Tests.Mouvements
                 Parametre.CurrentUser.Params = avant;
             }
             long entmvt = Num("SELECT no_entmvt FROM entmvt WHERE no_entcde = @p0", cde);
+            Assert.Equal(fourn.ToString(), Convert.ToString(BaseEssai.Sql("SELECT no_fournisseur FROM entmvt WHERE no_entmvt = @p0", entmvt)));
             Assert.Equal(4, Num("SELECT d.qt_liv FROM detmvt AS d JOIN ligmvt AS l ON (l.no_ligmvt = d.no_ligmvt) WHERE l.no_entmvt = @p0 AND d.no_detcde = @p1", entmvt, dS));
             Assert.Equal(12.5m, Convert.ToDecimal(BaseEssai.Sql("SELECT d.pa FROM detmvt AS d JOIN ligmvt AS l ON (l.no_ligmvt = d.no_ligmvt) WHERE l.no_entmvt = @p0 AND d.no_detcde = @p1", entmvt, dM)));
             Assert.Equal((int)OpMaj.ADejaMisAjour, Num("SELECT maj FROM entmvt WHERE no_entmvt = @p0", entmvt));

@@ -594,6 +594,7 @@ namespace Mouvements.ReceptionSurCommande
 				metierentrerliv.SetAllMulti(false);
 				metierentrerliv.SetAllParite(0m);
 				metierentrerliv.SetAllNoCollection(Convert.ToInt64(_EntCdeMvt.No_Collection));
+				metierentrerliv.SetAllNoFournisseur(_EntCdeMvt.No_Fournisseur == "" ? (long?)null : Convert.ToInt64(_EntCdeMvt.No_Fournisseur));
 				switch (_EntCdeMvt.TypeCde)
 				{
 				case RepCommon.TypeCde.Achat:
