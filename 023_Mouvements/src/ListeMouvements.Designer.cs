@@ -678,6 +678,9 @@ namespace Mouvements
                     + "GROUP BY a.no_article, a.no_magasin, mm.no_magasin HAVING SUM(d.qt_mvt) <> 0",
                     r => i.Add(new RepGestionBase.Replication.InstMajArticle(Convert.ToString(r.GetValue(0)), true, new RepGestionBase.Replication.Field("stock", Convert.ToInt32(r.GetValue(1))))),
                     n, (int)(MetierMvt.TypeRealMvt.TRANSFERT | MetierMvt.TypeRealMvt.RTR_TRANSF));
+                // Le transfert écrit fait à la clôture (no_mvtent) passe en quarantaine : il n'est plus facturé.
+                SQLRead(s, "SELECT e.no_enttra FROM mvtmagasin AS mm JOIN enttra AS e ON (e.no_enttra = mm.no_mvtent) WHERE mm.no_mvtmagasin = @p0",
+                    r => i.Add(new RepGestionBase.Replication.InstructionQuarantaine("enttra", Convert.ToString(r.GetValue(0)), (int)RepCommon.Quarantaine.Supprime)), n);
                 i.Add(new RepGestionBase.Replication.InstructionUpdate("mvtmagasin",
                     new RepGestionBase.Replication.Field[] { new RepGestionBase.Replication.Field("annulation", true) }, Convert.ToString(n)));
                 RepClient.RepMessage msg = SGBDM.SendToReplicateur(s, i);

@@ -262,6 +262,46 @@ namespace Tests.Mouvements
         }
 
         /// <summary>
+        /// Cancelling a closed transfer takes the transfer its closing wrote (no_mvtent: enttra and its
+        /// ligtra line) off the cumulative transfer invoice.
+        /// </summary>
+        [Fact]
+        public void CancellingAClosedTransferTakesItOffTheInvoice()
+        {
+            string cle = Guid.NewGuid().ToString("N");
+            long col = Nouveau("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
+            long emetteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "E" + cle);
+            long recepteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "R" + cle);
+            long mm = Mouvement(col, MetierMvt.TypeRealMvt.TRANSFERT, emetteur, recepteur, 3, 3, 20m);
+            long ent = Nouveau("INSERT INTO enttra (date_ent, maj) VALUES (now(), @p0) RETURNING no_enttra", (int)RepCommon.OpMaj.Terminee);
+            BaseEssai.Sql("INSERT INTO ligtra (no_enttra, no_magasind, no_magasinc, qt_t, pad) VALUES (@p0, @p1, @p2, 3, 20)", ent, emetteur, recepteur);
+            BaseEssai.Sql("UPDATE mvtmagasin SET no_mvtent = @p0 WHERE no_mvtmagasin = @p1", ent, mm);
+            EditionsSpec.FactureTraCumulee.FactureTransfertCumulee facture = new EditionsSpec.FactureTraCumulee.FactureTransfertCumulee(null,
+                new EditionsSpec.FactureTraCumulee.FactureTransfertCumuleeOptions { NoMagasinReceveur = recepteur.ToString() }, null);
+            Assert.Single(facture.Build(System.Globalization.CultureInfo.InvariantCulture).Tables);
+
+            AvecCollection(col, delegate
+            {
+                using (ListeTransfert f = new ListeTransfert())
+                {
+                    Collection(f, col);
+                    Champ<Browse.Browse>(f, "browseTra").Selected = 0;
+                    Timer t = Essai.Repondre(DialogResult.Yes);
+                    try
+                    {
+                        Appelle(f, "_AnnTra_Click");
+                    }
+                    finally
+                    {
+                        t.Stop();
+                    }
+                }
+            });
+            Assert.True(Convert.ToBoolean(BaseEssai.Sql("SELECT annulation FROM mvtmagasin WHERE no_mvtmagasin = @p0", mm)));
+            Assert.Empty(facture.Build(System.Globalization.CultureInfo.InvariantCulture).Tables);
+        }
+
+        /// <summary>
         /// A draft transfer (maj 0) moved no stock: cancelling it only marks it cancelled.
         /// </summary>
         [Fact]
