@@ -154,31 +154,37 @@ namespace norteRo.Metier.Mouvement
             long emetteur = GetMvtEntNoMagasin(), recepteur = GetMagasinReception();
             if (!_ACloturer || (GetMvtEntTypeEntConfiguration() & TypeRealMvt.TRANSFERT) == 0 || recepteur == 0 || recepteur == emetteur) return;
             Instructions r = new Instructions();
-            object noEnt = Lire(Ctx, "SELECT nextval(pg_get_serial_sequence('enttra', 'no_enttra'))")[0];
-            r.Add(new InstructionInsert("enttra", new Field("no_enttra", noEnt), new Field("no_collection", _MvtMagasin["no_collection"]), new Field("libelle", GetMvtEntLibelle()),
-                new Field("date_ent", DateTime.Now), new Field("optra", (int)OpTra.Emission), new Field("typetra", (int)TypeTra.MagToMag), new Field("maj", (int)OpMaj.Terminee)));
+            // L'entête et les articles créés sont numérotés par le réplicateur (NUR de cette base dans les 14 bits bas).
+            string noEnt = Ctx.SendToReplicateur(new InstructionInsert("enttra", new Field("no_collection", _MvtMagasin["no_collection"]), new Field("libelle", GetMvtEntLibelle()),
+                new Field("date_ent", DateTime.Now), new Field("optra", (int)OpTra.Emission), new Field("typetra", (int)TypeTra.MagToMag), new Field("maj", (int)OpMaj.Terminee))).ReturnNo_Interne("enttra");
             int code = 0;
             foreach (TClassTable l in _MvtMagasin.GetTables("mvtlig").Where(x => !x.A_Supprimer))
             {
                 InstructionInsert lig = new InstructionInsert("ligtra", new Field("no_enttra", noEnt), new Field("code_ligne", ++code), new Field("no_critmod", l["no_critmod"]),
                     new Field("no_magasind", emetteur), new Field("no_magasinc", recepteur), new Field("maj", 2));
                 int total = 0;
+                decimal pa = 0, pv = 0;
                 foreach (TClassTable d in l.GetTables("mvtdet").Where(x => !x.A_Supprimer && Long(x["qt_mvt"]) != 0))
                 {
                     int q = (int)Long(d["qt_mvt"]);
-                    object[] a = Lire(Ctx, "SELECT a.no_critmod, a.no_libtaille, (SELECT min(no_article) FROM article WHERE no_critmod = a.no_critmod AND no_libtaille IS NOT DISTINCT FROM a.no_libtaille AND no_magasin = @p1) "
-                        + "FROM article AS a WHERE a.no_article = @p0", Long(d["no_article"]), recepteur);
+                    object[] a = Lire(Ctx, "SELECT a.no_critmod, a.no_libtaille, (SELECT min(no_article) FROM article WHERE no_critmod = a.no_critmod AND no_libtaille IS NOT DISTINCT FROM a.no_libtaille AND no_magasin = @p1), "
+                        + "a.pa, a.pva FROM article AS a WHERE a.no_article = @p0", Long(d["no_article"]), recepteur);
                     if (a[2] == null)
-                        r.Add(new InstructionInsert("article", new Field("no_article", a[2] = Lire(Ctx, "SELECT nextval(pg_get_serial_sequence('article', 'no_article'))")[0]),
-                            new Field("no_critmod", a[0]), new Field("no_libtaille", a[1]), new Field("no_magasin", recepteur), new Field("stock", 0)));
+                        a[2] = Ctx.SendToReplicateur(new InstructionInsert("article", new Field("no_critmod", a[0]), new Field("no_libtaille", a[1]), new Field("no_magasin", recepteur),
+                            new Field("stock", 0))).ReturnNo_Interne("article");
                     r.Add(new InstMajArticle(Convert.ToString(d["no_article"]), true, new Field("stock", -q)));
                     r.Add(new InstMajArticle(Convert.ToString(a[2]), true, new Field("stock", q)));
                     lig.Instructions.Add(new InstructionInsert("dettra", new Field("no_libtaille", a[1]), new Field("no_articled", d["no_article"]), new Field("no_articlec", a[2]),
                         new Field("qt_d", q), new Field("qt_t", q)));
                     total += q;
+                    pa += q * Dec(a[3], 0m);
+                    pv += q * Dec(a[4], 0m);
                 }
                 lig.Fields.Add(new Field("qt_d", total));
                 lig.Fields.Add(new Field("qt_t", total));
+                // Prix unitaires de la ligne chez l'émetteur (PA HT, PV TTC de ses articles), moyens sur les pièces transférées.
+                lig.Fields.Add(new Field("pad", total == 0 ? 0m : Math.Round(pa / total, 2)));
+                lig.Fields.Add(new Field("pvd", total == 0 ? 0m : Math.Round(pv / total, 2)));
                 r.Add(lig);
             }
             r.Add(new InstructionUpdate("mvtmagasin", new Field("no_mvtent", noEnt), RetourRef()));
