@@ -211,7 +211,8 @@ namespace Tests.Mouvements
         /// <summary>
         /// "Cancel a slip" on a transfer that was carried out gives its stock back as cancelling a
         /// receipt does: the pieces transferred (qt_mvt) leave the receiving store's article of the
-        /// same model and size and return to the sending store's; the movement is marked cancelled.
+        /// same model and size and return to the sending store's; the movement is marked cancelled, and
+        /// the transfer its closing wrote (no_mvtent) is no longer on the cumulative transfer invoice.
         /// </summary>
         [Fact]
         public void CancellingATransferPutsItsPiecesBackInTheSendingStore()
@@ -234,6 +235,12 @@ namespace Tests.Mouvements
             long lig = Nouveau("INSERT INTO mvtlig (no_mvtmagasin, no_critmod, code_ligne) VALUES (@p0, @p1, 1) RETURNING no_mvtlig", mm, critmod);
             BaseEssai.Sql("INSERT INTO mvtdet (no_mvtlig, no_article, qt_cde, qt_mvt) VALUES (@p0, @p1, 4, 3)", lig, eS);
             BaseEssai.Sql("INSERT INTO mvtdet (no_mvtlig, no_article, qt_cde, qt_mvt) VALUES (@p0, @p1, 1, 1)", lig, eM);
+            long ent = Nouveau("INSERT INTO enttra (date_ent, maj) VALUES (now(), @p0) RETURNING no_enttra", (int)RepCommon.OpMaj.Terminee);
+            BaseEssai.Sql("INSERT INTO ligtra (no_enttra, no_critmod, no_magasind, no_magasinc, qt_t, pad) VALUES (@p0, @p1, @p2, @p3, 4, 20)", ent, critmod, emetteur, recepteur);
+            BaseEssai.Sql("UPDATE mvtmagasin SET no_mvtent = @p0 WHERE no_mvtmagasin = @p1", ent, mm);
+            EditionsSpec.FactureTraCumulee.FactureTransfertCumulee facture = new EditionsSpec.FactureTraCumulee.FactureTransfertCumulee(null,
+                new EditionsSpec.FactureTraCumulee.FactureTransfertCumuleeOptions { NoMagasinReceveur = recepteur.ToString() }, null);
+            Assert.Single(facture.Build(System.Globalization.CultureInfo.InvariantCulture).Tables);
 
             AvecCollection(col, delegate
             {
@@ -259,45 +266,6 @@ namespace Tests.Mouvements
             Assert.Equal(1, Convert.ToInt32(BaseEssai.Sql("SELECT stock FROM article WHERE no_article = @p0", eM)));
             Assert.Equal(0, Convert.ToInt32(BaseEssai.Sql("SELECT stock FROM article WHERE no_article = @p0", rS)));
             Assert.Equal(0, Convert.ToInt32(BaseEssai.Sql("SELECT stock FROM article WHERE no_article = @p0", rM)));
-        }
-
-        /// <summary>
-        /// Cancelling a closed transfer takes the transfer its closing wrote (no_mvtent: enttra and its
-        /// ligtra line) off the cumulative transfer invoice.
-        /// </summary>
-        [Fact]
-        public void CancellingAClosedTransferTakesItOffTheInvoice()
-        {
-            string cle = Guid.NewGuid().ToString("N");
-            long col = Nouveau("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
-            long emetteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "E" + cle);
-            long recepteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "R" + cle);
-            long mm = Mouvement(col, MetierMvt.TypeRealMvt.TRANSFERT, emetteur, recepteur, 3, 3, 20m);
-            long ent = Nouveau("INSERT INTO enttra (date_ent, maj) VALUES (now(), @p0) RETURNING no_enttra", (int)RepCommon.OpMaj.Terminee);
-            BaseEssai.Sql("INSERT INTO ligtra (no_enttra, no_magasind, no_magasinc, qt_t, pad) VALUES (@p0, @p1, @p2, 3, 20)", ent, emetteur, recepteur);
-            BaseEssai.Sql("UPDATE mvtmagasin SET no_mvtent = @p0 WHERE no_mvtmagasin = @p1", ent, mm);
-            EditionsSpec.FactureTraCumulee.FactureTransfertCumulee facture = new EditionsSpec.FactureTraCumulee.FactureTransfertCumulee(null,
-                new EditionsSpec.FactureTraCumulee.FactureTransfertCumuleeOptions { NoMagasinReceveur = recepteur.ToString() }, null);
-            Assert.Single(facture.Build(System.Globalization.CultureInfo.InvariantCulture).Tables);
-
-            AvecCollection(col, delegate
-            {
-                using (ListeTransfert f = new ListeTransfert())
-                {
-                    Collection(f, col);
-                    Champ<Browse.Browse>(f, "browseTra").Selected = 0;
-                    Timer t = Essai.Repondre(DialogResult.Yes);
-                    try
-                    {
-                        Appelle(f, "_AnnTra_Click");
-                    }
-                    finally
-                    {
-                        t.Stop();
-                    }
-                }
-            });
-            Assert.True(Convert.ToBoolean(BaseEssai.Sql("SELECT annulation FROM mvtmagasin WHERE no_mvtmagasin = @p0", mm)));
             Assert.Empty(facture.Build(System.Globalization.CultureInfo.InvariantCulture).Tables);
         }
 
