@@ -736,13 +736,7 @@ namespace Mouvements
                 using (System.Data.IDbCommand cmd = Reader.SQLConnection.CreateCommand())
                 {
                     cmd.CommandText = Sql;
-                    for (int i = 0; i < Valeurs.Length; i++)
-                    {
-                        System.Data.IDbDataParameter p = cmd.CreateParameter();
-                        p.ParameterName = "p" + i;
-                        p.Value = Valeurs[i];
-                        cmd.Parameters.Add(p);
-                    }
+                    RepGestionSQL.SQLDirectReader.Parametres(cmd, Valeurs);
                     using (System.Data.IDataReader rd = cmd.ExecuteReader())
                         while (rd.Read()) Ligne(rd);
                 }

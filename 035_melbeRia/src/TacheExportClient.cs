@@ -138,13 +138,7 @@ namespace melbeRia
         {
             IDbCommand cmd = ctx.SqlConnection.CreateCommand();
             cmd.CommandText = SQL;
-            for (int i = 0; i < Prefixes.Count; i++)
-            {
-                IDbDataParameter p = cmd.CreateParameter();
-                p.ParameterName = "p" + i;
-                p.Value = Prefixes[i];
-                cmd.Parameters.Add(p);
-            }
+            RepGestionSQL.SQLDirectReader.Parametres(cmd, Prefixes.ToArray());
             return cmd;
         }
 

@@ -160,6 +160,18 @@ namespace RepGestionSQL
             }
         }
 
+        /// <summary>Donne à Cmd les valeurs de ses paramètres @p0, @p1 ... dans l'ordre ; null se passe en NULL.</summary>
+        public static void Parametres(IDbCommand Cmd, params object[] Valeurs)
+        {
+            for (int i = 0; i < Valeurs.Length; i++)
+            {
+                IDbDataParameter p = Cmd.CreateParameter();
+                p.ParameterName = "p" + i;
+                p.Value = Valeurs[i] ?? DBNull.Value;
+                Cmd.Parameters.Add(p);
+            }
+        }
+
         private static bool EstOccupee(IDbConnection Connexion)
         {
             NpgsqlConnection c = Connexion as NpgsqlConnection;

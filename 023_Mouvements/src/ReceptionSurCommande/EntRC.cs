@@ -158,13 +158,7 @@ namespace Mouvements.ReceptionSurCommande
                 {
                     cmd.CommandText = "SELECT no_entcde FROM entcde WHERE code_ent = @p0 AND no_collection = @p1 AND NOT COALESCE(annulation, false) ORDER BY no_entcde LIMIT 1";
                     object[] valeurs = { Code, long.TryParse(No_Collection, out long col) ? col : 0L };
-                    for (int i = 0; i < valeurs.Length; i++)
-                    {
-                        System.Data.IDbDataParameter p = cmd.CreateParameter();
-                        p.ParameterName = "p" + i;
-                        p.Value = valeurs[i];
-                        cmd.Parameters.Add(p);
-                    }
+                    RepGestionSQL.SQLDirectReader.Parametres(cmd, valeurs);
                     return Convert.ToString(cmd.ExecuteScalar());
                 }
             }

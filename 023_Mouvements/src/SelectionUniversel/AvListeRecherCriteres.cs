@@ -137,13 +137,7 @@ namespace SelectionUniversel
                 using (IDbCommand cmd = Reader.SQLConnection.CreateCommand())
                 {
                     cmd.CommandText = requete;
-                    for (int i = 0; i < valeurs.Count; i++)
-                    {
-                        IDbDataParameter p = cmd.CreateParameter();
-                        p.ParameterName = "p" + i;
-                        p.Value = valeurs[i];
-                        cmd.Parameters.Add(p);
-                    }
+                    RepGestionSQL.SQLDirectReader.Parametres(cmd, valeurs.ToArray());
                     using (IDataReader rd = cmd.ExecuteReader())
                         while (rd.Read()) lignes.Add(new string[] { Convert.ToString(rd.GetValue(0)), Convert.ToString(rd.GetValue(1)), Convert.ToString(rd.GetValue(2)) });
                 }

@@ -227,13 +227,7 @@ namespace ImpressionDirect
                 using (System.Data.IDbCommand cmd = c.CreateCommand())
                 {
                     cmd.CommandText = Requete;
-                    for (int i = 0; i < Valeurs.Length; i++)
-                    {
-                        System.Data.IDbDataParameter p = cmd.CreateParameter();
-                        p.ParameterName = "p" + i;
-                        p.Value = Valeurs[i] ?? DBNull.Value;
-                        cmd.Parameters.Add(p);
-                    }
+                    RepGestionSQL.SQLDirectReader.Parametres(cmd, Valeurs);
                     using (System.Data.IDataReader r = cmd.ExecuteReader())
                         while (r.Read())
                         {

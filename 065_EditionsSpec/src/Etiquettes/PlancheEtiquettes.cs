@@ -190,13 +190,7 @@ namespace EditionsSpec.Etiquettes
                 using (IDbCommand cmd = c.CreateCommand())
                 {
                     cmd.CommandText = Sql;
-                    for (int i = 0; i < Valeurs.Length; i++)
-                    {
-                        IDbDataParameter p = cmd.CreateParameter();
-                        p.ParameterName = "p" + i;
-                        p.Value = Valeurs[i];
-                        cmd.Parameters.Add(p);
-                    }
+                    RepGestionSQL.SQLDirectReader.Parametres(cmd, Valeurs);
                     using (IDataReader r = cmd.ExecuteReader())
                         while (r.Read())
                         {

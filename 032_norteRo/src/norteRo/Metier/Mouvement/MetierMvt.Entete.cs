@@ -197,13 +197,7 @@ namespace norteRo.Metier.Mouvement
             using (System.Data.IDbCommand c = Ctx.SqlConnection.CreateCommand())
             {
                 c.CommandText = Sql;
-                for (int i = 0; i < Valeurs.Length; i++)
-                {
-                    System.Data.IDbDataParameter p = c.CreateParameter();
-                    p.ParameterName = "p" + i;
-                    p.Value = Valeurs[i];
-                    c.Parameters.Add(p);
-                }
+                RepGestionSQL.SQLDirectReader.Parametres(c, Valeurs);
                 using (System.Data.IDataReader rd = c.ExecuteReader())
                 {
                     object[] v = new object[rd.FieldCount];
