@@ -43,6 +43,22 @@ namespace Browse
             if (l != null) l.Cancel();
         }
 
+        /// <summary>Lit Requete en passant ses résultats à Traitement ; CancelClose l'arrête pendant ce temps.</summary>
+        private void Lit(string Requete, SQLDirectReader.DataTraitmentEventHandler Traitement)
+        {
+            SQLDirectReader lecteur = new SQLDirectReader(Connexions, Requete);
+            lecteur.DatasTraitment += Traitement;
+            _LecteurEnCours = lecteur;
+            try
+            {
+                lecteur.Execute(null);
+            }
+            finally
+            {
+                _LecteurEnCours = null;
+            }
+        }
+
         private string CleFiltre
         {
             get { return CleSauvegarde + ".Filtre"; }

@@ -113,8 +113,7 @@ namespace Browse
                 string cleCourante = null;
                 BListViewItem ligneCourante = null;
 
-                SQLDirectReader lecteur = new SQLDirectReader(Connexions, requete);
-                lecteur.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult Resultat)
+                Lit(requete, delegate(SQLDirectReader Reader, SQLReaderResult Resultat)
                 {
                     IDataReader rd = Resultat.DataReader;
                     int l = 0;
@@ -136,16 +135,7 @@ namespace Browse
                         if (procGT != null) procGT(rd, l, tailles, ItemsTrie, ligneCourante);
                         l++;
                     }
-                };
-                _LecteurEnCours = lecteur;
-                try
-                {
-                    lecteur.Execute(null);
-                }
-                finally
-                {
-                    _LecteurEnCours = null;
-                }
+                });
                 if (selection != null) IndexDeSelection = selection;
             }
         }

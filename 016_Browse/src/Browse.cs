@@ -168,8 +168,7 @@ namespace Browse
             bool arbre = TreeFormat != null && TreeColumn != null && Columns.Contains(TreeColumn);
             BListViewItem[] chemin = new BListViewItem[32];
 
-            SQLDirectReader lecteur = new SQLDirectReader(Connexions, requete);
-            lecteur.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult Resultat)
+            Lit(requete, delegate(SQLDirectReader Reader, SQLReaderResult Resultat)
             {
                 IDataReader rd = Resultat.DataReader;
                 int l = 0;
@@ -186,16 +185,7 @@ namespace Browse
                     if (LigneTotal) Cumule(item, totaux);
                     l++;
                 }
-            };
-            _LecteurEnCours = lecteur;
-            try
-            {
-                lecteur.Execute(null);
-            }
-            finally
-            {
-                _LecteurEnCours = null;
-            }
+            });
             if (LigneTotal) EcritTotaux(totaux);
             if (selection != null) IndexDeSelection = selection;
         }

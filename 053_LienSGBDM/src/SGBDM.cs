@@ -91,30 +91,7 @@ namespace LienSGBDM
         /// </summary>
         public static void Action(Control Parent, Action<ContexteFrontEnd> Travail, Action<Traitment> Termine = null, Action<Traitment, Exception> Erreur = null, bool Synchrone = false)
         {
-            ProgressTraitment t = new ProgressTraitment();
-            t.TraitmentProc += delegate(Traitment Source, ProgressStats Stats)
-            {
-                using (ContexteFrontEnd c = new ContexteFrontEnd(Source))
-                    Travail(c);
-            };
-            t.TraitmentComplete += delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
-            {
-                if (Error == null)
-                {
-                    if (Termine != null)
-                        Termine(Source);
-                }
-                else if (Erreur != null)
-                {
-                    Erreur(Source, Error);
-                    ExceptionHandled = true;
-                }
-            };
-            Form f = Parent == null ? null : (Parent as Form ?? Parent.FindForm());
-            if (!Synchrone && f != null && f.IsHandleCreated && f.Visible)
-                t.BeginExecute(f);
-            else
-                t.Execute(null);
+            Action(Parent, Travail, Termine, Erreur == null ? (Func<Traitment, Exception, bool>)null : (Source, Error) => { Erreur(Source, Error); return true; }, Synchrone);
         }
     }
 
