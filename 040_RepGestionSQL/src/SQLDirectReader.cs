@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using Npgsql;
 using TemplateObjet;
@@ -170,6 +171,36 @@ namespace RepGestionSQL
                 p.Value = Valeurs[i] ?? DBNull.Value;
                 Cmd.Parameters.Add(p);
             }
+        }
+
+        /// <summary>Les lignes de Sql (valeurs en @p0, @p1 ...) lues sur une connexion de Pool ; NULL se lit null.</summary>
+        public static List<object[]> Lignes(ISqlConnectionsPool Pool, string Sql, params object[] Valeurs)
+        {
+            List<object[]> res = new List<object[]>();
+            IDbConnection c = Pool.GetConnection();
+            try
+            {
+                using (IDbCommand cmd = c.CreateCommand())
+                {
+                    cmd.CommandText = Sql;
+                    Parametres(cmd, Valeurs);
+                    using (IDataReader r = cmd.ExecuteReader())
+                        while (r.Read())
+                        {
+                            object[] l = new object[r.FieldCount];
+                            r.GetValues(l);
+                            for (int i = 0; i < l.Length; i++)
+                                if (l[i] is DBNull)
+                                    l[i] = null;
+                            res.Add(l);
+                        }
+                }
+            }
+            finally
+            {
+                Pool.ReleaseConnection(c);
+            }
+            return res;
         }
 
         private static bool EstOccupee(IDbConnection Connexion)

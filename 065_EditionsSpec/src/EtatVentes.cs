@@ -37,30 +37,7 @@ namespace EditionsSpec
                 where = Filtre.SQLFilter;
             }
             string sql = "SELECT " + Colonnes + " " + From + (where != "" ? " WHERE " + where : "") + " " + (Suite ?? "");
-            List<object[]> res = new List<object[]>();
-            IDbConnection c = _Pool.GetConnection();
-            try
-            {
-                using (IDbCommand cmd = c.CreateCommand())
-                {
-                    cmd.CommandText = sql;
-                    using (IDataReader r = cmd.ExecuteReader())
-                        while (r.Read())
-                        {
-                            object[] l = new object[r.FieldCount];
-                            r.GetValues(l);
-                            for (int i = 0; i < l.Length; i++)
-                                if (l[i] is DBNull)
-                                    l[i] = null;
-                            res.Add(l);
-                        }
-                }
-            }
-            finally
-            {
-                _Pool.ReleaseConnection(c);
-            }
-            return res;
+            return RepGestionSQL.SQLDirectReader.Lignes(_Pool, sql);
         }
 
         protected static decimal Montant(object o)

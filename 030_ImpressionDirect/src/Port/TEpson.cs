@@ -219,29 +219,7 @@ namespace ImpressionDirect
     {
         public static List<object[]> Lignes(string Requete, params object[] Valeurs)
         {
-            List<object[]> res = new List<object[]>();
-            ISqlConnectionsPool pool = SGBDM.ListeConnexions;
-            System.Data.IDbConnection c = pool.GetConnection();
-            try
-            {
-                using (System.Data.IDbCommand cmd = c.CreateCommand())
-                {
-                    cmd.CommandText = Requete;
-                    RepGestionSQL.SQLDirectReader.Parametres(cmd, Valeurs);
-                    using (System.Data.IDataReader r = cmd.ExecuteReader())
-                        while (r.Read())
-                        {
-                            object[] l = new object[r.FieldCount];
-                            r.GetValues(l);
-                            res.Add(l);
-                        }
-                }
-            }
-            finally
-            {
-                pool.ReleaseConnection(c);
-            }
-            return res;
+            return RepGestionSQL.SQLDirectReader.Lignes(SGBDM.ListeConnexions, Requete, Valeurs);
         }
 
         public static string Texte(object o)

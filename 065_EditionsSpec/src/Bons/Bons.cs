@@ -189,7 +189,7 @@ namespace EditionsSpec.Bons
             if (where != "")
                 sql.Append(" AND (" + where + ")");
             sql.Append(" ORDER BY e.code_ent");
-            return Lire(_Pool, sql.ToString(), valeurs.ToArray());
+            return RepGestionSQL.SQLDirectReader.Lignes(_Pool, sql.ToString(), valeurs.ToArray());
         }
 
         /// <summary>
@@ -198,42 +198,10 @@ namespace EditionsSpec.Bons
         protected List<object[]> LireLignes(long NoEnt)
         {
             string cols = ColonnesLigne.Length > 0 ? string.Join(", ", ColonnesLigne) + ", " : "";
-            return Lire(_Pool, "SELECT l.code_ligne, coalesce(mo.code_modele, ''), trim(coalesce(mo.libelle, '') || ' ' || coalesce(c.libelle, '')), " + cols
+            return RepGestionSQL.SQLDirectReader.Lignes(_Pool, "SELECT l.code_ligne, coalesce(mo.code_modele, ''), trim(coalesce(mo.libelle, '') || ' ' || coalesce(c.libelle, '')), " + cols
                         + Quantite + ", " + Prix + ", " + Montant + " FROM lig" + Table + " AS l LEFT JOIN critmod AS c ON (c.no_critmod = l.no_critmod)"
                         + " LEFT JOIN modele AS mo ON (mo.no_modele = c.no_modele)" + JointuresLigne
                         + " WHERE l.no_ent" + Table + " = @p0 AND l.quarantaine = 0 ORDER BY l.code_ligne", NoEnt);
-        }
-
-        /// <summary>
-        /// Lignes d'une requête dont les valeurs sont @p0, @p1 ... (DBNull rendu null).
-        /// </summary>
-        internal static List<object[]> Lire(ISqlConnectionsPool Pool, string Sql, params object[] Valeurs)
-        {
-            List<object[]> res = new List<object[]>();
-            IDbConnection c = Pool.GetConnection();
-            try
-            {
-                using (IDbCommand cmd = c.CreateCommand())
-                {
-                    cmd.CommandText = Sql;
-                    RepGestionSQL.SQLDirectReader.Parametres(cmd, Valeurs);
-                    using (IDataReader r = cmd.ExecuteReader())
-                        while (r.Read())
-                        {
-                            object[] l = new object[r.FieldCount];
-                            r.GetValues(l);
-                            for (int i = 0; i < l.Length; i++)
-                                if (l[i] is DBNull)
-                                    l[i] = null;
-                            res.Add(l);
-                        }
-                }
-            }
-            finally
-            {
-                Pool.ReleaseConnection(c);
-            }
-            return res;
         }
     }
 }
