@@ -68,13 +68,12 @@ namespace VReport
             e.Graphics.PageUnit = GraphicsUnit.Point;
             float y = e.MarginBounds.Top * 0.72f;
             float h = _Texte.Font.GetHeight(e.Graphics);
-            Font police = new Font(_Texte.Font.FontFamily, _Texte.Font.SizeInPoints, FontStyle.Regular, GraphicsUnit.World);
-            while (_Position < _Lignes.Length && y + h <= e.MarginBounds.Bottom * 0.72f)
-            {
-                e.Graphics.DrawString(_Lignes[_Position++], police, Brushes.Black, e.MarginBounds.Left * 0.72f, y);
-                y += h;
-            }
-            police.Dispose();
+            using (Font police = new Font(_Texte.Font.FontFamily, _Texte.Font.SizeInPoints, FontStyle.Regular, GraphicsUnit.World))
+                while (_Position < _Lignes.Length && y + h <= e.MarginBounds.Bottom * 0.72f)
+                {
+                    e.Graphics.DrawString(_Lignes[_Position++], police, Brushes.Black, e.MarginBounds.Left * 0.72f, y);
+                    y += h;
+                }
             e.HasMorePages = _Position < _Lignes.Length;
         }
     }

@@ -276,11 +276,12 @@ namespace Ventes
                     return;
                 }
 
-                // relancer une nouvelle vente ou fermer la fenêtre si modif de vente
+                // le client du débit (membre, carte, comptes, bons) ne passe pas au suivant
                 InfoVente.Membre = null;
                 InfoVente.Carte = null;
                 InfoVente.OComptes = null;
                 InfoVente.OBons = null;
+                // relancer une nouvelle vente ou fermer la fenêtre si modif de vente
                 InitNewDebit();
             }
 

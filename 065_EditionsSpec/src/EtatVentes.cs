@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Globalization;
 using Filters;
 using LienSGBDM;
@@ -37,7 +36,7 @@ namespace EditionsSpec
                 where = Filtre.SQLFilter;
             }
             string sql = "SELECT " + Colonnes + " " + From + (where != "" ? " WHERE " + where : "") + " " + (Suite ?? "");
-            return RepGestionSQL.SQLDirectReader.Lignes(_Pool, sql);
+            return SQLDirectReader.Lignes(_Pool, sql);
         }
 
         protected static decimal Montant(object o)

@@ -87,18 +87,19 @@ namespace Tests.FicheStock
 
         /// <summary>
         /// A model without a size grid (its sizes in no grid) has no size columns: each shop's rows
-        /// show its total over the sizes.
+        /// show its total over the sizes, and a size's ordre lands in no cell past them, so the
+        /// shop's row keeps the shop as its reference.
         /// </summary>
         [Fact]
         public void ModelWithoutSizeGridShowsTheShopsTotal()
         {
             string cle = Guid.NewGuid().ToString("N");
+            long tS = Convert.ToInt64(BaseEssai.Sql("INSERT INTO libtaille (libelle, ordre) VALUES ('S', 1) RETURNING no_libtaille"));
             long tM = Convert.ToInt64(BaseEssai.Sql("INSERT INTO libtaille (libelle, ordre) VALUES ('M', 2) RETURNING no_libtaille"));
-            long tL = Convert.ToInt64(BaseEssai.Sql("INSERT INTO libtaille (libelle, ordre) VALUES ('L', 3) RETURNING no_libtaille"));
             long modele = Convert.ToInt64(BaseEssai.Sql("INSERT INTO modele (code_modele, libelle, unite, tailleenvente) VALUES (@p0, 'Gilet', 0, 1) RETURNING no_modele", cle));
             long critmod = Convert.ToInt64(BaseEssai.Sql("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, 'Gris') RETURNING no_critmod", modele));
             long mag = Convert.ToInt64(BaseEssai.Sql("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "A" + cle));
-            BaseEssai.Sql("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock, cde, qlv, qvt) VALUES (@p0, @p1, @p2, 3, 0, 3, 0), (@p0, @p3, @p2, 4, 0, 4, 0)", critmod, tM, mag, tL);
+            BaseEssai.Sql("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock, cde, qlv, qvt) VALUES (@p0, @p1, @p2, 3, 0, 3, 0), (@p0, @p3, @p2, 4, 0, 4, 0)", critmod, tS, mag, tM);
 
             AvecFiche(critmod, tfs =>
             {
@@ -106,27 +107,6 @@ namespace Tests.FicheStock
                 Assert.Empty(g.ColonnesTaille);
                 BListViewItem stocks = g.Items.First(i => "Stocks".Equals(((object[])i.data[1].donnee)[1]));
                 Assert.Equal(7L, Qte(stocks, 2));
-            });
-        }
-
-        /// <summary>
-        /// A model without a size grid whose size has ordre 1: the size lands in no cell past the
-        /// (absent) size columns, so the shop's row keeps the shop as its reference.
-        /// </summary>
-        [Fact]
-        public void ModelWithoutSizeGridKeepsTheShopAsReference()
-        {
-            string cle = Guid.NewGuid().ToString("N");
-            long tS = Convert.ToInt64(BaseEssai.Sql("INSERT INTO libtaille (libelle, ordre) VALUES ('S', 1) RETURNING no_libtaille"));
-            long modele = Convert.ToInt64(BaseEssai.Sql("INSERT INTO modele (code_modele, libelle, unite, tailleenvente) VALUES (@p0, 'Gilet', 0, 1) RETURNING no_modele", cle));
-            long critmod = Convert.ToInt64(BaseEssai.Sql("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, 'Gris') RETURNING no_critmod", modele));
-            long mag = Convert.ToInt64(BaseEssai.Sql("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "A" + cle));
-            BaseEssai.Sql("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock, cde) VALUES (@p0, @p1, @p2, 3, 2)", critmod, tS, mag);
-
-            AvecFiche(critmod, tfs =>
-            {
-                Browse.Browse g = Grille(tfs.TabForms.First(t => t.Titre == "Magasins"));
-                Assert.Equal(2L, Qte(g.Items[0], 2));
                 Assert.Equal(mag.ToString(), Convert.ToString(g.GetChampDeReference(0)));
             });
         }

@@ -70,7 +70,10 @@ namespace Tests.Mouvements
             }
         }
 
-        /// <summary>The lines' pa hold their totals (totals triggers): the slip shows each unit price and line total.</summary>
+        /// <summary>
+        /// The lines' pa hold their totals (totals triggers): the slip shows each unit price and line total.
+        /// Printed from its preview (CUPS-PDF's default queue, a PDF in ~/PDF), its last column stays whole.
+        /// </summary>
         [Fact]
         public void OrderSlipHoldsItsLinesAndTotal()
         {
@@ -80,8 +83,10 @@ namespace Tests.Mouvements
             long ent = Ligne("entcde", "no_collection, code_ent, libelle, date_ent, quarantaine", col, code, "Cde " + cle, new DateTime(2024, 3, 4), 0);
             Ligne("ligcde", "no_entcde, no_critmod, code_ligne, qt_cde, pa, quarantaine", ent, Critmod("C" + cle), 1L, 5, 200m, 0);
             Ligne("ligcde", "no_entcde, no_critmod, code_ligne, qt_cde, pa, quarantaine", ent, Critmod("D" + cle), 2L, 2, 40m, 0);
+            System.IO.DirectoryInfo pdf = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF"));
+            DateTime avant = DateTime.Now.AddSeconds(-1);
 
-            VReport.VReport r = Edite("UIBonsCdeEdit", col, code);
+            VReport.VReport r = Edite("UIBonsCdeEdit", col, code, a => a.Controls.OfType<Button>().Single(b => b.Text == "Imprimer").PerformClick());
 
             VReport.VReportTable t = Assert.Single(r.Tables);
             Assert.Contains(code.ToString(), t.Titre);
@@ -90,40 +95,21 @@ namespace Tests.Mouvements
             Assert.Equal(new[] { "5", "40.00", "200.00" }, new[] { t.Lignes[0][4], t.Lignes[0][5], t.Lignes[0][6] });
             Assert.Equal("7", t.Total[4]);
             Assert.Equal("240.00", t.Total[6]);
-        }
-
-        /// <summary>
-        /// The order slip printed from its preview (CUPS-PDF's default queue, a PDF in ~/PDF) keeps its last
-        /// column whole: a line of 6 x 20.00 ends with 120.00.
-        /// </summary>
-        [Fact]
-        public void OrderSlipPrintedKeepsItsLastColumnWhole()
-        {
-            string cle = Guid.NewGuid().ToString("N").Substring(0, 8);
-            long col = Ligne("collection", "libelle", "Bons-" + cle);
-            long code = 400000 + new Random().Next(100000);
-            long ent = Ligne("entcde", "no_collection, code_ent, libelle, date_ent, quarantaine", col, code, "Cde " + cle, new DateTime(2024, 3, 4), 0);
-            Ligne("ligcde", "no_entcde, no_critmod, code_ligne, qt_cde, pa, quarantaine", ent, Critmod("I" + cle), 1L, 6, 120m, 0);
-            System.IO.DirectoryInfo pdf = System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF"));
-            DateTime avant = DateTime.Now.AddSeconds(-1);
-
-            Edite("UIBonsCdeEdit", col, code, a => a.Controls.OfType<Button>().Single(b => b.Text == "Imprimer").PerformClick());
 
             string texte = "";
             for (int i = 0; i < 150 && !texte.Contains(code.ToString()); i++, System.Threading.Thread.Sleep(200))
                 foreach (System.IO.FileInfo f in pdf.GetFiles("*.pdf").Where(f => f.LastWriteTime >= avant && f.LastWriteTime < DateTime.Now.AddSeconds(-1)))
                 {
                     System.Diagnostics.Process p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("pdftotext", "-layout \"" + f.FullName + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-                    string t = p.StandardOutput.ReadToEnd();
+                    string lu = p.StandardOutput.ReadToEnd();
                     p.WaitForExit();
-                    if (t.Contains(code.ToString()))
+                    if (lu.Contains(code.ToString()))
                     {
-                        texte = t;
+                        texte = lu;
                         f.Delete();
                     }
                 }
-            Assert.Contains("I" + cle, texte);
-            Assert.Matches(@"6\s+20\.00\s+120\.00\s*\n", texte);
+            Assert.Matches("C" + cle + @".*\s5\s+40\.00\s+200\.00\s*\n", texte);
         }
 
         [Fact]

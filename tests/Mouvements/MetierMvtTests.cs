@@ -35,58 +35,40 @@ namespace Tests.Mouvements
 
         /// <summary>
         /// A transfer of 2 S and 1 M (sender's articles: purchase price 20, sale price 50) to a store
-        /// that has no article of the model, closed and saved as the wizard's "Clôture" does; the
-        /// number of the transfer its closing wrote (no_mvtent).
+        /// that has no article of the model, closed and saved as the wizard's "Clôture" does. The
+        /// cumulative transfer invoice bills it at the sender's prices written on its line (ligtra.pad,
+        /// pvd); the transfer header and the receiver's articles that closing creates carry this base's
+        /// number in their 14 low bits, as every new row does.
         /// </summary>
-        private static long TransfertClos(out long Recepteur)
+        [Fact]
+        public void AClosedTransferIsBilledAtTheSendersPricesAndNumberedByThisBase()
         {
             string cle = Guid.NewGuid().ToString("N").Substring(0, 12);
             long emetteur = Num("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "E" + cle);
-            Recepteur = Num("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "R" + cle);
+            long recepteur = Num("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "R" + cle);
             long a1, a2;
             long critmod = Modele(cle, emetteur, out a1, out a2);
             BaseEssai.Sql("UPDATE article SET stock = 5, pa = 20, pva = 50 WHERE no_critmod = @p0", critmod);
+            long ent;
             using (ContexteFrontEnd ctx = new ContexteFrontEnd(new ProgressTraitment()))
             {
                 MetierMvt m = MetierMvt.CreateMvt(ctx, MetierMvt.TypeRealMvt.TRANSFERT);
                 m.SetMvtEntNoMagasin(emetteur);
-                m.SetMagasinReception(Recepteur);
+                m.SetMagasinReception(recepteur);
                 m.LoadCritMod(ctx, critmod.ToString());
-                MetierMvt.MvtTransfert t = Assert.Single(m.GetTransferts(Recepteur.ToString()));
+                MetierMvt.MvtTransfert t = Assert.Single(m.GetTransferts(recepteur.ToString()));
                 t.SetQuantite(ctx, 1, 2);
                 t.SetQuantite(ctx, 2, 1);
                 m.Cloture();
                 m.Sauvegarde(ctx, true);
-                return Num("SELECT no_mvtent FROM mvtmagasin WHERE no_mvtmagasin = @p0", Convert.ToInt64(m.GetMvtEntNoMvtEnt()));
+                ent = Num("SELECT no_mvtent FROM mvtmagasin WHERE no_mvtmagasin = @p0", Convert.ToInt64(m.GetMvtEntNoMvtEnt()));
             }
-        }
-
-        /// <summary>
-        /// The cumulative transfer invoice bills a closed transfer at the sender's prices written on
-        /// its line (ligtra.pad, pvd): 3 pieces at 20.00 (purchase), at 50.00 (sale).
-        /// </summary>
-        [Fact]
-        public void AClosedTransferIsBilledAtTheSendersPrices()
-        {
-            long recepteur;
-            TransfertClos(out recepteur);
             foreach (bool vente in new[] { false, true })
             {
                 VReport.VReportTable t = Assert.Single(new FactureTransfertCumulee(null, new FactureTransfertCumuleeOptions { NoMagasinReceveur = recepteur.ToString(), PrixVente = vente }, null)
                     .Build(CultureInfo.InvariantCulture).Tables);
                 Assert.Equal(vente ? new[] { "3", "50.00", "150.00" } : new[] { "3", "20.00", "60.00" }, Assert.Single(t.Lignes).Skip(2));
             }
-        }
-
-        /// <summary>
-        /// The transfer header and the receiver's articles that closing creates carry this base's
-        /// number in their 14 low bits, as every new row does.
-        /// </summary>
-        [Fact]
-        public void AClosedTransfersNewRowsCarryThisBasesNumber()
-        {
-            long recepteur;
-            long ent = TransfertClos(out recepteur);
             Assert.Equal(logger.ULog.AppLog.NUR, ent & 16383);
             Assert.Equal(2L, Num("SELECT count(*) FROM article WHERE no_magasin = @p0 AND no_article & 16383 = @p1", recepteur, logger.ULog.AppLog.NUR));
         }

@@ -66,7 +66,8 @@ namespace Tests.Ventes
 
         /// <summary>
         /// A customer's card read in the till's search field puts its member and the card on the
-        /// ticket; the saved ticket carries the card.
+        /// ticket; the saved ticket carries the card. The next ticket, another seller's, without a
+        /// customer chosen, is saved without the card.
         /// </summary>
         [Fact]
         public void CustomerCardReadAtTheTillPutsTheCustomerOnTheTicket()
@@ -77,7 +78,8 @@ namespace Tests.Ventes
                 string carte, membre;
                 string code = CarteAvecCode(c, out carte, out membre);
                 long a;
-                Lire(c, Article(c, "Polo", 25m, out a));
+                string article = Article(c, "Polo", 25m, out a);
+                Lire(c, article);
 
                 Scanner(c, code);
                 Attendre(() => c.Vente.InfoVente.Carte != null, "card on the ticket");
@@ -86,7 +88,10 @@ namespace Tests.Ventes
                 Assert.Single(c.Debit.DetVtes);
 
                 Payer(c);
-                Assert.Equal(long.Parse(carte), Convert.ToInt64(Valeur("SELECT no_carte FROM ligvte WHERE no_entvte = @p0", c.EntVte)));
+                Suivant(c, Ligne("vendeur", "code_vendeur, nom, prenom", 4000 + new Random().Next(5000), "Martin", "Luc"));
+                Lire(c, article);
+                Payer(c);
+                Assert.Equal(carte + "|", Convert.ToString(Valeur("SELECT string_agg(coalesce(no_carte::text, ''), '|' ORDER BY n_debit) FROM ligvte WHERE no_entvte = @p0", c.EntVte)));
             }
             finally
             {

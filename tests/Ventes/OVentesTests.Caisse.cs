@@ -167,5 +167,16 @@ namespace Tests.Ventes
             Xunit.Assert.False(c.Vente.FinDeDebit());
             Attendre(() => Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0", c.EntVte)) == debits + 1, "ticket saved");
         }
+
+        /// <summary>Once the ticket is saved, the next one is started by this seller's code.</summary>
+        private void Suivant(Caisse c, long Vendeur)
+        {
+            Attendre(() => Champ<global::Ventes.OVentes.PhaseDeVente>(c.Vente, "_PhaseDeVente") == global::Ventes.OVentes.PhaseDeVente.CodeCassier && c.Fenetre.ControlCaissier.Enabled, "till ready for the next ticket");
+            c.Fenetre.ValeurCaissier = Vendeur.ToString();
+            c.Fenetre.GetForm().Activate();
+            c.Fenetre.ControlCaissier.Select();
+            c.Fenetre.ControlNDebit.Select();
+            Attendre(() => Champ<global::Ventes.OVentes.PhaseDeVente>(c.Vente, "_PhaseDeVente") == global::Ventes.OVentes.PhaseDeVente.Vente && c.Fenetre.ControlRecherche.Enabled, "next ticket open");
+        }
     }
 }

@@ -137,7 +137,7 @@ namespace SelectionUniversel
                 using (IDbCommand cmd = Reader.SQLConnection.CreateCommand())
                 {
                     cmd.CommandText = requete;
-                    RepGestionSQL.SQLDirectReader.Parametres(cmd, valeurs.ToArray());
+                    SQLDirectReader.Parametres(cmd, valeurs.ToArray());
                     using (IDataReader rd = cmd.ExecuteReader())
                         while (rd.Read()) lignes.Add(new string[] { Convert.ToString(rd.GetValue(0)), Convert.ToString(rd.GetValue(1)), Convert.ToString(rd.GetValue(2)) });
                 }

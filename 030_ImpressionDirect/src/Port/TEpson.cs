@@ -219,7 +219,7 @@ namespace ImpressionDirect
     {
         public static List<object[]> Lignes(string Requete, params object[] Valeurs)
         {
-            return RepGestionSQL.SQLDirectReader.Lignes(SGBDM.ListeConnexions, Requete, Valeurs);
+            return SQLDirectReader.Lignes(SGBDM.ListeConnexions, Requete, Valeurs);
         }
 
         public static string Texte(object o)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Globalization;
 using System.Text;
 using Filters;
@@ -189,7 +188,7 @@ namespace EditionsSpec.Bons
             if (where != "")
                 sql.Append(" AND (" + where + ")");
             sql.Append(" ORDER BY e.code_ent");
-            return RepGestionSQL.SQLDirectReader.Lignes(_Pool, sql.ToString(), valeurs.ToArray());
+            return SQLDirectReader.Lignes(_Pool, sql.ToString(), valeurs.ToArray());
         }
 
         /// <summary>
@@ -198,7 +197,7 @@ namespace EditionsSpec.Bons
         protected List<object[]> LireLignes(long NoEnt)
         {
             string cols = ColonnesLigne.Length > 0 ? string.Join(", ", ColonnesLigne) + ", " : "";
-            return RepGestionSQL.SQLDirectReader.Lignes(_Pool, "SELECT l.code_ligne, coalesce(mo.code_modele, ''), trim(coalesce(mo.libelle, '') || ' ' || coalesce(c.libelle, '')), " + cols
+            return SQLDirectReader.Lignes(_Pool, "SELECT l.code_ligne, coalesce(mo.code_modele, ''), trim(coalesce(mo.libelle, '') || ' ' || coalesce(c.libelle, '')), " + cols
                         + Quantite + ", " + Prix + ", " + Montant + " FROM lig" + Table + " AS l LEFT JOIN critmod AS c ON (c.no_critmod = l.no_critmod)"
                         + " LEFT JOIN modele AS mo ON (mo.no_modele = c.no_modele)" + JointuresLigne
                         + " WHERE l.no_ent" + Table + " = @p0 AND l.quarantaine = 0 ORDER BY l.code_ligne", NoEnt);

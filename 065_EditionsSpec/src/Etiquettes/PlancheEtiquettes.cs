@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Globalization;
 using System.Text;
 using Filters;
@@ -89,7 +88,7 @@ namespace EditionsSpec.Etiquettes
                 nos.Add(Convert.ToInt64(s));
             Dictionary<long, EtiquetteArticle> infos = new Dictionary<long, EtiquetteArticle>();
             if (nos.Count > 0)
-                foreach (object[] l in RepGestionSQL.SQLDirectReader.Lignes(Pool, "SELECT a.no_article, COALESCE(m.libelle, ''), COALESCE(m.code_modele, ''), COALESCE(t.libelle, ''), COALESCE(a.pva, 0), "
+                foreach (object[] l in SQLDirectReader.Lignes(Pool, "SELECT a.no_article, COALESCE(m.libelle, ''), COALESCE(m.code_modele, ''), COALESCE(t.libelle, ''), COALESCE(a.pva, 0), "
                     + "(SELECT MAX(e.date_ent) FROM detmvt AS d JOIN ligmvt AS l ON (l.no_ligmvt = d.no_ligmvt) JOIN entmvt AS e ON (e.no_entmvt = l.no_entmvt) WHERE d.no_article = a.no_article) "
                     + "FROM article AS a LEFT JOIN critmod AS c ON (c.no_critmod = a.no_critmod) LEFT JOIN modele AS m ON (m.no_modele = c.no_modele) "
                     + "LEFT JOIN libtaille AS t ON (t.no_libtaille = a.no_libtaille) WHERE a.no_article = ANY(@p0)", nos.ToArray()))
@@ -175,7 +174,7 @@ namespace EditionsSpec.Etiquettes
             }
             sql.Append(" GROUP BY " + article + " ORDER BY MIN(e.code_ent), MIN(l.code_ligne), " + article);
             List<string> res = new List<string>();
-            foreach (object[] l in RepGestionSQL.SQLDirectReader.Lignes(Pool, sql.ToString(), valeurs.ToArray()))
+            foreach (object[] l in SQLDirectReader.Lignes(Pool, sql.ToString(), valeurs.ToArray()))
                 for (long i = 0; i < (l[1] == null ? 0 : Convert.ToInt64(l[1])); i++)
                     res.Add(Convert.ToString(l[0]));
             return res;

@@ -61,7 +61,7 @@ namespace EditionsSpec.FactureTraCumulee
             object magasin = null;
             long qte = 0;
             decimal montant = 0;
-            foreach (object[] l in RepGestionSQL.SQLDirectReader.Lignes(_Pool, sql, valeurs.ToArray()))
+            foreach (object[] l in SQLDirectReader.Lignes(_Pool, sql, valeurs.ToArray()))
             {
                 if (t == null || !Equals(l[0], magasin))
                 {

@@ -144,7 +144,7 @@ namespace norteRo.Metier.Mouvement
         private bool _ACloturer;
 
         /// <summary>
-        /// Ce que fait la clôture d'un transfert, dans la transaction de sa sauvegarde : chaque pièce d'un
+        /// Ce que fait la clôture d'un transfert, à la fin de sa sauvegarde (avant sa validation) : chaque pièce d'un
         /// détail (article de l'émetteur) passe à l'article de même modèle et taille du récepteur (créé
         /// s'il manque) ; le transfert est écrit fait (enttra, ligtra, dettra) et l'entête du mouvement
         /// (no_mvtent) le désigne, pour la mise à jour des transferts.
