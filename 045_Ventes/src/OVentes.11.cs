@@ -508,7 +508,8 @@ private void cb(Traitment Source, Exception Error, ref bool ExceptionHandled)
                         donnees[14] = TReglement.CreateOnCR((ComportementReglement)5242880, InfoVente.Date_Vte, Reader);
 
                         MetierTicketService.GestionVente gestionVente = new MetierTicketService.GestionVente();
-                        gestionVente.Load(new ContexteFrontEnd(Reader));
+                        using (ContexteFrontEnd contexte = new ContexteFrontEnd(Reader))
+                            gestionVente.Load(contexte);
                         donnees[15] = gestionVente;
 
                         //Carte prépayée

@@ -119,9 +119,7 @@ namespace Tests.Mouvements
 
                 Form fenetre = saisie.FindForm();
                 Assert.Equal(VegaControl.Templates.VButtonTemplateType.Cancel56, ((VegaControl.Templates.VButtonTemplate)Champ(fenetre, "vButtonCancel")).ButtonTemplate);
-                Assert.True(grille.EditCase(0, colS.Index));
-                SaisieCdeRecTests.Taper(fenetre, "-2");
-                SaisieCdeRecTests.Taper(fenetre, "{ENTER}");
+                SaisieCdeRecTests.Saisir(saisie, grille, colS, "-2");
                 Assert.Equal(3m, Convert.ToDecimal(((object[])grille.Items[2].data[colS.Index].donnee)[0]));
                 Assert.True(saisie.Save());
                 fenetre.Close();

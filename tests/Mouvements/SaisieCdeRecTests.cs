@@ -138,7 +138,7 @@ namespace Tests.Mouvements
         /// Types Touches (SendKeys) into the window F as the user would, F having the keyboard
         /// (the X input focus, which a click gives; Xvfb has no window manager to give it).
         /// </summary>
-        internal static void Taper(Form F, string Touches)
+        private static void Taper(Form F, string Touches)
         {
             IntPtr d = XOpenDisplay(IntPtr.Zero);
             // RevertToPointerRoot: once F is closed the keyboard goes back to the pointer, as Xvfb starts.
@@ -149,10 +149,20 @@ namespace Tests.Mouvements
             Application.DoEvents();
         }
 
-        /// <summary>Opens a cell of the first row of the grid and types Chiffres, then Enter, in it.</summary>
-        private static void Saisir(RecordObjectControl Saisie, BListView Grille, BColumnHeader Colonne, string Chiffres)
+        /// <summary>
+        /// Opens a cell of the first row of the grid and types Chiffres, then Enter, in it. A focus
+        /// change still on its way from the X server (the last cell's editor hidden) can take the
+        /// keyboard from the cell just opened, as a click elsewhere would: the cell is opened again
+        /// until its editor keeps the keyboard.
+        /// </summary>
+        internal static void Saisir(RecordObjectControl Saisie, BListView Grille, BColumnHeader Colonne, string Chiffres)
         {
-            Assert.True(Grille.EditCase(0, Colonne.Index));
+            Control editeur = Grille.ControlSaisies[Colonne.TypeSaisie].Control;
+            for (int essai = 0; essai == 0 || (essai < 10 && !editeur.ContainsFocus); essai++)
+            {
+                Assert.True(Grille.EditCase(0, Colonne.Index));
+                Taper(Saisie.FindForm(), "");
+            }
             Taper(Saisie.FindForm(), Chiffres);
             Taper(Saisie.FindForm(), "{ENTER}");
         }

@@ -52,7 +52,8 @@ namespace Tests.Screens
                 {
                     if (!f.GetType().Name.Contains("MessageBox")) continue;
                     Button b = Tous(f).OfType<Button>().FirstOrDefault(x => x.DialogResult == Reponse || x.Text.Replace("&", "") == Reponse.ToString());
-                    if (b == null) continue;
+                    // Mono clicks only a button that can be selected: a box not shown yet is answered at a later tick.
+                    if (b == null || !b.CanSelect) continue;
                     t.Stop();
                     b.PerformClick();
                     return;
