@@ -72,6 +72,20 @@ namespace Tests.Ventes
             }
         }
 
+        /// <summary>
+        /// Opening the till reads the service articles on a connection that it gives back: three tills
+        /// opened one after the other leave fewer than three connections whose last query is that read.
+        /// </summary>
+        [Fact]
+        public void TillOpeningsGiveBackTheConnectionOfTheServiceArticles()
+        {
+            const string lecture = "SELECT count(*) FROM pg_stat_activity WHERE datname = current_database() AND query = 'SELECT no_critmod, titre, texte FROM ticketservice'";
+            long avant = Convert.ToInt64(Valeur(lecture));
+            for (int i = 0; i < 3; i++)
+                Fermer(Ouvrir());
+            Assert.True(Convert.ToInt64(Valeur(lecture)) - avant < 3);
+        }
+
         /// <summary>Tab in the cell editor open in the payments (what the keyboard sends to its text box).</summary>
         private static void TabMontant(Caisse c)
         {
