@@ -51,7 +51,8 @@ namespace Tests.Screens
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
                 {
                     if (!f.GetType().Name.Contains("MessageBox")) continue;
-                    Button b = Tous(f).OfType<Button>().FirstOrDefault(x => x.DialogResult == Reponse || x.Text.Replace("&", "") == Reponse.ToString());
+                    // The button is found by its text: Mono gives a Yes/No box's No button the Cancel result.
+                    Button b = Tous(f).OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == Reponse.ToString());
                     // Mono clicks only a button that can be selected: a box not shown yet is answered at a later tick.
                     if (b == null || !b.CanSelect) continue;
                     t.Stop();
