@@ -4,9 +4,6 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
-# No X input method: Mono's input contexts of the many windows the tests open and close made libX11 crash
-# (keys are typed through SendKeys, which does not use them).
-export MONO_WINFORMS_XIM_STYLE=disabled
 ./setup.sh --recreate
 dotnet build Retail.slnx -nologo -v:q -clp:NoSummary
 if [ -z "${DISPLAY:-}" ]; then

@@ -190,16 +190,7 @@ namespace Tests.Ventes
                 try
                 {
                     Assert.True(Touche(c, Keys.F12));
-                    try
-                    {
-                        Attendre(() => Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0 AND flag & 1 = 1", c.EntVte)) == 0, "pending ticket cancelled");
-                    }
-                    catch (TimeoutException e)
-                    {
-                        // How far the cancel went: the authorization's log, the questions answered, the windows left open.
-                        throw new TimeoutException(e.Message + ": log " + Valeur("SELECT count(*) FROM logapplicatif WHERE no_magasin = @p0", c.Mag) + ", yes " + !oui.Enabled + ", cancel " + !non.Enabled
-                            + ", " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.Visible ? "" : "(hidden)"))), e);
-                    }
+                    Attendre(() => Convert.ToInt64(Valeur("SELECT count(*) FROM ligvte WHERE no_entvte = @p0 AND flag & 1 = 1", c.EntVte)) == 0, "pending ticket cancelled");
                 }
                 finally
                 {
