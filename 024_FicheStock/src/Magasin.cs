@@ -875,12 +875,14 @@ namespace FicheStock
             BListViewItem itemR = new BListViewItem(browse2.Items[0].data.Length);
             SetColor(itemR, 1);
 
+            // A size that has no column (a model without size grid) counts in the total alone, as
+            // on the shop rows.
             long TmpStock = 0;
 
             foreach (KeyValuePair<long, long> KV in _Stocks)
             {
                TmpStock += KV.Value;
-               itemA.data[KV.Key].donnee = new object[] { KV.Value, ConvertionMetrique.AfficheQte(_systememetrique, KV.Value, _tailleenvente) };
+               if (KV.Key > 2 && KV.Key < browse2.Columns.Count) itemA.data[KV.Key].donnee = new object[] { KV.Value, ConvertionMetrique.AfficheQte(_systememetrique, KV.Value, _tailleenvente) };
             }
             itemA.data[2].donnee = new object[] { TmpStock, ConvertionMetrique.AfficheQte(_systememetrique, TmpStock, _tailleenvente) };
 
@@ -890,7 +892,7 @@ namespace FicheStock
             foreach (KeyValuePair<long, long> KV in _Ventes)
             {
                TmpVente += KV.Value;
-               itemV.data[KV.Key].donnee = new object[] { KV.Value, ConvertionMetrique.AfficheQte(_systememetrique, KV.Value, _tailleenvente) };
+               if (KV.Key > 2 && KV.Key < browse2.Columns.Count) itemV.data[KV.Key].donnee = new object[] { KV.Value, ConvertionMetrique.AfficheQte(_systememetrique, KV.Value, _tailleenvente) };
             }
             itemV.data[2].donnee = new object[] { TmpVente, ConvertionMetrique.AfficheQte(_systememetrique, TmpVente, _tailleenvente) };
 
@@ -900,7 +902,7 @@ namespace FicheStock
             foreach (KeyValuePair<long, long> KV in _Commande)
             {
                TmpCde += KV.Value;
-               itemC.data[KV.Key].donnee = new object[] { KV.Value, ConvertionMetrique.AfficheQte(_systememetrique, KV.Value, _tailleenvente) };
+               if (KV.Key > 2 && KV.Key < browse2.Columns.Count) itemC.data[KV.Key].donnee = new object[] { KV.Value, ConvertionMetrique.AfficheQte(_systememetrique, KV.Value, _tailleenvente) };
             }
 
             itemC.data[2].donnee = new object[] { TmpCde, ConvertionMetrique.AfficheQte(_systememetrique, TmpCde, _tailleenvente) };
@@ -911,7 +913,7 @@ namespace FicheStock
             foreach (KeyValuePair<long, long> KV in _Reception)
             {
                TmpReception += KV.Value;
-               itemR.data[KV.Key].donnee = new object[] { KV.Value, ConvertionMetrique.AfficheQte(_systememetrique, KV.Value, _tailleenvente) };
+               if (KV.Key > 2 && KV.Key < browse2.Columns.Count) itemR.data[KV.Key].donnee = new object[] { KV.Value, ConvertionMetrique.AfficheQte(_systememetrique, KV.Value, _tailleenvente) };
             }
 
             itemR.data[2].donnee = new object[] { TmpReception, ConvertionMetrique.AfficheQte(_systememetrique, TmpReception, _tailleenvente) };

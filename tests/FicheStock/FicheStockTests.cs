@@ -88,26 +88,43 @@ namespace Tests.FicheStock
         /// <summary>
         /// A model without a size grid (its sizes in no grid) has no size columns: each shop's rows
         /// show its total over the sizes, and a size's ordre lands in no cell past them, so the
-        /// shop's row keeps the shop as its reference.
+        /// shop's row keeps the shop as its reference. "Totalisation" adds the all-shop rows the
+        /// same way.
         /// </summary>
         [Fact]
         public void ModelWithoutSizeGridShowsTheShopsTotal()
         {
             string cle = Guid.NewGuid().ToString("N");
             long tS = Convert.ToInt64(BaseEssai.Sql("INSERT INTO libtaille (libelle, ordre) VALUES ('S', 1) RETURNING no_libtaille"));
-            long tM = Convert.ToInt64(BaseEssai.Sql("INSERT INTO libtaille (libelle, ordre) VALUES ('M', 2) RETURNING no_libtaille"));
+            long tXL = Convert.ToInt64(BaseEssai.Sql("INSERT INTO libtaille (libelle, ordre) VALUES ('XL', 3) RETURNING no_libtaille"));
             long modele = Convert.ToInt64(BaseEssai.Sql("INSERT INTO modele (code_modele, libelle, unite, tailleenvente) VALUES (@p0, 'Gilet', 0, 1) RETURNING no_modele", cle));
             long critmod = Convert.ToInt64(BaseEssai.Sql("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, 'Gris') RETURNING no_critmod", modele));
             long mag = Convert.ToInt64(BaseEssai.Sql("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "A" + cle));
-            BaseEssai.Sql("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock, cde, qlv, qvt) VALUES (@p0, @p1, @p2, 3, 0, 3, 0), (@p0, @p3, @p2, 4, 0, 4, 0)", critmod, tS, mag, tM);
+            long magC = Convert.ToInt64(BaseEssai.Sql("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "C" + cle));
+            BaseEssai.Sql("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock, cde, qlv, qvt) VALUES (@p0, @p1, @p2, 3, 0, 3, 0), (@p0, @p3, @p2, 4, 0, 4, 0), (@p0, @p1, @p4, 2, 0, 2, 0)",
+                critmod, tS, mag, tXL, magC);
 
             AvecFiche(critmod, tfs =>
             {
-                Browse.Browse g = Grille(tfs.TabForms.First(t => t.Titre == "Magasins"));
+                TabForm magasins = tfs.TabForms.First(t => t.Titre == "Magasins");
+                Browse.Browse g = Grille(magasins);
                 Assert.Empty(g.ColonnesTaille);
                 BListViewItem stocks = g.Items.First(i => "Stocks".Equals(((object[])i.data[1].donnee)[1]));
                 Assert.Equal(7L, Qte(stocks, 2));
                 Assert.Equal(mag.ToString(), Convert.ToString(g.GetChampDeReference(0)));
+
+                CheckBox total = (CheckBox)magasins.Controls.Find("vCheckTotal", true).Single();
+                try
+                {
+                    total.Checked = true;
+                    BListViewItem tous = g.Items.First(i => " Total magasins".Equals(((object[])i.data[0].donnee)[0]) && "Stocks".Equals(((object[])i.data[1].donnee)[1]));
+                    Assert.Equal(9L, Qte(tous, 2));
+                    Assert.Null(Qte(tous, g.Columns.Count));
+                }
+                finally
+                {
+                    total.Checked = false;
+                }
             });
         }
 

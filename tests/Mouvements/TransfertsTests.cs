@@ -102,6 +102,12 @@ namespace Tests.Mouvements
             Assert.Equal(3, Scalaire("SELECT d.qt_d FROM dettra AS d JOIN ligtra AS l ON l.no_ligtra = d.no_ligtra WHERE l.no_enttra = @p0 AND d.no_articled = @p1 AND d.no_articlec = @p2",
                 long.Parse(no), long.Parse(j.ArtEM), long.Parse(j.ArtRM)));
             Assert.Equal(0, Stock(j.Critmod, j.MagR, j.TailleL));
+            // The header, its line and the receiver's new L article carry this base's NUR in their 14 low bits.
+            long nur = logger.ULog.AppLog.NUR;
+            Assert.Equal(nur, long.Parse(no) & 16383);
+            Assert.Equal(nur, (long)Scalaire("SELECT no_ligtra FROM ligtra WHERE no_enttra = @p0", long.Parse(no)) & 16383);
+            Assert.Equal(nur, (long)Scalaire("SELECT no_article FROM article WHERE no_critmod = @p0 AND no_magasin = @p1 AND no_libtaille = @p2",
+                long.Parse(j.Critmod), long.Parse(j.MagR), long.Parse(j.TailleL)) & 16383);
 
             ProgressTraitment t = new ProgressTraitment();
             ManageTransfert tra = new ManageTransfert(Parametre.CurrentUser.Params, InfosCollection.Empty, new OptionTra(Parametre.CurrentUser.Params));
@@ -127,6 +133,9 @@ namespace Tests.Mouvements
             Jeu j = new Jeu(5, 2);
             string no = j.Transfert(Unique("Tra"), 3, 2);
             Scalaire("UPDATE article SET stock = 1 WHERE no_article = @p0", long.Parse(j.ArtEL));
+            // The L size comes without its receiving article (no_articlec empty): the update creates it.
+            object artRL = Scalaire("SELECT no_articlec FROM dettra WHERE no_articled = @p0", long.Parse(j.ArtEL));
+            Scalaire("UPDATE dettra SET no_articlec = NULL WHERE no_articled = @p0; DELETE FROM article WHERE no_article = @p1", long.Parse(j.ArtEL), artRL);
 
             RepMessage m = MiseAJour(new MiseAJourArgs { NoEntTra = no });
 
@@ -135,6 +144,7 @@ namespace Tests.Mouvements
             Assert.Equal(3, Stock(j.Critmod, j.MagR, j.TailleM));
             Assert.Equal(0, Stock(j.Critmod, j.MagE, j.TailleL));
             Assert.Equal(1, Stock(j.Critmod, j.MagR, j.TailleL));
+            Assert.Equal((long)logger.ULog.AppLog.NUR, (long)Scalaire("SELECT no_articlec FROM dettra WHERE no_articled = @p0", long.Parse(j.ArtEL)) & 16383);
             Assert.Equal(4, Scalaire("SELECT qt_t FROM ligtra WHERE no_enttra = @p0", long.Parse(no)));
             Assert.Equal(1, Scalaire("SELECT qt_a FROM ligtra WHERE no_enttra = @p0", long.Parse(no)));
             Assert.Equal(2, Scalaire("SELECT maj FROM ligtra WHERE no_enttra = @p0", long.Parse(no)));

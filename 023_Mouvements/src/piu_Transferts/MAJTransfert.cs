@@ -90,7 +90,7 @@ namespace piu_Transferts
                 {
                     if (d.NoArticleR == "")
                     {
-                        d.NoArticleR = Scalaire(cnx, "SELECT nextval(pg_get_serial_sequence('article', 'no_article'))");
+                        d.NoArticleR = ManageTransfert.Numero(Scalaire(cnx, "SELECT nextval(pg_get_serial_sequence('article', 'no_article'))"));
                         stocks[d.NoArticleR] = 0;
                         inst.Add(new InstructionInsert("article", new Field("no_article", d.NoArticleR), new Field("no_critmod", d.NoCritmod),
                             new Field("no_libtaille", d.NoLibTaille), new Field("no_magasin", d.NoMagasinR), new Field("stock", 0)));

@@ -402,7 +402,7 @@ namespace piu_Transferts
                 bool nouveau = !Exists;
                 if (nouveau)
                 {
-                    NoTransfert = Scalaire(cnx, "SELECT nextval(pg_get_serial_sequence('enttra', 'no_enttra'))");
+                    NoTransfert = Numero(Scalaire(cnx, "SELECT nextval(pg_get_serial_sequence('enttra', 'no_enttra'))"));
                     CodeTransfert = Scalaire(cnx, "SELECT COALESCE(MAX(code_ent), 0) + 1 FROM enttra");
                 }
                 List<Field> champs = new List<Field>
@@ -441,7 +441,7 @@ namespace piu_Transferts
                     };
                     if (!l.bIsModification)
                     {
-                        l.NoLigneTransfert = Scalaire(cnx, "SELECT nextval(pg_get_serial_sequence('ligtra', 'no_ligtra'))");
+                        l.NoLigneTransfert = Numero(Scalaire(cnx, "SELECT nextval(pg_get_serial_sequence('ligtra', 'no_ligtra'))"));
                         l.CodeLigne = (++code).ToString(CultureInfo.InvariantCulture);
                         cl.Add(new Field("no_ligtra", l.NoLigneTransfert));
                         cl.Add(new Field("no_enttra", NoTransfert));
@@ -456,7 +456,7 @@ namespace piu_Transferts
                         foreach (InfosArticle a in new[] { d.ArticleE, d.ArticleR })
                             if (a != null && a.NoArticle == "")
                             {
-                                a.NoArticle = Scalaire(cnx, "SELECT nextval(pg_get_serial_sequence('article', 'no_article'))");
+                                a.NoArticle = Numero(Scalaire(cnx, "SELECT nextval(pg_get_serial_sequence('article', 'no_article'))"));
                                 res.Add(new InstructionInsert("article", new Field("no_article", a.NoArticle), new Field("no_critmod", Nul(a.NoCritmod)),
                                     new Field("no_libtaille", Nul(d.NoLibTaille)), new Field("no_magasin", Nul(a.NoMagasin)), new Field("stock", 0)));
                             }
@@ -528,6 +528,15 @@ namespace piu_Transferts
         internal static string Texte(IDataReader d, int i)
         {
             return d.IsDBNull(i) ? "" : Convert.ToString(d.GetValue(i), CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Le numéro d'une création pris à sa séquence : la valeur porte le NUR de cette base dans ses
+        /// 14 bits bas, comme les numéros que le réplicateur donne.
+        /// </summary>
+        internal static string Numero(string Sequence)
+        {
+            return (Convert.ToInt64(Sequence, CultureInfo.InvariantCulture) * 16384 + logger.ULog.AppLog.NUR).ToString(CultureInfo.InvariantCulture);
         }
 
         internal static string Scalaire(IDbConnection Cnx, string Sql)
