@@ -491,7 +491,7 @@ namespace RepMetier
                 Fields f = AutoFields(Sauvegarde, true);
                 f.RemoveAll(c => clesAttendues.Contains(c.Name, StringComparer.OrdinalIgnoreCase));
                 if (f.Count > 0 || nouvelles.Count > 0)
-                    mienne = cle ? (Instruction)new InstructionInsert(_Ref.Table, f) : new InstInsLien(_Ref.Table, f.ToArray());
+                    mienne = cle ? (Instruction)new InstructionInsert(_Ref.Table, f, _Ref.AutoCalCuls) : new InstInsLien(_Ref.Table, f.ToArray());
             }
             else if (cle)
             {

@@ -60,6 +60,8 @@ namespace RepMetier
 
         public TypeRW TypeRW = TypeRW.Write;
         public TypeInsWrite TypeInsWrite = TypeInsWrite.write;
+        /// <summary>Calculs faits à l'insertion d'une nouvelle ligne (numéro du bon, de la ligne ...).</summary>
+        public RepGestionBase.Replication.AutoCalCul[] AutoCalCuls;
 
         public TRefTable(string Table)
             : this(Table, Table)

@@ -353,7 +353,7 @@ namespace Tests.Mouvements
         /// <summary>
         /// The transfer panel's buttons open their screens on the chosen transfer: "Mise à jour"
         /// the transfer update (MAJTransfert) of its header, "Bons" then "Edition du bon" the slip
-        /// printing of its number in the chosen collection, "Etiquettes" the transfer labels of it.
+        /// printing of its number in the chosen collection (a transfer slip), "Etiquettes" the transfer labels of it.
         /// </summary>
         [Fact]
         public void TheTransferButtonsOpenTheirScreensOnTheChosenTransfer()
@@ -385,6 +385,7 @@ namespace Tests.Mouvements
                         object conf = bons.GetType().BaseType.GetField("bonEditConfigurator1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(bons);
                         Assert.Equal(col.ToString(), ((CronDesigner.LocalControls.BonEditConfigurator)conf).NoCollection);
                         Assert.Equal("7", ((CronDesigner.LocalControls.BonEditConfigurator)conf).SelectedBons.Single().Start);
+                        Assert.Equal(RepCommon.TypeBon.Transfert, ((CronDesigner.LocalControls.BonEditConfigurator)conf).TBon);
 
                         clic.Invoke(Champ<Control>(f, "vButtonEtiqTra"), new object[] { EventArgs.Empty });
                         Form etiq = Application.OpenForms.Cast<Form>().First(o => o.GetType().Name == "UIEtiquettesMvtTra");

@@ -153,8 +153,8 @@ namespace Tests.Mouvements
         /// <summary>
         /// "Saisie des transferts" of PlugInfos3 opened as the menu does: the wizard on a new transfer
         /// offers the store movements; "Transfert direct", stores A and B ticked, 3 S and 1 M keyed on
-        /// B's row and "Clôture" move them from A's stock to B's (B's articles made). The list's
-        /// "Mise à jour" opens MAJTransfert on it with its line, whose update shows its log over the
+        /// B's row and "Clôture" move them from A's stock to B's (B's articles made), under the first slip
+        /// number of the collection, which "Edition du bon" then prints. The list's "Mise à jour" opens MAJTransfert on it with its line, whose update shows its log over the
         /// window; "Annulation d'un bon" then gives both stocks back.
         /// </summary>
         [Fact]
@@ -207,12 +207,20 @@ namespace Tests.Mouvements
                 Assert.True(Attendre(() => f.IsDisposed || !f.Visible), "clôture");
                 reponse.Stop();
                 Assert.Equal(new[] { 1, 1, 3, 1 }, new[] { j.Stock(j.MagE, "S"), j.Stock(j.MagE, "M"), j.Stock(j.MagR, "S"), j.Stock(j.MagR, "M") });
+                // The first slip number of its collection, its line 1; the transfer written done carries it.
+                Assert.Equal(new object[] { 1L, 1L, 1L }, new[] { "m.code_ent", "e.code_ent", "(SELECT code_ligne FROM mvtlig WHERE no_mvtmagasin = m.no_mvtmagasin)" }
+                    .Select(c => Scalaire("SELECT " + c + " FROM mvtmagasin AS m JOIN enttra AS e ON (e.no_enttra = m.no_mvtent) WHERE m.libelle = @p0", libelle)));
 
                 // "Mise à jour": its line, its update and the log over the window.
                 Browse.Browse tra = (Browse.Browse)typeof(ListeMouvements).GetField("browseTra", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(liste);
                 long no = Convert.ToInt64(Scalaire("SELECT no_mvtmagasin FROM mvtmagasin WHERE libelle = @p0", libelle));
                 Assert.True(Attendre(() => Enumerable.Range(0, tra.Items.Count).Any(i => Convert.ToInt64(tra.GetChampDeReference(i)) == no)), "liste");
                 tra.Selected = Enumerable.Range(0, tra.Items.Count).First(i => Convert.ToInt64(tra.GetChampDeReference(i)) == no);
+                // "Bons | Edition du bon" opens the transfer slip window on its number.
+                ((MenuItem)typeof(ListeMouvements).GetField("vMenuItemEditBon", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(liste)).PerformClick();
+                Form bons = Application.OpenForms.Cast<Form>().First(o => o.GetType().Name == "UIBonsTraEdit");
+                Assert.Equal("1", ((CronDesigner.LocalControls.BonEditConfigurator)bons.GetType().BaseType.GetField("bonEditConfigurator1", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(bons)).SelectedBons.Single().Start);
+                bons.Dispose();
                 typeof(ListeMouvements).GetMethod("_MajTra_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(liste, null);
                 MAJTransfert maj = null;
                 Assert.True(Attendre(() => (maj = Application.OpenForms.OfType<MAJTransfert>().FirstOrDefault()) != null && Champ(maj, "_TransfertWork") != null), "maj");

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using LoadResources;
 using RepCommon;
@@ -27,9 +28,13 @@ namespace CronDesigner.LocalControls
         public BonEditConfigurator()
         {
             TypeBonCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-            TypeBonCombo.DataSource = Enum.GetValues(typeof(TypeBon));
+            // Les valeurs sont des éléments de la liste (pas une source de données, liée seulement une fois le contrôle
+            // affiché) : le type et la forme donnés par l'écran avant l'affichage restent choisis.
+            TypeBonCombo.Items.AddRange(Enum.GetValues(typeof(TypeBon)).Cast<object>().Distinct().ToArray());
+            TypeBonCombo.SelectedIndex = 0;
             Edition.DropDownStyle = ComboBoxStyle.DropDownList;
-            Edition.DataSource = Enum.GetValues(typeof(CronArgsBon.TypeEditionBon));
+            Edition.Items.AddRange(Enum.GetValues(typeof(CronArgsBon.TypeEditionBon)).Cast<object>().Distinct().ToArray());
+            Edition.SelectedIndex = 0;
             SansPrix.Text = LoadPack.Translate("Sans prix");
             PrixHT.Text = LoadPack.Translate("Prix d'achat HT");
             PrixRec.Text = LoadPack.Translate("Prix du magasin qui reçoit");

@@ -154,8 +154,10 @@ namespace norteRo.Metier.Mouvement
             long emetteur = GetMvtEntNoMagasin(), recepteur = GetMagasinReception();
             if (!_ACloturer || (GetMvtEntTypeEntConfiguration() & TypeRealMvt.TRANSFERT) == 0 || recepteur == 0 || recepteur == emetteur) return;
             Instructions r = new Instructions();
-            // L'entête et les articles créés sont numérotés par le réplicateur (NUR de cette base dans les 14 bits bas).
-            string noEnt = Ctx.SendToReplicateur(new InstructionInsert("enttra", new Field("no_collection", _MvtMagasin["no_collection"]), new Field("libelle", GetMvtEntLibelle()),
+            // L'entête et les articles créés sont numérotés par le réplicateur (NUR de cette base dans les 14 bits bas) ;
+            // le transfert porte le numéro de bon du mouvement.
+            object codeEnt = Lire(Ctx, "SELECT code_ent FROM mvtmagasin WHERE no_mvtmagasin = @p0", Long(RetourRef()))[0];
+            string noEnt = Ctx.SendToReplicateur(new InstructionInsert("enttra", new Field("no_collection", _MvtMagasin["no_collection"]), new Field("code_ent", codeEnt), new Field("libelle", GetMvtEntLibelle()),
                 new Field("date_ent", DateTime.Now), new Field("optra", (int)OpTra.Emission), new Field("typetra", (int)TypeTra.MagToMag), new Field("maj", (int)OpMaj.Terminee))).ReturnNo_Interne("enttra");
             int code = 0;
             foreach (TClassTable l in _MvtMagasin.GetTables("mvtlig").Where(x => !x.A_Supprimer))

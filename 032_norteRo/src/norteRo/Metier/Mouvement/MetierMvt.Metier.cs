@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RepGestionBase;
+using RepGestionBase.Replication;
 using RepMetier;
 
 namespace norteRo.Metier.Mouvement
@@ -31,6 +32,8 @@ namespace norteRo.Metier.Mouvement
             public Ref_MvtMagasin()
                 : base("mvtmagasin")
             {
+                // Un nouveau mouvement prend le numéro de bon suivant de sa collection, ses lignes 1, 2 ...
+                AutoCalCuls = new AutoCalCul[] { new AutoCode("code_ent", "no_collection") };
                 EvConstruction += delegate(object sender, EventArgsConstruction e)
                 {
                     new TClassTables(e.Parent, new Ref_MvtLig());
@@ -43,6 +46,7 @@ namespace norteRo.Metier.Mouvement
             public Ref_MvtLig()
                 : base("mvtlig")
             {
+                AutoCalCuls = new AutoCalCul[] { new AutoCode("code_ligne", "no_mvtmagasin") };
                 EvConstruction += delegate(object sender, EventArgsConstruction e)
                 {
                     new TClassTables(e.Parent, new Ref_MvtDet());
