@@ -154,8 +154,9 @@ namespace Tests.Mouvements
         /// "Saisie des transferts" of PlugInfos3 opened as the menu does: the wizard on a new transfer
         /// offers the store movements; "Transfert direct", stores A and B ticked, 3 S and 1 M keyed on
         /// B's row and "Clôture" move them from A's stock to B's (B's articles made), under the first slip
-        /// number of the collection, which "Edition du bon" then prints. The list's "Mise à jour" opens MAJTransfert on it with its line, whose update shows its log over the
-        /// window; "Annulation d'un bon" then gives both stocks back.
+        /// number of the collection, which "Edition du bon" then prints. The list's "Mise à jour" opens
+        /// MAJTransfert on it with its line, whose update shows its log over the window; "Annulation
+        /// d'un bon" then gives both stocks back.
         /// </summary>
         [Fact]
         public void UnTransfertClosDeplaceLeStockEtSonAnnulationLeRend()

@@ -33,7 +33,7 @@ namespace CronDesigner.LocalControls
             TypeBonCombo.Items.AddRange(Enum.GetValues(typeof(TypeBon)).Cast<object>().Distinct().ToArray());
             TypeBonCombo.SelectedIndex = 0;
             Edition.DropDownStyle = ComboBoxStyle.DropDownList;
-            Edition.Items.AddRange(Enum.GetValues(typeof(CronArgsBon.TypeEditionBon)).Cast<object>().Distinct().ToArray());
+            Edition.Items.AddRange(Enum.GetValues(typeof(CronArgsBon.TypeEditionBon)).Cast<object>().ToArray());
             Edition.SelectedIndex = 0;
             SansPrix.Text = LoadPack.Translate("Sans prix");
             PrixHT.Text = LoadPack.Translate("Prix d'achat HT");
