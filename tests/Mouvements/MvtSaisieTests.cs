@@ -188,9 +188,11 @@ namespace Tests.Mouvements
                 emetteur.SetNoMagasin(j.MagE);
                 Assert.Equal(j.MagE, emetteur.Choix);
                 ((CheckBox)Champ(saisie, "vListeSimple")).Checked = true;
+                // The list of models, shown with the page, lists the collection's models.
                 BlockListeLigneMVT modeles = (BlockListeLigneMVT)Champ(f, "_Blocklistelignemvt");
-                modeles.browseListe.GeneListeNonThread();
-                modeles.browseListe.Selected = Enumerable.Range(0, modeles.browseListe.Items.Count).First(i => Convert.ToString(modeles.browseListe.GetChampDeReference(i)) == j.Critmod);
+                Func<int> modele = () => Enumerable.Range(0, modeles.browseListe.Items.Count).Where(i => Convert.ToString(modeles.browseListe.GetChampDeReference(i)) == j.Critmod).DefaultIfEmpty(-1).First();
+                Assert.True(Attendre(() => modele() >= 0), "modèles");
+                modeles.browseListe.Selected = modele();
                 BListView grille = (BListView)Champ(saisie, "browseTransfert1");
                 Func<int> ligneB = () => Enumerable.Range(0, grille.Items.Count).FirstOrDefault(i => grille.Items[i].Tag is MetierMvt.MvtTransfert t && t.NoMagasin == long.Parse(j.MagR) && t.Modifiable);
                 Assert.True(Attendre(() => f.Metier.IsSaisie && grille.Items.Count > 0 && ligneB() > 0));

@@ -137,7 +137,8 @@ namespace TemplateRecord.Block
 
         /// <summary>
         /// Montre la page : son bloc, ses options en boutons, sa liste (ou celle de la fenêtre). Une page
-        /// montrée après l'ouverture reprend l'objet métier (Affectation), tel que les autres pages l'ont fait.
+        /// montrée après l'ouverture reprend l'objet métier (Affectation), tel que les autres pages l'ont fait ;
+        /// sa liste le reprend une fois visible.
         /// </summary>
         private void Montre(ParametreIBlock Page)
         {
@@ -170,6 +171,8 @@ namespace TemplateRecord.Block
                 liste.Block.Visible = true;
             }
             _Corps.ResumeLayout(true);
+            // La liste ne se génère que visible : montrée avec la page, elle reprend l'objet métier.
+            if (liste != null && liste.Block != null && liste.Block.Visible) liste.Block.Affectation(this);
         }
 
         /// <summary>
