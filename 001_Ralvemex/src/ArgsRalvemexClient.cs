@@ -140,6 +140,8 @@ namespace Ralvemex
 
             }
 
+            _CronArgsRalvemexClient.Compression = sendWorkControl1.Compression;
+
             /// Renvoi des arguments
             return _CronArgsRalvemexClient.ToXml();
         }
