@@ -187,11 +187,25 @@ namespace obraVel
               // existing customers keep theirs.
               if (!membre.HasValue)
               {
-                // Only the first mapping entry is used; the loop exits after one pass.
-                foreach (CronArgsPririfen.MapMagasin M in _DicMapp.Values)
+                // The store is the one whose mapping matches the file name; when none matches, the
+                // first mapping entry is used.
+                bool magasinTrouve = false;
+                foreach (KeyValuePair<string, CronArgsPririfen.MapMagasin> KM in _DicMapp)
                 {
-                  client.SetFamilleClientNoMagasin(Convert.ToInt64(M.No_Magasin));
-                  break;
+                  if (s.Substring(0, Math.Min(11, s.Length)).ToLower() == "client" + KM.Key)
+                  {
+                    client.SetFamilleClientNoMagasin(Convert.ToInt64(KM.Value.No_Magasin));
+                    magasinTrouve = true;
+                    break;
+                  }
+                }
+                if (!magasinTrouve)
+                {
+                  foreach (CronArgsPririfen.MapMagasin M in _DicMapp.Values)
+                  {
+                    client.SetFamilleClientNoMagasin(Convert.ToInt64(M.No_Magasin));
+                    break;
+                  }
                 }
                 client.SetFamilleClientDateCreate(DateTime.Now);
                 client.SetCodeBarre(sp[1]);
