@@ -112,6 +112,7 @@ namespace obraVel {
 
 				// The file list is rebuilt from the work folder, so after this point it holds the
 				// extracted names and not the downloaded zip names.
+				List<string> FichiersSource = new List<string>(DictionnaireFichiers.Keys);
 				DictionnaireFichiers.Clear();
 				foreach (FileSystemInfo mafile in DossierBase.GetFileSystemInfos()) {
 					if ((mafile.Attributes & FileAttributes.Directory) == FileAttributes.Directory) continue;
@@ -181,17 +182,16 @@ namespace obraVel {
 							string keyEntVente = string.Format("{0}-{1}", Magasin, DateTicket);
 							if (!Vente.ContainsKey(keyEntVente)) {
 
-								// This test uses the raw store code from the file, while the map
-								// keys were trimmed and lowercased. Lines whose store is unknown
-								// are skipped, and the error is logged once per line, not once per
-								// store.
-								if (!_DicMapp.ContainsKey(Magasin)) {
+								// The store code is trimmed and lowercased like the map keys.
+								// Lines whose store is unknown are skipped, and the error is
+								// logged once per line, not once per store.
+								if (!_DicMapp.ContainsKey(Magasin.Trim().ToLower())) {
 									MessageErr(LoadPack.StringFormat("Magasin {0} inconnu", Magasin));
 									continue;
 								}
 								EntVente entvte = new EntVente();
 
-								entvte.No_Magasin = _DicMapp[Magasin].No_Magasin;
+								entvte.No_Magasin = _DicMapp[Magasin.Trim().ToLower()].No_Magasin;
 								entvte.Date_Vte = DeFormatDate(DateTicket);
 
 								EntCaisse ecaisse = new EntCaisse();
@@ -312,16 +312,19 @@ namespace obraVel {
 											if (detvente.Ean13 != "") {
 												SQLDirectReader codebarreCmd = new SQLDirectReader(ctx.SqlConnection, String.Format("SELECT co.no_code, m.no_groupe_taxe, c.no_critmod, a.no_article " + "FROM code AS co " + "LEFT JOIN critcode AS cc ON(cc.no_code = co.no_code) " + "LEFT JOIN critmod AS c ON(c.no_critmod = cc.no_critmod) " + "LEFT JOIN modele AS m ON(m.no_modele = c.no_modele) " + "LEFT JOIN article AS a ON(a.no_libtaille = cc.no_libtaille AND a.no_critmod = cc.no_critmod AND a.no_magasin = '{3}') " + "WHERE co.code = '{0}' " + "AND (co.type = '{1}' OR co.type = '{2}')", detvente.Ean13.Replace("'", "''"), 1, 0, entvte.No_Magasin));
 												codebarreCmd.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult) {
-													if (SqlDataResult.DataReader.Read()) {
-														detvente.No_Groupe_Taxe = SqlDataResult.DataReader.GetString(1);
+													if (SqlDataResult.DataReader.Read() && !SqlDataResult.DataReader.IsDBNull(2)) {
+														if (!SqlDataResult.DataReader.IsDBNull(1)) {
+															detvente.No_Groupe_Taxe = SqlDataResult.DataReader.GetString(1);
+														}
 														detvente.No_CritMod = SqlDataResult.DataReader.GetString(2);
 														if (!SqlDataResult.DataReader.IsDBNull(3)) {
 															detvente.No_Article = SqlDataResult.DataReader.GetString(3);
 														}
 													} else {
-														// A code that is not found clears the EAN, and the
-														// detail then falls back to the configured
-														// sub-family with nil article and criteria.
+														// A code that is not found, or that has no criteria,
+														// clears the EAN, and the detail then falls back to
+														// the configured sub-family with nil article and
+														// criteria.
 														detvente.Ean13 = "";
 													}
 												};
@@ -443,7 +446,7 @@ namespace obraVel {
 										modReg.ValeurDevise = 0;
 										modReg.Quarantaine = TypeQuarantaine.Normal;//<--doit toujours être normal
 
-										ligvte.ModRegs.Add(modReg);
+										if (IModReg >= ligvte.ModRegs.Count) ligvte.ModRegs.Add(modReg);
 										modReg.No_LigVte = ligvte.No_Interne;//<--modification depuis la version 4 des instructions (no_lien est devenu no_lig_vte) : anticipation sur la prochaine version des instructions dont no_interne sera regénéré à chaque mise à jour
 										IModReg++;
 
@@ -532,7 +535,7 @@ namespace obraVel {
 						ftpclient.URL = _Configuration.URL;
 						ftpclient.Login(ctx.ProgressTraitment);
 						try {
-							foreach (string nomfich in DictionnaireFichiers.Keys) {
+							foreach (string nomfich in FichiersSource) {
 								string fichier = nomfich;
 								ftpclient.DeleteRemoteFile(ctx.ProgressTraitment, fichier);
 							}
@@ -541,7 +544,7 @@ namespace obraVel {
 						}
 					} else {
 						_Configuration.URL.Path = _Configuration.URL.Path.Replace('/', Path.DirectorySeparatorChar).TrimEnd(Path.DirectorySeparatorChar);
-						foreach (string nomfich in DictionnaireFichiers.Keys) {
+						foreach (string nomfich in FichiersSource) {
 							string fichier = nomfich;
 							File.Delete(_Configuration.URL.Path.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar + fichier);
 						}
