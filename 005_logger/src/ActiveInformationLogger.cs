@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 
 namespace logger
 {
@@ -7,7 +8,13 @@ namespace logger
     {
         private readonly ULog _ULog;
         
-        [ThreadStatic]private Stack<LogProcess> _Lp;
+        private readonly ThreadLocal<Stack<LogProcess>> _LpPerThread = new ThreadLocal<Stack<LogProcess>>();
+
+        private Stack<LogProcess> _Lp
+        {
+            get { return _LpPerThread.Value; }
+            set { _LpPerThread.Value = value; }
+        }
 
         [Obsolete]
         public ActiveInformationLogger(ULog mainLog)
@@ -47,7 +54,7 @@ namespace logger
         {
             // Exit with nothing open does nothing. Otherwise it closes and disposes only the
             // newest process.
-            if (_Lp.Count > 0)
+            if (_Lp != null && _Lp.Count > 0)
             {
                 _Lp.Pop().Dispose();
             }
