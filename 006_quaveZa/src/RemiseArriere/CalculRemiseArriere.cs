@@ -155,7 +155,7 @@ namespace quaveZa.RemiseArriere
 							while (SqlDataResult.DataReader.Read())
 							{
 								Reader.CancelCheck();
-								totalpa = SqlDataResult.DataReader.GetDecimal(0);
+								if (!SqlDataResult.DataReader.IsDBNull(0)) totalpa = SqlDataResult.DataReader.GetDecimal(0);
 							}
 						};
 						SqlReader.Execute(Traitement);
@@ -325,10 +325,9 @@ namespace quaveZa.RemiseArriere
 						else if (critordldl.Count != 0 && magordldl.Count != 0) sbrequete.Append("");
 						else sbrequete.Append(") ");
 						if (critordldl.Count != 0 && magordldl.Count != 0) sbrequete.AppendFormat("(d.no_critmod IN({0}) AND e.no_magasin IN({1}))) ", StringSQL.GenerationIN(critordldl), StringSQL.GenerationIN(magordldl));
-						// Sorted by code first, then by date. All receipts ('0') are replayed
-						// before entries ('2'), then exits ('1'), then sales returns ('3'). The
-						// movement types are not interleaved by date across types.
-						sbrequete.Append(") ORDER BY code, date");
+						// Sorted by date first, then by code. All movement types are replayed
+						// together in chronological order.
+						sbrequete.Append(") ORDER BY date, code");
 						SqlReader = new SQLDirectReader(Pool, sbrequete.ToString());
 						SqlReader.DatasTraitment += delegate (SQLDirectReader Reader, SQLReaderResult SqlDataResult)
 						{
@@ -535,8 +534,8 @@ namespace quaveZa.RemiseArriere
 					// whether or not any movement matched.
 					lmouvement++;
 					Reader.CancelCheck();
-					lstock += SqlDataResult.DataReader.GetInt32(0);
-					lValeur += SqlDataResult.DataReader.GetDecimal(1);
+					if (!SqlDataResult.DataReader.IsDBNull(0)) lstock += SqlDataResult.DataReader.GetInt32(0);
+					if (!SqlDataResult.DataReader.IsDBNull(1)) lValeur += SqlDataResult.DataReader.GetDecimal(1);
 				}
 			};
 			SqlReader.Execute(Traitement);
@@ -564,8 +563,8 @@ namespace quaveZa.RemiseArriere
 					Reader.CancelCheck();
 					// Later receipts are subtracted to undo them, going back to the stock as it
 					// was at _DateDeb.
-					lstock -= SqlDataResult.DataReader.GetInt32(0);
-					lValeur -= SqlDataResult.DataReader.GetDecimal(1);
+					if (!SqlDataResult.DataReader.IsDBNull(0)) lstock -= SqlDataResult.DataReader.GetInt32(0);
+					if (!SqlDataResult.DataReader.IsDBNull(1)) lValeur -= SqlDataResult.DataReader.GetDecimal(1);
 				}
 			};
 			SqlReader.Execute(Traitement);
@@ -593,8 +592,8 @@ namespace quaveZa.RemiseArriere
 				{
 					lmouvement++;
 					Reader.CancelCheck();
-					lstock -= SqlDataResult.DataReader.GetInt32(0);
-					lValeur -= SqlDataResult.DataReader.GetDecimal(1);
+					if (!SqlDataResult.DataReader.IsDBNull(0)) lstock -= SqlDataResult.DataReader.GetInt32(0);
+					if (!SqlDataResult.DataReader.IsDBNull(1)) lValeur -= SqlDataResult.DataReader.GetDecimal(1);
 				}
 			};
 			SqlReader.Execute(Traitement);
