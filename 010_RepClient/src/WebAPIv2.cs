@@ -61,7 +61,7 @@ namespace RepClient
             if (!_WebServiceURI.StartsWith("https://"))
             {
                 var req = GetAsync("/core/api/ACL.SSL?onlyIfUnsecure=true").Result;
-                var location = req.Headers.Location;
+                var location = req.Headers.Location ?? req.RequestMessage.RequestUri;
                 if (location != null)
                 {
                     // Recupération de la nouvelle adresse
@@ -74,7 +74,7 @@ namespace RepClient
             {
                 // Cette requête n'attend pas de résultat donc elle est synchrone
                 // informe le service que la session en cours sera bientôt utilisée
-                var req = GetAsync(string.Format("/core/api/ACL.WhoAmI?sessionId={0}", WebUtility.UrlEncode(_SessionID))).Result;
+                var req = GetAsync(_WebServiceURI + string.Format("/core/api/ACL.WhoAmI?sessionId={0}", WebUtility.UrlEncode(_SessionID))).Result;
             }
         }
 
@@ -129,7 +129,7 @@ namespace RepClient
                 WebAPI.AppendURIWithArgs(fullUri, args);
             }
 
-            var httpResult = await GetAsync(fullUri.ToString());
+            var httpResult = await GetAsync(_WebServiceURI + fullUri.ToString());
 
             return new WebAPIResponse(httpResult);
         }
