@@ -121,9 +121,9 @@ namespace Browse
 
                         if (Select)
                         {
-                            // Selection points at the last row even when the row was inserted at
-                            // Index, so with an insert the selected row may not be the new one.
-                            Selected = Items.Count - 1;
+                            // Selection points at the new row, whether it was inserted at Index or
+                            // appended at the end.
+                            Selected = (Index >= 0) ? Index : Items.Count - 1;
                             SelectReference = ClassWrite;
                         }
 
@@ -333,9 +333,8 @@ namespace Browse
 
                         }
                         catch (Exception e) {
-                            // Only the inner exception is logged; the rows already built are kept
-                            // even when writing the totals fails.
-                            logger.ULog.AppLog.Error(e.InnerException);
+                            // The rows already built are kept even when writing the totals fails.
+                            logger.ULog.AppLog.Error(e);
                         }
                     }
                 }
@@ -343,7 +342,7 @@ namespace Browse
             catch (Exception e) {
                 // Any failure during the build is logged and swallowed, leaving ItemsTrie with the
                 // rows added before the error.
-                logger.ULog.AppLog.Error(e.InnerException);
+                logger.ULog.AppLog.Error(e);
             }
         }
     }
