@@ -226,7 +226,7 @@ namespace RepGestionBase.Utilitaire
             // The left join returns the log row even with no detail line; details then come back
             // null and are skipped below. Ordering by date then detail number keeps lines in write
             // order.
-            var SQLReader = new SQLDirectReader(SQLConnection, String.Format(@"SELECT d.message, UPPER(d.datetime), d.type, d.refsolution, l.titre, l.type, l.flag, d.typemessage, d.no_detlog FROM logapplicatif AS l LEFT JOIN detlog AS d ON(l.no_logapplicatif = d.no_logapplicatif) WHERE l.no_logapplicatif = '{0}' ORDER BY d.datetime, d.no_detlog", ProtegeSQL(No_Log)));
+            var SQLReader = new SQLDirectReader(SQLConnection, String.Format(@"SELECT d.message, d.datetime, d.type, d.refsolution, l.titre, l.type, l.flag, d.typemessage, d.no_detlog FROM logapplicatif AS l LEFT JOIN detlog AS d ON(l.no_logapplicatif = d.no_logapplicatif) WHERE l.no_logapplicatif = '{0}' ORDER BY d.datetime, d.no_detlog", ProtegeSQL(No_Log)));
             SQLReader.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
 			{
 				var Ligneserreur = new LigneWriters();
@@ -240,7 +240,7 @@ namespace RepGestionBase.Utilitaire
                         // first row and shares the list that the loop fills.
                         Logger = new LogWriter(SqlDataResult.DataReader.GetString(4), (TypeLogApplicatif)SqlDataResult.DataReader.GetInt32(5), InfoTables, SqlDataResult.DataReader.GetInt32(6), Ligneserreur);
 					}
-					string message = SqlDataResult.DataReader.GetString(0);
+					string message = SqlDataResult.DataReader.IsDBNull(0) ? null : SqlDataResult.DataReader.GetString(0);
 					if (message != null && message != "")
                         Ligneserreur.Add(new LigneWriter(message, (Typeligne)SqlDataResult.DataReader.GetInt32(2), SqlDataResult.DataReader.GetDateTime(1), SqlDataResult.DataReader.GetInt64(3), (TypeMessage)SqlDataResult.DataReader.GetInt32(7)));
 				}
@@ -308,8 +308,8 @@ namespace RepGestionBase.Utilitaire
             };
             SQLReader.Execute(ReadPrincipal);
 
-            // Without COALESCE here, a null till or shop code would make the GetInt32 calls throw.
-            var SQLReaderLogApplicatif = new SQLDirectReader(SQLConnection, String.Format(@"SELECT l.no_magasin, l.date, l.caisse, m.code_magasin FROM logapplicatif AS l LEFT JOIN magasin AS m USING(no_magasin) WHERE l.no_logapplicatif = '{0}' ", ProtegeSQL(No_Log)));
+            // COALESCE keeps the till and shop code at 0 when absent, so the GetInt32 calls do not throw.
+            var SQLReaderLogApplicatif = new SQLDirectReader(SQLConnection, String.Format(@"SELECT l.no_magasin, l.date, COALESCE(l.caisse, 0), COALESCE(m.code_magasin, 0) FROM logapplicatif AS l LEFT JOIN magasin AS m USING(no_magasin) WHERE l.no_logapplicatif = '{0}' ", ProtegeSQL(No_Log)));
             SQLReaderLogApplicatif.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
             {
                 if (SqlDataResult.DataReader.Read())
