@@ -124,7 +124,7 @@ namespace RepGestionBase.Utilitaire
 				sqlLigneCB.Append("LEFT JOIN article AS a ON (a.no_critmod = cc.no_critmod AND a.no_libtaille = cc.no_libtaille AND (entt.no_magasin = a.no_magasin or entt.no_magasin is null)) ");
 				sqlLigneCB.Append("LEFT JOIN critmod AS crit ON (cc.no_critmod = crit.no_critmod) ");
 				sqlLigneCB.Append("LEFT JOIN modele AS mod ON (crit.no_modele = mod.no_modele) ");
-				sqlLigneCB.Append("LEFT JOIN magasin AS mag ON (a.no_magasin = mag.no_magasin) ");
+				sqlLigneCB.Append("LEFT JOIN magasin AS mag ON (COALESCE(a.no_magasin, entt.no_magasin) = mag.no_magasin) ");
 				sqlLigneCB.Append("LEFT JOIN marque AS marq ON (marq.no_marque = mod.no_marque) ");
 				sqlLigneCB.Append("LEFT JOIN lienfourmarque AS lfm ON (lfm.no_marque = marq.no_marque) ");
 				sqlLigneCB.Append("LEFT JOIN taxe AS tax1 ON (mod.no_groupe_taxe = tax1.no_groupe_taxe AND mag.no_pays = tax1.no_pays AND tax1.ordre = 1) ");
@@ -248,14 +248,30 @@ namespace RepGestionBase.Utilitaire
 				#endregion
 				
 				// creer article
+				var articlesCrees = new Dictionary<string, string>();
 				foreach(_lDetailReception Detail in details)
 				{
 					if(Detail.No_Art == null)
 					{
+						string cleArticle = Detail.no_critmod + "|" + Detail.No_Taille + "|" + Detail.no_magasin;
+						if (articlesCrees.ContainsKey(cleArticle))
+						{
+							Detail.No_Art = articlesCrees[cleArticle];
+							continue;
+						}
 						InstructionInsert instCreateArt = InstCreateArticle(Detail.no_critmod, Detail.no_magasin, Detail);
+						if (instCreateArt == null)
+						{
+							// No article of this size to copy prices from: the row is left out.
+							foreach (var e in this._EntetesCB.Values)
+								foreach (var l in e.Lignes.Values)
+									l.Tailles.Remove(Detail);
+							continue;
+						}
 						uLog.Info(LoadResources.LoadPack.StringFormat("Création de l'article manquant {0}", Detail.cb));
 						var ret = _ContexteReplicateur.SendToReplicateur(instCreateArt);
 						Detail.No_Art = ret.ReturnNo_Interne("article");
+						articlesCrees[cleArticle] = Detail.No_Art;
 					}
 				}
 				
@@ -408,7 +424,7 @@ namespace RepGestionBase.Utilitaire
 									{
 										var p = new GenPlan( // l'objet plan d'achat
 									             new Field[]{
-									             	new Field("no_magasin", this._EnteteCB.No_Magasin),
+									             	new Field("no_magasin", CB.No_Magasin),
 									             	new Field("no_critmod", l.No_Critmod),
 									             	new Field("no_collection", this._EnteteCB.No_Collection),
 									             	new Field("date", this._EnteteCB.Date)
@@ -563,17 +579,19 @@ namespace RepGestionBase.Utilitaire
 			
 			public void Add(_lDetailReception DetailToAdd)
 			{
-				// Details are keyed by article number. A repeated article keeps its first entry
+				// Details are keyed by article number, or by barcode while the article is still
+				// to be created. A repeated article keeps its first entry
 				// and only takes the later PV, so the last row read for an article decides its
 				// price.
-				if (!this._DicTaille.ContainsKey(DetailToAdd.No_Art))
+				string key = DetailToAdd.No_Art ?? DetailToAdd.cb;
+				if (!this._DicTaille.ContainsKey(key))
 				{
-					this._DicTaille.Add(DetailToAdd.No_Art, DetailToAdd);
+					this._DicTaille.Add(key, DetailToAdd);
 					this.Tailles.Add(DetailToAdd);
 				}
 				else
 				{
-					this._DicTaille[DetailToAdd.No_Art].PV = DetailToAdd.PV;
+					this._DicTaille[key].PV = DetailToAdd.PV;
 				}
 			}
 		}
