@@ -30,7 +30,7 @@ namespace RepGestionBase.Utilitaire
 
       // The tax columns are multipliers: a rate of 0.2 gives 1.2, and no rate valid on the date
       // gives 1.
-      queryReadPrix.Append("SELECT a.no_article, a.no_magasin, a.no_critmod, t.ordre, a.pa, a.pa_hc, a.pva, a.pvb, a.pvc, a.pvd, a.pve, a.pve, 1 + COALESCE(tt1.taux, 0), 1 + COALESCE(tt2.taux, 0) ");
+      queryReadPrix.Append("SELECT a.no_article, a.no_magasin, a.no_critmod, t.ordre, a.pa, a.pa_hc, a.pva, a.pvb, a.pvc, a.pvd, a.pve, a.pvf, 1 + COALESCE(tt1.taux, 0), 1 + COALESCE(tt2.taux, 0) ");
       queryReadPrix.Append("FROM article AS a LEFT JOIN libtaille AS t ON (t.no_libtaille = a.no_libtaille) ");
       queryReadPrix.AppendFormat("LEFT JOIN libtaille AS ot ON (ot.no_libtaille = '{0}') ", EscapeSQL(No_LibTaille));
       queryReadPrix.Append("LEFT JOIN critmod AS c ON (c.no_critmod = a.no_critmod) ");
@@ -50,7 +50,7 @@ namespace RepGestionBase.Utilitaire
       if ((infos == null) || (infos.pa == 0 || infos.pva == 0))
       {
         queryReadPrix = new StringBuilder();
-        queryReadPrix.Append("SELECT a.no_article, a.no_magasin, a.no_critmod, t.ordre, a.pa, a.pa_hc, a.pva, a.pvb, a.pvc, a.pvd, a.pve, a.pve, 1 + COALESCE(tt1.taux, 0), 1 + COALESCE(tt2.taux, 0) ");
+        queryReadPrix.Append("SELECT a.no_article, a.no_magasin, a.no_critmod, t.ordre, a.pa, a.pa_hc, a.pva, a.pvb, a.pvc, a.pvd, a.pve, a.pvf, 1 + COALESCE(tt1.taux, 0), 1 + COALESCE(tt2.taux, 0) ");
         queryReadPrix.Append("FROM article AS a LEFT JOIN libtaille AS t ON (t.no_libtaille = a.no_libtaille) ");
         queryReadPrix.Append("LEFT JOIN critmod AS c ON (c.no_critmod = a.no_critmod) ");
         queryReadPrix.Append("LEFT JOIN modele AS mod ON (mod.no_modele = c.no_modele) ");
