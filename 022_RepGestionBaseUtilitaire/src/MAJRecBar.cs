@@ -129,7 +129,7 @@ namespace RepGestionBase.Utilitaire
                 cmdSQL_Immd.Append("(");
                 // A brand linked to exactly one supplier uses that supplier; otherwise it falls
                 // back to the brand's own default supplier.
-                cmdSQL_Immd.Append("CASE WHEN count(*) = 1 THEN MIN(fm.no_fournisseur) ELSE ma.no_fournisseur END");
+                cmdSQL_Immd.Append("CASE WHEN count(fm.no_fournisseur) = 1 THEN MIN(fm.no_fournisseur) ELSE ma.no_fournisseur END");
                 cmdSQL_Immd.Append(") as nofournisseur ");
                 cmdSQL_Immd.Append("FROM marque As ma ");
                 cmdSQL_Immd.Append("LEFT JOIN lienfourmarque fm ON(fm.no_marque = ma.no_marque) ");
@@ -369,6 +369,7 @@ namespace RepGestionBase.Utilitaire
                         detail.no_critmod = no_critmod;
                         detail.cb = no_code;
                         detail.no_monnaies = no_monnaies_magasin;
+                        detail.pm = line.PM;
                         details.Add(detail);
                     }
 
@@ -398,10 +399,8 @@ namespace RepGestionBase.Utilitaire
                         if ((detail.PAHC == 0) || (detail.PV == 0))
                         {
                             InstArticle.GuessPrice currentGuessPrice = new InstArticle.GuessPrice();
-                            // The guessed price uses the line variable left by the last row read,
-                            // not the detail's own line. detail.no_critmod is used only for
-                            // creating the item.
-                            currentGuessPrice.FindPrice(_ContexteReplicateur, line.PM, line.No_Critmod, detail.no_magasin,
+                            // The guessed price uses the detail's own model and pricing flag.
+                            currentGuessPrice.FindPrice(_ContexteReplicateur, detail.pm, detail.no_critmod, detail.no_magasin,
                                                 detail.No_Taille, detail.no_monnaies, _ContexteReplicateur.UserParams.LocalComportement.MonnaieDefaut,
                                                 _ContexteReplicateur.UserParams.LocalComportement.TailleDecimal);
 
@@ -722,6 +721,7 @@ namespace RepGestionBase.Utilitaire
             public string no_magasin = "";
             public string cb = "";
             public string no_monnaies = "";
+            public bool pm = false;
             public _lDetailReception(string No_Art, int Qte_D, int Qte_M)
             {
                 this.No_Art = No_Art;
