@@ -80,11 +80,11 @@ namespace RepGestionBase.Utilitaire
 
                     // MAJ Reccode
                     var insreccode = new Instructions();
-                    // _Qte_Used is filled only during GenerationBonsLivraison, so nothing is
+                    // _Qte_Used is filled only for processed barcodes, so nothing is
                     // written when no barcode was processed.
                     foreach (var entry in _Qte_Used)
                     {
-                        // Writes the quantity accumulated for each reccode row in this run into
+                        // Writes the used quantity accumulated for each reccode row into
                         // qte_m.
                         insreccode.Add(new InsUpdateMagic("reccode", new Field[] { new Field("qte_m", entry.Value) }, entry.Key));
                     }
@@ -435,6 +435,7 @@ namespace RepGestionBase.Utilitaire
                 }
                 else
                 {
+                    _Qte_Used[no_reccode] = qte_m;
                     detReception.Qtes.Add(new DetReceptionQte(qte_d - qte_m, no_reccode,
                                                               data.DataReader.GetDecimal(data.DataReader.GetOrdinal("t_pa")),
                                                               data.DataReader.GetDecimal(data.DataReader.GetOrdinal("t_pv"))));
@@ -574,6 +575,7 @@ namespace RepGestionBase.Utilitaire
                         decimal PA_DetCde = default(decimal);
                         decimal PV_DetCde = default(decimal);
                         decimal PAHC_DetCde = default(decimal);
+                        bool detLivre = false;
                         foreach (string no_detcde in ligneCde.Details.Keys)
                         {
                             _DetCde detCde = ligneCde.Details[no_detcde];
@@ -601,6 +603,7 @@ namespace RepGestionBase.Utilitaire
                                 // and the order update carry only what is delivered now.
                                 detCde.Qt_Liv = qteLive;
                                 qteLiveTotal += qteLive;
+                                detLivre = true;
                                 // The last delivered detail's prices become the line's reference
                                 // prices for the price and weighted-cost updates below.
                                 PA_DetCde = detCde.PA;
@@ -646,9 +649,9 @@ namespace RepGestionBase.Utilitaire
                         {
                             _DetCde saveDetCde = null;
                             // Such sizes reuse the line's last delivered prices unless the
-                            // criterion is per-store costed or the line has no detail. In those
+                            // criterion is per-store costed or the line has no delivered detail. In those
                             // cases CreateDetMvt takes prices from the articles.
-                            if (!ligneCde.Pm && ligneCde.Details.Keys.Count > 0)
+                            if (!ligneCde.Pm && detLivre)
                             {
                                 saveDetCde = new _DetCde();
                                 saveDetCde.PA = PA_DetCde;
@@ -686,10 +689,10 @@ namespace RepGestionBase.Utilitaire
                             _CriteresRestants.Remove(ligneCde.No_Critmod); // Nettoyage Critere déjà traité mais où tous les tailles n'existent pas
                         }
 
-                        // The article price update needs the prices of at least one real detail.
+                        // The article price update needs the prices of at least one delivered detail.
                         // It is skipped for per-store costed criteria, which are handled per
                         // article in CreateDetMvt.
-                        if (!ligneCde.Pm && qteLiveTotal != 0 && ligneCde.Details.Keys.Count > 0)
+                        if (!ligneCde.Pm && qteLiveTotal != 0 && detLivre)
                         {
                             InstMajPrix instMajPrix = new InstMajPrix(ligneCde.No_Critmod, no_mag_a_livrer, PAHC_DetCde, PA_DetCde, PV_DetCde, Tarification.aucun);
                             ins2.Add(instMajPrix);
@@ -710,7 +713,7 @@ namespace RepGestionBase.Utilitaire
                             if (ntLst_fromCde.Count != 0 && ntLst_fromEnt.Count != 0)
                             {
                                 GenPlan genPlan_fromCde = new GenPlan(new Field[]{
-                                                        new Field("no_magasin",_EnteteCB.No_Magasin),
+                                                        new Field("no_magasin",no_mag_a_livrer),
                                                         new Field("no_critmod",ligneCde.No_Critmod),
                                                         new Field("no_collection",_EnteteCB.No_Collection),
                                                         new Field("date",_EnteteCB.Date)
@@ -881,8 +884,8 @@ namespace RepGestionBase.Utilitaire
         }
 
         /// <summary>
-        /// Loads the articles of one store for every criterion and size scanned. It is called once,
-        /// and later receipts in other stores reuse this cache.
+        /// Loads the articles of one store for every criterion and size scanned. It is called once
+        /// per store, and later receipts in the same store reuse this cache.
         /// </summary>
         private void LectureNoArticles(string no_magasin)
         {
@@ -970,11 +973,15 @@ namespace RepGestionBase.Utilitaire
         /// </summary>
         private RepGestionBase.Replication.Instructions CreateDetMvt(string no_magasin_a_livrer, string No_Critmod, string No_LibTaille, int QteLiv, _DetCde DetCde, bool Pm, ref decimal Pa, MagicField mf_lig, MagicField mf_det)
         {
-            if (_InfosArticles == null)
+            if (!_InfosArticlesParMagasin.ContainsKey(no_magasin_a_livrer))
             {
                 //** CHARGEMENT DES ARTICLES SI BESOIN **/
                 LectureNoArticles(no_magasin_a_livrer);
+                _InfosArticlesParMagasin.Add(no_magasin_a_livrer, _InfosArticles);
+                _InfosCritArticlesParMagasin.Add(no_magasin_a_livrer, _InfosCritArticles);
             }
+            _InfosArticles = _InfosArticlesParMagasin[no_magasin_a_livrer];
+            _InfosCritArticles = _InfosCritArticlesParMagasin[no_magasin_a_livrer];
 
             MagicField mf_noArticle = new MagicField("no_article");
 
@@ -1311,6 +1318,8 @@ namespace RepGestionBase.Utilitaire
 
         private Dictionary<MAJRecCdeBar.CritTailleIndex, MAJGenericPrix.InfoArticle> _InfosArticles = null;
         private Dictionary<String, List<MAJGenericPrix.InfoArticle>> _InfosCritArticles = null;
+        private Dictionary<String, Dictionary<MAJRecCdeBar.CritTailleIndex, MAJGenericPrix.InfoArticle>> _InfosArticlesParMagasin = new Dictionary<String, Dictionary<MAJRecCdeBar.CritTailleIndex, MAJGenericPrix.InfoArticle>>();
+        private Dictionary<String, Dictionary<String, List<MAJGenericPrix.InfoArticle>>> _InfosCritArticlesParMagasin = new Dictionary<String, Dictionary<String, List<MAJGenericPrix.InfoArticle>>>();
 
 
         /// <summary>
