@@ -57,8 +57,11 @@ namespace RepGestionBase.Utilitaire
 
 			public Dictionary<string, _lDetailRetour> Tailles = new();
 
+			public List<KeyValuePair<string, int>> MvtCodes = new();
+
 			public void Add(_lDetailRetour DetailToAdd)
 			{
+				MvtCodes.Add(new KeyValuePair<string, int>(DetailToAdd.No_MvtCode, DetailToAdd.Qte_D));
 				if (Tailles.ContainsKey(DetailToAdd.No_Art))
 					Tailles[DetailToAdd.No_Art].Add(DetailToAdd);
 				else
@@ -240,7 +243,7 @@ namespace RepGestionBase.Utilitaire
 				strSQLLigne.Append("(");
 				// A brand linked to exactly one supplier takes that supplier; with several links,
 				// or none, the brand's own supplier column is used instead.
-				strSQLLigne.Append("CASE WHEN count(*) = 1 THEN MIN(fm.no_fournisseur) ELSE ma.no_fournisseur END");
+				strSQLLigne.Append("CASE WHEN count(fm.no_fournisseur) = 1 THEN MIN(fm.no_fournisseur) ELSE ma.no_fournisseur END");
 				strSQLLigne.Append(") as nofournisseur ");
 				strSQLLigne.Append("FROM marque As ma ");
 				strSQLLigne.Append("LEFT JOIN lienfourmarque fm ON(fm.no_marque = ma.no_marque) ");
@@ -507,10 +510,19 @@ namespace RepGestionBase.Utilitaire
 
 				// Created articles are sent one by one before any voucher; when no price is found,
 				// the detail is dropped and never reaches a line.
+				var articlesCrees = new Dictionary<string, string>();
 				foreach (var detail in details)
 				{
 					if (detail.No_Art == null)
 					{
+						var cleArticle = detail.No_CritMod + "|" + detail.No_Taille + "|" + detail.No_Magasin;
+						if (articlesCrees.ContainsKey(cleArticle))
+						{
+							detail.No_Art = articlesCrees[cleArticle];
+							detail.ligne.Add(detail);
+							continue;
+						}
+
 						ulog.Info(LoadPack.StringFormat("Création, si possible, de l'article manquant {0} ...", detail.cb));
 
 						var instCreate = InstCreateArticle(detail.PM, detail.No_CritMod, detail.No_Magasin, detail.no_monnaie, detail, detail.libtaille, detail.magasin, ulog);
@@ -522,6 +534,7 @@ namespace RepGestionBase.Utilitaire
 							// The new article number is read back so the detail can be merged into
 							// its line by article key.
 							detail.No_Art = retArticle.ReturnNo_Interne("article");
+							articlesCrees[cleArticle] = detail.No_Art;
 
 							detail.ligne.Add(detail);
 						}
@@ -612,13 +625,16 @@ namespace RepGestionBase.Utilitaire
 								{
 									lesDetailsArt[det.No_Taille].Qte_D += det.Qte_D;
 								}
-								//Mise à jour mvtcode
+							}
 
+							//Mise à jour mvtcode
+							foreach (var mvt in x.MvtCodes)
+							{
 								InsUpdateMagic instUpdQteM = new InsUpdateMagic("mvtcode",
 									new Field[] {
 										new Field("maj", (int)OpMaj.UpdLocalQT),
-										new Field("qte_m", det.Qte_D)
-									}, det.No_MvtCode);
+										new Field("qte_m", mvt.Value)
+									}, mvt.Key);
 
 								lEntSDB.Add(instUpdQteM);
 							}
