@@ -210,7 +210,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                     Ligne.AppendFormat(@"[(SYM {0}-1)];{1};", Code_Magasin, Reg.Rg);
                 // The deferred date is written only for payments with a payment date.
                 if ((Reg.GetComportementReglement() & ComportementReglement.DateReglement) == ComportementReglement.DateReglement)
-                    Ligne.AppendFormat(@"{0:yyyyMMdd}", Reg.Date_Dif);
+                    Ligne.AppendFormat(@"{0:yyyyMMdd};", Reg.Date_Dif);
                 else
                     Ligne.Append(";");
                 Ligne.Append(Reg.Rg);
@@ -293,7 +293,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 else
                     Ligne.AppendFormat("[(SYM {0}-1)];{1};", Code_Magasin, Reg.Rg);
                 if ((Reg.GetComportementReglement() & ComportementReglement.DateReglement) == ComportementReglement.DateReglement)
-                    Ligne.AppendFormat("{0:yyyyMMdd}", Reg.Date_Dif);
+                    Ligne.AppendFormat("{0:yyyyMMdd};", Reg.Date_Dif);
                 else
                     Ligne.Append(";");
                 Ligne.Append(Reg.Rg);
