@@ -100,7 +100,7 @@ namespace Mouvements
 			_DatasCdeRec.ListeMagasinsMinimum = _DatasCdeRec.MetierEntrer.Magasins().ToArray();
 			cartoucheBon1.SetCartoucheBon(_DatasCdeRec.MetierEntrer.GetOneCodeEnt().ToString(), _DatasCdeRec.MetierEntrer.GetAllNoCollection().ToString(), MetierMvt.TypeRealMvt.Commande);
 			vTextBoxLibelle.Text = _DatasCdeRec.MetierEntrer.GetAllLibelle();
-			vTextBox1.Lines = _DatasCdeRec.MetierEntrer.GetAllMemo()?.Split('\n');
+			vTextBox1.Lines = _DatasCdeRec.MetierEntrer.GetAllMemo()?.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 			avRechFileFournisseur.NextGenChoix = _DatasCdeRec.MetierEntrer.GetAllNoFournisseur();
 			avDateCde.Date = _DatasCdeRec.MetierEntrer.GetAllDateEnt();
 			// Date was just assigned from GetAllDateEnt, so this differs only when the date
