@@ -156,7 +156,7 @@ namespace Mouvements
 			//Textes
 			vTextBoxLibelle.Text = _DatasCdeRec.MetierEntrer.GetAllLibelle();
 			// A null memo leaves Lines null instead of throwing.
-			vTextBox1.Lines = _DatasCdeRec.MetierEntrer.GetAllMemo()?.Split('\n');
+			vTextBox1.Lines = _DatasCdeRec.MetierEntrer.GetAllMemo()?.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
 
 			//combo
 		    avRechFileFournisseur.NextGenChoix = _DatasCdeRec.MetierEntrer.GetAllNoFournisseur();
