@@ -504,7 +504,7 @@ namespace Mouvements
 
 		private void LignesCommande_Shown(object sender, EventArgs e)
 		{
-			this.vButtonCreate.Enabled = (this.DatasCdeRec.MetierEntrer.GetAllFlagMaj() != OpMaj.CdeCloturees);
+			this.vButtonCreate.Enabled = (this.DatasCdeRec.MetierEntrer.GetAllFlagMaj() != OpMaj.CdeCloturees && !this._EntLock);
 			// When asked to be recalled, the window opens a new line entry at once, as if Add were
 			// clicked.
 			if (this._GetIfWantToBeRecalled)
