@@ -1420,7 +1420,10 @@ namespace Mouvements
 		private void browseLig_EventSuppression(object sender, BrowseEventDataArgs e)
 		{
 			if (!CheckAvailableLines())
+			{
+				e.Cancel = true;
 				return;
+			}
 
 			// The selection is copied before the background task, since the user may change it
 			// meanwhile.
