@@ -292,8 +292,8 @@ WHERE (ml.no_mvtmagasinref = mm.no_mvtmagasin or ml.no_mvtmagasinvers = mm.no_mv
                         {
                             // The collection label is the dictionary key, so lines for the same
                             // collection are grouped in first-seen order. A null label from the
-                            // LEFT JOIN would make ContainsKey throw.
-                            string nomCollection = SoustypesCodes[2, i];
+                            // LEFT JOIN is grouped under an empty key.
+                            string nomCollection = SoustypesCodes[2, i] ?? "";
                             if (!temp.ContainsKey(nomCollection))
                             {
                                 temp.Add(nomCollection, new List<string>());
