@@ -453,12 +453,14 @@ namespace Mouvements
 
         /// <summary>
         /// Orders can be generated only when remainders are kept, and the tooltip of
-        /// vCheckBoxGenererCdes states this. Unchecking here disables the box but leaves its
-        /// Checked state as it was.
+        /// vCheckBoxGenererCdes states this. Unchecking here disables the box and clears its
+        /// Checked state.
         /// </summary>
         private void vCheckBoxKeepReliquats_CheckedChanged(object sender, EventArgs e)
         {
             this.vCheckBoxGenererCdes.Enabled = this.vCheckBoxKeepReliquats.Checked;
+            if (!this.vCheckBoxKeepReliquats.Checked)
+                this.vCheckBoxGenererCdes.Checked = false;
         }
 
         private void vCheckBoxGenererCdes_CheckedChanged(object sender, EventArgs e)
@@ -852,6 +854,7 @@ namespace Mouvements
                 // Manual mode first collects the lines to update in the background, then opens one
                 // entry window per line.
                 this._LinesForManualMaJ = new Queue<Transferts.ManageTransfertLigne>();
+                this._NumerosMAJ.Clear();
 
                 DesignProgress.Traitment maj = new DesignProgress.Traitment();
                 maj.TraitmentProc += delegate(DesignProgress.Traitment Source, TemplateObjet.ProgressStats Stats)
