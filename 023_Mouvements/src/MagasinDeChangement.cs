@@ -81,7 +81,7 @@ namespace Mouvements
             // 
             vOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             vOk.ButtonTemplate = VButtonTemplateType.Ok;
-            vOk.DialogResult = DialogResult.OK;
+            vOk.DialogResult = DialogResult.None;
             vOk.IconSize = 32;
             vOk.Image = null;
             vOk.ImageAlign = ContentAlignment.MiddleLeft;
