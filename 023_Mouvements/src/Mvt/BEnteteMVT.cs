@@ -76,6 +76,7 @@ namespace Mouvements.Mvt
                     this.vChoixMagasin.Visible = true;
                     this.browseMagasin.Visible = true;
                     this.vAutoCoef.Visible = false;
+                    this.vFrais.Enabled = this.vFraisCoef.Enabled = true;
                     switch (Metier.GetMvtEntTypeEntConfiguration())
                     {
                         case MetierMvt.TypeRealMvt.ENT_ENT_ACHAT:
