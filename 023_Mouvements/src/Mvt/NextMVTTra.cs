@@ -38,11 +38,15 @@ namespace Mouvements.Mvt
 		}
 
 		/// <summary>
-		/// Runs after the background save ends, whether or not Error is set, and leaves
-		/// ExceptionHandled unchanged.
+		/// Runs after the background save ends. On an error the current movement is kept and
+		/// ExceptionHandled is left unchanged.
 		/// </summary>
 		private void OnTraitmentComplete(Traitment Source, Exception Error, ref bool ExceptionHandled)
 		{
+			if (Error != null)
+			{
+				return;
+			}
 			((MvtChoix)(object)_MvtChoix.Block).ForceNew();
 			_MvtChoix.PerformClick();
 		}
