@@ -1235,9 +1235,8 @@ namespace Mouvements.ReceptionSurCommande
                     PA = PV = PCF = PA2 = PCF2 = 0;
                     foreach (var taille in _EntCdeMvt.MetierEntrer.MetierModele.GetTaillesEncours())
                     {
-                        // In the selected-stores mode, the reference receipt is read from the
-                        // ordering store rather than from the store being edited.
-                        MetierEntrer.Detail donneeRec = GetReception(ContexteMetier, _EntCdeMvt.AllMagasin == TSaisieRecCde.AllSelectMagasin ? Convert.ToInt64(_EntCdeMvt.No_MagasinCde) : No_Magasin, taille.No_LibTaille.Value);
+                        // The reference receipt is read from the store being edited.
+                        MetierEntrer.Detail donneeRec = GetReception(ContexteMetier, No_Magasin, taille.No_LibTaille.Value);
                         if (donneeRec != null && donneeRec.PV != 0)
                         {
 
