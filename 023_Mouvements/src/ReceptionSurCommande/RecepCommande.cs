@@ -484,8 +484,8 @@ namespace Mouvements.ReceptionSurCommande
 				// These conversions run even when validation failed above. An empty store code
 				// converts to 0 here, and the result is discarded because the flag blocks the
 				// reception.
-				num = Convert.ToInt64(avMagasinRec.Choix);
-				num2 = Convert.ToInt64(avMagasinCde.Choix);
+				num = Convert.ToInt64(avMagasinRec.Choix == "" ? null : avMagasinRec.Choix);
+				num2 = Convert.ToInt64(avMagasinCde.Choix == "" ? null : avMagasinCde.Choix);
 			}
 			else if (((RadioButton)vRadioSelection).Checked)
 			{
