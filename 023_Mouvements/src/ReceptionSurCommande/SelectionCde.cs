@@ -46,6 +46,7 @@ namespace Mouvements.ReceptionSurCommande
         public string No_EntCde = "";
 		private List<String> _BonCdes = new List<string>();
         public string Entmulti = "";
+        private String _EntmultiFiltre = "";
 		private Browse.Browse browseCde;
 		private Browse.BrowseColumnHeader bColumnCdeCol;
 		private Browse.BrowseColumnHeader bColumnCdeNoCom;
@@ -129,6 +130,7 @@ namespace Mouvements.ReceptionSurCommande
 		
 		public SelectionCde(String entmulti) : this()
 		{
+			this._EntmultiFiltre = entmulti;
 	        // An empty filter means no collection restriction was set, so the entmulti condition
 	        // stands alone.
 	        if (this.browseCde.SqlAddWhere == "")
@@ -282,8 +284,11 @@ namespace Mouvements.ReceptionSurCommande
 								  @"and e.annulation = false";
             }
 
-            // This replaces the whole filter, including any entmulti filter set by a constructor,
-            // once loading has completed or the collection changes.
+            // The entmulti restriction given to a constructor is kept in the rebuilt filter.
+            if (!String.IsNullOrEmpty(this._EntmultiFiltre))
+                requeteAddWhere += String.Format(@" AND e.entmulti = '{0}'", EchapperSql(this._EntmultiFiltre));
+
+            // This replaces the whole filter once loading has completed or the collection changes.
             this.browseCde.SqlAddWhere = requeteAddWhere;
 
             this.browseCde.GeneListe();
