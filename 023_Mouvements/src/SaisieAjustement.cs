@@ -533,7 +533,9 @@ namespace Mouvements
                                 infos.Add(key, info);
                                 info.No_Magasin = ligne.No_Magasin;
                                 info.No_LibTaille = (long)taille.No_LibTaille;
-                                detail = ligne.AddDetail(c,
+                                detail = ligne.GetDetail((long)taille.No_LibTaille);
+                                if (detail == null)
+                                    detail = ligne.AddDetail(c,
                                                             null,
                                                             (long)taille.No_LibTaille,
                                                             null,
