@@ -49,9 +49,9 @@ namespace Mouvements
                 }
             }
 
-            // For lines where CritMod.Pm is set, the price grid is never searched. The index_prix
-            // passed by the caller is used as is, so it must already be valid for those lines.
-            if (!detail.Ligne.CritMod.Pm && index_prix == -1) // index de la grille des prix
+            // The same lookup is done in the price grid when index_prix is -1. Otherwise the
+            // index_prix passed by the caller is used as is.
+            if (index_prix == -1) // index de la grille des prix
             {
                 // The price grid is built when its tab is shown: built before the line had its
                 // details (typed quantities), it has no row for them and is built again.
@@ -403,7 +403,7 @@ namespace Mouvements
                     if (vNumericFournMulti.Value != 0)
                         PCF = PV / vNumericFournMulti.Value;
 
-                    PA2 = p.Monnaie1ToMonnaie2(PCF, Ligne.MetierEntrer.GetRound());
+                    PCF2 = p.Monnaie1ToMonnaie2(PCF, Ligne.MetierEntrer.GetRound());
                 }
 
                 // The typed PV is kept as the value to restore, so the rounding restore below
@@ -492,7 +492,7 @@ namespace Mouvements
 
                     if (_DatasCdeRec.CoefNet)
                     {
-                        decimal coef = PrixMBrut;
+                        decimal coef = PrixMNetSansCoef;
                         if (coef == 0)
                             PV = _Arrondi.Round(PA*vNumericFournMulti.Value, Ligne.MetierEntrer.GetRound());
                         else
