@@ -131,11 +131,18 @@ namespace Mouvements
 			{
 				if (d.Qte>0)
 				{
-					// The first size is priced without touching PV2, unlike the later sizes.
+					// The first size takes the starting price, the later sizes add the step.
 					if (premier)
 					{
 						PrixEnCours = PrixDebut;
 						d.PV = _Arrondi.Round(PrixEnCours,_DatasCdeRec.MetierEntrer.GetRound());
+						if (_UniqParite != null)
+						{
+							if (((d.PV2 == 0) || Parametre.CurrentUser.Params.LocalComportement.MonnaiesSynchrone))
+							{
+								d.PV2 = _UniqParite.Monnaie1ToMonnaie2(d.PV, d.MetierEntrer.GetRound());
+							}
+						}
 					}
 					else
 					{						
@@ -227,12 +234,12 @@ namespace Mouvements
 
 		private void _PrixAllMagPrix_Click(object sender, EventArgs e)
 		{
-			if (browsePrix.SelectValide() && browseQte.SelectValide())
+			if (browsePrix.SelectValide())
 			{
 				// Any pending cell edit is cancelled before the copy, so the prices are read as
 				// they stand.
 				browsePrix.AnnuleSaisie();
-				Ligne Ligne_Ref = (Ligne) browseQte.Items[browseQte.Selected].data[0].Tag;
+				Ligne Ligne_Ref = (Ligne) browsePrix.Items[browsePrix.Selected].data[0].Tag;
 				Detail Detail_Ref = (Detail) browsePrix.ChampDeReference;
 
 				_PrixAllCrit(Ligne_Ref, Detail_Ref);
@@ -701,7 +708,7 @@ namespace Mouvements
 				{
 					decimal CoefPA = d.MetierEntrer.GetAllCoefPa() * d.MetierEntrer.CalculCoefQteGratuite(vCheckGratuit.Checked, d);
 					globalValPA += (d.APamp * d.AStock) + (d.Qte * d.PCF * CoefPA);
-					globalValPA2 += (d.Pamp_M * d.AStock) + (d.Qte * d.PCF * CoefPA);
+					globalValPA2 += (d.Pamp_M * d.AStock) + (d.Qte * d.PCF2 * CoefPA);
 				}
 				else
 				{
