@@ -292,14 +292,17 @@ namespace Mouvements
                                 MetierMonnaiesParites.LoadFromParite(c,
                                     Selection.Saisie._DatasCdeRec.MetierEntrer.GetAllNoDoubleMonnaie().Value,
                                     Selection.Saisie._DatasCdeRec.MetierEntrer.GetAllDateEnt());
-                        // Value is read without a check, so a model with no sub-family throws
-                        // here. Rows are ordered by type so LitSaison sees them in a fixed order.
-                        string query = Selection.Saisie._CalQuery("sous_famille",
-                            Selection.Saisie._InfoSaisieCdeRec.Modele.GetModeleSous_Famille().Value, 0);
-                        query += " ORDER BY type";
-                        // The reader delegate is created once and cached, so repeated loads reuse
-                        // the same callback.
-                        c.SQLReader(query, LectureSaison ?? (LectureSaison = LitSaison));
+                        // A model with no sub-family reads no season. Rows are ordered by type so
+                        // LitSaison sees them in a fixed order.
+                        if (Selection.Saisie._InfoSaisieCdeRec.Modele.GetModeleSous_Famille().HasValue)
+                        {
+                            string query = Selection.Saisie._CalQuery("sous_famille",
+                                Selection.Saisie._InfoSaisieCdeRec.Modele.GetModeleSous_Famille().Value, 0);
+                            query += " ORDER BY type";
+                            // The reader delegate is created once and cached, so repeated loads reuse
+                            // the same callback.
+                            c.SQLReader(query, LectureSaison ?? (LectureSaison = LitSaison));
+                        }
                     }
                 }
             }
