@@ -665,8 +665,8 @@ namespace Mouvements
                     {
                         // Out-of-range input (above 100 or below 0) is reverted in both the editor
                         // and the cell to the last accepted percentage, and the edit is refused.
-                        listeTransferts.ControlSaisies[2].Donnee = _Percents[magEmetteur];
-                        listeTransferts.Items[e.Ligne].data[e.Colonne].donnee = _Percents[magEmetteur];
+                        listeTransferts.ControlSaisies[2].Donnee = _Percents[magEmetteur] / 100D;
+                        listeTransferts.Items[e.Ligne].data[e.Colonne].donnee = _Percents[magEmetteur] / 100D;
                         e.Valide = false;
                     }
                     else
