@@ -86,8 +86,8 @@ namespace Mouvements.SaisieLignes
                 _AvRControlQte.SystemeMetrique = value;
                 _AvRControlMonetairePv.SystemeMetrique = value;
                 // The selling-price converter follows the same metric system, and its size is
-                // taken from the current TailleConvert.
-                _AvRControlMonetairePv.Taille = ConvertionMetrique.BasePv(value, TailleConvert);
+                // the BasePv value times the current TailleConvert, as in the TailleConvert setter.
+                _AvRControlMonetairePv.Taille = ConvertionMetrique.BasePv(value, TailleConvert) * TailleConvert;
                 vLabel12.Text = ProcedureFormatage.PSaisieMetrique(CurrentUser.Params, null, GetQte(_QteTotal));
                 vLabel6.Text = ProcedureFormatage.PSaisieMetrique(CurrentUser.Params, null, GetQte(_QteStock));
                 // Zero customer orders leave the label empty rather than showing 0.
