@@ -51,7 +51,7 @@ namespace Mouvements.SaisieLignes
             {
                 _AvRControlMonetairePa.SystemeMetrique = value;
                 _AvRControlMonetairePv.SystemeMetrique = value;
-                _AvRControlMonetairePv.Taille = ConvertionMetrique.BasePv(value, TailleConvert);
+                _AvRControlMonetairePv.Taille = ConvertionMetrique.BasePv(value, TailleConvert) * TailleConvert;
             }
         }
         [Browsable(false)]
@@ -368,7 +368,7 @@ namespace Mouvements.SaisieLignes
                             bPrixPVHT.NonVisible = false;
                             bPrixPVHT.Montrer();
                             bPrixMultHT.NonVisible = false;
-                            bPrixPVHT.Montrer();
+                            bPrixMultHT.Montrer();
                             bPrixMultNet.NonVisible = true;
                             bPrixPVBoutiqueR.NonVisible = true;
                         }
