@@ -271,7 +271,7 @@ namespace Mouvements.SaisieLignes
 				_AvRControlMonetairePv.SystemeMetrique = value;
 				_AvRControlMonetairePa.SystemeMetrique = value;
 
-				_AvRControlMonetairePv.Taille = ConvertionMetrique.BasePv(value, TailleConvert);
+				_AvRControlMonetairePv.Taille = ConvertionMetrique.BasePv(value, TailleConvert) * TailleConvert;
 			}
 			get { return _AvRControlQte.SystemeMetrique; }
 		}
