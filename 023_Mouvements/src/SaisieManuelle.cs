@@ -103,11 +103,11 @@ namespace Mouvements
                         // Only the first row is read; any further rows are ignored.
                         if (SqlDataResult.DataReader.Read())
                         {
-                            code_modele = SqlDataResult.DataReader.GetString(0);
-                            niveau1 = SqlDataResult.DataReader.GetString(1);
-                            niveau2 = SqlDataResult.DataReader.GetString(2);
-                            niveau3 = SqlDataResult.DataReader.GetString(3);
-                            niveau4 = SqlDataResult.DataReader.GetString(4);
+                            code_modele = SqlDataResult.DataReader.IsDBNull(0) ? "" : SqlDataResult.DataReader.GetString(0);
+                            niveau1 = SqlDataResult.DataReader.IsDBNull(1) ? "" : SqlDataResult.DataReader.GetString(1);
+                            niveau2 = SqlDataResult.DataReader.IsDBNull(2) ? "" : SqlDataResult.DataReader.GetString(2);
+                            niveau3 = SqlDataResult.DataReader.IsDBNull(3) ? "" : SqlDataResult.DataReader.GetString(3);
+                            niveau4 = SqlDataResult.DataReader.IsDBNull(4) ? "" : SqlDataResult.DataReader.GetString(4);
                         }
                     };
                     critmodReader.Execute(Reader, new object[0]);
