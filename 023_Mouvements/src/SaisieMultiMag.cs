@@ -1465,6 +1465,7 @@ namespace Mouvements
             // timecheck. Cancellation point.
             RepMessage returnMessage = LienSGBDM.SGBDM.SendToReplicateur(Source,
                 this._TransfertWork.Transfert.Enregistrer(Source, LienSGBDM.SGBDM.ListeConnexions));
+            Source.ContextReturnData = new object[] { returnMessage, traPurged };
 
             // Only answer code 250 leads to a commit and a reload of the saved transfer. Any other
             // answer is raised as a RepException carrying the message.
@@ -1485,6 +1486,7 @@ namespace Mouvements
                     // the completion handler closes the windows instead of leaving a transfer to
                     // be rolled back.
                     traPurged = true;
+                    Source.ContextReturnData = new object[] { returnMessage, traPurged };
                     throw new Exception(LoadPack.Translate("Erreur au rechargement du transfert."), exc);
                 }
 
@@ -1498,6 +1500,8 @@ namespace Mouvements
 		{
             // log
 			object[] data = (object[])Source.ContextReturnData;
+            if (data == null)
+                return;
 			RepMessage Res = (RepMessage)data[0];
             bool traPurged = (bool)data[1];
 
