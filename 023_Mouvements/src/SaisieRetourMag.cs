@@ -589,6 +589,7 @@ namespace Mouvements
             // Otherwise lines built for the old selection would be saved together with the new
             // one.
             _TransfertWork.Transfert.Rollback();
+            _LinesPerMagasin.Clear();
 
             // A load that is still running is cancelled and forgotten. This keeps its completion
             // from binding a stale environment over the new one.
@@ -628,8 +629,7 @@ namespace Mouvements
         private void Bind()
         {
             // Warehouse mode is disabled when the selection includes no warehouse.
-            if (!_WorkEnv.IsThereDepot())
-                vCheckBoxDepot.Enabled = false;
+            vCheckBoxDepot.Enabled = _WorkEnv.IsThereDepot();
 
             SuspendLayout();
             try
@@ -737,8 +737,11 @@ namespace Mouvements
                 // GenerateColumnsGrilleDeTaille.
                 int i = 4 + (art.Taille.Ordre - 1);
 
-                ligne.data[i].donnee = art.QteEnStock;
-                ligne.data[i].Tag = art;
+                if (art.Taille.Ordre <= _ListeTailleQte.Length)
+                {
+                    ligne.data[i].donnee = art.QteEnStock;
+                    ligne.data[i].Tag = art;
+                }
 
                 nbrVte += art.QteVendue;
                 nbrStock += art.QteEnStock;
@@ -799,7 +802,7 @@ namespace Mouvements
 
         private void TransfertAllLigne(InfosMagasin MagE, InfosMagasin MagR)
         {
-            // One transfer line is kept per sending store. A second Apply during the same session
+            // One transfer line is kept per sending store. A second Apply on the same selection
             // reuses that line instead of creating a duplicate.
             if (!_LinesPerMagasin.ContainsKey(MagE))
             {
@@ -877,6 +880,7 @@ namespace Mouvements
 
             //  Envoie
             RepMessage retour = SGBDM.SendToReplicateur(Source, _TransfertWork.Transfert.Enregistrer(Source, SGBDM.ListeConnexions));
+            Source.ContextReturnData = new object[] { retour, reloadError };
             // The transfer is committed locally only after replication answers OrderOK. Any other
             // answer raises RepException, and the pending changes stay uncommitted.
             if (retour.AnswerCode == RepAnswerStatus.Succeed)
@@ -897,6 +901,7 @@ namespace Mouvements
 				catch(Exception ex)
 				{
                     reloadError = true;
+                    Source.ContextReturnData = new object[] { retour, reloadError };
 
 					throw new Exception(LoadPack.Translate("Erreur au rechargement du transfert."), ex);
 				}
@@ -910,14 +915,18 @@ namespace Mouvements
 
         private void Record_TraitmentComplete(Traitment Source, Exception Error, ref bool ExceptionHandled)
         {
-            // Reads the data stored at the end of Record_TraitmentProc. That data is set only when
-            // the procedure completed without throwing.
+            // Reads the data stored by Record_TraitmentProc. That data is missing only when the
+            // procedure threw before replication answered.
             object[] retour = (object[])Source.ContextReturnData;
+            if (retour == null)
+                return;
             RepMessage msg = (RepMessage)retour[0];
             bool reloadError = (bool)retour[1];
 
             //  Affche les messages du web
             NoReturn noReturn = NoReturns.LoadFromXML(msg.StrErr).ReturnNoReturn("logapplicatif");
+            if (noReturn == null)
+                return;
             // The log level of the transfer decides which entries the log list reports.
             noReturn.Tag = _TransfertWork.Transfert.LogWriter.NiveauErreur;
 
