@@ -940,7 +940,11 @@ namespace Mouvements.TransfertsAuto
 
             // Nothing is sent when no row changed.
             if (Instructions.Count > 0)
-                LienSGBDM.SGBDM.SendToReplicateur(Source, Instructions);
+            {
+                RepMessage reply = LienSGBDM.SGBDM.SendToReplicateur(Source, Instructions);
+                if ((int)reply.AnswerCode != 250)
+                    throw new RepGestionBase.RepException(reply);
+            }
         }
 
         #endregion
@@ -1198,6 +1202,8 @@ namespace Mouvements.TransfertsAuto
 
         private void browseReapro_DoubleClick(object sender, EventArgs e)
         {
+            if (!browseReapro.SelectValide())
+                return;
             FSMere fsReappro = new FSMere();
             fsReappro.SelectModele(browseReapro.SelectedItem.data[0].donnee.ToString());
             fsReappro.Show();
@@ -1340,8 +1346,12 @@ namespace Mouvements.TransfertsAuto
 
             RepGestionBase.Replication.Field champCodeReapro = null;
 
-            // "E" with no saved code, and "P" with no proposed code, fall through to the last
-            // branch, which sends the letter itself as the code.
+            // "E" with no saved code has nothing to apply. "P" with no proposed code falls
+            // through to the last branch, which sends the letter itself as the code.
+            if (selectedItem.data[browseColumnHeaderCodeChoisi.Index].donnee.ToString().ToUpper() == "E" &&
+                selectedItem.data[browseColumnHeaderLastCodeReapro.Index].donnee.ToString() == "")
+                return;
+
             if (selectedItem.data[browseColumnHeaderCodeChoisi.Index].donnee.ToString().ToUpper() == "E" &&
                 selectedItem.data[browseColumnHeaderLastCodeReapro.Index].donnee.ToString() != "")
                 champCodeReapro = new RepGestionBase.Replication.Field("code_reappro", selectedItem.data[browseColumnHeaderLastCodeReapro.Index].donnee.ToString());
