@@ -55,7 +55,8 @@ namespace Mouvements.Utilitaires
             {
                 Reader.CancelCheck();
                 Reader.ContextReturnData = new CMonnaie(SqlDataResult.DataReader.GetString(0), SqlDataResult.DataReader.GetString(1)
-                    , SqlDataResult.DataReader.GetDecimal(2), SqlDataResult.DataReader.GetInt32(3));
+                    , SqlDataResult.DataReader.IsDBNull(2) ? 1m : SqlDataResult.DataReader.GetDecimal(2)
+                    , SqlDataResult.DataReader.IsDBNull(3) ? 1 : SqlDataResult.DataReader.GetInt32(3));
                 return;
             }
 
