@@ -644,7 +644,7 @@ namespace Mouvements.Utilitaires
                         if (CArticle.No_PaMonnaies == "")
                         {
                             CArticle.PCF_CdeMvt2 = pariteArticle.Monnaie1ToMonnaie2(CArticle.PCF, GetRound());
-                            CArticle.PA_CdeMvt2 = pariteArticle.Monnaie1ToMonnaie2(CArticle.PCF_CdeMvt * _InfoSaisieCdeRec.CoefPA, GetRound());                        
+                            CArticle.PA_CdeMvt2 = pariteArticle.Monnaie1ToMonnaie2(CArticle.PA_CdeMvt, GetRound());                        
                         }
                         else
                         {
