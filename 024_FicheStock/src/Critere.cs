@@ -36,6 +36,7 @@ namespace FicheStock
 		private RepCommon.SystemeMetrique _systememetrique = 0;
 		private int _tailleenvente = 1;
 		private ModeleSuivi oldModeleSuivi = ModeleSuivi.VieTotal;
+		private string _colSelectModele = "";
 
 		// le conteneur designer requis.
 		private System.ComponentModel.IContainer components = null;
@@ -258,6 +259,8 @@ namespace FicheStock
 			_AllMag = ((AvTextBox.AvMagasin)sender).Checked;
 			if (!this._AllMag)
 				this._No_Magasin = ((AvTextBox.AvMagasin)sender).Choix;
+			if (this._colSelectModele != "")
+				this.browse2.SqlAddColSelect = string.Format(this._colSelectModele, _AllMag ? "" : string.Format(" and aa.no_magasin = '{0}'", EchapperSql(_No_Magasin)));
             if (this.Visible)
                 this.UpdateData();
 		}
@@ -297,6 +300,7 @@ namespace FicheStock
 						// All time uses the cumulative sales quantity stored on the article.
 						case ModeleSuivi.VieTotal :
 							this.browse2.SqlAddColSelect = string.Format(s, "SUM(a.qvt)");
+							_colSelectModele = "";
 							break;
 						// Sales are counted from the collection start date onward.
 						case ModeleSuivi.VieCollection :
@@ -305,6 +309,7 @@ namespace FicheStock
 							                  "LEFT JOIN entvte AS ev USING(no_entvte)  LEFT JOIN article AS aa USING(no_article) " +
 							                  "WHERE aa.no_critmod = a.no_critmod AND aa.no_libtaille = a.no_libtaille{0} AND aa.no_magasin = ev.no_magasin " +
 							                  "AND ev.date_vte >= co.date_debut), 0)");
+							_colSelectModele = s;
 							this.browse2.SqlAddColSelect = string.Format(s, _AllMag ? "" : string.Format(" and aa.no_magasin = '{0}'", EchapperSql(_No_Magasin)));
 							break;
 						// Sales are counted from the earliest movement date of this collection
@@ -317,6 +322,7 @@ namespace FicheStock
 							                  "AND ev.date_vte >= (SELECT min(date_ent) FROM detmvt AS dd " +
 							                  " LEFT JOIN ligmvt AS ld USING(no_ligmvt) LEFT JOIN entmvt AS ed USING(no_entmvt) LEFT JOIN article AS aa USING(no_article) " +
 							                  "WHERE aa.no_critmod = a.no_critmod AND dd.flag_type <= 63 and ed.no_collection = co.no_collection)), 0)");
+							_colSelectModele = s;
 							this.browse2.SqlAddColSelect = string.Format(s, _AllMag ? "" : string.Format(" and aa.no_magasin = '{0}'", EchapperSql(_No_Magasin)));
 							break;
 					}
