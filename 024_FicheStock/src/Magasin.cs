@@ -183,7 +183,7 @@ namespace FicheStock
                     "COALESCE((SELECT SUM(dm.qt_liv) FROM detmvt AS dm LEFT JOIN ligmvt AS lm USING(no_ligmvt) LEFT JOIN entmvt AS em USING(no_entmvt) " +
                         "LEFT JOIN article AS aa USING(no_article) WHERE aa.no_critmod = a.no_critmod AND aa.no_libtaille = a.no_libtaille{0} " +
                         "AND dm.flag_type <= 255 AND em.date_ent >= (SELECT min(ed.date_ent) FROM detmvt AS dd  LEFT JOIN ligmvt AS ld USING(no_ligmvt) LEFT JOIN entmvt AS ed USING(no_entmvt) " +
-                    "LEFT JOIN article AS aa USING(no_article) WHERE aa.no_critmod = a.no_critmod AND dd.flag_type <= 63 and ed.no_collection = co.no_collection)), 0)",
+                    "LEFT JOIN article AS aa USING(no_article) WHERE aa.no_critmod = a.no_critmod AND aa.no_libtaille = a.no_libtaille AND dd.flag_type <= 63 and ed.no_collection = co.no_collection)), 0)",
 
                     "COALESCE((SELECT SUM(qt_vte) FROM detvte AS dv LEFT JOIN ligvte AS lv USING(no_ligvte) LEFT JOIN entvte AS ev USING(no_entvte) " +
                     " LEFT JOIN article AS aa USING(no_article) WHERE aa.no_critmod = a.no_critmod AND aa.no_libtaille = a.no_libtaille{0} " +
