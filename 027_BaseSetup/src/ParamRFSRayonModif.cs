@@ -149,7 +149,7 @@ namespace BaseSetup
 		{
 			//Traite les references soit FRA soit R
 			Ref = Ref.ToString().TrimStart(new char[]{'R','F'});
-			base.LoadData (Ref, Clone);
+			base.LoadData (Ref, Clone, NamePluginsAddons);
 		}
 
 		private List<PluginMetier> _RecherchePluginMetier()
