@@ -28,7 +28,7 @@ namespace GestionBase.ClassWrite
         {
             TAdresses adresses = new TAdresses();
             adresses.Traitment = Source;
-            adresses.Read("adresses.no_adresses = " + No_Adresses);
+            adresses.Read("adresses.no_adresses = " + long.Parse(No_Adresses, System.Globalization.CultureInfo.InvariantCulture).ToString(System.Globalization.CultureInfo.InvariantCulture));
             return adresses;
         }
 
