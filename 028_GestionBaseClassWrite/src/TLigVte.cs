@@ -1426,7 +1426,7 @@ namespace GestionBase.ClassWrite
                     {
                         InstructionUpdateWithCondition instUpd;
                         instUpd = new InstructionUpdateWithCondition("achats",
-                            new Field[] { new Field("quarantaine", (int)TypeQuarantaine.PourSupprimer) }, "no_detvte = {0}", new Field("no_detvte", item.No_Interne)
+                            new Field[] { new Field("quarantaine", (int)TypeQuarantaine.PourSupprimer) }, "no_detvte = '{0}'", new Field("no_detvte", item.No_Interne)
                         );
                         instUpd.Erreur = false;
                         instUpd.MAJUpdate = false;
@@ -2729,7 +2729,8 @@ namespace GestionBase.ClassWrite
                                                     listSA[No_Code] = sa;
                                             }
                                         };
-                                        sqlDrSel.Execute(Reader);
+                                        if (utmparm != "")
+                                            sqlDrSel.Execute(Reader);
                                     }
 
                                     #region Remise par montant
