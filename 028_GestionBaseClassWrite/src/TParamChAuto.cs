@@ -17,9 +17,9 @@ namespace GestionBase.ClassWrite
     {
         public bool MagasinExist(string No_Magasin)
         {
-            foreach (TCarteMagasin Magasin in this)
+            foreach (TParamChAutoMagasin Magasin in this)
             {
-                if (Magasin.No_Interne == No_Magasin)
+                if (Magasin.No_Magasin == No_Magasin)
                     return true;
             }
             return false;
