@@ -27,7 +27,7 @@ namespace GestionBase.ClassWrite
         {
             TTypeCarte carte = new TTypeCarte();
             carte.Traitment = Source;
-            carte.Read("typecarte.no_typecarte = " + No_TypeCarte);
+            carte.Read("typecarte.no_typecarte = " + long.Parse(No_TypeCarte).ToString());
             return carte;
         }
 
