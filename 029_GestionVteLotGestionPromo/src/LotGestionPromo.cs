@@ -351,8 +351,8 @@ namespace GestionVte.Lot.GestionPromo
                     continue;
                 }
 
-                //Si le groupe n'existe pas alors je vais cherché les articles en promo concerné par cette vente et donc par ce detail
-                if (!this._GroupVentes.ContainsKey(Clef))
+                //Si le groupe n'existe pas, ou si le detail n'est pas en solde, alors je vais cherché les articles en promo concerné par cette vente et donc par ce detail
+                if (!this._GroupVentes.ContainsKey(Clef) || !U.IsSoldeOrPromo)
                 {
                     foreach (PromoGroup Pg in this._PromoGroups.Values)
                     {
@@ -379,7 +379,8 @@ namespace GestionVte.Lot.GestionPromo
                                     GroupVente gv = new GroupVente(Clef);
                                     this._GroupVentes.Add(Clef, gv);
                                 }
-                                this._GroupVentes[Clef].PromoUnites.Add(Pu);
+                                if (!this._GroupVentes[Clef].PromoUnites.Contains(Pu))
+                                    this._GroupVentes[Clef].PromoUnites.Add(Pu);
                                 this._GroupVentes[Clef].AddDetVte(U);
                             }
                         }
@@ -555,6 +556,7 @@ namespace GestionVte.Lot.GestionPromo
 
             PromoGroup Pg = Enregistrement.Key;
             PromoEncours Pe = new PromoEncours(Pg);
+            Dictionary<PossibiliteGroup.Key, bool> DejaGroupe = new Dictionary<PossibiliteGroup.Key, bool>();
             foreach (PromoUnite Pu in Pg.PromoUnites)
             {
                 List<PossibiliteGroup.Indice> IndicesUtilisee = new List<PossibiliteGroup.Indice>();
@@ -566,11 +568,12 @@ namespace GestionVte.Lot.GestionPromo
                     // Scanning stops at the first cancellation unit; cancellations can't take part
                     // in a promo.
                     if (Indice.Qte <= 0) break;
-                    if (!DejaUtiliser.ContainsKey(Indice.Key))
+                    if (!DejaUtiliser.ContainsKey(Indice.Key) && !DejaGroupe.ContainsKey(Indice.Key))
                     {
                         if (IndicesUtilisee.Count <= CompteurIndicesUtilisee)
                             IndicesUtilisee.Add(new PossibiliteGroup.Indice());
                         IndicesUtilisee[CompteurIndicesUtilisee] = Indice;
+                        DejaGroupe[Indice.Key] = true;
                         CompteurIndicesUtilisee++;
                         if (!Pu.Parent.IsNonLimite && CompteurIndicesUtilisee == Pu.Qte) break;
                     }
