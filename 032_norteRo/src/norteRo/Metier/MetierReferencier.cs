@@ -79,9 +79,9 @@ namespace norteRo.Metier
             
             if(NoFournisseur == null)
                 liste.Add(1);
-            // An empty or all-space label passes this check, since trimming leaves an empty string
-            // rather than null.
-            if(Libelle == null)
+            // An empty or all-space label fails this check just as a null one does, since trimming
+            // leaves an empty string rather than null.
+            if(Libelle == null || Libelle.Trim().Length == 0)
                 liste.Add(3);
             
              
