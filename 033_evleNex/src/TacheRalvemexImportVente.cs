@@ -340,6 +340,7 @@ namespace evleNex
 													{	_carte = LCartes.CreateOnCarte(no_carte, Reader)[0];
 													};
 													readerNouvelleCarte.Execute(ctx.ProgressTraitment);
+													break;
 												}
 											}
 										}
