@@ -426,6 +426,7 @@ namespace melbeRia
                                             if (ListeCarte.ContainsKey(noTypeCarte))
                                             {
                                                 erreur.AppendLine(LoadPack.StringFormat("Erreur sur le code {0}", lcode2[0].Trim()));
+                                                continue;
                                             }
 
                                             ListeCarte.Add(noTypeCarte, CCarte);
