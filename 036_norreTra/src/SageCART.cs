@@ -108,7 +108,7 @@ namespace norreTra
 
             // Must run before Load, since the query and its column map are built from _Fields at
             // load time.
-            _Fields[2] = new SageSqlField(Fields.ToArray());
+            _Fields[2] = new SageSqlField(Fields.ToArray()) { MaxLength = 69 };
         }
 
         /// <summary>
