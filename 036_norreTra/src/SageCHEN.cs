@@ -112,8 +112,9 @@ namespace norreTra
             _Fields.Add(61, null);
             _Fields.Add(62, null);
             _Fields.Add(63, null);
-            // Keys 64 and 65 are absent, so after 63 the record has only two more lines; the
-            // output has 65 lines, not 67.
+            // Keys 64 to 67 complete the record, so the output has 67 lines.
+            _Fields.Add(64, null);
+            _Fields.Add(65, null);
             _Fields.Add(66, null);
             _Fields.Add(67, null);
         }
