@@ -171,9 +171,10 @@ namespace norreTra
                 foreach (SageFile Child in _Childs)
                 {
                     Query.Append(", ");
-                    // The column map is built from CurInd, but CurInd is then raised by the
-                    // returned index, not by a count of columns.
-                    CurInd += Child._GetFields(Query, CurInd);
+                    Child._QueryFields.Clear();
+                    // The column map is built from CurInd, and CurInd is then set to the
+                    // returned next free index.
+                    CurInd = Child._GetFields(Query, CurInd);
                 }
             }
 
