@@ -666,7 +666,7 @@ namespace norroZo.IMail
                 // Si le message lui est dédié, vérifie s'il l'a déjà lu.
                 if ((_Table["no_profil"]).ToString() == no_profil)
                 {
-                    return (bool)_Table["shown"];
+                    return (int)_Table["shown"] == (int)IMessageMode.Lu;
                 }
             }
             return false;
@@ -845,7 +845,7 @@ namespace norroZo.IMail
                     {
                         if ((id != string.Empty) && (!utilisateursOk.ContainsKey(id.ToLower().Trim())))
                         {
-                            if (_Recipients.Contains(id))
+                            if (_Recipients.ToLower().Contains(id))
                                 throw new UEG_Exception(33554618, id);
                         }
                     }
