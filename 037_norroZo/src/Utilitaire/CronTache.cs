@@ -527,9 +527,9 @@ namespace norroZo.Utilitaire
                             }
                             else zfinal = fi2.Name + ".zip";
                             string zipfilepath = fi.DirectoryName + @"\" + zfinal;
-                            // OpenOrCreate keeps any existing archive file. The archive is written
-                            // over it from the start.
-                            using (System.IO.FileStream streamWriter = new System.IO.FileStream(zipfilepath, System.IO.FileMode.OpenOrCreate))
+                            // Create truncates any existing archive file, so the new archive
+                            // replaces it entirely.
+                            using (System.IO.FileStream streamWriter = new System.IO.FileStream(zipfilepath, System.IO.FileMode.Create))
                             {
                                 using (ZipSecurizedArchive zipStream = new ZipSecurizedArchive(streamWriter))
                                 {
@@ -788,6 +788,7 @@ namespace norroZo.Utilitaire
             cTache.SetDateString("0", "22", "*", "*", "*", "*");
             cTache.NoProfil = No_Profil;
             cTache.Libelle = LoadPack.Translate("Remise en exploitation des opérations râtées");
+            instrs.Add(cTache.InstructionSave());
 
             cTache = new CronTache();
             cTache.PluginEntryName = "RepDaemon|RepDaemon.TachesCron.BDDMaintenance";
