@@ -432,8 +432,9 @@ namespace norroZo.Utilitaire
             foreach (RepMetier.TClassTable PhotoTable in _SequencePhoto.GetTables("listesequencephoto").A_Afficher)
             {
                 var PhotoTableX = PhotoTable;
-                // Throws when a row has no no_photo, as new rows made by AddPhoto() do.
-                NoPhotos.Add(PhotoTableX.GetTable("photo")["no_photo"].ToString());
+                // Rows with no no_photo yet, as new rows made by AddPhoto() have, are skipped.
+                object NoPhoto = PhotoTableX.GetTable("photo")["no_photo"];
+                if (NoPhoto != null) NoPhotos.Add(NoPhoto.ToString());
             }
             return NoPhotos;
         }
@@ -548,9 +549,8 @@ namespace norroZo.Utilitaire
                 RepGestionBase.Replication.MagicNumber MagicListPhoto = null;
                 foreach (RepMetier.TClassTable PhotoTable in _SequencePhoto.GetTables("listesequencephoto"))
                 {
-                    // Casting a null no_photo throws here, so rows without a number must not be in
-                    // the list.
-                    if ((long)PhotoTable["no_photo"] == No_Photo)
+                    // Rows without a number are skipped.
+                    if (PhotoTable["no_photo"] != null && (long)PhotoTable["no_photo"] == No_Photo)
                     {
                         MagicListPhoto = PhotoTable.MagicNumber;
                         break;
