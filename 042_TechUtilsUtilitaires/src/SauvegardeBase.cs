@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using TemplateObjet;
 using System.Data;
+using System.Globalization;
 using RepCommon;
 
 namespace TechUtils.Utilitaires
@@ -69,6 +70,8 @@ namespace TechUtils.Utilitaires
 									else if (Rd.GetValue(t) is double) Values += string.Format(", '{0}'", StringSQL.FormatSQLDouble((double)Rd.GetValue(t)));
 									else if (Rd.GetValue(t) is TimeSpan) Values += string.Format(", '{0}'", StringSQL.FormatSQLTime((TimeSpan)Rd.GetValue(t)));
 									else if (Rd.GetValue(t) is string) Values += string.Format(", '{0}'", StringSQL.AddSlash((string)Rd.GetValue(t)).Replace("\n", "\\n").Replace("\r", ""));
+									else if (Rd.GetValue(t) is float) Values += string.Format(CultureInfo.InvariantCulture, ", '{0:R}'", (float)Rd.GetValue(t));
+									else if (Rd.GetValue(t) is byte[]) Values += string.Format(", decode('{0}', 'hex')", BitConverter.ToString((byte[])Rd.GetValue(t)).Replace("-", ""));
 									else Values += string.Format(", '{0}'", Rd.GetValue(t));
 								}
 								// Substring(2) drops the leading ", " and needs at least one
