@@ -80,8 +80,11 @@ namespace Ventes.GestionVente
                 {
                     HtmlWriter.Body.AddRange(_HTMLReglement.Generation(_Comptes, _InfoVente));
                 }
-                // Styles from all four generators are added even though voucher HTML is never put
-                // in the body.
+                if (_Bons != null)
+                {
+                    HtmlWriter.Body.AddRange(_HTMLBons.Generation(_Bons, _InfoVente));
+                }
+                // Styles from all four generators are added.
                 _HTMLClient.AddCSS(HtmlWriter.CSS);
                 _HTMLCarte.AddCSS(HtmlWriter.CSS);
                 _HTMLReglement.AddCSS(HtmlWriter.CSS);
