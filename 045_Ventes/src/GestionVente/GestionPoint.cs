@@ -584,6 +584,7 @@ namespace Ventes.GestionVente
                 else if (cadeaux != null)
                 {
                     this._Apres.Remove(cadeaux.Montant.ToString());
+                    cadeaux = null;
                 }
                 if (cadeaux != null)
                 {
@@ -748,6 +749,7 @@ namespace Ventes.GestionVente
                     else if (cadeaux != null)
                     {
                         this._Apres.Remove(cadeaux.No_Article);
+                        cadeaux = null;
                     }
                     if (cadeaux != null)
                     {
