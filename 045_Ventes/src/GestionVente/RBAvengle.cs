@@ -228,7 +228,7 @@ namespace Ventes.GestionVente
                 }
             }
             else
-                Retour = !Retour;
+                Retour = true;
 
             return Retour;
         }
