@@ -1016,13 +1016,13 @@ namespace Ventes
                 "LEFT JOIN ligvte AS l ON(mo.no_ligvte = l.no_ligvte) " +
                 "LEFT JOIN entvte AS e ON(e.no_entvte = l.no_entvte) " +
                 "WHERE l.no_entvte = '{0}' " +
-                "AND (r.flag & {1} != {2} AND NOT(r.flag & {1} = {3} AND e.date_vte >= '{4}' AND {5})) " +
+                "AND (r.flag & {2} != {2} AND NOT(r.flag & {1} = {3} AND e.date_vte >= '{4}' AND {5})) " +
                 "AND mo.quarantaine = 0 " +
                 "ORDER BY mo.no_ligvte, mo.rg DESC ";
 
 			// _ChampNo was captured before the build because this runs in the background. The flag
 			// filter mirrors the one given to bTotalCa and bRemise in the constructor.
-			SQLDirectReader LecturereglementVte = new SQLDirectReader(pool, string.Format(sql, (_ChampNo ?? "").Replace("'", "''"), 0x1000, 0x1000, 0x580000, StringSQL.FormatSQLDate(Parametre.CurrentUser.Params.Comportement.DateDActivation), Parametre.CurrentUser.Params.Comportement.RbRemise));
+			SQLDirectReader LecturereglementVte = new SQLDirectReader(pool, string.Format(sql, (_ChampNo ?? "").Replace("'", "''"), 0x7F80000, 0x1000, 0x580000, StringSQL.FormatSQLDate(Parametre.CurrentUser.Params.Comportement.DateDActivation), Parametre.CurrentUser.Params.Comportement.RbRemise));
 			LecturereglementVte.DatasTraitment += new SQLDirectReader.DataTraitmentEventHandler(reader_DatasTraitment);
 			LecturereglementVte.Execute(Source);
 			// Receipt line key → its payments, largest amount first (ORDER BY rg DESC).
