@@ -139,10 +139,10 @@ namespace Ventes {
                             if (optionchauto.Filtre) {
                                 // A coded line whose article cannot be read is kept only when
                                 // ArtErr is set.
-                                if (detvte.Code != "" && detvte.Code != "%nil%" && !detvte.Article.ReadOk()) {
+                                if (!string.IsNullOrEmpty(detvte.Code) && detvte.Code != "%nil%" && !detvte.Article.ReadOk()) {
                                     if (!optionchauto.ArtErr)
                                         continue;
-                                } else if (detvte.Code != "" && detvte.Code != "%nil%") {
+                                } else if (!string.IsNullOrEmpty(detvte.Code) && detvte.Code != "%nil%") {
                                     if (listecode != null)
                                         if (listecode.IndexOf(detvte.Code.TrimStart('0').Trim()) < 0)
                                             continue;
