@@ -388,9 +388,14 @@ namespace Ventes
                     Cadeau.Point = detvte.PointCadeaux;
                     Cadeau.Qte = detvte.QT_Vte;
 
-                    // Gifts are keyed by article number, so two lines with the same article would
-                    // make Add throw.
-                    _DebitEncours.ListCadeaux.Add(detvte.No_Article, Cadeau);
+                    // Gifts are keyed by article number; lines with the same article add their
+                    // quantities into one entry.
+                    Base.TLigVte.TInfoCadeaux Existant;
+                    if (_DebitEncours.ListCadeaux.TryGetValue(detvte.No_Article, out Existant))
+                    {
+                        Cadeau.Qte += Existant.Qte;
+                    }
+                    _DebitEncours.ListCadeaux[detvte.No_Article] = Cadeau;
                 }
 			}
             
