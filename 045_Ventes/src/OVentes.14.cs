@@ -424,7 +424,7 @@ namespace Ventes
 							if (!dic.ContainsKey(cle)) dic.Add(cle, SqlDataResult.DataReader.GetString(0).Trim());
 						}
 					};
-					reader.Execute(source);
+					reader.Execute(Source);
 				}
 			}
 
@@ -433,6 +433,7 @@ namespace Ventes
 				if (Error == null)
 				{
 					if (ccs == null) return;
+					CommandeClient premiereAcceptee = null;
 					foreach (CommandeClient commande in ccs)
 					{
 						// An order past its cancellation date is imported only if the user
@@ -446,6 +447,7 @@ namespace Ventes
 							}
 						}
 
+						if (premiereAcceptee == null) premiereAcceptee = commande;
 						bool dejaLiee = false;
 						foreach (TLigVteCdeCli ligneLiee in Parent._DebitEncours.LigVteCdeClis)
 						{
@@ -463,9 +465,11 @@ namespace Ventes
 								if (detail.Qte_restante > 0)
 								{
 									string cle = string.Format("{0}-{1}", ligne.Produit.NoCritmod, detail.Taille.NoLibTaille);
+									string codeBarre;
+									if (!dic.TryGetValue(cle, out codeBarre)) continue;
 									// Each remaining quantity is added at the unit price stored in
 									// the order, as a customer-order stock exit.
-									Parent.AddArticle(ligne.Produit.NoCritmod, detail.Taille.NoLibTaille, dic[cle], qtStock.SortieCommandeClient, detail.Qte_restante, detail.Pvuttc, null, 1, TypeQuarantaine.Aucune);
+									Parent.AddArticle(ligne.Produit.NoCritmod, detail.Taille.NoLibTaille, codeBarre, qtStock.SortieCommandeClient, detail.Qte_restante, detail.Pvuttc, null, 1, TypeQuarantaine.Aucune);
 								}
 							}
 						}
@@ -478,9 +482,8 @@ namespace Ventes
 							Parent._DebitEncours.LigVteCdeClis.Add(lien);
 						}
 					}
-					// ccs holds at least one order here. The customer comes from the first order,
-					// even if that order was declined above.
-					string noMembre = ccs[0].Client.NoMembre;
+					// The customer comes from the first order accepted above, if any.
+					string noMembre = premiereAcceptee != null ? premiereAcceptee.Client.NoMembre : "";
 					if ((Parent.InfoVente.Membre == null || !Parent.InfoVente.Membre.ReadOk()) && noMembre != "") Parent.ChangeClient(noMembre);
 					Parent._FenetreVente.ControlRecherche.Focus();
 					Parent.AfficheDebit(Parent._DebitEncours);
