@@ -122,7 +122,8 @@ namespace Ventes
 											listSA[tmp_code] = sa;
 									}
 								};
-								curseur.Execute(Reader);
+								if (sqlQuery != "")
+									curseur.Execute(Reader);
 							}
 							#endregion
 
@@ -477,7 +478,10 @@ namespace Ventes
 						optionVente.Duplicata = true;
 						optionVente.SansPrix = ticket == 3;
 
-						ParamIDirect.OptionIDirect.PortTicket.PrintTicket(_facturePrint.ligvte, optionVente, Reader);
+						lock (_facturePrint._MutexEdition)
+						{
+							ParamIDirect.OptionIDirect.PortTicket.PrintTicket(_facturePrint.ligvte, optionVente, Reader);
+						}
 					}
 
 					// The till roll is printed in every ticket mode, even when no receipt was
