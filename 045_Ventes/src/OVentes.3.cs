@@ -615,7 +615,7 @@ namespace Ventes
                      | ComportementReglement.Remise)) != ComportementReglement.Remise
                      
                      && (comp & (ComportementReglement.IntervalleRemise))
-                     != ComportementReglement.IntervalleRemise)
+                     == ComportementReglement.IntervalleRemise)
                     if ((comp & ComportementReglement.DevisesOblige) != ComportementReglement.DevisesOblige
                         || !ParamVente.OptionVente.TauxFlottant)
                         if ((comp & ComportementReglement.OptionDetaxeÉligible) == 0
