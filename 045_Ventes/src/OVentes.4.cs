@@ -403,8 +403,8 @@ namespace Ventes
                 case Keys.Alt | Keys.Shift | Keys.V:
                     if (_PhaseDeVente == PhaseDeVente.Vente)
                     {
-                        // When no valid line is selected but lines exist, index 1 is selected
-                        // before the salesperson column is edited.
+                        // When no valid line is selected but lines exist, the first line is
+                        // selected before the salesperson column is edited.
                         if (_FenetreVente.ListDetvte.SelectValide())
                         {
                             _SelectVendeur();
@@ -412,7 +412,7 @@ namespace Ventes
                         }
                         else if (_FenetreVente.ListDetvte.Items.Count > 0)
                         {
-                            _FenetreVente.ListDetvte.Selected = 1;
+                            _FenetreVente.ListDetvte.Selected = 0;
                             _SelectVendeur();
                             return true;
                         }
