@@ -594,7 +594,7 @@ namespace Ventes
 
             if ((ComportementReglement & ComportementReglement.Monnaie) == ComportementReglement.Monnaie)
             {
-                switch (ComportementReglement)
+                switch (ComportementReglement & ComportementReglement.MaskingDebitCredit)
                 {
                     case ComportementReglement.RenduMonnaie:
 
