@@ -320,6 +320,7 @@ namespace Ventes
                     _Compte(Reader);
                 };
                 read_proc.Execute(Source);
+                Source.ContextReturnData = read_proc.ContextReturnData;
             };
             load_processing.TraitmentComplete += Traitment_TraitmentCompleteClient;
             load_processing.ContextData = No_FamilleClient;
