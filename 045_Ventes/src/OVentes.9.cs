@@ -352,7 +352,7 @@ namespace Ventes
                     // Lines sold in points take their points off the ticket as well.
                     foreach (TDetVte detvte2 in _DebitEncours.DetVtes)
                     {
-                        if (detvte2.VenteEnPoint) NewLigVte.SetSubPoint(detvte2.PointCadeaux);
+                        if (detvte2.VenteEnPoint && detvte2.Quarantaine != TypeQuarantaine.NonActif) NewLigVte.SetSubPoint(detvte2.PointCadeaux);
                     }
                     if (FlagPoint && _DebitEncours.ListCadeaux.Values.Count > 0)
                     {
