@@ -445,10 +445,9 @@ namespace Ventes.Statistiques
                             })
                             .OnEnd(delegate(Traitment src, Exception error, ref bool exceptionHandled)
                             {
-                                // This test reads Error from the enclosing completion handler, not
-                                // the error parameter of this delegate. That outer Error was
-                                // already null to reach this branch.
-                                if (Error == null)
+                                // This test reads the error parameter of this delegate, so the
+                                // previews are only built when the label job itself succeeded.
+                                if (error == null)
                                 {
                                     foreach (KeyValuePair<string, ConfigurationPlanche> kv in planches)
                                     {
