@@ -263,7 +263,7 @@ namespace Tests.Tasks
                 Assert.Equal(sf, Convert.ToString(BaseEssai.Sql("SELECT d.no_sous_famille FROM detvte AS d JOIN ligvte AS l USING (no_ligvte) WHERE l.no_entvte = @p0::bigint AND d.qt_vte = 1", ent1)));
                 // One cash payment balances the ticket.
                 Assert.Equal(24m, Convert.ToDecimal(BaseEssai.Sql("SELECT sum(m.rg) FROM modreg AS m JOIN ligvte AS l USING (no_ligvte) WHERE l.no_entvte = @p0::bigint AND m.no_reglement = @p1::bigint", ent1, reg)));
-                // The days were reposted and the plain file read deleted (the zip is deleted under the names it held).
+                // The days were reposted and the plain file read deleted.
                 Assert.Equal("3/3", BaseEssai.Sql("SELECT sum(n_detail) || '/' || sum(n_maj) FROM entvte WHERE no_magasin = @p0::bigint", mag));
                 Assert.False(File.Exists(Path.Combine(dossier, "mvtstyleco-" + cle + ".txt")));
             }
@@ -282,6 +282,75 @@ namespace Tests.Tasks
                 BaseEssai.Sql("DELETE FROM sous_famille WHERE no_sous_famille = @p0::bigint", sf);
                 BaseEssai.Sql("DELETE FROM taxe WHERE no_groupe_taxe = @p0::bigint", groupe);
                 BaseEssai.Sql("DELETE FROM tauxtaxe WHERE no_tauxtaxe = @p0::bigint", taux);
+                BaseEssai.Sql("DELETE FROM groupe_taxe WHERE no_groupe_taxe = @p0::bigint", groupe);
+                BaseEssai.Sql("DELETE FROM magasin WHERE no_magasin = @p0::bigint", mag);
+                BaseEssai.Sql("DELETE FROM pays WHERE no_pays = @p0::bigint", pays);
+            }
+        }
+
+        [Fact]
+        public void VteReimportsAZippedTicketOfAnUpperCaseStoreCode()
+        {
+            string cle = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string dossier = Path.Combine(Path.GetTempPath(), "vte-" + cle);
+            Directory.CreateDirectory(dossier);
+            string pays = Convert.ToString(BaseEssai.Sql("INSERT INTO pays (pays) VALUES (@p0) RETURNING no_pays", "pays " + cle));
+            string mag = Convert.ToString(BaseEssai.Sql("INSERT INTO magasin (code_magasin, nom, no_pays) VALUES (@p0, @p1, @p2::bigint) RETURNING no_magasin", new Random().Next(1000, 9999), "mag " + cle, pays));
+            string groupe = Convert.ToString(BaseEssai.Sql("INSERT INTO groupe_taxe (libelle) VALUES (@p0) RETURNING no_groupe_taxe", "tva " + cle));
+            string sf = Convert.ToString(BaseEssai.Sql("INSERT INTO sous_famille (code_rfs, libelle, no_groupe_taxe) VALUES (@p0, 'divers', @p1::bigint) RETURNING no_sous_famille", "SF" + cle, groupe));
+            // A code known to the base but linked to no model.
+            string ean = "22" + new Random().Next(10000000, 99999999) + "789";
+            string nocode = Convert.ToString(BaseEssai.Sql("INSERT INTO code (code, type) VALUES (@p0, 1) RETURNING no_code", ean));
+            string reg = Convert.ToString(BaseEssai.Sql("INSERT INTO reglement (type_reg, libelle) VALUES ('rg', @p0) RETURNING no_reglement", "especes " + cle));
+            try
+            {
+                // The store is mapped as "p<cle>" and the file writes it in capitals, as the Pririfen export does.
+                CronArgsVte args = new CronArgsVte { URL = new VNWURL { Path = dossier }, No_Sous_Famille = sf, Suppression = true, ModifVte = true };
+                args.MappingMagasin.Add(new CronArgsPririfen.MapMagasin { No_Magasin = mag, Mapping = "p" + cle });
+                string zip = Path.Combine(dossier, "mvtstyleco-" + cle + ".zip");
+                // The same ticket twice: the second run rewrites it.
+                for (int i = 0; i < 2; i++)
+                {
+                    using (FileStream fs = File.Create(zip))
+                    using (ZipSecurizedArchive z = new ZipSecurizedArchive(fs))
+                    {
+                        string tmp = Path.Combine(dossier, "jour.tmp");
+                        File.WriteAllText(tmp, "1|P" + cle.ToUpper() + "|x|VTE|T1|20260305|x|" + ean + "|-3|10.00|.00\n");
+                        z.AddFile(tmp, "mvtstyleco-" + cle + "a.txt");
+                        File.Delete(tmp);
+                    }
+                    string res;
+                    TemplateObjet.ParamsControl.IParamsValues avant = Parametre.CurrentUser.Params;
+                    using (ContexteReplicateur ctx = Contexte(pays))
+                        try
+                        {
+                            Parametre.CurrentUser.Params = ctx.UserParams;
+                            res = new TacheVteEssai { Config = args.ToXml() }.Run(ctx, "essai");
+                        }
+                        finally
+                        {
+                            Parametre.CurrentUser.Params = avant;
+                        }
+                    Assert.True(res.Trim() == "", res);
+                    // The zip read is deleted from the source folder.
+                    Assert.False(File.Exists(zip));
+                }
+
+                string ent = Convert.ToString(BaseEssai.Sql("SELECT no_entvte FROM entvte WHERE no_magasin = @p0::bigint AND date_vte = '2026-03-05'", mag));
+                Assert.Equal("|3|30.00|" + sf, BaseEssai.Sql("SELECT string_agg(COALESCE(d.code, '') || '|' || d.qt_vte || '|' || to_char(d.pvt, 'FM990.00') || '|' || d.no_sous_famille, ';') FROM detvte AS d JOIN ligvte AS l USING (no_ligvte) WHERE l.no_entvte = @p0::bigint", ent));
+                // The rewritten ticket keeps one payment of its total.
+                Assert.Equal("1|30.00", BaseEssai.Sql("SELECT count(*) || '|' || to_char(sum(m.rg), 'FM990.00') FROM modreg AS m JOIN ligvte AS l USING (no_ligvte) WHERE l.no_entvte = @p0::bigint AND m.quarantaine = 0", ent));
+            }
+            finally
+            {
+                Directory.Delete(dossier, true);
+                BaseEssai.Sql("DELETE FROM modreg WHERE no_ligvte IN (SELECT no_ligvte FROM ligvte JOIN entvte USING (no_entvte) WHERE no_magasin = @p0::bigint)", mag);
+                BaseEssai.Sql("DELETE FROM detvte WHERE no_ligvte IN (SELECT no_ligvte FROM ligvte JOIN entvte USING (no_entvte) WHERE no_magasin = @p0::bigint)", mag);
+                BaseEssai.Sql("DELETE FROM ligvte WHERE no_entvte IN (SELECT no_entvte FROM entvte WHERE no_magasin = @p0::bigint)", mag);
+                BaseEssai.Sql("DELETE FROM entvte WHERE no_magasin = @p0::bigint", mag);
+                BaseEssai.Sql("DELETE FROM reglement WHERE no_reglement = @p0::bigint", reg);
+                BaseEssai.Sql("DELETE FROM code WHERE no_code = @p0::bigint", nocode);
+                BaseEssai.Sql("DELETE FROM sous_famille WHERE no_sous_famille = @p0::bigint", sf);
                 BaseEssai.Sql("DELETE FROM groupe_taxe WHERE no_groupe_taxe = @p0::bigint", groupe);
                 BaseEssai.Sql("DELETE FROM magasin WHERE no_magasin = @p0::bigint", mag);
                 BaseEssai.Sql("DELETE FROM pays WHERE no_pays = @p0::bigint", pays);
