@@ -75,5 +75,29 @@ namespace Tests.Tasks
                 BaseEssai.Sql("DELETE FROM crontab WHERE no_profil = @p0", profil);
             }
         }
+
+        [Fact]
+        public void ArgsRalvemexClientSavesTheCompression()
+        {
+            string profil = "8" + new Random().Next(100000, 999999);
+            try
+            {
+                PluginCronTache entree = PluginManager.DefaultManager.SearchCronTaskByEntryName("evleNex|evleNex.TacheRalvemexClient");
+                using (CronTaskEdit ed = new CronTaskEdit(CronTab.NouvelleTache(entree, "", profil)))
+                {
+                    SendWorkControl envoi = Envoi((Ralvemex.ArgsRalvemexClient)ed.Reglages);
+                    Assert.False(envoi.Compression);
+                    envoi.Compression = true;
+                    ed.Libelle.Text = "Clients compressés";
+                    ed.Planification.Text = "0 3 * * * *";
+                    Assert.True(ed.Valider());
+                }
+                Assert.Contains("<Compression>true</Compression>", (string)BaseEssai.Sql("SELECT args FROM crontab WHERE no_profil = @p0", profil));
+            }
+            finally
+            {
+                BaseEssai.Sql("DELETE FROM crontab WHERE no_profil = @p0", profil);
+            }
+        }
     }
 }
