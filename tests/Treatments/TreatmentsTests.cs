@@ -253,6 +253,40 @@ namespace Tests.Treatments
             Assert.Equal(9m, Scalaire("SELECT pa FROM detmvt WHERE no_detmvt = @p0", long.Parse(detmvt)));
             Assert.Equal(9m, Scalaire("SELECT pamp FROM article WHERE no_article = @p0", long.Parse(art)));
         }
+
+        /// <summary>
+        /// The back rebate replays the group's movements in date order: an exit between the rebated
+        /// receipt (10 at 10, now 9) and a later receipt (5 at 30) is valued at 9, and the average cost
+        /// ends at (45 + 150) / 10.
+        /// </summary>
+        [Fact]
+        public void BackRebateValuesAnExitAtTheAverageCostOfItsDate()
+        {
+            string mag, critmod, art, code;
+            Article(out mag, out critmod, out art, out code, 40m, 10);
+            Scalaire("UPDATE article SET pamp = 20 WHERE no_article = @p0", long.Parse(art));
+            string fournisseur = Ligne("fournisseur", "nom", Unique("Fourn"));
+            DateTime jour = DateTime.Today.AddDays(-10);
+            string entmvt = Ligne("entmvt", "no_fournisseur, no_magasin, date_ent, flag_type, pa", long.Parse(fournisseur), long.Parse(mag), jour, (int)TypeMvt.Achat, 100m);
+            string ligmvt = Ligne("ligmvt", "no_entmvt, no_critmod", long.Parse(entmvt), long.Parse(critmod));
+            Ligne("detmvt", "no_ligmvt, no_article, qt_liv, pa, flag_type", long.Parse(ligmvt), long.Parse(art), 10, 10m, (int)TypeMvt.Achat);
+            string mvt = Ligne("mvtmagasin", "no_magasin, datevaleur, sens", long.Parse(mag), jour.AddDays(2), -1);
+            string mvtlig = Ligne("mvtlig", "no_mvtmagasin, no_critmod", long.Parse(mvt), long.Parse(critmod));
+            string sortie = Ligne("mvtdet", "no_mvtlig, no_article, qt_mvt, paht, t_sens", long.Parse(mvtlig), long.Parse(art), 5, 10m, -1);
+            // A receipt after the rebate's period.
+            string entmvt2 = Ligne("entmvt", "no_fournisseur, no_magasin, date_ent, flag_type, pa", long.Parse(fournisseur), long.Parse(mag), jour.AddDays(5), (int)TypeMvt.Achat, 150m);
+            string ligmvt2 = Ligne("ligmvt", "no_entmvt, no_critmod", long.Parse(entmvt2), long.Parse(critmod));
+            Ligne("detmvt", "no_ligmvt, no_article, qt_liv, pa, flag_type", long.Parse(ligmvt2), long.Parse(art), 5, 30m, (int)TypeMvt.Achat);
+
+            InstructionTache ct = new InstructionTache("quaveZa.RemiseArriere.InsRemise, piu-ChangePrices",
+                new object[] { fournisseur, jour.AddDays(-1).Date, jour.AddDays(3).Date, 10m });
+            ct.InitialisationTable(new[] { "article", "detmvt", "mvtdet", "detvte" });
+            RepMessage m = SGBDM.SendToReplicateur(new ProgressTraitment(), ct);
+
+            Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
+            Assert.Equal(9m, Scalaire("SELECT paht FROM mvtdet WHERE no_mvtdet = @p0", long.Parse(sortie)));
+            Assert.Equal(19.5m, Scalaire("SELECT pamp FROM article WHERE no_article = @p0", long.Parse(art)));
+        }
     }
 
     /// <summary>A scheduled task that a test plug-in registers; it keeps the label it ran with.</summary>
