@@ -118,6 +118,35 @@ namespace Tests.Mouvements
         }
 
         /// <summary>
+        /// The "Bons liés" column of a transfer lists a linked movement that has no collection,
+        /// with its code.
+        /// </summary>
+        [Fact]
+        public void TransferListShowsALinkedMovementWithoutCollection()
+        {
+            string cle = Guid.NewGuid().ToString("N");
+            long col = Nouveau("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
+            long emetteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "E" + cle);
+            long recepteur = Nouveau("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "R" + cle);
+            long t = Mouvement(col, MetierMvt.TypeRealMvt.TRANSFERT, emetteur, recepteur, 5, 4, 10m);
+            long lie = Mouvement(col, MetierMvt.TypeRealMvt.RTR_TRANSF, recepteur, emetteur, 5, 4, 10m);
+            BaseEssai.Sql("UPDATE mvtmagasin SET no_collection = NULL, code_ent = 4321 WHERE no_mvtmagasin = @p0", lie);
+            BaseEssai.Sql("INSERT INTO mvtmagasinlien (no_mvtmagasinref, no_mvtmagasinvers) VALUES (@p0, @p1)", t, lie);
+
+            AvecCollection(col, delegate
+            {
+                using (ListeTransfert f = new ListeTransfert())
+                {
+                    Collection(f, col);
+                    Browse.Browse b = Champ<Browse.Browse>(f, "browseTra");
+                    Assert.Equal(new List<string> { t.ToString() }, References(b));
+                    Browse.BrowseColumnHeader lien = Champ<Browse.BrowseColumnHeader>(f, "bTraLien");
+                    Assert.Contains("4321", b.TexteCase(lien, b.Items[0].data[lien.Index], false));
+                }
+            });
+        }
+
+        /// <summary>
         /// On the supplier orders (radio button of the list), "cancel the remainders" answered Yes
         /// cancels what is neither received nor already cancelled on each size of the order;
         /// the list is read again and its remainder column totals 0.
