@@ -153,7 +153,7 @@ namespace Mouvements.SaisieLignes
                 _AvRControlQte.SystemeMetrique = value;
                 _AvRControlMonetairePa.SystemeMetrique = value;
                 _AvRControlMonetairePv.SystemeMetrique = value;
-                _AvRControlMonetairePv.Taille = ConvertionMetrique.BasePv(value, TailleConvert);
+                _AvRControlMonetairePv.Taille = ConvertionMetrique.BasePv(value, TailleConvert) * TailleConvert;
             }
         }
 
