@@ -68,7 +68,7 @@ namespace Mouvements.ReceptionSurCommande
                 _AvRControlQte.SystemeMetrique = value;
                 _AvRControlMonetairePv.SystemeMetrique = value;
                 _AvRControlMonetairePa.SystemeMetrique = value;
-                _AvRControlMonetairePv.Taille = ConvertionMetrique.BasePv(value, TailleConvert);
+                _AvRControlMonetairePv.Taille = ConvertionMetrique.BasePv(value, TailleConvert) * TailleConvert;
             }
         }
 
@@ -90,8 +90,8 @@ namespace Mouvements.ReceptionSurCommande
                 _AvRControlQte.TailleConvert = value;
                 _AvRControlMonetairePv.TailleConvert = value;
                 _AvRControlMonetairePa.TailleConvert = value;
-                // The sale-price unit size is the base conversion times the selling size. The
-                // setter for SystemeMetrique uses the base conversion alone.
+                // The sale-price unit size is the base conversion times the selling size, as in
+                // the setter for SystemeMetrique.
                 _AvRControlMonetairePv.Taille = ConvertionMetrique.BasePv(SystemeMetrique, value) * value;
             }
         }
