@@ -199,6 +199,39 @@ namespace Tests.Mouvements
         }
 
         /// <summary>
+        /// Store returns of two colours in one session: after the first is saved, the second colour chosen and
+        /// "Appliquer" save a second line, holding that colour's stock (3 M).
+        /// </summary>
+        [Fact]
+        public void RetourMagasinDUneSecondeCouleur()
+        {
+            using (Jeu j = new Jeu())
+            {
+                string critmod2 = Ligne("critmod", "no_modele, libelle", Convert.ToInt64(Scalaire("SELECT no_modele FROM critmod WHERE no_critmod = @p0", long.Parse(j.Critmod))), "Vert");
+                Ligne("article", "no_critmod, no_libtaille, no_magasin, stock", long.Parse(critmod2), long.Parse(j.TailleM), long.Parse(j.MagE), 3);
+                string libelle = Unique("Ret");
+                Form saisie = OuvrirSaisie(j, libelle, TypeTra.RetourMag, "SaisieRetourMag");
+                SelectionUniversel.AvListeRecherCriteres choix = (SelectionUniversel.AvListeRecherCriteres)Champ(saisie, "avListeRecherCriteres1");
+                ListeAvecBouton liste = (ListeAvecBouton)Champ(saisie, "listeTransferts");
+                Func<int, bool> stockE = n => liste.Items.Cast<BListViewItem>().Any(i => ((InfosMagasin)i.data[0].Tag).NoMagasin == j.MagE && Convert.ToInt32(i.data[3].donnee) == n);
+                choix.SetFiltreCritmod(j.Critmod);
+                Assert.True(Attendre(() => stockE(7)));
+                ((AvTextBox.AvRechFile)Champ(saisie, "avRechFileMagasin")).Choix = j.MagR;
+                Appeler(saisie, "vButtonAppliquer_Click", saisie, EventArgs.Empty);
+                Assert.True(Attendre(() => Scalaire("SELECT count(*) FROM ligtra AS l JOIN enttra AS t ON (t.no_enttra = l.no_enttra) WHERE t.libelle = @p0", libelle) is long n && n == 1));
+                Attendre(() => !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "ProgressWindow"));
+
+                choix.SetFiltreCritmod(critmod2);
+                Assert.True(Attendre(() => stockE(3)));
+                Appeler(saisie, "vButtonAppliquer_Click", saisie, EventArgs.Empty);
+
+                Assert.True(Attendre(() => Scalaire("SELECT count(*) FROM ligtra AS l JOIN enttra AS t ON (t.no_enttra = l.no_enttra) WHERE t.libelle = @p0 AND l.no_critmod = @p1", libelle, long.Parse(critmod2)) is long n && n == 1));
+                Assert.Equal(3, Convert.ToInt32(Scalaire("SELECT l.qt_d FROM ligtra AS l JOIN enttra AS t ON (t.no_enttra = l.no_enttra) WHERE t.libelle = @p0 AND l.no_critmod = @p1 AND l.no_magasind = @p2",
+                    libelle, long.Parse(critmod2), long.Parse(j.MagE))));
+            }
+        }
+
+        /// <summary>
         /// MAJTransfert in manual mode, by store: SaisieManuelle opens on that store's line; its quantity raised
         /// to 2 and confirmed is saved, then that line alone is updated (2 M move to the receiver).
         /// </summary>
