@@ -75,6 +75,34 @@ namespace Tests.Mouvements
         }
 
         /// <summary>
+        /// "Appliquer à tous les modèles" from a variant kept as it is ("E") that has no saved code
+        /// has no code to apply: nothing is saved, and the letter E is not stored as a code.
+        /// </summary>
+        [Fact]
+        public void KeptVariantWithoutSavedCodeAppliesNothingToAllModels()
+        {
+            Jeu j = Donnees();
+            using (SaisiePrioReapro f = new SaisiePrioReapro())
+            {
+                Browse.Browse b = Ouvre(f, j);
+                BListViewItem l = Ligne(b, j.CritB);
+                l.data[8].donnee = "E";
+                b.Selected = b.Items.IndexOf(l);
+                Timer ok = Essai.Repondre(DialogResult.OK);
+                try
+                {
+                    Essai.Appeler(f, "vButtonApplySelectedToAll_Click", f, EventArgs.Empty);
+                }
+                finally
+                {
+                    ok.Stop();
+                }
+                Essai.Attendre(() => !Application.OpenForms.Cast<Form>().Any(x => x.GetType().Name == "ProgressWindow"));
+                Assert.Null(BaseEssai.Sql("SELECT code_reappro FROM prioreappro WHERE no_critmod IN (@p0, @p1)", j.CritA, j.CritB));
+            }
+        }
+
+        /// <summary>
         /// A typed code is store codes joined by dots: an unknown store, a store given twice or a
         /// trailing dot is refused; "P" is refused where nothing was proposed.
         /// </summary>
