@@ -194,5 +194,43 @@ namespace Tests.FicheStock
                 Assert.Equal(3L, Qte(g.Items[3], g.ColonnesTaille[0].Index));
             });
         }
+
+        /// <summary>
+        /// In "Vie depuis la collection", the criteria tab's sales follow the shop choice: all
+        /// shops give the sales of both, one shop chosen afterwards its own sales only.
+        /// </summary>
+        [Fact]
+        public void CriteriaSalesFollowTheShopChosen()
+        {
+            string cle = Guid.NewGuid().ToString("N");
+            long grille = Convert.ToInt64(BaseEssai.Sql("INSERT INTO grille_taille (libelle) VALUES (@p0) RETURNING no_grille_taille", cle));
+            long tS = Convert.ToInt64(BaseEssai.Sql("INSERT INTO libtaille (libelle, ordre, no_grille_taille) VALUES ('S', 1, @p0) RETURNING no_libtaille", grille));
+            long coll = Convert.ToInt64(BaseEssai.Sql("INSERT INTO collection (libelle, date_debut) VALUES (@p0, now() - interval '10 days') RETURNING no_collection", cle));
+            long modele = Convert.ToInt64(BaseEssai.Sql("INSERT INTO modele (code_modele, libelle, no_grille_taille, no_collection, unite, tailleenvente) VALUES (@p0, 'Robe', @p1, @p2, 0, 1) RETURNING no_modele", cle, grille, coll));
+            long critmod = Convert.ToInt64(BaseEssai.Sql("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, 'Vert') RETURNING no_critmod", modele));
+            long magB = 0;
+            foreach (int qte in new[] { 2, 3 })
+            {
+                long mag = Convert.ToInt64(BaseEssai.Sql("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", qte + cle));
+                long article = Convert.ToInt64(BaseEssai.Sql("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock, qvt) VALUES (@p0, @p1, @p2, 1, @p3) RETURNING no_article", critmod, tS, mag, qte));
+                long ent = Convert.ToInt64(BaseEssai.Sql("INSERT INTO entvte (no_magasin, date_vte) VALUES (@p0, now() - interval '2 days') RETURNING no_entvte", mag));
+                long lig = Convert.ToInt64(BaseEssai.Sql("INSERT INTO ligvte (no_entvte) VALUES (@p0) RETURNING no_ligvte", ent));
+                BaseEssai.Sql("INSERT INTO detvte (no_ligvte, no_article, no_critmod, qt_vte) VALUES (@p0, @p1, @p2, @p3)", lig, article, critmod, qte);
+                magB = mag;
+            }
+
+            AvecFiche(critmod, tfs =>
+            {
+                tfs.vModeleSuivie.SelectedItem = ModeleSuivi.VieCollection;
+                TabForm magasins = tfs.TabForms.First(t => t.Titre == "Magasins");
+                ((TabControl)magasins.Parent.Parent).SelectedIndex = 1;
+                Browse.Browse gc = Grille(tfs.TabForms.First(t => t.Titre == "Critères"));
+                Assert.Equal(5L, Qte(gc.Items.First(i => "Ventes".Equals(i.data[0].donnee)), 1));
+
+                tfs.CurrentMagasin.SetNoMagasin(magB.ToString());
+                tfs.CurrentMagasin.Checked = false;
+                Assert.Equal(3L, Qte(gc.Items.First(i => "Ventes".Equals(i.data[0].donnee)), 1));
+            });
+        }
     }
 }
