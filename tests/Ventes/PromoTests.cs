@@ -88,6 +88,39 @@ namespace Tests.Ventes
         }
 
         /// <summary>
+        /// A group of two units on the same article (2 bought, and 1 more): two units sold fill
+        /// only one of them, since a sold unit counts once in the group, so no discount is given;
+        /// a third unit fills the group.
+        /// </summary>
+        [Fact]
+        public void OneSoldUnitCountsForOneUnitOfTheGroupOnly()
+        {
+            DateTime jour = DateTime.Today;
+            string[] p = Plan(jour, 0.2m, false);
+            Scalaire("INSERT INTO promounite (no_promogroup, qte, filtrexml) SELECT g.no_promogroup, 1, '' FROM promogroup AS g JOIN lotplanmagasin AS m USING(no_lotplan) WHERE m.no_magasin = @p0", long.Parse(p[0]));
+            TReglement remise = Lire(s => TReglement.CreateOnReglement(p[2], jour, s));
+
+            ParamVente.OptionVente.Promotion = false;
+            PromFE promo = new PromFE(jour, p[0], remise);
+            using (ProgressTraitment t = new ProgressTraitment())
+            {
+                t.TraitmentProc += delegate (DesignProgress.Traitment Source, ProgressStats Stats) { promo.Load(Source); };
+                t.Execute(null);
+            }
+            TLigVte ligne = new TLigVte(new TLigVte.TInfoEntete(jour, p[0], 1, 1, "16384"), new TLigVte.TOptionMaj(false, false, false, jour, 2));
+            TDetVte d = Detail(p[1], 10m, 2);
+            ligne.DetVtes.Add(d);
+            promo.SetDebit(ligne);
+            promo.ValidePromo();
+            Assert.Empty(ligne.ModRegs);
+            Assert.Equal(0m, d.RemiseAuto);
+
+            d.QT_Vte = 3;
+            promo.ValidePromo();
+            Assert.Equal(6m, Assert.Single(ligne.ModRegs).Rg);
+        }
+
+        /// <summary>
         /// With the till option "Promotion" the discount goes onto the sold units and no payment is
         /// kept; one unit alone does not fill the group, and the discount is taken off again.
         /// </summary>
