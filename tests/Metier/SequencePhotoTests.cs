@@ -55,5 +55,36 @@ namespace Tests.Metier
                 Assert.Equal(1, MetierSequencePhoto.LoadFromSequencePhoto(ctx, no.ToString()).CountPhoto());
             }
         }
+
+        /// <summary>
+        /// A new, unsaved photo beside saved ones: the photo numbers are those of the saved photos,
+        /// and a saved photo listed after the new one is removed by its number.
+        /// </summary>
+        [Fact]
+        public void NewUnsavedPhotoLeavesNumbersAndRemovalByNumber()
+        {
+            using (ContexteMetier ctx = new ContexteMetier(new ProgressTraitment(), SqlConnectionsPool.Default))
+            {
+                MetierSequencePhoto s = MetierSequencePhoto.LoadFromSequencePhoto(ctx, "");
+                s.PhotosSizeMax = 64;
+                s.AddPhoto(Image(Color.Red));
+                s.SetSequencePhotoNom("vitrine " + Guid.NewGuid().ToString("N").Substring(0, 8));
+                s.Sauvegarde(ctx);
+                long no = s.GetSequencePhotoNoSequencePhoto();
+
+                MetierSequencePhoto lu = MetierSequencePhoto.LoadFromSequencePhoto(ctx, no.ToString());
+                long rouge = lu.GetPhotos().Single().No_Photo;
+                lu.PhotosSizeMax = 64;
+                lu.AddPhoto(Image(Color.Blue));
+                Assert.Equal(new[] { rouge.ToString() }, lu.GetNoPhotos().ToArray());
+
+                MetierSequencePhoto autre = MetierSequencePhoto.LoadFromSequencePhoto(ctx, "");
+                autre.PhotosSizeMax = 64;
+                autre.AddPhoto(Image(Color.Blue));
+                autre.AddPhoto(rouge);
+                autre.DeletePhoto(rouge);
+                Assert.Equal(1, autre.CountPhoto());
+            }
+        }
     }
 }
