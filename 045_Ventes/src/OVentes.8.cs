@@ -232,12 +232,12 @@ namespace Ventes
 				{	
 					// An article code that cannot be read is rejected unless the card option
 					// accepts unknown articles.
-					if(tdv.Code != "" && tdv.Code != "%nil%" && !tdv.Article.ReadOk())
+					if(!string.IsNullOrEmpty(tdv.Code) && tdv.Code != "%nil%" && !tdv.Article.ReadOk())
 					{
 						if(!tTC.OptionCarte.ArtErr)
 							valide = false;
 					}
-					else if(tdv.Code != "" && tdv.Code != "%nil%")
+					else if(!string.IsNullOrEmpty(tdv.Code) && tdv.Code != "%nil%")
 					{
 						// Leading zeros are stripped so scanned codes match the codes returned by
 						// the query; for example "000123" becomes "123".
