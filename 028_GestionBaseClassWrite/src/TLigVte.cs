@@ -2843,12 +2843,12 @@ namespace GestionBase.ClassWrite
                         (Carte.TypeCarte.OptionCarte is TFidelite) && 
                          ((TFidelite)Carte.TypeCarte.OptionCarte).Avantage == Avantage.RemisePndPromo)
                 {
-                    if (det.Code != "" && det.Code != "%nil%" && !det.Article.ReadOk())
+                    if (!string.IsNullOrEmpty(det.Code) && det.Code != "%nil%" && !det.Article.ReadOk())
                     {
                         if (!Type.OptionCarte.ArtErr)
                             Filtre = false;
                     }
-                    else if (det.Code != "" && det.Code != "%nil%")
+                    else if (!string.IsNullOrEmpty(det.Code) && det.Code != "%nil%")
                     {
                         string Code = det.Code.TrimStart(new char[] { '0' }).Trim();
                         if (Listecode != null)
