@@ -92,6 +92,39 @@ namespace Tests.Ventes
             Assert.Equal("", Convert.ToString(((object[])debits.Items[l2].data[rg1].Donnees)[0]));
         }
 
+        /// <summary>
+        /// A ticket's payment columns leave out its discounts and, after the activation date, its
+        /// bank deposits: a ticket paid 20 by card, with a discount of 3 and a deposit of 5, shows
+        /// the card payment alone.
+        /// </summary>
+        [Fact]
+        public void TicketsPaymentsLeaveOutDiscountsAndBankDeposits()
+        {
+            DateTime jour = new DateTime(2023, 3, 8);
+            string mag = Ligne("magasin", "nom, code_magasin", Unique("LV"), 62);
+            string entvte = Ligne("entvte", "no_magasin, date_vte, caisse", long.Parse(mag), jour, 4);
+            string cb = Unique("cb").Substring(0, 6);
+            string carte = Ligne("reglement", "type_reg, libelle", cb, "Carte");
+            string remise = Ligne("reglement", "flag, type_reg, libelle", (int)RepCommon.ComportementReglement.Remise, Unique("rm").Substring(0, 6), "Remise");
+            string depot = Ligne("reglement", "flag, type_reg, libelle", (int)RepCommon.ComportementReglement.RemiseBanque, Unique("rb").Substring(0, 6), "Remise en banque");
+            string t = Ligne("ligvte", "no_entvte, n_debit", long.Parse(entvte), 1L);
+            Ligne("detvte", "no_ligvte, qt_vte, pv, pvt", long.Parse(t), 1, 28m, 28m);
+            Ligne("modreg", "no_ligvte, no_reglement, rg", long.Parse(t), long.Parse(carte), 20m);
+            Ligne("modreg", "no_ligvte, no_reglement, rg", long.Parse(t), long.Parse(remise), 3m);
+            Ligne("modreg", "no_ligvte, no_reglement, rg", long.Parse(t), long.Parse(depot), 5m);
+
+            Form f = Ouvrir(_Principale, "&Journées de ventes");
+            Browse.Browse jours = (Browse.Browse)Essai.Champ(f, "browse1");
+            Browse.Browse debits = (Browse.Browse)Essai.Champ(f, "browse2");
+            jours.Selected = Rang(jours, entvte);
+            int l = Rang(debits, t);
+            int rg1 = ((Browse.BrowseColumnHeader)Essai.Champ(f, "bRg1")).Index;
+            int rg2 = ((Browse.BrowseColumnHeader)Essai.Champ(f, "bRg2")).Index;
+            Assert.True(Essai.Attendre(() => Convert.ToString(((object[])debits.Items[l].data[rg1].Donnees)[0]) == cb));
+            Assert.Equal(20m, Convert.ToDecimal(((object[])debits.Items[l].data[rg1].Donnees)[1]));
+            Assert.Equal("", Convert.ToString(((object[])debits.Items[l].data[rg2].Donnees)[0]));
+        }
+
         /// <summary>Runs Action with this till's token on the shop Magasin (the till keeps its number).</summary>
         private static void SurLeMagasin(string Magasin, Action Action)
         {
