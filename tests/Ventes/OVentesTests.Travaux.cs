@@ -370,6 +370,46 @@ namespace Tests.Ventes
         }
 
         /// <summary>
+        /// In the points dialog, a voucher taken once (100 points) and then set back to 0 leaves
+        /// no points shown as spent.
+        /// </summary>
+        [Fact]
+        public void VoucherSetBackToZeroInThePointsDialogSpendsNoPoints()
+        {
+            Caisse c = Ouvrir(delegate (Caisse k)
+            {
+                Ligne("reglement", "flag, no_monnaies, type_reg, libelle", 13 << 19, k.Monnaie, "RF" + k.Cle, "Chèque cadeau");
+            });
+            try
+            {
+                torbeZo.TPoint points = new torbeZo.TPoint { Montant = true };
+                points.ActionCarte = torbeZo.TypeCarte.Bon;
+                points.ListMontant.Add(new decimal[] { 5m, 100m });
+                string carte = Tests.Tables.VenteTests.Carte(points, c.Mag.ToString(), 0m);
+                BaseEssai.Sql("UPDATE carte SET n_point = 150 WHERE no_carte = @p0", long.Parse(carte));
+                long a;
+                Lire(c, Article(c, "Sac", 30m, out a));
+                c.Vente.ChangeClient(Convert.ToString(Valeur("SELECT no_membre FROM carte WHERE no_carte = @p0", long.Parse(carte))));
+                Attendre(() => c.Vente.InfoVente.Carte != null, "card on the ticket");
+
+                Assert.True(Touche(c, Keys.F10));
+                global::Ventes.GestionVente.GestionPoint dialogue = Fenetre<global::Ventes.GestionVente.GestionPoint>("points dialog");
+                Listes.BListView montants = Champ<Listes.BListView>(dialogue, "ListPointMontant");
+                montants.ControlSaisies[1].Donnee = 1m;
+                Appel(dialogue, "ListPointMontant_ValideChampSaisie", montants, new Listes.EventArgsEdit(0, montants.Columns[2], montants.ControlSaisies[1]));
+                Assert.Equal(100, Champ<int>(dialogue, "_PointDepencer"));
+                montants.ControlSaisies[1].Donnee = 0m;
+                Appel(dialogue, "ListPointMontant_ValideChampSaisie", montants, new Listes.EventArgsEdit(0, montants.Columns[2], montants.ControlSaisies[1]));
+                Assert.Equal(0, Champ<int>(dialogue, "_PointDepencer"));
+                Champ<Button>(dialogue, "vCancel").PerformClick();
+            }
+            finally
+            {
+                Fermer(c);
+            }
+        }
+
+        /// <summary>
         /// With the till's cap on discounts (30 %), a 45 % discount typed on a line is cut to 30 %.
         /// </summary>
         [Fact]
