@@ -123,6 +123,42 @@ namespace Tests.Ventes
         }
 
         /// <summary>
+        /// With no tries allowed (ErreurAveugle 0), the blind bank deposit typed right is recorded.
+        /// </summary>
+        [Fact]
+        public void BlindDepositWithNoTriesAllowedRecordsTheRightTotal()
+        {
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Tests.Tables.VenteTests).TypeHandle);
+            DateTime jour = new DateTime(2024, 10, 12);
+            string monnaie = Ligne("monnaies", "nom, symbole", "Euro", "E");
+            string mag = Ligne("magasin", "nom, code_magasin, no_monnaies", "RBZ", 44, long.Parse(monnaie));
+            string entvte = Ligne("entvte", "no_magasin, date_vte, caisse", long.Parse(mag), jour, 1);
+            string cheque = Ligne("reglement", "libelle, flag, remiseaveugle", "cheque", (int)RepCommon.ComportementReglement.Marque_Cheque, true);
+            string l = Ligne("ligvte", "no_entvte, n_debit", long.Parse(entvte), 1L);
+            BaseEssai.Sql("INSERT INTO modreg (no_ligvte, no_reglement, rg) VALUES (@p0, @p1, 40)", long.Parse(l), long.Parse(cheque));
+            InfoVente info = new InfoVente { No_EntVte = entvte, Caisse = 1, Code_Magasin = 44, Date_Vte = jour, No_Monnaies = monnaie, No_Magasin = mag, NomMonnaies = "Euro" };
+
+            int essais = ParamVente.OptionVente.ErreurAveugle;
+            ParamVente.OptionVente.ErreurAveugle = 0;
+            try
+            {
+                RBAvengle rb = new RBAvengle();
+                rb.CreateRecordWindow(null);
+                rb.SetBrowseContext(info, new MsgLogin());
+                rb.LoadData(entvte);
+                Browse.Browse liste = (Browse.Browse)typeof(RBAvengle).GetField("browse1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(rb);
+                int i = Enumerable.Range(0, liste.Items.Count).Single(n => Convert.ToString(liste.GetChampDeReference(n)) == cheque);
+                liste.Items[i].data[1].Donnees = new object[] { 40m };
+                Assert.True(rb.Save());
+                Assert.Equal(40m, BaseEssai.Sql("SELECT montant FROM remiseaveugle WHERE no_entvte = @p0 AND no_reglement = @p1", long.Parse(entvte), long.Parse(cheque)));
+            }
+            finally
+            {
+                ParamVente.OptionVente.ErreurAveugle = essais;
+            }
+        }
+
+        /// <summary>
         /// End of day without bank-deposit handling: once confirmed, the day is closed through the
         /// replicator with the result of controlevente(), the Z ticket is printed, the cash journal
         /// opens in its preview, the drawer opens last and the sale window is closed.
