@@ -390,6 +390,7 @@ namespace RepGestionBase.Utilitaire
 
 
                 // ajout des articles manquants
+                var articlesCrees = new Dictionary<string, string>();
                 foreach (_lDetailReception detail in details)
                 {
                     // Missing items are created through the replicator before the transaction so
@@ -415,6 +416,12 @@ namespace RepGestionBase.Utilitaire
                             }
                         }                        
                       
+                        string cleArticle = detail.no_critmod + "|" + detail.No_Taille + "|" + detail.no_magasin;
+                        if (articlesCrees.ContainsKey(cleArticle))
+                        {
+                            detail.No_Art = articlesCrees[cleArticle];
+                            continue;
+                        }
 
                         InstructionInsert creationArticle = InstCreateArticle(detail.no_critmod, detail.no_magasin, detail);
 
@@ -423,6 +430,7 @@ namespace RepGestionBase.Utilitaire
                         // This call waits for the new item number, which is read from the result.
                         NoReturns rep = _ContexteReplicateur.SendToReplicateur(creationArticle, RepPriorities.Prioritaire, JobTypes.Utilitaire);
                         detail.No_Art = rep.ReturnNo_Interne("article");
+                        articlesCrees[cleArticle] = detail.No_Art;
                     }                    
                 }
 
