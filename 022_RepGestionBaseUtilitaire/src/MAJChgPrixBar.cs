@@ -327,6 +327,8 @@ namespace RepGestionBase.Utilitaire
 												InsUpdateMagic tmpInsUpd = new InsUpdateMagic("prixcode", new Field[]{new Field("maj", (int)CSTRepStatus.StatusModif), 
 													                                                                                  new Field("pv", t.PV)}, t.No_PrixCode);
 												lInstructions.Add(tmpInsUpd);
+												foreach (string no_prixcode in t.No_PrixCodesFusionnes)
+													lInstructions.Add(new InsUpdateMagic("prixcode", new Field[]{new Field("maj", (int)CSTRepStatus.StatusModif)}, no_prixcode));
 												
 												StringBuilder sqlArticle = new StringBuilder();
 												sqlArticle.Append("SELECT no_article ");
@@ -447,6 +449,8 @@ namespace RepGestionBase.Utilitaire
 										                                             	new Field("maj", (int)CSTRepStatus.StatusModif),
 										                                             	new Field("pv", Detail.PV)},
 										                                             Detail.No_PrixCode));
+											foreach (string no_prixcode in Detail.No_PrixCodesFusionnes)
+												lInstructions.Add(new InsUpdateMagic("prixcode", new Field[]{new Field("maj", (int)CSTRepStatus.StatusModif)}, no_prixcode));
 											
 											InsInsertMagic insOrInstDetMvt = new InsInsertMagic("detmvt", new Field[]{
 											                                                      ligmvtField,
@@ -592,6 +596,7 @@ namespace RepGestionBase.Utilitaire
 				else
 				{
 					this._DicTaille[key].PV = DetailToAdd.PV;
+					this._DicTaille[key].No_PrixCodesFusionnes.Add(DetailToAdd.No_PrixCode);
 				}
 			}
 		}
@@ -601,6 +606,8 @@ namespace RepGestionBase.Utilitaire
 			public string No_Art;
 			public string No_Taille;
 			public string No_PrixCode;
+			// Lines of the same article merged into this one; they are marked done with it.
+			public List<string> No_PrixCodesFusionnes = new List<string>();
 			public int QteStock;
 			// partie modifiable du detail
 			public Decimal PA;
