@@ -167,7 +167,7 @@ namespace Tests.Treatments
             Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
             long log = long.Parse(NoReturns.LoadFromXML(m.StrErr).ReturnNo_Interne("logapplicatif"));
             Assert.Equal((int)Typeligne.Avertissement, Scalaire("SELECT flag FROM logapplicatif WHERE no_logapplicatif = @p0", log));
-            Assert.Equal(1L, Scalaire("SELECT count(*) FROM detlog WHERE no_logapplicatif = @p0 AND type = 1 AND message LIKE 'Pas de magasin trouvé%' || @p1 || '%'", log, code));
+            Assert.Equal(1L, Scalaire("SELECT count(*) FROM detlog WHERE no_logapplicatif = @p0 AND type = 1 AND message LIKE 'Le code barres%' || @p1 || '%inexistant%'", log, code));
             Assert.Equal(0, Scalaire("SELECT maj FROM prixcode WHERE no_prixcode = @p0", long.Parse(ligne)));
         }
 
