@@ -79,6 +79,29 @@ namespace Tests.Treatments
         }
 
         /// <summary>
+        /// A price-change file for a store where the barcode's size has no article yet creates that
+        /// article at the new price and marks the line done.
+        /// </summary>
+        [Fact]
+        public void PriceChangeCreatesTheArticleMissingInTheFilesStore()
+        {
+            string mag, critmod, art, code;
+            Article(out mag, out critmod, out art, out code, 20m, 3);
+            string autreMag = Ligne("magasin", "code_magasin, nom, ville", _Hasard.Next(100000, 999999), Unique("Mag"), "Lyon");
+            string collection = Ligne("collection", "libelle", Unique("Ete"));
+            string ent = Ligne("entprixbar", "date, no_magasin, no_collection, libelle, flag, ndemarque, maj",
+                DateTime.Today, long.Parse(autreMag), long.Parse(collection), Unique("Prix"), (int)OpRec.Prix, 1, 0);
+            string ligne = Ligne("prixcode", "no_entprixbar, code, pv, maj", long.Parse(ent), code, 15m, 0);
+
+            RepMessage m = Envoie("TRAITMENT", "MAJChgPrixBar " + ent + " off");
+
+            Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
+            Assert.Equal(15m, Scalaire("SELECT pva FROM article WHERE no_critmod = @p0 AND no_magasin = @p1", long.Parse(critmod), long.Parse(autreMag)));
+            Assert.Equal(20m, Scalaire("SELECT pva FROM article WHERE no_article = @p0", long.Parse(art)));
+            Assert.Equal(1, Scalaire("SELECT maj FROM prixcode WHERE no_prixcode = @p0", long.Parse(ligne)));
+        }
+
+        /// <summary>
         /// A receipt file (entrecbar and its reccode lines) goes through "TRAITMENT MAJRecBar": one
         /// receipt slip for the brand's supplier, the size missing in the store gets its article, the
         /// stock grows by the quantities, the single-price model takes the file's prices and its weighted
