@@ -143,6 +143,32 @@ namespace Tests.Treatments
         }
 
         /// <summary>
+        /// A brand linked to no supplier in lienfourmarque gets its receipt slip for the brand's own
+        /// supplier.
+        /// </summary>
+        [Fact]
+        public void ReceiptFileOfABrandWithoutSupplierLinkUsesTheBrandsSupplier()
+        {
+            string mag, critmod, art, code;
+            Article(out mag, out critmod, out art, out code, 20m, 3);
+            string fournisseur = Ligne("fournisseur", "nom", Unique("Fourn"));
+            string marque = Ligne("marque", "libelle, no_fournisseur", Unique("Marque"), long.Parse(fournisseur));
+            string modele = Ligne("modele", "code_modele, no_marque", Unique("M"), long.Parse(marque));
+            Scalaire("UPDATE critmod SET no_modele = @p0 WHERE no_critmod = @p1", long.Parse(modele), long.Parse(critmod));
+            string collection = Ligne("collection", "libelle", Unique("Ete"));
+            string libelle = Unique("Rec");
+            string ent = Ligne("entrecbar", "date, no_magasin, no_collection, libelle, coef_pa, flag, maj",
+                DateTime.Today, long.Parse(mag), long.Parse(collection), libelle, 1m, (int)OpRec.Reception, 0);
+            Ligne("reccode", "no_entrecbar, code, qte_d, qte_m, pa, pv, maj", long.Parse(ent), code, 4, 0, 12m, 25m, 0);
+
+            RepMessage m = Envoie("TRAITMENT", "MAJRecBar " + ent + " off");
+
+            Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
+            Assert.Equal(long.Parse(fournisseur), Scalaire("SELECT no_fournisseur FROM entmvt WHERE libelle = @p0 AND flag_type = @p1", libelle, (int)TypeMvt.Achat));
+            Assert.Equal(7, Scalaire("SELECT stock FROM article WHERE no_article = @p0", long.Parse(art)));
+        }
+
+        /// <summary>
         /// A receipt file linked to a supplier order goes through "TRAITMENT MAJRecCdeBar": the scanned
         /// quantity is delivered against the order's detail, a receipt-on-order slip records it, and the
         /// article's stock grows.
