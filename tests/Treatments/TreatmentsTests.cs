@@ -199,6 +199,33 @@ namespace Tests.Treatments
         }
 
         /// <summary>
+        /// A receipt line already partly used by an earlier run (qte_m 2 of 5) delivers the rest and
+        /// keeps the earlier part in its used quantity.
+        /// </summary>
+        [Fact]
+        public void ReceiptAgainstOrderAddsToThePartAlreadyUsed()
+        {
+            string mag, critmod, art, code;
+            Article(out mag, out critmod, out art, out code, 20m, 3);
+            string fournisseur = Ligne("fournisseur", "nom", Unique("Fourn"));
+            string collection = Ligne("collection", "libelle", Unique("Ete"));
+            string entcde = Ligne("entcde", "no_fournisseur, no_magasin, no_collection, libelle, date_ent, code_ent",
+                long.Parse(fournisseur), long.Parse(mag), long.Parse(collection), Unique("Cde"), DateTime.Today.AddDays(-5), 1L);
+            string ligcde = Ligne("ligcde", "no_entcde, no_critmod, date_liv", long.Parse(entcde), long.Parse(critmod), DateTime.Today);
+            string detcde = Ligne("detcde", "no_ligcde, no_article, qt_cde, pa, pa_hc, pv", long.Parse(ligcde), long.Parse(art), 5, 12m, 12m, 25m);
+            string ent = Ligne("entrecbar", "date, no_magasin, no_collection, libelle, coef_pa, flag, maj",
+                DateTime.Today, long.Parse(mag), long.Parse(collection), Unique("RecCde"), 1m, (int)OpRec.Reception, 0);
+            Scalaire("INSERT INTO lienrecbar (no_entrecbar, no_entcde) VALUES (@p0, @p1)", long.Parse(ent), long.Parse(entcde));
+            string ligne = Ligne("reccode", "no_entrecbar, code, qte_d, qte_m, pa, pv, maj", long.Parse(ent), code, 5, 2, 0m, 0m, 1);
+
+            RepMessage m = Envoie("TRAITMENT", "MAJRecCdeBar " + ent + " off");
+
+            Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
+            Assert.Equal(3, Scalaire("SELECT qt_liv FROM detcde WHERE no_detcde = @p0", long.Parse(detcde)));
+            Assert.Equal(5, Scalaire("SELECT qte_m FROM reccode WHERE no_reccode = @p0", long.Parse(ligne)));
+        }
+
+        /// <summary>
         /// A file line whose barcode nothing knows changes nothing: the treatment still answers 250, its
         /// log is flagged with a warning that names the code, and the line stays to do (maj 0).
         /// </summary>
