@@ -60,7 +60,7 @@ CREATE TABLE societe (
     ordrecheque text DEFAULT ''
 );
 
--- The till (045 OVentes.12, end of ticket): fixed voucher amounts per article of an automatic
+-- The till (045 OVentes.Enregistrement, end of ticket): fixed voucher amounts per article of an automatic
 -- gift-voucher parameter set (paramchauto, type CritmodSeuilRemise).
 CREATE TABLE critmodchauto (
     no_paramchauto bigint,

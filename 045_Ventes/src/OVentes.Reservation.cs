@@ -12,7 +12,7 @@ namespace Ventes
         /// Fermeture de la liste des réservations (F5) : une réservation ou une commande choisie est
         /// liée au débit (une seule fois) avec un acompte ou un retrait d'acompte si son total n'est
         /// pas nul, et son client devient celui du débit si aucun n'est chargé
-        /// (ContexteReservation.ListeReservationFermee de OVentes.14).
+        /// (ContexteReservation.ListeReservationFermee de OVentes.Contextes).
         /// </summary>
         private void _ReservationFermee(ListeReservation lr)
         {

@@ -435,7 +435,7 @@ namespace Ventes
                     if ((vcomporte & (ComportementReglement.SaisieCarte)) == ComportementReglement.SaisieCarte)
                     {
                         // Card number typed in the payment line: the rechargeable card is read
-                        // with that code (ContexteCarte of OVentes.14), then checked; each failed
+                        // with that code (ContexteCarte of OVentes.Contextes), then checked; each failed
                         // check removes the payment line.
                         string vresult = ((string)vparam[0]).Trim();
                         e.Valide = false;

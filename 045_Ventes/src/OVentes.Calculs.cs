@@ -519,7 +519,7 @@ namespace Ventes
 		public void ChangeAutoReg(decimal montant,decimal Pourcentage,string CodeReg,QueVeuxTu.TAction Action)
 		{
 			// The payment type is read by its code (type_reg), then added with AddReglement, as in
-			// TAddReglement_Traitment of OVentes.16.
+			// TAddReglement_Traitment of OVentes.Traitements.
 			var Progress = new DesignProgress.Traitment();
 			string no_reglement = "";
 			Progress.TraitmentProc += delegate(Traitment source, ProgressStats Stats)

@@ -221,7 +221,7 @@ namespace Ventes
 		#endregion
 		/// <summary>
 		/// Déclenche le processus de Débit par récupération du code caissier et code vendeur
-		/// (lecture du vendeur puis création du débit : ContexteVendeur de OVentes.14).
+		/// (lecture du vendeur puis création du débit : ContexteVendeur de OVentes.Contextes).
 		/// </summary>
 		/// <param name="No_Caissier">Code caissier</param>
 		public void DebutDeLaVente(string No_Caissier)

@@ -499,7 +499,7 @@ namespace Ventes {
         #endregion
 
         #region Financier
-        // VerifieEtCloture and _ApresValisationAnnulation: the working version written in OVentes.15.cs
+        // VerifieEtCloture and _ApresValisationAnnulation: the working version written in OVentes.AutreVersion.cs
         // (SuppressionDebitAttente), joined here.
         public static void VerifieEtCloture(Control Control, RepCommon.ParameCaisse ParameCaisse,
             DesignProgress.Traitment.TraitmentCompleteEventHandler CompleteEventHandler)
@@ -802,7 +802,7 @@ namespace Ventes {
                 _AddArticle(No_Critmod, No_LibTaille, Code, Action, Qte, Pv, Tag);
         }
 
-        // Body joined from the other version in OVentes.15.cs (AddArticle, the working version),
+        // Body joined from the other version in OVentes.AutreVersion.cs (AddArticle, the working version),
         // run once the rights check of AddArticle has passed. Its action names are those of another
         // TAction: the returns (Scan*), promotions, markdowns and defects are read as the Retour,
         // Promo, Solde and Defectueux bits; its accessory, quantity and points cases have no bit here.

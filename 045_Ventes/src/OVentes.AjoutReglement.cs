@@ -28,7 +28,7 @@ namespace Ventes
         public void AddReglement(string No_Reglement, decimal Montant=0, decimal Pourcentage=0)
         {
             // Loads the payment method at the sale date, then applies it only if _AutoriseReglement
-            // accepts it (the working version written as TraitementReglement in OVentes.15.cs).
+            // accepts it (the working version written as TraitementReglement in OVentes.AutreVersion.cs).
             TReglement Reglement = null;
             Traitment Tr = new Traitment();
             Tr.TraitmentProc += delegate(Traitment Source, ProgressStats Stats)
@@ -849,7 +849,7 @@ namespace Ventes
                     Source.ContextReturnData = Reader.ContextReturnData;
                 };
 
-            // The voucher and its payment type are applied by cl (OVentes.11): checks, then the payment line.
+            // The voucher and its payment type are applied by cl (OVentes.Chargement): checks, then the payment line.
             Tr.TraitmentComplete += cl;
 
             Tr.BeginExecute(_FenetreVente.GetForm(), No_Bon, InfoVente.Date_Vte);

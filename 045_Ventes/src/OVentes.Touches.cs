@@ -198,7 +198,7 @@ namespace Ventes
                             No_Membre,
                             InfoVente.Date_Vte);
                         // The chosen reservation or order is linked to the ticket with a deposit
-                        // (ContexteReservation, the version written in OVentes.14).
+                        // (ContexteReservation, the version written in OVentes.Contextes).
                         ListeReservation.ApresParentReactive += delegate (object sender, EventArgs e)
                         {
                             _ReservationFermee(ListeReservation);
