@@ -100,7 +100,7 @@ namespace RepCommon
         OuiCodeEsp = 39 << 19,
         OuiCodeGZ = 40 << 19,
         OuiCodePC = 41 << 19,
-        Cadeaux = (42 << 19) | EstUneRemise,
+        Cadeaux = (13 << 19) | EstUneRemise,
         AnnulationCarteFidel = (43 << 19) | EstUneRemise,
         Depot = (44 << 19) | EstUneRemise,
         RemiseChequeOR = (45 << 19) | EstUneRemise,

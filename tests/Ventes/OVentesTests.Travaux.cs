@@ -327,7 +327,8 @@ namespace Tests.Ventes
         /// <summary>
         /// With a points card (its points buy vouchers) on the ticket, F10 opens the points
         /// dialog; 100 of the card's 150 points spent on one 5.00 voucher give a gift discount of
-        /// 5.00 on the ticket, which lands with it.
+        /// 5.00 on the ticket, which lands with it. Set back to no voucher in the dialog, the
+        /// discount goes, and taken again it comes back once.
         /// </summary>
         [Fact]
         public void CardPointsSpentOnAVoucherGiveAGiftDiscount()
@@ -348,16 +349,25 @@ namespace Tests.Ventes
                 c.Vente.ChangeClient(Convert.ToString(Valeur("SELECT no_membre FROM carte WHERE no_carte = @p0", long.Parse(carte))));
                 Attendre(() => c.Vente.InfoVente.Carte != null, "card on the ticket");
 
-                Assert.True(Touche(c, Keys.F10));
-                global::Ventes.GestionVente.GestionPoint dialogue = Fenetre<global::Ventes.GestionVente.GestionPoint>("points dialog");
-                Listes.BListView montants = Champ<Listes.BListView>(dialogue, "ListPointMontant");
-                Assert.Equal(1, montants.Items.Count);
-                montants.ControlSaisies[1].Donnee = 1m;
-                Appel(dialogue, "ListPointMontant_ValideChampSaisie", montants, new Listes.EventArgsEdit(0, montants.Columns[2], montants.ControlSaisies[1]));
-                Champ<Button>(dialogue, "vValiditer").PerformClick();
+                void Bons(decimal nombre)
+                {
+                    Assert.True(Touche(c, Keys.F10));
+                    global::Ventes.GestionVente.GestionPoint dialogue = Fenetre<global::Ventes.GestionVente.GestionPoint>("points dialog");
+                    Listes.BListView montants = Champ<Listes.BListView>(dialogue, "ListPointMontant");
+                    Assert.Equal(1, montants.Items.Count);
+                    montants.ControlSaisies[1].Donnee = nombre;
+                    Appel(dialogue, "ListPointMontant_ValideChampSaisie", montants, new Listes.EventArgsEdit(0, montants.Columns[2], montants.ControlSaisies[1]));
+                    Champ<Button>(dialogue, "vValiditer").PerformClick();
+                }
+                Bons(1m);
                 Attendre(() => c.Debit.ModRegs.Count == 1, "gift discount");
                 Assert.Equal(5m, c.Debit.ModRegs[0].Rg);
                 Assert.Equal(25m, Champ<decimal>(c.Vente, "_TotalDebit"));
+                // Set back to no voucher, the gift discount goes; taken again, it comes back once.
+                Bons(0m);
+                Attendre(() => Champ<decimal>(c.Vente, "_TotalDebit") == 30m, "gift discount removed");
+                Bons(1m);
+                Attendre(() => Champ<decimal>(c.Vente, "_TotalDebit") == 25m, "gift discount again");
 
                 Payer(c);
                 Assert.Equal("5 25", Convert.ToString(Valeur("SELECT string_agg(round(m.rg)::text, ' ' ORDER BY m.rg) FROM modreg m JOIN ligvte l ON l.no_ligvte = m.no_ligvte WHERE l.no_entvte = @p0", c.EntVte)));
