@@ -917,7 +917,7 @@ namespace Mouvements
 
             // Any answer code other than 250 is raised as an exception. The reload below then does
             // not run, and TraitmentComplete receives the error.
-            if ((int)answer.AnswerCode != 250)
+            if (answer.AnswerCode != RepAnswerStatus.Succeed)
                 throw new RepException(answer);
 
             // The transfer is reloaded only after the server accepted the update, so that the

@@ -880,7 +880,7 @@ namespace Mouvements
 
             // Answer code 250 is the success reply; any other answer stores the reply with close
             // requested and raises a replication error.
-            if ((int)r.AnswerCode == 250)
+            if (r.AnswerCode == RepClient.RepAnswerStatus.Succeed)
             {
                 _TransfertWork.Transfert.Commit();
                 //forcer emi

@@ -1469,7 +1469,7 @@ namespace Mouvements
 
             // Only answer code 250 leads to a commit and a reload of the saved transfer. Any other
             // answer is raised as a RepException carrying the message.
-            if ((int)returnMessage.AnswerCode == 250)
+            if (returnMessage.AnswerCode == RepClient.RepAnswerStatus.Succeed)
             {
                 this._TransfertWork.Transfert.Commit();
                 _EngOk = true;

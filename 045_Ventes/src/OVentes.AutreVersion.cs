@@ -234,7 +234,7 @@ namespace Ventes
                             // Only answer code 250 counts as accepted. Any other code throws,
                             // which stops the remaining lines, and the completion handler then
                             // skips CompleteEventHandler because Error is set.
-                            if ((int)Message.AnswerCode != 250)
+                            if (Message.AnswerCode != RepClient.RepAnswerStatus.Succeed)
                             {
                                 throw new RepGestionBase.RepException(Message);
                             }

@@ -669,7 +669,7 @@ private void cb(Traitment Source, Exception Error, ref bool ExceptionHandled)
                 RepMessage reponse = SGBDM.SendToReplicateur(Source, instruction, new string[] { SGBDM.Replicateur.CurrentToken.NoMagasin });
                 // The sale is reloaded only when the replicator answers with code 250; any other
                 // answer is raised as a RepException and the load does not run.
-                if ((int)reponse.AnswerCode == 250)
+                if (reponse.AnswerCode == RepAnswerStatus.Succeed)
                     _Run();
                 else
                     throw new RepException(reponse);

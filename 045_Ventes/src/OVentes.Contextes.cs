@@ -500,7 +500,7 @@ namespace Ventes
 				RepMessage reponse = SGBDM.SendToReplicateur(Source, Instruction, new string[] { SGBDM.Replicateur.CurrentService.NoMagasin });
 				// Only answer code 250 counts as success. Any other code is raised as a
 				// RepException and reaches the completion handler as its error.
-				if ((int)reponse.AnswerCode != 250)
+				if (reponse.AnswerCode != RepAnswerStatus.Succeed)
 				{
 					throw new RepException(reponse);
 				}

@@ -185,7 +185,7 @@ namespace Ventes {
             // Any answer other than DataWrited is turned into an exception, so the Traitment
             // completes with an error.
             RepMessage resultat = LienSGBDM.SGBDM.SendToReplicateur(Source, Instructions, new[] { InfoVente.No_Magasin });
-            if ((int)resultat.AnswerCode != 250)
+            if (resultat.AnswerCode != RepAnswerStatus.Succeed)
                 throw new RepGestionBase.RepException(resultat);
         }
         #endregion
@@ -708,7 +708,7 @@ namespace Ventes {
                             // Only answer code 250 counts as accepted. Any other code throws,
                             // which stops the remaining lines, and the completion handler then
                             // skips CompleteEventHandler because Error is set.
-                            if ((int)Message.AnswerCode != 250)
+                            if (Message.AnswerCode != RepAnswerStatus.Succeed)
                             {
                                 throw new RepGestionBase.RepException(Message);
                             }

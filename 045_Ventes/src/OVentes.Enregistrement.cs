@@ -321,7 +321,7 @@ namespace Ventes {
                 RepMessage ackReply = SGBDM.SendToReplicateur(Reader, Instructions, new string[] { InfoVente.No_Magasin });
                 // 250 is the only reply accepted as success. Any other code raises a RepException,
                 // and then the window stays open.
-                if ((int)ackReply.AnswerCode != 250) {
+                if (ackReply.AnswerCode != RepAnswerStatus.Succeed) {
                     throw new RepException(ackReply);
                 }
                 // The reply's StrErr holds the XML describing the identifiers given to the new

@@ -16,7 +16,7 @@ namespace Ventes
         private void _log(Instruction Log)
         {
             RepMessage reponse = SGBDM.SendToReplicateur(null, Log, InfoVente.No_Magasin);
-            if ((int)reponse.AnswerCode != 250)
+            if (reponse.AnswerCode != RepAnswerStatus.Succeed)
                 throw new RepGestionBase.RepException(reponse);
         }
 

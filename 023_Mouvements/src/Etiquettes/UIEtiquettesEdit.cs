@@ -795,7 +795,7 @@ namespace Mouvements.Etiquettes
             			if (aEnvoyer.Count >= 5)
             			{
             				RepMessage Message = SGBDM.SendToReplicateur(Source, RepPriorities.InstructionInsert, aEnvoyer);
-            				if ((int)Message.AnswerCode != 250)
+            				if (Message.AnswerCode != RepAnswerStatus.Succeed)
             					throw new RepGestionBase.RepException(Message);
             				aEnvoyer.Clear();
             			}
@@ -803,7 +803,7 @@ namespace Mouvements.Etiquettes
             		if (aEnvoyer.Count > 0)
             		{
             			RepMessage Message2 = SGBDM.SendToReplicateur(Source, RepPriorities.InstructionInsert, aEnvoyer);
-            			if ((int)Message2.AnswerCode != 250)
+            			if (Message2.AnswerCode != RepAnswerStatus.Succeed)
             				throw new RepGestionBase.RepException(Message2);
             		}
             	}

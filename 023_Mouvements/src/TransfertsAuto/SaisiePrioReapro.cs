@@ -942,7 +942,7 @@ namespace Mouvements.TransfertsAuto
             if (Instructions.Count > 0)
             {
                 RepMessage reply = LienSGBDM.SGBDM.SendToReplicateur(Source, Instructions);
-                if ((int)reply.AnswerCode != 250)
+                if (reply.AnswerCode != RepAnswerStatus.Succeed)
                     throw new RepGestionBase.RepException(reply);
             }
         }
@@ -1395,7 +1395,7 @@ namespace Mouvements.TransfertsAuto
                         RepMessage reply = LienSGBDM.SGBDM.SendToReplicateur(Source, instructions);
                         // Any answer code other than 250 is treated as failure, so the screen is
                         // not updated.
-                        if ((int)reply.AnswerCode != 250)
+                        if (reply.AnswerCode != RepAnswerStatus.Succeed)
                             throw new RepGestionBase.RepException(reply);
                     };
                 traitment.TraitmentComplete +=
@@ -1459,7 +1459,7 @@ namespace Mouvements.TransfertsAuto
                                 instructions.Add(new InstInsToUpdate("prioreappro", new Field[] { new Field("no_critmod", no_critmod), new Field("code_reappro", codes_reappro[no_critmod]) }));
                     
                         RepMessage reply = LienSGBDM.SGBDM.SendToReplicateur(Source, instructions);
-                        if ((int)reply.AnswerCode != 250)
+                        if (reply.AnswerCode != RepAnswerStatus.Succeed)
                             throw new RepGestionBase.RepException(reply);
 
                     };

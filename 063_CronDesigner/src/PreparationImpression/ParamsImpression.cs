@@ -79,7 +79,7 @@ namespace CronDesigner.PreparationImpression
                     new Field("nbpages", p.nbpages + p.nbIntercalaires)));
             }
             RepMessage m = SGBDM.SendToReplicateur(Source, ins);
-            if ((int)m.AnswerCode != 250)
+            if (m.AnswerCode != RepAnswerStatus.Succeed)
                 throw new RepGestionBase.RepException(m);
         }
     }
