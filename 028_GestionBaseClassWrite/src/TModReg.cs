@@ -219,7 +219,7 @@ using RepGestionSQL;
 
             //verrou de la carte
             if (_C_No_CP_Carte != "%nil%" && _C_No_CP_Carte != ""
-                && ((int)Reglement.ComportementReglement & 133693440) == 8912896) {
+                && (Reglement.ComportementReglement & ComportementReglement.CompteID) == ComportementReglement.CarteBanqueInterne) {
                 // A card flagged single use is locked as soon as the payment is written; the
                 // update is added after the voucher writes.
                 if (CP_Carte.CP_Param.OptionCarte.UtilisableUneFois) {

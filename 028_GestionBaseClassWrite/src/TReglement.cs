@@ -94,9 +94,9 @@ namespace GestionBase.ClassWrite {
             TReglement TempReglement = new TReglement();
             TempReglement.Traitment = Source;
             TempReglement.Monnaies.Parites.Date_Ref = DateParite;
-            // Only the bits under mask 133693440 are compared, so other flag bits do not stop a
+            // Only the bits under the type mask K_RG_ANY_TYPE are compared, so other flag bits do not stop a
             // match.
-            TempReglement.Read(string.Format("reglement.flag & {0} = '{1}'", 133693440, (int)CR));
+            TempReglement.Read(string.Format("reglement.flag & {0} = '{1}'", CSTComportementReglement.K_RG_ANY_TYPE, (int)CR));
             return TempReglement;
         }
 
@@ -106,7 +106,7 @@ namespace GestionBase.ClassWrite {
             TempReglement.Monnaies.Parites.Date_Ref = DateParite;
             // The second behaviour must have all its bits set; e.g. with Autre = 6 the condition
             // needs flag & 6 = 6.
-            TempReglement.Read(string.Format("reglement.flag & {0} = '{1}' AND reglement.flag & {2} = '{2}'", 133693440, (int)CR, (int)Autre));
+            TempReglement.Read(string.Format("reglement.flag & {0} = '{1}' AND reglement.flag & {2} = '{2}'", CSTComportementReglement.K_RG_ANY_TYPE, (int)CR, (int)Autre));
             return TempReglement;
         }
 
