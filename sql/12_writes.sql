@@ -22,7 +22,7 @@ CREATE TABLE detlog (
 );
 CREATE INDEX detlog_no_logapplicatif ON detlog (no_logapplicatif);
 
--- upper() of a timestamp is its text: LogWriter.Read reads UPPER(d.datetime) back as a date, and
+-- upper() of a timestamp is its text: the log list (ListeLog) shows UPPER(l.datetime), and
 -- TacheRalvemexVente's UNION sets it beside text columns.
 CREATE FUNCTION upper(timestamp without time zone) RETURNS text
     LANGUAGE sql IMMUTABLE AS 'SELECT $1::text';
