@@ -327,8 +327,8 @@ namespace Tests.Ventes
         /// <summary>
         /// With a points card (its points buy vouchers) on the ticket, F10 opens the points
         /// dialog; 100 of the card's 150 points spent on one 5.00 voucher give a gift discount of
-        /// 5.00 on the ticket, which lands with it. Set back to no voucher in the dialog, the
-        /// discount goes, and taken again it comes back once.
+        /// 5.00 on the ticket, which lands with it. Set back to no voucher in the dialog, it shows
+        /// no points spent and the discount goes; taken again, the discount comes back once.
         /// </summary>
         [Fact]
         public void CardPointsSpentOnAVoucherGiveAGiftDiscount()
@@ -357,6 +357,7 @@ namespace Tests.Ventes
                     Assert.Equal(1, montants.Items.Count);
                     montants.ControlSaisies[1].Donnee = nombre;
                     Appel(dialogue, "ListPointMontant_ValideChampSaisie", montants, new Listes.EventArgsEdit(0, montants.Columns[2], montants.ControlSaisies[1]));
+                    Assert.Equal(100 * (int)nombre, Champ<int>(dialogue, "_PointDepencer"));
                     Champ<Button>(dialogue, "vValiditer").PerformClick();
                 }
                 Bons(1m);
@@ -372,46 +373,6 @@ namespace Tests.Ventes
                 Payer(c);
                 Assert.Equal("5 25", Convert.ToString(Valeur("SELECT string_agg(round(m.rg)::text, ' ' ORDER BY m.rg) FROM modreg m JOIN ligvte l ON l.no_ligvte = m.no_ligvte WHERE l.no_entvte = @p0", c.EntVte)));
                 Assert.Equal(50, Convert.ToInt32(Valeur("SELECT n_point FROM carte WHERE no_carte = @p0", long.Parse(carte))));
-            }
-            finally
-            {
-                Fermer(c);
-            }
-        }
-
-        /// <summary>
-        /// In the points dialog, a voucher taken once (100 points) and then set back to 0 leaves
-        /// no points shown as spent.
-        /// </summary>
-        [Fact]
-        public void VoucherSetBackToZeroInThePointsDialogSpendsNoPoints()
-        {
-            Caisse c = Ouvrir(delegate (Caisse k)
-            {
-                Ligne("reglement", "flag, no_monnaies, type_reg, libelle", 13 << 19, k.Monnaie, "RF" + k.Cle, "Chèque cadeau");
-            });
-            try
-            {
-                torbeZo.TPoint points = new torbeZo.TPoint { Montant = true };
-                points.ActionCarte = torbeZo.TypeCarte.Bon;
-                points.ListMontant.Add(new decimal[] { 5m, 100m });
-                string carte = Tests.Tables.VenteTests.Carte(points, c.Mag.ToString(), 0m);
-                BaseEssai.Sql("UPDATE carte SET n_point = 150 WHERE no_carte = @p0", long.Parse(carte));
-                long a;
-                Lire(c, Article(c, "Sac", 30m, out a));
-                c.Vente.ChangeClient(Convert.ToString(Valeur("SELECT no_membre FROM carte WHERE no_carte = @p0", long.Parse(carte))));
-                Attendre(() => c.Vente.InfoVente.Carte != null, "card on the ticket");
-
-                Assert.True(Touche(c, Keys.F10));
-                global::Ventes.GestionVente.GestionPoint dialogue = Fenetre<global::Ventes.GestionVente.GestionPoint>("points dialog");
-                Listes.BListView montants = Champ<Listes.BListView>(dialogue, "ListPointMontant");
-                montants.ControlSaisies[1].Donnee = 1m;
-                Appel(dialogue, "ListPointMontant_ValideChampSaisie", montants, new Listes.EventArgsEdit(0, montants.Columns[2], montants.ControlSaisies[1]));
-                Assert.Equal(100, Champ<int>(dialogue, "_PointDepencer"));
-                montants.ControlSaisies[1].Donnee = 0m;
-                Appel(dialogue, "ListPointMontant_ValideChampSaisie", montants, new Listes.EventArgsEdit(0, montants.Columns[2], montants.ControlSaisies[1]));
-                Assert.Equal(0, Champ<int>(dialogue, "_PointDepencer"));
-                Champ<Button>(dialogue, "vCancel").PerformClick();
             }
             finally
             {
