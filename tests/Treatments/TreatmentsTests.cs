@@ -171,10 +171,13 @@ namespace Tests.Treatments
         /// <summary>
         /// A receipt file linked to a supplier order goes through "TRAITMENT MAJRecCdeBar": the scanned
         /// quantity is delivered against the order's detail, a receipt-on-order slip records it, and the
-        /// article's stock grows.
+        /// article's stock grows. A line already partly used by an earlier run (2 of 5) delivers the
+        /// rest and keeps the earlier part in its used quantity.
         /// </summary>
-        [Fact]
-        public void ReceiptAgainstOrderDeliversTheOrderDetail()
+        [Theory]
+        [InlineData(3, 0, 0)]
+        [InlineData(5, 2, 1)]
+        public void ReceiptAgainstOrderDeliversTheOrderDetail(int lu, int dejaUtilise, int maj)
         {
             string mag, critmod, art, code;
             Article(out mag, out critmod, out art, out code, 20m, 3);
@@ -187,7 +190,7 @@ namespace Tests.Treatments
             string ent = Ligne("entrecbar", "date, no_magasin, no_collection, libelle, coef_pa, flag, maj",
                 DateTime.Today, long.Parse(mag), long.Parse(collection), Unique("RecCde"), 1m, (int)OpRec.Reception, 0);
             Scalaire("INSERT INTO lienrecbar (no_entrecbar, no_entcde) VALUES (@p0, @p1)", long.Parse(ent), long.Parse(entcde));
-            string ligne = Ligne("reccode", "no_entrecbar, code, qte_d, qte_m, pa, pv, maj", long.Parse(ent), code, 3, 0, 0m, 0m, 0);
+            string ligne = Ligne("reccode", "no_entrecbar, code, qte_d, qte_m, pa, pv, maj", long.Parse(ent), code, lu, dejaUtilise, 0m, 0m, maj);
 
             RepMessage m = Envoie("TRAITMENT", "MAJRecCdeBar " + ent + " off");
 
@@ -195,34 +198,7 @@ namespace Tests.Treatments
             Assert.Equal(3, Scalaire("SELECT qt_liv FROM detcde WHERE no_detcde = @p0", long.Parse(detcde)));
             Assert.Equal(3, Scalaire("SELECT d.qt_liv FROM detmvt AS d JOIN ligmvt AS l ON l.no_ligmvt = d.no_ligmvt JOIN entmvt AS e ON e.no_entmvt = l.no_entmvt WHERE d.no_article = @p0 AND e.flag_type = @p1", long.Parse(art), (int)TypeMvt.Reception_Sur_Commande));
             Assert.Equal(6, Scalaire("SELECT stock FROM article WHERE no_article = @p0", long.Parse(art)));
-            Assert.Equal(3, Scalaire("SELECT qte_m FROM reccode WHERE no_reccode = @p0", long.Parse(ligne)));
-        }
-
-        /// <summary>
-        /// A receipt line already partly used by an earlier run (qte_m 2 of 5) delivers the rest and
-        /// keeps the earlier part in its used quantity.
-        /// </summary>
-        [Fact]
-        public void ReceiptAgainstOrderAddsToThePartAlreadyUsed()
-        {
-            string mag, critmod, art, code;
-            Article(out mag, out critmod, out art, out code, 20m, 3);
-            string fournisseur = Ligne("fournisseur", "nom", Unique("Fourn"));
-            string collection = Ligne("collection", "libelle", Unique("Ete"));
-            string entcde = Ligne("entcde", "no_fournisseur, no_magasin, no_collection, libelle, date_ent, code_ent",
-                long.Parse(fournisseur), long.Parse(mag), long.Parse(collection), Unique("Cde"), DateTime.Today.AddDays(-5), 1L);
-            string ligcde = Ligne("ligcde", "no_entcde, no_critmod, date_liv", long.Parse(entcde), long.Parse(critmod), DateTime.Today);
-            string detcde = Ligne("detcde", "no_ligcde, no_article, qt_cde, pa, pa_hc, pv", long.Parse(ligcde), long.Parse(art), 5, 12m, 12m, 25m);
-            string ent = Ligne("entrecbar", "date, no_magasin, no_collection, libelle, coef_pa, flag, maj",
-                DateTime.Today, long.Parse(mag), long.Parse(collection), Unique("RecCde"), 1m, (int)OpRec.Reception, 0);
-            Scalaire("INSERT INTO lienrecbar (no_entrecbar, no_entcde) VALUES (@p0, @p1)", long.Parse(ent), long.Parse(entcde));
-            string ligne = Ligne("reccode", "no_entrecbar, code, qte_d, qte_m, pa, pv, maj", long.Parse(ent), code, 5, 2, 0m, 0m, 1);
-
-            RepMessage m = Envoie("TRAITMENT", "MAJRecCdeBar " + ent + " off");
-
-            Assert.True(m.AnswerCode == RepAnswerStatus.Succeed, m.ToString());
-            Assert.Equal(3, Scalaire("SELECT qt_liv FROM detcde WHERE no_detcde = @p0", long.Parse(detcde)));
-            Assert.Equal(5, Scalaire("SELECT qte_m FROM reccode WHERE no_reccode = @p0", long.Parse(ligne)));
+            Assert.Equal(lu, Scalaire("SELECT qte_m FROM reccode WHERE no_reccode = @p0", long.Parse(ligne)));
         }
 
         /// <summary>
