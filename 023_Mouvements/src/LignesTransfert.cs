@@ -254,6 +254,7 @@ namespace Mouvements
 		{
 			_TransfertWork = transfertWork;
 			_BrowseTraToRefresh = browseTraToRefresh;
+			_CheckRights();
 			
 			if (_TransfertWork.LieurFiche != null) _TransfertWork.LieurFiche.WindowLinesTra = this;
 			if (_TransfertWork.Transfert.TypeTransfert == RepCommon.OpTra.Retour_Magasin || _TransfertWork.Transfert.TypeTransfert == RepCommon.OpTra.Retour_Fournisseur)

@@ -280,7 +280,7 @@ namespace Tests.Mouvements
 
         /// <summary>
         /// An existing transfer opened from the header goes to LignesTransfert, which lists its lines (one per
-        /// receiving store).
+        /// receiving store) and keeps its editing and closing buttons disabled.
         /// </summary>
         [Fact]
         public void TransfertExistantOuvreSesLignes()
@@ -301,6 +301,10 @@ namespace Tests.Mouvements
                 Assert.True(Attendre(() => (lignes = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "LignesTransfert")) != null));
                 Browse.Browse liste = (Browse.Browse)Champ(lignes, "browseLig");
                 Assert.True(Attendre(() => liste.Items.Count == 2), liste.DerniereRequete);
+                // Its rights are checked as when it is opened from a line: a store-to-store transfer is neither
+                // edited nor closed there.
+                Assert.False(((Control)Champ(lignes, "vButtonModify")).Enabled);
+                Assert.False(((Control)Champ(lignes, "vButtonCloturer")).Enabled);
             }
         }
 
