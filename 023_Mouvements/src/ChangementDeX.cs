@@ -20,6 +20,8 @@ namespace Mouvements
 	{
 		private MetierMvt.TypeRealMvt _TypeRealMvt;
 
+		private long _No_Magasin;
+
 		private bool _Clone;
 
 		private decimal[] _Values;
@@ -142,6 +144,7 @@ namespace Mouvements
 		public void SetOption(MetierMvt.TypeRealMvt TypeRealMvt, long No_Collection, long No_Magasin, long No_MagasinLien = 0L)
 		{
 			_TypeRealMvt = TypeRealMvt;
+			_No_Magasin = No_Magasin;
 			avCollection.ChoixNo = No_Collection;
 			vPrix.Enabled = true;
 			switch (TypeRealMvt)
@@ -299,10 +302,10 @@ namespace Mouvements
 			case MetierMvt.TypeRealMvt.Trans_sortie:
 			case MetierMvt.TypeRealMvt.Inventaire:
 			case MetierMvt.TypeRealMvt.Sortie:
-				// Re-applies the store and check-box state of SetOption each time, because
-				// vCheckTypeBon_CheckedChanged and the combo selection both route through this
-				// handler.
-				avMag.ChoixNo = No_Magasin;
+				// Re-applies the store (unless a new one is being chosen) and check-box state of
+				// SetOption each time, because vCheckTypeBon_CheckedChanged and the combo selection
+				// both route through this handler.
+				if (!vCheckMag.Checked) avMag.ChoixNo = _No_Magasin;
 				vCheckmagLien.Enabled = false;
 				vCheckMag.Text = LoadPack.Translate("Magasin");
 				vCheckTypeBon.Enabled = false;

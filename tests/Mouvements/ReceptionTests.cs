@@ -99,6 +99,80 @@ namespace Tests.Mouvements
             Assert.Equal(0, Num("SELECT qt_cde - qt_liv - qt_ann FROM entcde WHERE no_entcde = @p0", cde));
         }
 
+        /// <summary>
+        /// "Changement de collection, de magasins ou type d'un bon" on a validated receipt of the list:
+        /// in ChangementDeX the coefficient box is ticked, then the new collection chosen; the receipt's
+        /// store stays in the dialog, which accepts the change, and the receipt is copied into the new
+        /// collection.
+        /// </summary>
+        [Fact]
+        public void UnChangementDeCollectionDeReceptionGardeSonMagasin()
+        {
+            string cle = Guid.NewGuid().ToString("N").Substring(0, 12);
+            long col = Num("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "C" + cle);
+            long nouvelle = Num("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "N" + cle);
+            long mag = Num("INSERT INTO magasin (nom, code_magasin) VALUES (@p0, @p1) RETURNING no_magasin", "M" + cle, new Random().Next(100000, 999999));
+            long modele = Num("INSERT INTO modele (code_modele) VALUES (@p0) RETURNING no_modele", cle);
+            long critmod = Num("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, @p1) RETURNING no_critmod", modele, cle);
+            long s = Num("INSERT INTO libtaille (libelle, ordre) VALUES (@p0, 1) RETURNING no_libtaille", "S" + cle);
+            long article = Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 3) RETURNING no_article", critmod, s, mag);
+            long multi = Num("SELECT COALESCE(MAX(entmulti), 0) + 1000 FROM entmvt");
+            long rec = Num("INSERT INTO entmvt (no_collection, no_magasin, libelle, code_ent, entmulti, date_ent, flag_type, maj, annulation) VALUES (@p0, @p1, @p2, @p3, @p3, now(), @p4, 2, false) RETURNING no_entmvt",
+                col, mag, cle, multi, (int)TypeMvt.ReceptionStd);
+            long lig = Num("INSERT INTO ligmvt (no_entmvt, no_critmod, code_ligne) VALUES (@p0, @p1, 1) RETURNING no_ligmvt", rec, critmod);
+            Num("INSERT INTO detmvt (no_ligmvt, no_article, qt_liv, pa) VALUES (@p0, @p1, 3, 10) RETURNING no_detmvt", lig, article);
+
+            TemplateObjet.ParamsControl.IParamsValues avant = Parametre.CurrentUser.Params;
+            using (RepGestionBase.ContexteMetier ctx = new RepGestionBase.ContexteMetier(new ProgressTraitment(), RepGestionSQL.SqlConnectionsPool.Default))
+                Parametre.CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new TemplateObjet.ParamsControl.ParamsSet(), "16384");
+            Parametre.CurrentUser.Params.Comportement.CollectionDefaut = col.ToString();
+            PlugIns.PluginEntry entree = new PlugIns.PluginManager(new IOLicence.IOLicence(), new[] { typeof(global::Mouvements.PlugInfos).Assembly })
+                .Plugins.Find(p => p is global::Mouvements.PlugInfos).Entries.First(e => e is PlugIns.VFormPluginEntry);
+            Form liste = PlugIns.PluginMenus.Ouvrir(entree, null);
+            long vuMagasin = -1;
+            try
+            {
+                ((RadioButton)Liste(liste, "vrReceptionFournisseur")).Checked = true;
+                AvTextBox.AvCollection collection = (AvTextBox.AvCollection)Liste(liste, "avCollection1");
+                collection.Checked = false;
+                collection.Choix = col.ToString();
+                Browse.Browse receptions = (Browse.Browse)Liste(liste, "browseRec");
+                receptions.Selected = 0;
+                Assert.Equal(rec, Convert.ToInt64(receptions.ChampDeReference));
+                Timer t = new Timer { Interval = 200 };
+                t.Tick += delegate
+                {
+                    Form dialogue = Ouverte("ChangementDeX");
+                    if (dialogue == null) return;
+                    // Still open after OK: the dialog refused the entry.
+                    if (vuMagasin != -1) { dialogue.Close(); return; }
+                    ((CheckBox)Screens.Essai.Champ(dialogue, "vCheckCoef")).Checked = true;
+                    vuMagasin = ((AvTextBox.AvRechFile)Screens.Essai.Champ(dialogue, "avMag")).ChoixNo;
+                    ((CheckBox)Screens.Essai.Champ(dialogue, "vCheckCollection")).Checked = true;
+                    ((AvTextBox.AvRechFile)Screens.Essai.Champ(dialogue, "avCollection")).ChoixNo = nouvelle;
+                    Screens.Essai.Appeler(dialogue, "vOk_Click", dialogue, EventArgs.Empty);
+                };
+                t.Start();
+                try
+                {
+                    typeof(global::Mouvements.ListeMouvements).GetMethod("_ColRec_Click", Prive).Invoke(liste, new object[] { null, EventArgs.Empty });
+                }
+                finally
+                {
+                    t.Stop();
+                }
+                Assert.True(Screens.Essai.Attendre(() => Num("SELECT count(*) FROM entmvt WHERE no_collection = @p0", nouvelle) == 1));
+            }
+            finally
+            {
+                foreach (Form o in Application.OpenForms.Cast<Form>().ToArray())
+                    o.Dispose();
+                Parametre.CurrentUser.Params = avant;
+            }
+            Assert.Equal(mag, vuMagasin);
+            Assert.Equal(mag, Num("SELECT no_magasin FROM entmvt WHERE no_collection = @p0", nouvelle));
+        }
+
         private static object Liste(Form F, string Nom)
         {
             return typeof(global::Mouvements.ListeMouvements).GetField(Nom, Prive).GetValue(F);
