@@ -132,8 +132,8 @@ namespace Mouvements
         }
 
         /// <summary>
-        /// UseMulti chooses between loading by Entmulti and by header number. Assumes at least one
-        /// header came back, since an empty result fails at the first [0] access.
+        /// UseMulti chooses between loading by Entmulti and by header number. When no header comes
+        /// back, EntMvts is left empty and the other fields keep their values.
         /// </summary>
         private void readLoadDataEnteteRec_RawTraitement(SQLDirectReader Reader)
         {
@@ -147,6 +147,7 @@ namespace Mouvements
             {
                 _EntMvts = TEntMvts.CreateOnNo_EntMvt(reference, Reader);
             }
+            if (_EntMvts.Count == 0) return;
             // The container takes its values from the first header only.
             _No_Collection = _EntMvts[0].No_Collection;
             // Null or "%nil%" leaves the field at its current value instead of overwriting it.
