@@ -310,21 +310,21 @@ namespace Mouvements
 			{
 				case RepCommon.OpMaj.EnCoursDestination:
 				case RepCommon.OpMaj.EnCoursOrigineEtDestination:
-					isReadOnly = isUserAllowed;
+					isReadOnly = !isUserAllowed;
 					break;
 				case RepCommon.OpMaj.Terminee:
 					// A finished transfer is always locked unless it is a store-to-store transfer.
 					if (_TransfertWork.Transfert.TypeTransfert != RepCommon.OpTra.Transfert_magasin) { isReadOnly = true; break; }
 					else
 					{
-						isReadOnly = isUserAllowed;
+						isReadOnly = !isUserAllowed;
 						break;
 					}
 				default:
-					// Compares the transfer number with the current service's base number;
-					// long.Parse throws if the number is not numeric.
-					if (SGBDM.Replicateur.CurrentService.BaseNUR == long.Parse(_TransfertWork.Transfert.NoTransfert))
-						isReadOnly = isUserAllowed;
+					// Compares the low 14 bits of the transfer number with the current service's base
+					// number; long.Parse throws if the number is not numeric.
+					if (SGBDM.Replicateur.CurrentService.BaseNUR == (long.Parse(_TransfertWork.Transfert.NoTransfert) & 0x3FFF))
+						isReadOnly = !isUserAllowed;
 					else
 						isReadOnly = true;
 					break;

@@ -35,10 +35,10 @@ namespace Tests.Mouvements
             private readonly TemplateObjet.ParamsControl.IParamsValues _Params;
             public string MagE, MagR, Collection, Critmod, TailleM, TailleL, ArtEM, ArtEL;
 
-            public Jeu()
+            public Jeu(string Droits = "EmissionTransfertServiceMag;accesGetstockTransfert")
             {
                 string g = Guid.NewGuid().ToString("N").Substring(0, 10);
-                MagE = Profil("transfert-" + g, "x", "EmissionTransfertServiceMag;accesGetstockTransfert", _Hasard.Next(100000, 999999), "Emet " + g);
+                MagE = Profil("transfert-" + g, "x", Droits, _Hasard.Next(100000, 999999), "Emet " + g);
                 MagR = Ligne("magasin", "code_magasin, nom", _Hasard.Next(100000, 999999), "Rec " + g);
                 Collection = Ligne("collection", "libelle", "Col " + g);
                 string modele = Ligne("modele", "code_modele, libelle", "T" + g, "Veste");
@@ -280,15 +280,18 @@ namespace Tests.Mouvements
 
         /// <summary>
         /// An existing transfer opened from the header goes to LignesTransfert, which lists its lines (one per
-        /// receiving store) and keeps its editing and closing buttons disabled.
+        /// receiving store) and is closed from none of them. A store-to-store transfer is not edited there; a store
+        /// return made at this store is, by a user holding the return right.
         /// </summary>
-        [Fact]
-        public void TransfertExistantOuvreSesLignes()
+        [Theory]
+        [InlineData(OpTra.Emission, "EmissionTransfertServiceMag;accesGetstockTransfert", false)]
+        [InlineData(OpTra.RetourMag, "EmissionTransfertServiceMag;EmissionTransfertRetourMag;accesGetstockTransfert", true)]
+        public void TransfertExistantOuvreSesLignes(OpTra Genre, string Droits, bool Modifiable)
         {
-            using (Jeu j = new Jeu())
+            using (Jeu j = new Jeu(Droits))
             {
                 string magR2 = Ligne("magasin", "code_magasin, nom", _Hasard.Next(100000, 999999), Unique("Rec2"));
-                string no = Transfert(j, new[] { j.MagR, magR2 });
+                string no = Transfert(j, new[] { j.MagR, magR2 }, Genre);
                 RecordObjectControl entete = (RecordObjectControl)Activator.CreateInstance(Type.GetType("Mouvements.EnteteTransfert, Mouvements", true));
                 entete.CreateRecordWindow(null);
                 entete.SetBrowseContext(new object[] { null, j.Collection, no, null });
@@ -301,10 +304,32 @@ namespace Tests.Mouvements
                 Assert.True(Attendre(() => (lignes = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "LignesTransfert")) != null));
                 Browse.Browse liste = (Browse.Browse)Champ(lignes, "browseLig");
                 Assert.True(Attendre(() => liste.Items.Count == 2), liste.DerniereRequete);
-                // Its rights are checked as when it is opened from a line: a store-to-store transfer is neither
-                // edited nor closed there.
-                Assert.False(((Control)Champ(lignes, "vButtonModify")).Enabled);
-                Assert.False(((Control)Champ(lignes, "vButtonCloturer")).Enabled);
+                // Its rights are checked as when it is opened from a line.
+                Assert.Equal(Modifiable, ((Control)Champ(lignes, "vButtonCreate")).Enabled);
+                Control cloturer = (Control)Champ(lignes, "vButtonCloturer");
+                Assert.False(cloturer.Visible && cloturer.Enabled);
+            }
+        }
+
+        /// <summary>
+        /// A store return made at this store, opened from one of its lines (LoadMvt): its lines are edited by a user
+        /// holding the return right, and locked for one without it.
+        /// </summary>
+        [Theory]
+        [InlineData("EmissionTransfertServiceMag;EmissionTransfertRetourMag;accesGetstockTransfert", true)]
+        [InlineData("EmissionTransfertServiceMag;accesGetstockTransfert", false)]
+        public void RetourOuvertDepuisUneLigne(string Droits, bool Modifiable)
+        {
+            using (Jeu j = new Jeu(Droits))
+            {
+                string no = Transfert(j, new[] { j.MagR }, OpTra.RetourMag);
+                AvForm.VForm proprietaire = new AvForm.VForm();
+                proprietaire.Show();
+                Form lignes = (Form)Activator.CreateInstance(Type.GetType("Mouvements.LignesTransfert, Mouvements", true), true);
+                Appeler(lignes, "LoadMvt", Convert.ToString(Scalaire("SELECT no_ligtra FROM ligtra WHERE no_enttra = @p0", long.Parse(no))), "0", proprietaire);
+                Browse.Browse liste = (Browse.Browse)Champ(lignes, "browseLig");
+                Assert.True(Attendre(() => lignes.Visible && liste.Items.Count == 1), liste.DerniereRequete);
+                Assert.Equal(Modifiable, ((Control)Champ(lignes, "vButtonCreate")).Enabled);
             }
         }
 
@@ -338,14 +363,14 @@ namespace Tests.Mouvements
         }
 
         /// <summary>A transfer of one M from the sender to each receiver, saved as the entry screens do.</summary>
-        private static string Transfert(Jeu j, string[] Recepteurs)
+        private static string Transfert(Jeu j, string[] Recepteurs, OpTra Genre = OpTra.Emission)
         {
             ProgressTraitment t = new ProgressTraitment();
             OptionTra opt = new OptionTra(Parametre.CurrentUser.Params);
             opt.Lecture(t, SGBDM.ListeConnexions);
             ManageTransfert tra = new ManageTransfert(Parametre.CurrentUser.Params, InfosCollection.Empty, opt)
             {
-                Libelle = Unique("Tra"), MethodeSaisie = TypeTra.MagToMag, TypeTransfert = OpTra.Emission, DateTransfert = DateTime.Today
+                Libelle = Unique("Tra"), MethodeSaisie = TypeTra.MagToMag, TypeTransfert = Genre, DateTransfert = DateTime.Today
             };
             tra.SetNoCollection(j.Collection);
             WorkEnvironment env = WorkEnvironment.CreateForNoCritmod(t, SGBDM.ListeConnexions, InfosMagasin.CreateFromBase(t, SGBDM.ListeConnexions, null), tra, j.Critmod);
