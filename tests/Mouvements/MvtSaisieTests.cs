@@ -202,7 +202,15 @@ namespace Tests.Mouvements
                     BColumnHeader col = grille.Columns.Cast<BColumnHeader>().First(c => c.TypeSaisie == 1 && c.Tag is MetierMvt.MvtTaille t && t.Ordre == q.Item1);
                     Assert.True(grille.EditCase(ligneB(), col.Index));
                     grille.ControlSaisies[1].Donnee = new object[] { q.Item2, "" };
+                    // M is keyed while another job still holds the business object: the grid gives the
+                    // hand back at once and the quantity follows when that job ends.
+                    bool relache = false;
+                    System.Threading.ManualResetEvent pris = new System.Threading.ManualResetEvent(false), fin = new System.Threading.ManualResetEvent(false);
+                    System.Threading.Thread job = new System.Threading.Thread(() => { lock (b.Metier) { pris.Set(); fin.WaitOne(5000); relache = true; } });
+                    if (q.Item1 == 2) { job.Start(); pris.WaitOne(); }
                     grille.ValideSaisie();
+                    Assert.False(relache, "saisie bloquée");
+                    fin.Set();
                     Assert.True(Attendre(() => b.GetQuantite(q.Item1) == q.Item2), "taille " + q.Item1);
                 }
                 Timer reponse = Repondre(DialogResult.OK);

@@ -340,14 +340,14 @@ namespace Mouvements.Mvt
 						{
 							// The worker pulses under the row's lock so that the UI thread,
 							// waiting below, resumes only once the job has actually started.
-							// SetQuantite then runs under the Metier lock.
+							// SetQuantite then runs under the Metier lock alone.
 							lock (mvttransfert)
 							{
 								Monitor.Pulse(mvttransfert);
-								lock (mvttransfert.Metier)
-								{
-									saisie = mvttransfert.SetQuantite(new ContexteFrontEnd(Source), mvttaille.Ordre, saisie);
-								}
+							}
+							lock (mvttransfert.Metier)
+							{
+								saisie = mvttransfert.SetQuantite(new ContexteFrontEnd(Source), mvttaille.Ordre, saisie);
 							}
 						};
 						t.TraitmentComplete += delegate (Traitment Source, Exception Error, ref bool ExceptionHandled)
