@@ -360,10 +360,9 @@ namespace Mouvements.Utilitaires
                                         InstMajPAMP msgpamp = new InstMajPAMP(no_criteresrc_save, no_magasinsrc_save, PA_Save, qte);
                                         instrans.Add(msgpamp);
                                         nbligne++;
-
-                                        qte = 0;
                                     }
                                 }
+                                qte = 0;
 
                                 string no_entmvtsource = SqlDataResult.DataReader.GetString(0);
                                 instligmvt = new InstructionInsert("ligmvt",

@@ -1,0 +1,71 @@
+using System;
+using System.Reflection;
+using TemplateObjet;
+using Xunit;
+
+namespace Tests.Mouvements
+{
+    /// <summary>
+    /// The movement utilities (Utilitaires/AddUtilitaires): the reversal of a receipt and the cleanup of
+    /// receipts left unfinished.
+    /// </summary>
+    [Collection("UiLists")]
+    public class AddUtilitairesTests
+    {
+        private static object Num(string Sql, params object[] Valeurs)
+        {
+            return BaseEssai.Sql(Sql, Valeurs);
+        }
+
+        private static void Appelle(string Methode, params object[] Arguments)
+        {
+            Type.GetType("Mouvements.Utilitaires.AddUtilitaires, Mouvements", true).GetMethod(Methode, BindingFlags.Static | BindingFlags.Public).Invoke(null, Arguments);
+        }
+
+        /// <summary>A receipt (maj given) in a new store and collection; its lines are added by Ligne.</summary>
+        private class Bon
+        {
+            public readonly long Mag, Col, Taille, Entete;
+
+            public Bon(int Maj)
+            {
+                string cle = Guid.NewGuid().ToString("N").Substring(0, 12);
+                Mag = Convert.ToInt64(Num("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "U" + cle));
+                Col = Convert.ToInt64(Num("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "U" + cle));
+                Taille = Convert.ToInt64(Num("INSERT INTO libtaille (libelle, ordre) VALUES (@p0, 1) RETURNING no_libtaille", "T" + cle));
+                Entete = Convert.ToInt64(Num("INSERT INTO entmvt (no_collection, no_magasin, libelle, date_ent, flag_type, code_ent, maj) VALUES (@p0, @p1, @p2, now(), @p3, 1, @p4) RETURNING no_entmvt",
+                    Col, Mag, cle, (int)RepCommon.TypeMvt.Reception, Maj));
+            }
+
+            /// <summary>A line of a new model (cost updated per size when Pm) with Qte pieces at Pa of one article, whose stock already counts them.</summary>
+            public long Ligne(bool Pm, int Qte, decimal Pa, int Stock, decimal Pamp)
+            {
+                string cle = Guid.NewGuid().ToString("N").Substring(0, 12);
+                long modele = Convert.ToInt64(Num("INSERT INTO modele (code_modele) VALUES (@p0) RETURNING no_modele", cle));
+                long critmod = Convert.ToInt64(Num("INSERT INTO critmod (no_modele, libelle, pm) VALUES (@p0, @p1, @p2) RETURNING no_critmod", modele, cle, Pm));
+                long article = Convert.ToInt64(Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock, pamp) VALUES (@p0, @p1, @p2, @p3, @p4) RETURNING no_article", critmod, Taille, Mag, Stock, Pamp));
+                long ligne = Convert.ToInt64(Num("INSERT INTO ligmvt (no_entmvt, no_critmod) VALUES (@p0, @p1) RETURNING no_ligmvt", Entete, critmod));
+                Num("UPDATE ligmvt SET ligmulti = no_ligmvt WHERE no_ligmvt = @p0", ligne);
+                Num("INSERT INTO detmvt (no_ligmvt, no_article, qt_liv, pa) VALUES (@p0, @p1, @p2, @p3)", ligne, article, Qte, Pa);
+                return article;
+            }
+        }
+
+        /// <summary>
+        /// Reversing a receipt whose first line updates its cost per size: the second line's average
+        /// cost takes its own 4 pieces at 8 only, over its stock of 6 left at 5: (2 × 5 + 4 × 8) / 6 = 7.
+        /// </summary>
+        [Fact]
+        public void ReversalUpdatesEachLinesCostWithItsOwnQuantity()
+        {
+            Bon b = new Bon(2);
+            b.Ligne(true, 3, 6m, 3, 6m);
+            long article = b.Ligne(false, 4, 8m, 10, 5m);
+
+            Appelle("AnnulationBL", new ProgressTraitment(null), b.Entete.ToString(), false);
+
+            Assert.Equal(6L, Convert.ToInt64(Num("SELECT stock FROM article WHERE no_article = @p0", article)));
+            Assert.Equal(7m, Convert.ToDecimal(Num("SELECT pamp FROM article WHERE no_article = @p0", article)));
+        }
+    }
+}
