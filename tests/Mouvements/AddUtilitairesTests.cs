@@ -67,5 +67,26 @@ namespace Tests.Mouvements
             Assert.Equal(6L, Convert.ToInt64(Num("SELECT stock FROM article WHERE no_article = @p0", article)));
             Assert.Equal(7m, Convert.ToDecimal(Num("SELECT pamp FROM article WHERE no_article = @p0", article)));
         }
+
+        /// <summary>
+        /// The cleanup pass finds a receipt left at maj -1 for longer than the hours given: it is
+        /// reversed, which takes its 5 pieces out of the stock, and marked done (maj 2).
+        /// </summary>
+        [Fact]
+        public void CleanupReversesAReceiptLeftUnfinished()
+        {
+            Bon b = new Bon(-1);
+            long article = b.Ligne(false, 5, 8m, 5, 8m);
+            Num("UPDATE entmvt SET t_lastmodif = '2001-01-01' WHERE no_entmvt = @p0", b.Entete);
+
+            // The negative-stock pass that follows reads article columns that this schema lacks
+            // (std, qrc, qrd, qvs) and fails; the cleanup pass is done before it.
+            try { Appelle("SuppressionDesNegatif", new ProgressTraitment(null), true, 24 * 365 * 10); }
+            catch (TargetInvocationException e) when (e.InnerException is Npgsql.PostgresException) { }
+
+            Assert.Equal(0L, Convert.ToInt64(Num("SELECT stock FROM article WHERE no_article = @p0", article)));
+            Assert.Equal(2L, Convert.ToInt64(Num("SELECT maj FROM entmvt WHERE no_entmvt = @p0", b.Entete)));
+            Assert.True(Convert.ToBoolean(Num("SELECT annulation FROM entmvt WHERE no_entmvt = @p0", b.Entete)));
+        }
     }
 }

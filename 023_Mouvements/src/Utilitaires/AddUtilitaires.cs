@@ -1066,7 +1066,7 @@ namespace Mouvements.Utilitaires
         public static void SuppressionDesNegatif(ProgressTraitment Source, bool Annulation, int Heures)
         {
             // Entries still at maj -1 that are older than Heures hours were left unfinished. They
-            // are reversed and then marked 2 so they are not picked up again.
+            // are marked 2 so they are not picked up again, and then reversed.
             if (Annulation)
             {
                 SQLDirectReader readbl = new SQLDirectReader(
@@ -1083,11 +1083,8 @@ namespace Mouvements.Utilitaires
                 {
                     Source.CancelCheck();
 
-                    // The entry is reversed before its flag is set, because AnnulationBL keeps
-                    // only entries at maj 2. The flag set here also lets the reversal be picked up
-                    // on the next run.
-                    AnnulationBL(new ProgressTraitment(null), no_interne, false);
-
+                    // The flag is set before the entry is reversed, because AnnulationBL keeps
+                    // only entries at maj 2.
                     Instructions instr = new Instructions();
                     InstUpdateNoInterne instupd = new InstUpdateNoInterne("entmvt",
                         new Field[] { new Field("maj", 2) },
@@ -1099,6 +1096,8 @@ namespace Mouvements.Utilitaires
                     {
                         throw new RepException(msg);
                     }
+
+                    AnnulationBL(new ProgressTraitment(null), no_interne, false);
                 }
 
                 readbl = new SQLDirectReader(
