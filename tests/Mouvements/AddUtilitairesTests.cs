@@ -69,6 +69,30 @@ namespace Tests.Mouvements
         }
 
         /// <summary>
+        /// Copying an order of 5 pieces, 1 of them delivered, into another collection puts the 4 still
+        /// expected on the new order and in the purchase plan as ordered; none enters the stock.
+        /// </summary>
+        [Fact]
+        public void OrderCopiedIntoAnotherCollectionLeavesTheStockAlone()
+        {
+            Bon b = new Bon(2);
+            long autre = Convert.ToInt64(Num("INSERT INTO collection (libelle) VALUES ('autre') RETURNING no_collection"));
+            long modele = Convert.ToInt64(Num("INSERT INTO modele (code_modele) VALUES (@p0) RETURNING no_modele", Guid.NewGuid().ToString("N").Substring(0, 12)));
+            long critmod = Convert.ToInt64(Num("INSERT INTO critmod (no_modele, libelle) VALUES (@p0, 'cde') RETURNING no_critmod", modele));
+            long article = Convert.ToInt64(Num("INSERT INTO article (no_critmod, no_libtaille, no_magasin, stock) VALUES (@p0, @p1, @p2, 1) RETURNING no_article", critmod, b.Taille, b.Mag));
+            long entcde = Convert.ToInt64(Num("INSERT INTO entcde (no_collection, no_magasin, libelle, date_ent, flag_type, code_ent, maj, multi, parite, coef_pa, tag) VALUES (@p0, @p1, 'cde', now(), 1, 1, 2, false, 1, 1, '') RETURNING no_entcde", b.Col, b.Mag));
+            long ligcde = Convert.ToInt64(Num("INSERT INTO ligcde (no_entcde, no_critmod, date_liv, flag, qtreel_liv) VALUES (@p0, @p1, now(), 0, 0) RETURNING no_ligcde", entcde, critmod));
+            Num("UPDATE ligcde SET ligmulti = no_ligcde WHERE no_ligcde = @p0", ligcde);
+            Num("INSERT INTO detcde (no_ligcde, no_article, qt_cde, qt_liv, pa) VALUES (@p0, @p1, 5, 1, 8)", ligcde, article);
+
+            Appelle("GenerationCde", new ProgressTraitment(null), entcde.ToString(), false, Enum.Parse(Type.GetType("Mouvements.Utilitaires.AddUtilitaires+TypeChangement, Mouvements", true), "Collection"), new[] { autre.ToString() });
+
+            Assert.Equal(4L, Convert.ToInt64(Num("SELECT sum(d.qt_cde - d.qt_liv) FROM detcde AS d JOIN ligcde AS l USING (no_ligcde) JOIN entcde AS e USING (no_entcde) WHERE e.no_collection = @p0", autre)));
+            Assert.Equal(1L, Convert.ToInt64(Num("SELECT stock FROM article WHERE no_article = @p0", article)));
+            Assert.Equal(4L, Convert.ToInt64(Num("SELECT qte_cde FROM plantachat WHERE no_critmod = @p0 AND no_collection = @p1", critmod, autre)));
+        }
+
+        /// <summary>
         /// The cleanup pass finds a receipt left at maj -1 for longer than the hours given: it is
         /// reversed, which takes its 5 pieces out of the stock, and marked done (maj 2).
         /// </summary>

@@ -932,7 +932,7 @@ namespace Mouvements.Utilitaires
                                     new Field("no_critmod", no_critsrc),
                                     new Field("no_collection", no_collectionplan),
                                     new Field("date", dateplan) },
-                                    new List<InstPlantAchat.NiveauTaille>(), InstPlantAchat.TypeMouvement.Entre);
+                                    new List<InstPlantAchat.NiveauTaille>(), InstPlantAchat.TypeMouvement.Cde);
 
                                 instrans.Add(instGenPlan);
                                 dicGenPlan.Add(ligmulti, instGenPlan);
