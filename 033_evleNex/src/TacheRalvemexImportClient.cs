@@ -34,7 +34,7 @@ namespace evleNex
 
 		/// <summary>
 		/// Cache of country ids keyed as "pays-province" in lower case, so the pays table is
-		/// queried once per pair for the life of this task object.
+		/// queried once per pair found for the life of this task object.
 		/// </summary>
 		private Dictionary<string, string> _Pays =new Dictionary<string,string>();
 
@@ -283,15 +283,14 @@ namespace evleNex
                                             {
                                                 Reader.CancelCheck();
                                                 // Only the first row is cached. If no row matches,
-                                                // nothing is added and the indexer on the next line
-                                                // throws KeyNotFoundException, which ends the run.
+                                                // nothing is added and the address gets no country.
                                                 this._Pays.Add(cle, SqlDataResult.DataReader.GetString(0));
                                                 break;
                                             }
                                         };
                                         PaysReader.Execute(ctx.ProgressTraitment);
                                     }
-                                    famille.Adresses.No_Pays            = this._Pays[cle];
+                                    famille.Adresses.No_Pays            = this._Pays.ContainsKey(cle) ? this._Pays[cle] : "%nil%";
 
                                     string[] Codes                      = liste[21].Split(',');
                                     string DateCreation                 = liste[22];

@@ -34,13 +34,15 @@ namespace Tests.Tasks
             string cle = Guid.NewGuid().ToString("N").Substring(0, 8);
             string dossier = Path.Combine(Path.GetTempPath(), "ralvemex-" + cle);
             Directory.CreateDirectory(dossier);
-            string privilege = "99" + Chiffres(10), autre = "7" + Chiffres(11), bon = "98" + Chiffres(10);
+            string privilege = "99" + Chiffres(10), autre = "7" + Chiffres(11), bon = "98" + Chiffres(10), ailleurs = "7" + Chiffres(11);
             string mag = Convert.ToString(BaseEssai.Sql("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "mag " + cle));
             string typecarte = Convert.ToString(BaseEssai.Sql("INSERT INTO typecarte (libelle) VALUES (@p0) RETURNING no_typecarte", "privilege " + cle));
             string pays = Convert.ToString(BaseEssai.Sql("INSERT INTO pays (pays, province) VALUES (@p0, 'rhone') RETURNING no_pays", "france" + cle));
             try
             {
+                // A country and province that the pays table doesn't hold leave the customer without a country.
                 File.WriteAllText(Path.Combine(dossier, "Clients.csv"),
+                    "1;mme;Martin" + cle + ";Paul;;;1;;1;2;1990;2020-01-15 00:00:00;;;;;;;;Atlantide;Nord;" + ailleurs + ";2020-01-15 00:00:00;1800-01-01 00:00:00;0;;\n" +
                     "1;mme;Durand" + cle + ";Anne;0401;0602;2;;12;5;1985;2020-01-15 00:00:00;1 rue A;;;69001;Lyon;0478;0479;France" + cle + ";Rhone;" + privilege + "," + autre + ";2020-01-15 00:00:00;2027-01-01 00:00:00;120;anne@example.test;secret\n" +
                     "2;2026-01-10 00:00:00;;15,50;0;Avoir;2026-12-31 00:00:00;0;" + bon + ";" + privilege + "\n");
                 // Only clients.csv is read.
@@ -57,6 +59,7 @@ namespace Tests.Tasks
                 // A card with a privilege code takes the configured type, its points and validity.
                 Assert.Equal(typecarte + "|120|2027-01-01", BaseEssai.Sql("SELECT no_typecarte || '|' || n_point || '|' || to_char(date_validite, 'YYYY-MM-DD') FROM carte WHERE no_membre = @p0::bigint", membre));
                 Assert.Equal(string.Join(",", new[] { autre, privilege }.OrderBy(s => s)), BaseEssai.Sql("SELECT string_agg(co.code, ',' ORDER BY co.code) FROM carte AS c JOIN codecarte AS cc USING (no_carte) JOIN code AS co USING (no_code) WHERE c.no_membre = @p0::bigint", membre));
+                Assert.Equal("martin" + cle + "|", BaseEssai.Sql("SELECT m.nom || '|' || COALESCE(a.no_pays::text, '') FROM code AS co JOIN codecarte AS cc USING (no_code) JOIN carte AS c USING (no_carte) JOIN membre AS m USING (no_membre) JOIN familleclient AS f USING (no_familleclient) JOIN adresses AS a ON (a.no_adresses = f.no_adresses) WHERE co.code = @p0", ailleurs));
                 // The voucher belongs to the member of the card codes given with it.
                 Assert.Equal("15.50|" + membre, BaseEssai.Sql("SELECT to_char(b.montant, 'FM990.00') || '|' || b.no_membre FROM bon AS b JOIN code AS co ON (co.no_code = b.no_code) WHERE co.code = @p0", bon));
             }
