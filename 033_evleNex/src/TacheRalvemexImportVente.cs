@@ -316,9 +316,13 @@ namespace evleNex
 													mem.Nom = ALaBonneTaille(nom02, nom);
 													mem.Prenom = ALaBonneTaille(prenom02, prenom);
 													// The member's mail is built from the card code, so
-													// each generated member gets a distinct address.
+													// each generated member gets a distinct address, and a
+													// random password of its own.
 													mem.Mail = string.Format("{0}@clients.example", code);
-													mem.MotDePasse = "0000";
+													byte[] alea = new byte[8];
+													using (System.Security.Cryptography.RandomNumberGenerator rng = System.Security.Cryptography.RandomNumberGenerator.Create())
+														rng.GetBytes(alea);
+													mem.MotDePasse = BitConverter.ToString(alea).Replace("-", "");
 													mem.TypeMailingMembre = TypeMailingMembre.AUCUN;
 													mem.No_SequencePhoto = "%nil%";
 													client.No_Magasin = no_magasin;

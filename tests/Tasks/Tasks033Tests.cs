@@ -138,15 +138,19 @@ namespace Tests.Tasks
             string nocode = Convert.ToString(BaseEssai.Sql("INSERT INTO code (code, type) VALUES (@p0, 1) RETURNING no_code", ean));
             BaseEssai.Sql("INSERT INTO critcode (no_code, no_critmod) VALUES (@p0::bigint, @p1::bigint)", nocode, critmod);
             string reg = Convert.ToString(BaseEssai.Sql("INSERT INTO reglement (type_reg, libelle) VALUES (@p0, 'cheque') RETURNING no_reglement", "c" + cle));
+            string[] debits = { "99" + Chiffres(10), "99" + Chiffres(10) };
+            string typecarte = Convert.ToString(BaseEssai.Sql("INSERT INTO typecarte (libelle) VALUES (@p0) RETURNING no_typecarte", "debit " + cle));
             try
             {
                 // A ticket of the rows TacheRalvemexVente exports: header, two items (a code, a sub-family), a payment.
+                // Then two empty tickets of another till whose unknown debit cards each make a member.
                 File.WriteAllText(Path.Combine(dossier, "Ventes" + code.ToString("0000") + ".Csv"),
                     "\"1\";\"" + mag + "\";\"4\";\"2026-04-02 00:00:00\";\"65536\";\"\";\"\";\"\";\"0\";\"0.0\";\"0.0\";\"0.0\";\"0\";\"false\";\"1800-01-01 00:00:00\";\"1\";\n" +
                     "\"2\";\"" + mag + "\";\"4\";\"2026-04-02 00:00:00\";\"65536\";\"\";\"\";\"" + ean + "\";\"2\";\"30,00\";\"15,00\";\"7,00\";\"0\";\"false\";\"\";\"2\";\n" +
                     "\"2\";\"" + mag + "\";\"4\";\"2026-04-02 00:00:00\";\"65536\";\"\";\"sf" + cle + "\";\"\";\"1\";\"4.50\";\"4.50\";\"0\";\"0\";\"true\";\"\";\"3\";\n" +
-                    "\"3\";\"" + mag + "\";\"4\";\"2026-04-02 00:00:00\";\"65536\";\"\";\"C" + cle + "\";\"\";\"0\";\"34.50\";\"\";\"0.0\";\"0\";\"false\";\"\";\"4\";\n");
-                CronArgsRalvemexImportVente args = new CronArgsRalvemexImportVente { URL = new VNWURL { Path = dossier } };
+                    "\"3\";\"" + mag + "\";\"4\";\"2026-04-02 00:00:00\";\"65536\";\"\";\"C" + cle + "\";\"\";\"0\";\"34.50\";\"\";\"0.0\";\"0\";\"false\";\"\";\"4\";\n" +
+                    string.Concat(debits.Select((d, i) => "\"1\";\"" + mag + "\";\"5\";\"2026-04-02 00:00:00\";\"" + (i + 1) + "\";\"Nouveau\";\"Client\";\"" + d + "\";\"0\";\"0.0\";\"0.0\";\"0.0\";\"0\";\"false\";\"2027-01-01 00:00:00\";\"1\";\n")));
+                CronArgsRalvemexImportVente args = new CronArgsRalvemexImportVente { URL = new VNWURL { Path = dossier }, No_Type_Carte = typecarte };
                 CronTache t = CronTache.CreateFromOperation("evleNex|evleNex.TacheRalvemexImportVente");
                 t.Config = args.ToXml();
                 string res;
@@ -168,6 +172,8 @@ namespace Tests.Tasks
                 string lig = Convert.ToString(BaseEssai.Sql("SELECT no_ligvte FROM ligvte WHERE no_entvte = @p0::bigint", ent));
                 Assert.Equal(ean + "|2|30.00|" + sf + "|false;|1|4.50|" + sf + "|true", BaseEssai.Sql("SELECT string_agg(COALESCE(code, '') || '|' || qt_vte || '|' || to_char(pvt, 'FM990.00') || '|' || no_sous_famille || '|' || defectueux, ';' ORDER BY pvt DESC) FROM detvte WHERE no_ligvte = @p0::bigint", lig));
                 Assert.Equal("34.50|" + reg, BaseEssai.Sql("SELECT to_char(rg, 'FM990.00') || '|' || no_reglement FROM modreg WHERE no_ligvte = @p0::bigint", lig));
+                // Each member made for an unknown debit card gets a password of its own.
+                Assert.Equal(2L, BaseEssai.Sql("SELECT count(DISTINCT motdepasse) FROM membre WHERE mail IN (@p0, @p1) AND motdepasse <> ''", debits[0] + "@clients.example", debits[1] + "@clients.example"));
             }
             finally
             {
@@ -177,6 +183,12 @@ namespace Tests.Tasks
                 BaseEssai.Sql("DELETE FROM ligvte WHERE no_entvte IN (SELECT no_entvte FROM entvte WHERE no_magasin = @p0::bigint)", mag);
                 BaseEssai.Sql("DELETE FROM entvte WHERE no_magasin = @p0::bigint", mag);
                 BaseEssai.Sql("DELETE FROM reglement WHERE no_reglement = @p0::bigint", reg);
+                BaseEssai.Sql("DELETE FROM familleclient WHERE no_magasin = @p0::bigint", mag);
+                BaseEssai.Sql("DELETE FROM codecarte WHERE no_code IN (SELECT no_code FROM code WHERE code IN (@p0, @p1))", debits[0], debits[1]);
+                BaseEssai.Sql("DELETE FROM code WHERE code IN (@p0, @p1)", debits[0], debits[1]);
+                BaseEssai.Sql("DELETE FROM carte WHERE no_membre IN (SELECT no_membre FROM membre WHERE mail IN (@p0, @p1))", debits[0] + "@clients.example", debits[1] + "@clients.example");
+                BaseEssai.Sql("DELETE FROM membre WHERE mail IN (@p0, @p1)", debits[0] + "@clients.example", debits[1] + "@clients.example");
+                BaseEssai.Sql("DELETE FROM typecarte WHERE no_typecarte = @p0::bigint", typecarte);
                 BaseEssai.Sql("DELETE FROM critcode WHERE no_code = @p0::bigint", nocode);
                 BaseEssai.Sql("DELETE FROM code WHERE no_code = @p0::bigint", nocode);
                 BaseEssai.Sql("DELETE FROM critmod WHERE no_critmod = @p0::bigint", critmod);
