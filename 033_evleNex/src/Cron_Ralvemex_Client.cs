@@ -125,7 +125,7 @@ namespace evleNex
                         reqClient.Append(") AS cd ON(cd.no_membre = m.no_membre) ");
                         reqClient.Append("LEFT JOIN pays AS p ON(p.no_pays = a.no_pays)");
 
-                        Dictionary<string, string> dicmail = new Dictionary<string, string>();
+                        Dictionary<string, string[]> dicmail = new Dictionary<string, string[]>();
                         {
                             SQLDirectReader r = new SQLDirectReader(ctx.Pool, reqClient.ToString());
                             r.DatasTraitment += delegate(SQLDirectReader Reader, SQLReaderResult SqlDataResult)
@@ -159,10 +159,14 @@ namespace evleNex
                                             }
                                         }
                                         mail = string.Format("{0}@client-mail.example", code);
-                                        pwd = "0000";
+                                        // each such member gets a random password of its own
+                                        byte[] alea = new byte[8];
+                                        using (System.Security.Cryptography.RandomNumberGenerator rng = System.Security.Cryptography.RandomNumberGenerator.Create())
+                                            rng.GetBytes(alea);
+                                        pwd = BitConverter.ToString(alea).Replace("-", "");
                                         String noMembre = SqlDataResult.DataReader.GetString(SqlDataResult.DataReader.GetOrdinal("no_membre"));
                                         if (!dicmail.ContainsKey(noMembre))
-                                            dicmail.Add(noMembre, mail);
+                                            dicmail.Add(noMembre, new string[] { mail, pwd });
                                     }
                                     builder.Append("\"");
                                     builder.Append(mail);
@@ -178,11 +182,11 @@ namespace evleNex
                         }
                         ///////////////// gestion membre sans mail
                         Replication.Operation op = new RepGestionBase.Replication.Operation();
-                        foreach (KeyValuePair<string, string> kp in dicmail)
+                        foreach (KeyValuePair<string, string[]> kp in dicmail)
                         {
                             RepGestionBase.Replication.InstructionUpdate instMaj = new RepGestionBase.Replication.InstructionUpdate("membre",
-                                                                                                    new RepGestionBase.Replication.Field[] { new RepGestionBase.Replication.Field("mail", kp.Value),
-                                                                                                                                    new RepGestionBase.Replication.Field("motdepasse", "0000") },
+                                                                                                    new RepGestionBase.Replication.Field[] { new RepGestionBase.Replication.Field("mail", kp.Value[0]),
+                                                                                                                                    new RepGestionBase.Replication.Field("motdepasse", kp.Value[1]) },
                                                                                                                                     kp.Key);
                             op.Instructions.Add(instMaj);
                         }

@@ -82,6 +82,7 @@ namespace Tests.Tasks
             Directory.CreateDirectory(dossier);
             string privilege = "99" + Chiffres(10);
             string membre = Convert.ToString(BaseEssai.Sql("INSERT INTO membre (nom, prenom, mail, motdepasse) VALUES (@p0, 'anne', '', '') RETURNING no_membre", "durand" + cle));
+            string autre = Convert.ToString(BaseEssai.Sql("INSERT INTO membre (nom, prenom, mail, motdepasse) VALUES (@p0, 'paul', '', '') RETURNING no_membre", "martin" + cle));
             string carte = Convert.ToString(BaseEssai.Sql("INSERT INTO carte (no_membre, n_point, date_emit) VALUES (@p0::bigint, 120, '2020-01-15') RETURNING no_carte", membre));
             string code = Convert.ToString(BaseEssai.Sql("INSERT INTO code (code, type) VALUES (@p0, 3) RETURNING no_code", privilege));
             BaseEssai.Sql("INSERT INTO codecarte (no_carte, no_code) VALUES (@p0::bigint, @p1::bigint)", carte, code);
@@ -97,14 +98,16 @@ namespace Tests.Tasks
                 Assert.Equal(20, Convert.ToInt32(BaseEssai.Sql("SELECT n_point FROM carte WHERE no_carte = @p0::bigint", carte)));
                 Assert.Equal("50.00|50.00", BaseEssai.Sql("SELECT string_agg(to_char(montant, 'FM990.00'), '|') FROM bon WHERE no_membre = @p0::bigint", membre));
                 Assert.Equal(30, Convert.ToInt32(BaseEssai.Sql("SELECT max(date_validite::date - date_emis::date) FROM bon WHERE no_membre = @p0::bigint", membre)));
-                // A member without mail gets one made of the privilege code, and the password 0000.
-                Assert.Equal(privilege + "@client-mail.example|0000", BaseEssai.Sql("SELECT mail || '|' || motdepasse FROM membre WHERE no_membre = @p0::bigint", membre));
+                // A member without mail gets one made of the privilege code, and a password of its own.
+                Assert.Equal(privilege + "@client-mail.example", BaseEssai.Sql("SELECT mail FROM membre WHERE no_membre = @p0::bigint", membre));
+                Assert.Equal(2L, BaseEssai.Sql("SELECT count(DISTINCT motdepasse) FROM membre WHERE no_membre IN (@p0::bigint, @p1::bigint) AND motdepasse <> ''", membre, autre));
+                string mdp = Convert.ToString(BaseEssai.Sql("SELECT motdepasse FROM membre WHERE no_membre = @p0::bigint", membre));
                 string[] lignes = File.ReadAllLines(Path.Combine(dossier, "Clients.Csv"));
                 string client = lignes.Single(l => l.Contains("\"durand" + cle + "\""));
                 // The customer line is read back as the import reads it: codes, card dates, points, mail, password.
                 string[] champs = ralrifen_Referencier.EDI.LecteurFile.AvSplit(client, ralrifen_Referencier.Common.TSeparateur.POINT_VIRGULE).ToArray();
                 Assert.Equal("1", champs[0]);
-                Assert.Equal(new[] { privilege, "20", privilege + "@client-mail.example", "0000" }, new[] { champs[21], champs[24], champs[25], champs[26] });
+                Assert.Equal(new[] { privilege, "20", privilege + "@client-mail.example", mdp }, new[] { champs[21], champs[24], champs[25], champs[26] });
                 Assert.Equal(new DateTime(2020, 1, 15), RepCommon.StringSQL.FromSQLDateTime(champs[22]));
                 Assert.Equal(new DateTime(1800, 1, 1), RepCommon.StringSQL.FromSQLDateTime(champs[23]));
                 Assert.Equal(2, lignes.Count(l => l.StartsWith("\"2\";") && l.EndsWith("\"" + privilege + "\";")));
@@ -116,7 +119,7 @@ namespace Tests.Tasks
                 BaseEssai.Sql("DELETE FROM codecarte WHERE no_carte = @p0::bigint", carte);
                 BaseEssai.Sql("DELETE FROM code WHERE no_code = @p0::bigint", code);
                 BaseEssai.Sql("DELETE FROM carte WHERE no_carte = @p0::bigint", carte);
-                BaseEssai.Sql("DELETE FROM membre WHERE no_membre = @p0::bigint", membre);
+                BaseEssai.Sql("DELETE FROM membre WHERE no_membre IN (@p0::bigint, @p1::bigint)", membre, autre);
             }
         }
 
