@@ -1123,7 +1123,7 @@ namespace upgrade_db
                         const string _searchPattern = "filename=";
                         int index = _headerContentDisposition.IndexOf(_searchPattern, StringComparison.CurrentCultureIgnoreCase);
                         if (index >= 0)
-                            _fileName = _headerContentDisposition.Substring(index + _searchPattern.Length);
+                            _fileName = Path.GetFileName(_headerContentDisposition.Substring(index + _searchPattern.Length));
                     }
 
                     if (_fileName.Length > 0)
