@@ -52,6 +52,12 @@ namespace Tests.UpgradeDb
         {
             string output;
             Assert.True(_Run("bash", Path.Combine(Repo, "stubs", "setup.sh") + " " + Offer, Repo, out output) == 0, output);
+            // the download server stand-in starts in the background: wait until it listens
+            for (int i = 0; i < 100; i++)
+            {
+                try { using (new System.Net.Sockets.TcpClient("localhost", 8780)) break; }
+                catch (System.Net.Sockets.SocketException) { System.Threading.Thread.Sleep(100); }
+            }
             return Directory.GetDirectories(PgRoot)[0];
         }
 
