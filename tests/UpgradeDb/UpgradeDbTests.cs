@@ -150,6 +150,25 @@ namespace Tests.UpgradeDb
         }
 
         [Fact]
+        public void MajorUpgradeKeepsTheOldServerWhenTheReplicationServiceDoesNotAnswer()
+        {
+            string current = _Setup("16.0");
+            // the replication service comes back up after the migration but listens on no port
+            string service = "/var/tmp/retail-stubs/services/PolarisRep";
+            string[] lines = File.ReadAllLines(service);
+            for (int i = 0; i < lines.Length; i++)
+                if (lines[i].StartsWith("StartCmd="))
+                    lines[i] = "StartCmd=setsid sleep 600 </dev/null >/dev/null 2>&1 & echo $! > /var/tmp/retail-stubs/repd.pid";
+            File.WriteAllLines(service, lines);
+
+            string output;
+            Assert.True(_Upgrade("\"pgPath=" + current + "\"", out output) == 1, output);
+
+            Assert.Contains("La migration des données à echouée", output);
+            Assert.True(Directory.Exists(current), output);
+        }
+
+        [Fact]
         public void MinorUpgradeStaysInPlace()
         {
             string output;

@@ -956,7 +956,7 @@ namespace upgrade_db
 
                 err = rep.AnswerCode + " - " + rep.StrErr;
             }
-            catch { }
+            catch (Exception ex) { err = ex.Message; }
             finally
             {
                 stream.Close();
