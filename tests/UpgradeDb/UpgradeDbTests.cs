@@ -127,13 +127,22 @@ namespace Tests.UpgradeDb
             File.Delete(LockFile);
         }
 
-        [Fact]
-        public void MajorUpgradeMigratesTheDataToTheNewServerOnTheOldPort()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)] // the new server's folder already holds a cluster, installed by the same account on the next port
+        public void MajorUpgradeMigratesTheDataToTheNewServerOnTheOldPort(bool TargetInstalled)
         {
             string current = _Setup("16.0");
             string key = _WriteRow();
 
             string output;
+            if (TargetInstalled)
+            {
+                string password = File.ReadAllText("/var/tmp/retail-stubs/accounts/postgres");
+                File.Copy("/var/tmp/retail-stubs/installer.exe", "/var/tmp/retail-stubs/setup/postgresql-16.0-1-windows-x64.exe");
+                Assert.True(_Run("mono", "/var/tmp/retail-stubs/setup/postgresql-16.0-1-windows-x64.exe --mode unattended --superaccount postgres --serviceaccount postgres --servicepassword "
+                                 + password + " --superpassword " + password + " --serverport 5434", Repo, out output) == 0, output);
+            }
             Assert.True(_Upgrade("\"pgPath=" + current + "\"", out output) == 0, output);
 
             Assert.False(Directory.Exists(current), output);

@@ -533,8 +533,11 @@ namespace upgrade_db
                             don_t_install = true;
                         }
 
-                        Log(log, "Installation de la dernière version du gestionnaire de bases de données");
-                        _InstallPgSql(Params.SetupPath, OldPostgresService.Owner, NewMasterPassword, NewPort);
+                        if (!don_t_install)
+                        {
+                            Log(log, "Installation de la dernière version du gestionnaire de bases de données");
+                            _InstallPgSql(Params.SetupPath, OldPostgresService.Owner, NewMasterPassword, NewPort);
+                        }
 
                         // Si on n'installe pas, il faut modifier pour les ports conflictuels
                         if (don_t_install)
