@@ -161,7 +161,7 @@ namespace Ventes
 							}
 							
 							// The second pass receives only the code list and selector map; the
-							// sub-family list is null so sub-family lines are not rejected here.
+							// sub-family list is null so sub-family lines are left to their pass.
 							_ListeControleCarte(listecode,null,listSA);
 						};
 						Progress.TraitmentComplete += delegate(Traitment source, Exception error, ref bool ExceptionHandled)
@@ -190,7 +190,7 @@ namespace Ventes
 							listeSFam = _CreateStringList(source, querie);
 							
 							// The sub-family pass receives only the sub-family list, so article
-							// lines are not rejected by code in this pass.
+							// lines are left to the code pass.
 							_ListeControleCarte(null,listeSFam,null);
 						};
 						Progress.TraitmentComplete += delegate(Traitment source, Exception error, ref bool ExceptionHandled)
@@ -215,7 +215,7 @@ namespace Ventes
 		}
 		/// <summary>
 		/// Marks each pending line Traite or NonTraite and sets its gift amount; a null list means
-		/// that kind of line is not checked, so it stays valid.
+		/// that kind of line is checked by the other pass, so it is left pending here.
 		/// </summary>
 		private void _ListeControleCarte(List<string> Listecode,List<string> ListeSFam,Dictionary<string,TypeSA> ListeSA)
 		{
@@ -249,6 +249,8 @@ namespace Ventes
 								valide = false;
 							}
 						}
+						else if(tdv.No_Critmod != "" && tdv.No_Critmod != "%nil%")
+							continue;
 						if(ListeSA != null && ListeSA.ContainsKey(Code))
 						{
 							typesa = ListeSA[Code];
@@ -263,6 +265,8 @@ namespace Ventes
 								valide = false;
 							}
 						}
+						else if(tdv.No_Sous_Famille != "%nil%")
+							continue;
 					}
 				}
 				//validé

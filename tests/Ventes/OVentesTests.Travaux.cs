@@ -405,6 +405,41 @@ namespace Tests.Ventes
         }
 
         /// <summary>
+        /// A card that filters by models and sub-families checks an article line in its code pass
+        /// and a sub-family line in its sub-family pass; whichever pass ends first, a line that
+        /// its own pass refuses stays refused.
+        /// </summary>
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void CardFilterRefusesTheLinesOfBothPasses(bool CodesFirst)
+        {
+            Caisse c = Ouvrir();
+            try
+            {
+                long a;
+                Lire(c, Article(c, "Robe", 40m, out a));
+                c.Vente.AddSousFamille(Ligne("sous_famille", "code_rfs, libelle", "R" + c.Cle, "Divers").ToString());
+                Attendre(() => c.Debit.DetVtes.Count == 2, "sub-family line");
+                string carte = Tests.Tables.VenteTests.Carte(new torbeZo.TFidelite { Filtre = true }, c.Mag.ToString(), 0m);
+                c.Vente.InfoVente.Carte = Assert.Single(Tests.Tables.TablesTests.Lire(s => LCartes.CreateOnCarte(carte, s)));
+
+                // The passes as the card check starts them, with the lists their queries give when
+                // the filter keeps no model and no sub-family.
+                object[] codes = { new System.Collections.Generic.List<string>(), null, null }, familles = { null, new System.Collections.Generic.List<string>(), null };
+                System.Reflection.MethodInfo passe = typeof(global::Ventes.OVentes).GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Single(m => m.Name == "_ListeControleCarte" && m.GetParameters().Length == 3);
+                passe.Invoke(c.Vente, CodesFirst ? codes : familles);
+                passe.Invoke(c.Vente, CodesFirst ? familles : codes);
+                Assert.All(c.Debit.DetVtes, d => Assert.Equal(TDetVte.TOptionCarte.NonTraite, d.OptionCarte));
+            }
+            finally
+            {
+                Fermer(c);
+            }
+        }
+
+        /// <summary>
         /// A prepaid card whose type is sold in another shop only is refused with a message, and
         /// nothing is paid.
         /// </summary>
