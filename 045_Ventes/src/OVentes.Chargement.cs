@@ -674,10 +674,9 @@ private void cb(Traitment Source, Exception Error, ref bool ExceptionHandled)
                 else
                     throw new RepException(reponse);
             };
-            traitement.BeginExecute(_Owner, new object[0]);
-            // The message is attached after BeginExecute has been called, so the procedure only
-            // sees it if it starts reading ContextData after this assignment.
+            // The message is attached before BeginExecute, so the procedure always reads it.
             traitement.ContextData = _MsgJournee;
+            traitement.BeginExecute(_Owner, new object[0]);
         }
         #endregion
 
