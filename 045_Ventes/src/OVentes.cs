@@ -453,12 +453,12 @@ namespace Ventes
                             {
                                 _FenetreVente.Diaporama.NoDiaporama = photo;
                             }
-                            else  if (photo != _FenetreVente.Diaporama.NoDiaporama)
+                            else  if (_FenetreVente.Diaporama != null && photo != _FenetreVente.Diaporama.NoDiaporama)
                             {
                                 _FenetreVente.Diaporama.NoDiaporama = 0;
                             }
                         }
-                        catch { _FenetreVente.Diaporama.NoDiaporama = 0; }
+                        catch { if (_FenetreVente.Diaporama != null) _FenetreVente.Diaporama.NoDiaporama = 0; }
                     }
                     else if (_FenetreVente.Diaporama != null)
                         _FenetreVente.Diaporama.NoDiaporama = 0;
