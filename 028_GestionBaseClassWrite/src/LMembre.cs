@@ -73,7 +73,16 @@ namespace GestionBase.ClassWrite
         {
             LMembre TM = new LMembre();
             TM.Traitment = Source;
-            TM.Read(string.Format("membre.no_membre in " , No_EntVte, N_Debit));
+            // The member is the one of the card of the header's ticket with this debit number,
+            // looked up with both numbers as parameters; a ticket without a card gives no member.
+            object No_Membre;
+            using (System.Data.IDbCommand Cmd = Source.SQLConnection.CreateCommand())
+            {
+                Cmd.CommandText = "SELECT c.no_membre FROM ligvte AS l JOIN carte AS c ON(c.no_carte = l.no_carte) WHERE l.no_entvte = CAST(@p0 AS bigint) AND l.n_debit = CAST(@p1 AS bigint)";
+                SQLDirectReader.Parametres(Cmd, No_EntVte, N_Debit);
+                No_Membre = Cmd.ExecuteScalar();
+            }
+            TM.Read(string.Format("membre.no_membre in ({0})", No_Membre is long ? No_Membre : "NULL"));
             return TM;
         }
     }
