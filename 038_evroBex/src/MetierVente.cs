@@ -1646,7 +1646,7 @@ namespace evroBex
                 set
                 {
                     if (GroupeEdit != value)
-                        _DetVte["flag"] = (_Flag & ~(int)(0x7FFF00FE)) + value << 8;
+                        _DetVte["flag"] = (_Flag & ~(int)(0xFF00)) + (value << 8);
                 }
             }
             /// <summary>

@@ -25,8 +25,8 @@ namespace Tests.Metier
 
         /// <summary>
         /// A sales day written by the test, with its float and two tickets, is loaded; a ticket is
-        /// loaded with its lines, its label and the day's float are changed, and the save lands in
-        /// ligvte and gestioncaisse (the float adds to the one already held).
+        /// loaded with its lines, its label, a line's edit group and the day's float are changed, and
+        /// the save lands in ligvte, detvte and gestioncaisse (the float adds to the one already held).
         /// </summary>
         [Fact]
         public void SalesDayLoadsWithItsTicketsAndSavesAChange()
@@ -37,7 +37,8 @@ namespace Tests.Metier
             BaseEssai.Sql("INSERT INTO gestioncaisse (no_entvte, no_monnaies, fondcaisse, remiseespece) VALUES (@p0, @p1, 150, 20)", entvte, mm[1]);
             long ticket1 = Convert.ToInt64(BaseEssai.Sql("INSERT INTO ligvte (no_entvte, libelle, n_debit) VALUES (@p0, 'premier', 1) RETURNING no_ligvte", entvte));
             BaseEssai.Sql("INSERT INTO ligvte (no_entvte, libelle, n_debit) VALUES (@p0, 'second', 2)", entvte);
-            BaseEssai.Sql("INSERT INTO detvte (no_ligvte, qt_vte, pv, pvt) VALUES (@p0, 2, 10, 20)", ticket1);
+            // Flag 0x0305: edit group 3 over the line's own bits 0 and 2.
+            long detail = Convert.ToInt64(BaseEssai.Sql("INSERT INTO detvte (no_ligvte, qt_vte, pv, pvt, flag) VALUES (@p0, 2, 10, 20, 773) RETURNING no_detvte", ticket1));
             BaseEssai.Sql("INSERT INTO detvte (no_ligvte, qt_vte, pv, pvt) VALUES (@p0, 1, 5, 5)", ticket1);
             BaseEssai.Sql("INSERT INTO modreg (no_ligvte, rg) VALUES (@p0, 25)", ticket1);
 
@@ -54,6 +55,7 @@ namespace Tests.Metier
                 Assert.Equal("premier", vente.GetLigVteLibelle());
                 Assert.Equal(new[] { 2, 1 }, vente.GetDetVtes().Select(d => d.QT_Vte).OrderByDescending(q => q).ToArray());
 
+                vente.GetDetVtes().Single(d => d.QT_Vte == 2).GroupeEdit = 4;
                 vente.SetLigVteLibelle("  Modifie " + s + " ");
                 vente.SetEntVteFondCaisse(50m);
                 vente.Sauvegarde(ctx);
@@ -62,6 +64,7 @@ namespace Tests.Metier
             Assert.Equal(200m, BaseEssai.Sql("SELECT fondcaisse FROM gestioncaisse WHERE no_entvte = @p0", entvte));
             Assert.Equal(1L, BaseEssai.Sql("SELECT count(*) FROM gestioncaisse WHERE no_entvte = @p0", entvte));
             Assert.Equal(2L, BaseEssai.Sql("SELECT count(*) FROM detvte WHERE no_ligvte = @p0", ticket1));
+            Assert.Equal(0x0405, BaseEssai.Sql("SELECT flag FROM detvte WHERE no_detvte = @p0", detail));
         }
             /// <summary>
         /// AutoCreateVente reopens today's day of the context's store and till; for another till it
