@@ -106,8 +106,11 @@ namespace Browse
                     {
                         BListViewItem Ligne = new BListViewItem(nb);
                         // A negative Index appends both to the collection and to the list; a
-                        // positive one inserts at the same position in both.
-                        if (Index >= 0) Items.Insert(Index, Ligne); else Items.Add(Ligne);
+                        // positive one inserts in the list after the rows of the records that come
+                        // before it in the collection, since hidden records have no row.
+                        int Position = 0;
+                        while (Position < Items.Count && _ClassWrites.IndexOf(GetChampDeReference(Position)) < Index) Position++;
+                        if (Index >= 0) Items.Insert(Position, Ligne); else Items.Add(Ligne);
                         // The marker is preset to "0" before the fill callback runs; the callback
                         // sets any other value to mark the row as quarantined.
                         if (_Quarantaine)
@@ -121,9 +124,9 @@ namespace Browse
 
                         if (Select)
                         {
-                            // Selection points at the new row, whether it was inserted at Index or
-                            // appended at the end.
-                            Selected = (Index >= 0) ? Index : Items.Count - 1;
+                            // Selection points at the new row, whether it was inserted or appended
+                            // at the end.
+                            Selected = (Index >= 0) ? Position : Items.Count - 1;
                             SelectReference = ClassWrite;
                         }
 

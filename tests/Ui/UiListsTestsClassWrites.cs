@@ -208,7 +208,8 @@ namespace Tests.Ui
         /// <summary>
         /// The job: a list bound to a TClassWrites shows its lines with their total; a line added
         /// extends the total and is selected; a line changed and refreshed shows its new value, and
-        /// the rebuilt list totals it; a line the filter hides stays in the collection only.
+        /// the rebuilt list totals it; a line the filter hides stays in the collection only, and a line
+        /// inserted after it in the collection takes its place in the list after the shown lines.
         /// </summary>
         [Fact]
         public void BrowseClassWritesAddsEditsAndTotalsLines()
@@ -247,6 +248,12 @@ namespace Tests.Ui
                 l.GeneListe();
                 Assert.Equal(85.5d, (double)l.donneeTotal.data[montant.Index].donnee);
                 Assert.Same(anorak, l.ChampDeReference);
+
+                TLigneEssai gants = new TLigneEssai { Libelle = "gants", Montant = 5m, Qte = 1 };
+                l.AddLigne(gants, true, 4);
+                Assert.Same(gants, lignes[4]);
+                Assert.Equal(new[] { "chemise", "bonnet", "anorak", "gants" }, l.Items.Select(i => (string)i.data[libelle.Index].donnee).ToArray());
+                Assert.Same(gants, l.ChampDeReference);
             }
         }
 
