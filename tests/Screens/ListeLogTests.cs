@@ -6,6 +6,7 @@ using LogApplicatif;
 using RepClient;
 using RepGestionBase.Replication;
 using RepGestionBase.Utilitaire;
+using RepGestionBase.Utilitaire.MessageLog;
 using Tests.Cron;
 using Xunit;
 
@@ -106,6 +107,45 @@ namespace Tests.Screens
                 {
                     SendInternetMail.Relais = null;
                 }
+            }
+        }
+
+        /// <summary>
+        /// A sale's log, as the till writes it: an item line and a payment made under another profile
+        /// than the sale's show that profile's user and number as they are.
+        /// </summary>
+        [Fact]
+        public void ListeLogShowsTheProfileOfASaleLineAsItIs()
+        {
+            string g = Guid.NewGuid().ToString("N").Substring(0, 12);
+            int code = new Random().Next(100000, 900000);
+            string mag = Essai.Profil("vendeuse-" + g, "x", "Connexion", code, "Vente-" + g);
+            string profil = Convert.ToString(BaseEssai.Sql("SELECT no_profil FROM profil WHERE utilisateur = @p0", "vendeuse-" + g));
+#pragma warning disable 0612
+            MsgDebit vente = new MsgDebit { No_Profil = "16384", N_Debit = 3, Code_Magasin = code };
+            vente.MsgDetVtes.Add(new MsgDebit.MsgDetVte { RFS = "R" + g, Qte = 1, PVU = 4m, PVT = 4m, No_Profil = profil });
+            vente.MsgRegs.Add(new MsgDebit.MsgReg { Type_Reg = "esp", Rg = 4m, No_Profil = profil });
+            LogWriter lw = new LogWriter("Vente-" + g, TypeLogApplicatif.Debit, SGBDM.ListeConnexions.BaseSchema);
+            lw.LigneWriters.Add(new LigneWriter(new MsgSerialliseur(vente).ToXml(), Typeligne.Normal, DateTime.UtcNow, 0, TypeMessage.Debit));
+            Assert.Equal(RepAnswerStatus.Succeed, SGBDM.SendToReplicateur(null, lw.InstructionsWrite(mag)).AnswerCode);
+#pragma warning restore 0612
+            string no = Convert.ToString(BaseEssai.Sql("SELECT no_logapplicatif FROM logapplicatif WHERE titre = @p0", "Vente-" + g));
+
+            TemplateObjet.ParamsControl.IParamsValues avant = Parametre.CurrentUser.Params;
+            using (RepGestionBase.ContexteMetier ctx = new RepGestionBase.ContexteMetier(new TemplateObjet.ProgressTraitment(), RepGestionSQL.SqlConnectionsPool.Default))
+                Parametre.CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new TemplateObjet.ParamsControl.ParamsSet(), "16384");
+            try
+            {
+                ListeLog f = Ouvrir(no);
+                string page = ((FilterBalise)Essai.Champ(f, "_FilterBalise")).Changement(((LogWriter)Essai.Champ(f, "_LogWriter")).GenerationHtml(Parametre.CurrentUser.Params));
+                Assert.Contains("R" + g, page);
+                Assert.Contains("vendeuse-" + g + " ; " + profil, page);
+                Assert.DoesNotContain(profil + ")", page);
+                f.Close();
+            }
+            finally
+            {
+                Parametre.CurrentUser.Params = avant;
             }
         }
 

@@ -185,7 +185,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 // The profile is written on a line only when it differs from the sale's own
                 // profile.
                 if (detVte.No_Profil != "" && detVte.No_Profil != No_Profil)
-                    Ligne.AppendFormat(@"[(PROFIL {0})];{0})", detVte.No_Profil);
+                    Ligne.AppendFormat(@"[(PROFIL {0})];{0}", detVte.No_Profil);
                 else
                     Ligne.Append(";");
                 Ligne.Append(";");
@@ -216,7 +216,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 Ligne.Append(Reg.Rg);
                 Ligne.Append(";");
                 if (Reg.No_Profil != "" && Reg.No_Profil != No_Profil)
-                    Ligne.AppendFormat(@"[(PROFIL {0})];{0})", Reg.No_Profil);
+                    Ligne.AppendFormat(@"[(PROFIL {0})];{0}", Reg.No_Profil);
                 else
                     Ligne.Append(";");
                 Ligne.Append(";");
@@ -270,7 +270,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 Ligne.AppendFormat(@"[(RFS {0})];{0};", detVte.RFS);
                 Ligne.AppendFormat(temp, "{0};{1:c};{2:c};", detVte.Qte, detVte.PVU, detVte.PVT);
                 if (detVte.No_Profil != "" && detVte.No_Profil != No_Profil)
-                    Ligne.AppendFormat(@"[(PROFIL {0})];{0})", detVte.No_Profil);
+                    Ligne.AppendFormat(@"[(PROFIL {0})];{0}", detVte.No_Profil);
                 else
                     Ligne.Append(";");
                 Ligne.Append(";");
@@ -299,7 +299,7 @@ namespace RepGestionBase.Utilitaire.MessageLog
                 Ligne.Append(Reg.Rg);
                 Ligne.Append(";");
                 if (Reg.No_Profil != "" && Reg.No_Profil != No_Profil)
-                    Ligne.AppendFormat(@"[(PROFIL {0})];{0})", Reg.No_Profil);
+                    Ligne.AppendFormat(@"[(PROFIL {0})];{0}", Reg.No_Profil);
                 else
                     Ligne.Append(";");
                 Ligne.Append(";");
