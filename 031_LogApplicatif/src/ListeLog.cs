@@ -145,7 +145,7 @@ namespace LogApplicatif
             }
         }
 
-        private string GetHTMLForNoLog(string[] NoLogs, Traitment Source)
+        private string GetHTMLForNoLog(string[] NoLogs, Traitment Source, bool Fax = false)
         {
             SQLDirectReader dr = new SQLDirectReader(LienSGBDM.SGBDM.ListeConnexions);
             StringBuilder HTMLOut = new StringBuilder();
@@ -154,6 +154,9 @@ namespace LogApplicatif
                 for (int i = 0; i < NoLogs.Length; i++)
                 {
                     RepGestionBase.Utilitaire.LogWriter lw = RepGestionBase.Utilitaire.LogWriter.Read(Reader, LienSGBDM.SGBDM.ListeConnexions.BaseSchema, NoLogs[i]);
+                    // The style is written into the page as it is built, so a fax page takes it here.
+                    if (Fax)
+                        lw.BlackCSS(Parametre.CurrentUser.Params);
 
                     // first and last tell GenerationHtml where each log sits in the combined page.
                     bool first = (i == 0);
@@ -195,7 +198,12 @@ namespace LogApplicatif
                 if (selectedLogs.Length == 1)
                 {
                     if (this._LogWriter != null)
+                    {
+                        // The style is written into the page as it is built, so the fax style is
+                        // set before; PrintWithHTML restores the normal one.
+                        this._LogWriter.BlackCSS(Parametre.CurrentUser.Params);
                         PrintWithHTML(this._FilterBalise.Changement(_LogWriter.GenerationHtml(Parametre.CurrentUser.Params)), true);
+                    }
                 }
                 else if (selectedLogs.Length > 1)
                 {
@@ -203,7 +211,7 @@ namespace LogApplicatif
                     string HTML = string.Empty;
                     bgw.TraitmentProc += delegate(Traitment Source, ProgressStats Stats)
                     {
-                        HTML = GetHTMLForNoLog(selectedLogs, Source);
+                        HTML = GetHTMLForNoLog(selectedLogs, Source, true);
                     };
                     bgw.TraitmentComplete += delegate(Traitment Source, Exception Error, ref bool ExceptionHandled)
                     {
