@@ -221,6 +221,17 @@ CREATE TABLE critmodtypecarte (
     montant numeric DEFAULT 0
 );
 
+-- Read by the till's card check (045 OVentes): for a card type, the codes a selector gives its
+-- advantage to; "select" is matched with the ticket lines' model criteria (no_critmod), then with
+-- the numbers of the card type's selectors.
+CREATE TABLE critselect (
+    no_critselect bigserial PRIMARY KEY,
+    no_selecteur bigint,
+    no_code bigint,
+    "select" bigint,
+    no_typecarte bigint
+);
+
 CREATE TABLE detvte (
     no_detvte bigserial PRIMARY KEY,
     no_ligvte bigint,
@@ -602,7 +613,9 @@ CREATE TABLE selecteur (
     donnee numeric DEFAULT 0,
     paramselecteur text DEFAULT '',
     quarantaine integer DEFAULT 0,
-    type integer DEFAULT 0
+    type integer DEFAULT 0,
+    -- The article code the till's card check (045 OVentes, with critselect) gives the advantage to.
+    code text DEFAULT ''
 );
 
 CREATE TABLE selecteurchauto (

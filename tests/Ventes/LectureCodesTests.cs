@@ -49,9 +49,9 @@ namespace Tests.Ventes
         }
 
         /// <summary>A loyalty card of the shop (its member's) with its own card code; gives the code.</summary>
-        private static string CarteAvecCode(Caisse c, out string Carte, out string Membre, bool SansMembre = false)
+        private static string CarteAvecCode(Caisse c, out string Carte, out string Membre, bool SansMembre = false, torbeZo.TOptionCarte Option = null)
         {
-            Carte = Tests.Tables.VenteTests.Carte(new torbeZo.TFidelite(), c.Mag.ToString(), 0m);
+            Carte = Tests.Tables.VenteTests.Carte(Option ?? new torbeZo.TFidelite(), c.Mag.ToString(), 0m);
             Membre = Convert.ToString(Valeur("SELECT no_membre FROM carte WHERE no_carte = @p0", long.Parse(Carte)));
             if (SansMembre)
             {
@@ -67,16 +67,19 @@ namespace Tests.Ventes
         /// <summary>
         /// A customer's card read in the till's search field puts its member and the card on the
         /// ticket; the saved ticket carries the card. The next ticket, another seller's, without a
-        /// customer chosen, is saved without the card.
+        /// customer chosen, is saved without the card. A card whose type filters the articles
+        /// checks the article line, which its filter keeps, once it is on the ticket.
         /// </summary>
-        [Fact]
-        public void CustomerCardReadAtTheTillPutsTheCustomerOnTheTicket()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void CustomerCardReadAtTheTillPutsTheCustomerOnTheTicket(bool Filtre)
         {
             Caisse c = Ouvrir();
             try
             {
                 string carte, membre;
-                string code = CarteAvecCode(c, out carte, out membre);
+                string code = CarteAvecCode(c, out carte, out membre, false, new torbeZo.TFidelite { Filtre = Filtre });
                 long a;
                 string article = Article(c, "Polo", 25m, out a);
                 Lire(c, article);
@@ -86,6 +89,8 @@ namespace Tests.Ventes
                 Assert.Equal(carte, c.Vente.InfoVente.Carte.No_Interne);
                 Assert.Equal(membre, c.Vente.InfoVente.Membre.No_Interne);
                 Assert.Single(c.Debit.DetVtes);
+                if (Filtre)
+                    Attendre(() => c.Debit.DetVtes[0].OptionCarte == GestionBase.ClassWrite.TDetVte.TOptionCarte.Traite, "card check of the article line");
 
                 Payer(c);
                 Suivant(c, Ligne("vendeur", "code_vendeur, nom, prenom", 4000 + new Random().Next(5000), "Martin", "Luc"));
