@@ -115,7 +115,7 @@ namespace Ventes
 							{
 								foreach(var item in concat)
 								{
-									listecode.Add(item);
+									listecode.Add(item.TrimStart('0').Trim());
 								}
 							}
 							// The code query text is inlined as a subquery, so any card filter

@@ -68,12 +68,14 @@ namespace Tests.Ventes
         /// A customer's card read in the till's search field puts its member and the card on the
         /// ticket; the saved ticket carries the card. The next ticket, another seller's, without a
         /// customer chosen, is saved without the card. A card whose type filters the articles
-        /// checks the article line, which its filter keeps, once it is on the ticket.
+        /// checks the article line, which its filter keeps, once it is on the ticket, whether or not
+        /// its barcode begins with a zero.
         /// </summary>
         [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void CustomerCardReadAtTheTillPutsTheCustomerOnTheTicket(bool Filtre)
+        [InlineData(false, "29")]
+        [InlineData(true, "29")]
+        [InlineData(true, "03")]
+        public void CustomerCardReadAtTheTillPutsTheCustomerOnTheTicket(bool Filtre, string Prefixe)
         {
             Caisse c = Ouvrir();
             try
@@ -81,7 +83,7 @@ namespace Tests.Ventes
                 string carte, membre;
                 string code = CarteAvecCode(c, out carte, out membre, false, new torbeZo.TFidelite { Filtre = Filtre });
                 long a;
-                string article = Article(c, "Polo", 25m, out a);
+                string article = Article(c, "Polo", 25m, out a, Prefixe);
                 Lire(c, article);
 
                 Scanner(c, code);

@@ -26,13 +26,13 @@ namespace Tests.Ventes
         }
 
         /// <summary>An article of the shop at this price, with its own barcode; gives the barcode.</summary>
-        private static string Article(Caisse c, string Libelle, decimal Prix, out long NoArticle)
+        private static string Article(Caisse c, string Libelle, decimal Prix, out long NoArticle, string Prefixe = "29")
         {
             long modele = Ligne("modele", "code_modele, libelle", "M" + Guid.NewGuid().ToString("N").Substring(0, 10), Libelle + " " + c.Cle);
             long critmod = Ligne("critmod", "no_modele, libelle", modele, "Bleu");
             long taille = Ligne("libtaille", "libelle", "M");
             NoArticle = Ligne("article", "no_critmod, no_libtaille, no_magasin, pva, stock", critmod, taille, c.Mag, Prix, 5);
-            string code = Ean13("29" + (1000000000L + new Random().Next(999999999)).ToString().Substring(0, 10));
+            string code = Ean13(Prefixe + (1000000000L + new Random().Next(999999999)).ToString().Substring(0, 10));
             long nocode = Ligne("code", "code, type", code, 0);
             Ligne("critcode", "no_code, no_critmod, no_libtaille", nocode, critmod, taille);
             return code;
