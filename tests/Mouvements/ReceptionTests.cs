@@ -52,12 +52,7 @@ namespace Tests.Mouvements
             long dM = Num("INSERT INTO detcde (no_ligcde, no_article, qt_cde, pa, pv) VALUES (@p0, @p1, 3, 12.5, 30) RETURNING no_detcde", lig, aM);
 
             TemplateObjet.ParamsControl.IParamsValues avant = Parametre.CurrentUser.Params;
-            using (RepGestionBase.ContexteMetier ctx = new RepGestionBase.ContexteMetier(new ProgressTraitment(), RepGestionSQL.SqlConnectionsPool.Default))
-                Parametre.CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new TemplateObjet.ParamsControl.ParamsSet(), "16384");
-            Parametre.CurrentUser.Params.Comportement.CollectionDefaut = col.ToString();
-            PlugIns.PluginEntry entree = new PlugIns.PluginManager(new IOLicence.IOLicence(), new[] { typeof(global::Mouvements.PlugInfos).Assembly })
-                .Plugins.Find(p => p is global::Mouvements.PlugInfos).Entries.First(e => e is PlugIns.VFormPluginEntry);
-            Form liste = PlugIns.PluginMenus.Ouvrir(entree, null);
+            Form liste = OuvrirListe(col);
             try
             {
                 ((RadioButton)Liste(liste, "vrCommandeFournisseur")).Checked = true;
@@ -123,12 +118,7 @@ namespace Tests.Mouvements
             Num("INSERT INTO detmvt (no_ligmvt, no_article, qt_liv, pa) VALUES (@p0, @p1, 3, 10) RETURNING no_detmvt", lig, article);
 
             TemplateObjet.ParamsControl.IParamsValues avant = Parametre.CurrentUser.Params;
-            using (RepGestionBase.ContexteMetier ctx = new RepGestionBase.ContexteMetier(new ProgressTraitment(), RepGestionSQL.SqlConnectionsPool.Default))
-                Parametre.CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new TemplateObjet.ParamsControl.ParamsSet(), "16384");
-            Parametre.CurrentUser.Params.Comportement.CollectionDefaut = col.ToString();
-            PlugIns.PluginEntry entree = new PlugIns.PluginManager(new IOLicence.IOLicence(), new[] { typeof(global::Mouvements.PlugInfos).Assembly })
-                .Plugins.Find(p => p is global::Mouvements.PlugInfos).Entries.First(e => e is PlugIns.VFormPluginEntry);
-            Form liste = PlugIns.PluginMenus.Ouvrir(entree, null);
+            Form liste = OuvrirListe(col);
             long vuMagasin = -1;
             try
             {
@@ -171,6 +161,20 @@ namespace Tests.Mouvements
             }
             Assert.Equal(mag, vuMagasin);
             Assert.Equal(mag, Num("SELECT no_magasin FROM entmvt WHERE no_collection = @p0", nouvelle));
+        }
+
+        /// <summary>
+        /// Opens the movement list as the Stock menu does, with the administrators' params and the given
+        /// collection as default; the caller puts its params back.
+        /// </summary>
+        private static Form OuvrirListe(long col)
+        {
+            using (RepGestionBase.ContexteMetier ctx = new RepGestionBase.ContexteMetier(new ProgressTraitment(), RepGestionSQL.SqlConnectionsPool.Default))
+                Parametre.CurrentUser.Params = norroZo.Parametre.MetierParametre.LoadFromProfil(ctx, new IOLicence.IOLicence(), new TemplateObjet.ParamsControl.ParamsSet(), "16384");
+            Parametre.CurrentUser.Params.Comportement.CollectionDefaut = col.ToString();
+            PlugIns.PluginEntry entree = new PlugIns.PluginManager(new IOLicence.IOLicence(), new[] { typeof(global::Mouvements.PlugInfos).Assembly })
+                .Plugins.Find(p => p is global::Mouvements.PlugInfos).Entries.First(e => e is PlugIns.VFormPluginEntry);
+            return PlugIns.PluginMenus.Ouvrir(entree, null);
         }
 
         private static object Liste(Form F, string Nom)
