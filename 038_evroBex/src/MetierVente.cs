@@ -591,10 +591,11 @@ namespace evroBex
         }
         public void SetActivationCarte(bool Check)
         {
-            // Only a change of state counts. Going from inactive to active cancels the card bonus.
-            // Going from active to inactive returns without doing anything.
+            // Only a change of state counts, and the new state is kept. Going from active to
+            // inactive cancels the card bonus. Going from inactive to active does nothing more.
             if (_CarteActive != Check)
             {
+                _CarteActive = Check;
                 if (_CarteActive) return;
                 AnnuleBonnusCarte();
             }
@@ -606,10 +607,11 @@ namespace evroBex
                 return;
 
             CompteurAZero();
-            // RechercherRemise returns null when no payment of this type is found; .MagicNumber
-            // then throws.
+            // RechercherRemise returns null when no payment of this type is found; there is then
+            // nothing to remove.
             TClassTable remise = RechercherRemise(ComportementReglement.AnnulationCarteFidel);
-            SuppressionReglement(remise.MagicNumber);
+            if (remise != null)
+                SuppressionReglement(remise.MagicNumber);
         }
         public void CompteurAZero()
         {
