@@ -22,19 +22,19 @@ namespace Tests.Mouvements
             Type.GetType("Mouvements.Utilitaires.AddUtilitaires, Mouvements", true).GetMethod(Methode, BindingFlags.Static | BindingFlags.Public).Invoke(null, Arguments);
         }
 
-        /// <summary>A receipt (maj given) in a new store and collection; its lines are added by Ligne.</summary>
+        /// <summary>A receipt, or a slip of the type given (maj given), in a new store and collection; its lines are added by Ligne.</summary>
         private class Bon
         {
             public readonly long Mag, Col, Taille, Entete;
 
-            public Bon(int Maj)
+            public Bon(int Maj, RepCommon.TypeMvt Type = RepCommon.TypeMvt.Reception)
             {
                 string cle = Guid.NewGuid().ToString("N").Substring(0, 12);
                 Mag = Convert.ToInt64(Num("INSERT INTO magasin (nom) VALUES (@p0) RETURNING no_magasin", "U" + cle));
                 Col = Convert.ToInt64(Num("INSERT INTO collection (libelle) VALUES (@p0) RETURNING no_collection", "U" + cle));
                 Taille = Convert.ToInt64(Num("INSERT INTO libtaille (libelle, ordre) VALUES (@p0, 1) RETURNING no_libtaille", "T" + cle));
                 Entete = Convert.ToInt64(Num("INSERT INTO entmvt (no_collection, no_magasin, libelle, date_ent, flag_type, code_ent, maj) VALUES (@p0, @p1, @p2, now(), @p3, 1, @p4) RETURNING no_entmvt",
-                    Col, Mag, cle, (int)RepCommon.TypeMvt.Reception, Maj));
+                    Col, Mag, cle, (int)Type, Maj));
             }
 
             /// <summary>A line of a new model (cost updated per size when Pm) with Qte pieces at Pa of one article, whose stock already counts them.</summary>
@@ -65,6 +65,23 @@ namespace Tests.Mouvements
             Appelle("AnnulationBL", new ProgressTraitment(null), b.Entete.ToString(), false);
 
             Assert.Equal(6L, Convert.ToInt64(Num("SELECT stock FROM article WHERE no_article = @p0", article)));
+            Assert.Equal(7m, Convert.ToDecimal(Num("SELECT pamp FROM article WHERE no_article = @p0", article)));
+        }
+
+        /// <summary>
+        /// Reversing a cancellation slip (type 128, -4 pieces at 8) marks it cancelled and leaves the
+        /// article's average cost of 7 alone: a slip of type 128 or above updates no cost, its last
+        /// line included.
+        /// </summary>
+        [Fact]
+        public void ReversalOfACancellationSlipLeavesTheCostAlone()
+        {
+            Bon b = new Bon(2, RepCommon.TypeMvt.Commande);
+            long article = b.Ligne(false, -4, 8m, 6, 7m);
+
+            Appelle("AnnulationBL", new ProgressTraitment(null), b.Entete.ToString(), false);
+
+            Assert.True(Convert.ToBoolean(Num("SELECT annulation FROM entmvt WHERE no_entmvt = @p0", b.Entete)));
             Assert.Equal(7m, Convert.ToDecimal(Num("SELECT pamp FROM article WHERE no_article = @p0", article)));
         }
 

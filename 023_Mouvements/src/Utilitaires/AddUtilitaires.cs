@@ -557,9 +557,8 @@ namespace Mouvements.Utilitaires
                         }
 
                         // The last line gets no new-line trigger, so its cost update is flushed
-                        // here. Unlike the check inside the loop, this one does not test the
-                        // movement type.
-                        if (no_artsrc_save != "" && !maj_save && CalCulPamp)
+                        // here, for stock types below 128 only, as inside the loop.
+                        if (no_artsrc_save != "" && !maj_save && (int)typemvt < 128 && CalCulPamp)
                         {
                             if (Negatif)
                                 qte = -qte;
