@@ -340,8 +340,8 @@ namespace Ventes
 			if(browse.SelectValide())
 			{
 				TDetVte tdv = (TDetVte)browse.ChampDeReference;
-				CSTRights right = CSTRights.Vente_Fast_Stock_Negatif;
-				CSTRights idright = CSTRights.Vente_Force_Stock_Negatif;
+				CSTRights right = CSTRights.Vente_Fast;
+				CSTRights idright = CSTRights.Vente_Force;
 				int action = 0;
 				// Defaults to 1 so lines with no stock entry, deleted lines or unreadable articles
 				// never trigger the rights check.
@@ -350,8 +350,8 @@ namespace Ventes
 					qt_stock_reel = _DicStock[tdv.Article.No_Interne] + tdv.QT_Vte;
 				if(qt_stock_reel <= 0 && facteur > 0)
 				{
-					right = CSTRights.Vente_Fast;
-					idright = CSTRights.Vente_Force;
+					right = CSTRights.Vente_Fast_Stock_Negatif;
+					idright = CSTRights.Vente_Force_Stock_Negatif;
 					action = 150995038;
 				}
 				if(action != 0)

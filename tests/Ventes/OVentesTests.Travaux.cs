@@ -127,6 +127,45 @@ namespace Tests.Ventes
         }
 
         /// <summary>
+        /// A cashier who may sell (Vente_Fast, Vente_Force) but not below zero stock multiplies a
+        /// line whose count comes to zero or less (a return of one: the ticket's -1 of the article
+        /// plus the line's -1): the supervisor's password is asked and the quantity stays until it
+        /// is given.
+        /// </summary>
+        [Fact]
+        public void FactorOnALineWithNoStockLeftNeedsTheNegativeStockRight()
+        {
+            string g = Guid.NewGuid().ToString("N").Substring(0, 12);
+            Tests.Screens.Essai.Profil("caissier-" + g, "c", "Connexion;Vente_Fast;Vente_Force", new Random().Next(100000, 900000), "Mag caissier " + g);
+            Tests.Screens.Essai.Profil("chef-" + g, "chef", "Connexion;Vente_Fast_Stock_Negatif;Vente_Force_Stock_Negatif", new Random().Next(100000, 900000), "Mag chef " + g);
+            SGBDM.Replicateur = new ReplicateurLocal(SGBDM.ListeConnexions, "caissier-" + g);
+            Caisse c = null;
+            try
+            {
+                c = Ouvrir();
+                long a;
+                Lire(c, Article(c, "Ceinture", 25m, out a));
+                TDetVte ligne = c.Debit.DetVtes[0];
+                Saisir(c, 0, c.Fenetre.Qte, -1);
+                Assert.Equal(-1, ligne.QT_Vte);
+
+                _TypesAttendus.Add(typeof(VCtrlHotSpot));
+                c.Fenetre.ListDetvte.Selected = 0;
+                c.Vente.ChangeFactorisation(2);
+                FormPW pw = Fenetre<FormPW>("supervisor's password");
+                Assert.Equal(-1, ligne.QT_Vte);
+                pw.Saisir("chef-" + g, "chef");
+                Assert.True(pw.Valider());
+                Attendre(() => ligne.QT_Vte == 2, "quantity changed");
+            }
+            finally
+            {
+                if (c != null) Fermer(c);
+                SGBDM.Replicateur = null;
+            }
+        }
+
+        /// <summary>
         /// F6 opens the customer help; the member chosen there brings his loyalty card (valid in
         /// this shop) onto the ticket, and the saved ticket carries the card.
         /// </summary>
