@@ -178,6 +178,21 @@ namespace Tests.UpgradeDb
         }
 
         [Fact]
+        public void ResyncAsksTheReplicationServiceForALocalResyncInsteadOfMigrating()
+        {
+            string current = _Setup("16.0");
+            // the table where the replication service reads the resync request
+            _Scalar("CREATE TABLE IF NOT EXISTS internaldatas (data_name text PRIMARY KEY, data_value text)", "");
+
+            // the replication stand-in doesn't answer "localresync check" yet: the run stops once the request is written
+            string output;
+            _Upgrade("\"pgPath=" + current + "\" resync=1", out output);
+
+            Assert.DoesNotContain("Migration des données", output);
+            Assert.Equal("1", _Scalar("SELECT data_value FROM internaldatas WHERE data_name = 'UPGRADEDB'", ""));
+        }
+
+        [Fact]
         public void MinorUpgradeStaysInPlace()
         {
             string output;

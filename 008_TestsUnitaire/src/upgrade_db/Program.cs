@@ -212,6 +212,11 @@ namespace upgrade_db
                 if (Args["minor"]=="1")
                     _Args.MinorOnly = true;
             }
+            if (Args.ContainsKey("resync"))
+            {
+                if (Args["resync"]=="1")
+                    _Args.Resync = true;
+            }
             if (Args.ContainsKey("toUpgradeVersion"))
             {
                 string val = Args["toUpgradeVersion"];
