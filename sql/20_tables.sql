@@ -332,6 +332,12 @@ CREATE TABLE groupe_taxe (
     libelle text DEFAULT ''
 );
 
+-- Written by upgrade_db (008) to ask the replication service for a local resync (UPGRADEDB = 1).
+CREATE TABLE internaldatas (
+    data_name text PRIMARY KEY,
+    data_value text
+);
+
 CREATE TABLE libtaille (
     no_libtaille bigserial PRIMARY KEY,
     libelle text DEFAULT '',

@@ -2,8 +2,9 @@
 """STAND-IN for the replication service (polarisrepservice.exe) on machines without it: for each service of the
 repdconf.xml given, listens on localhost:<ListenPort> and answers the RepClient.RepStream protocol (one request a
 line; answer "NNN text", "NNN-text" lines going on): greeting 220; "profiles" lists the user profiles (no_profil,
-utilisateur) of the service's database (SQLServerURL, read with psql) with 250, or 451 and the error; "quit" 221;
-anything else 500. usage: repd.py <repdconf.xml>"""
+utilisateur) of the service's database (SQLServerURL, read with psql) with 250, or 451 and the error; "localresync
+check" 250, then the stand-in stops, as the service stops to resync (it copies no data); "quit" 221; anything else
+500. usage: repd.py <repdconf.xml>"""
 import os, socketserver, subprocess, sys, threading, urllib.parse
 import xml.etree.ElementTree as ET
 
@@ -30,6 +31,9 @@ def serve(port, url):
                 cmd = raw.decode().strip()
                 if cmd == 'profiles':
                     self.reply(*profiles(url))
+                elif cmd == 'localresync check':
+                    self.reply('250', ['resynchronisation locale'])
+                    threading.Timer(0.5, os._exit, (0,)).start()
                 elif cmd == 'quit':
                     self.reply('221', ['bye'])
                     return

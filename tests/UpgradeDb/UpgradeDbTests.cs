@@ -181,15 +181,17 @@ namespace Tests.UpgradeDb
         public void ResyncAsksTheReplicationServiceForALocalResyncInsteadOfMigrating()
         {
             string current = _Setup("16.0");
-            // the table where the replication service reads the resync request
-            _Scalar("CREATE TABLE IF NOT EXISTS internaldatas (data_name text PRIMARY KEY, data_value text)", "");
 
-            // the replication stand-in doesn't answer "localresync check" yet: the run stops once the request is written
+            // the replication service, asked for a local resync, stops; the new server gets an empty database for it
             string output;
-            _Upgrade("\"pgPath=" + current + "\" resync=1", out output);
+            Assert.True(_Upgrade("\"pgPath=" + current + "\" resync=1", out output) == 0, output);
 
+            Assert.Contains("Le service est démarré la resynchronisation locale va débuter.", output);
             Assert.DoesNotContain("Migration des données", output);
-            Assert.Equal("1", _Scalar("SELECT data_value FROM internaldatas WHERE data_name = 'UPGRADEDB'", ""));
+            Assert.False(Directory.Exists(current), output);
+            Assert.Contains("port = 5433", File.ReadAllText(PgRoot + "/16.0/data/postgresql.conf"));
+            // the shop database on the new server is empty: nothing was migrated, the resync fills it
+            Assert.Equal(0L, _Scalar("SELECT count(*) FROM pg_tables WHERE schemaname = 'public'", ""));
         }
 
         [Fact]
