@@ -330,9 +330,9 @@ namespace Ventes
 		}
 		#region Facteur
 		/// <summary>
-		/// Sets the selected line's quantity to the factor. When the article's stock plus this
-		/// line's current quantity is zero or less and the factor is positive, a rights check is
-		/// required first.
+		/// Sets the selected line's quantity to the factor. When the article's stock, less the
+		/// ticket's unsaved quantity with this line's current quantity counted back in, is zero or
+		/// less and the factor is positive, a rights check is required first.
 		/// </summary>
 		public void ChangeFactorisation(int facteur)
 		{
@@ -347,7 +347,7 @@ namespace Ventes
 				// never trigger the rights check.
 				int qt_stock_reel = 1;
 				if(tdv.Article.ReadOk() && tdv.MAJ != OpMaj.Suppr && _DicStock.ContainsKey(tdv.Article.No_Interne))
-					qt_stock_reel = _DicStock[tdv.Article.No_Interne] + tdv.QT_Vte;
+					qt_stock_reel = tdv.Article.Stock - _DicStock[tdv.Article.No_Interne] + tdv.QT_Vte;
 				if(qt_stock_reel <= 0 && facteur > 0)
 				{
 					right = CSTRights.Vente_Fast_Stock_Negatif;

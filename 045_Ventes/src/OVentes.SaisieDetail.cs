@@ -566,10 +566,10 @@ namespace Ventes
 							Int32 MsgErreur = 0, produit = 1;
 							if (DetVte.Article.ReadOk() && DetVte.MAJ!=OpMaj.Insert && _DicStock.ContainsKey(DetVte.Article.No_Interne))
 							{
-								// The remaining stock counts the line's current quantity back in,
-								// so only an existing stocked line can trigger the negative-stock
-								// check; new lines keep the default of 1 and pass.
-								produit = _DicStock[DetVte.Article.No_Interne] + DetVte.QT_Vte;
+								// The remaining stock (the article's stock less the ticket's unsaved
+								// quantity) counts the line's current quantity back in; lines marked
+								// Insert keep the default of 1 and pass.
+								produit = DetVte.Article.Stock - _DicStock[DetVte.Article.No_Interne] + DetVte.QT_Vte;
 							}
 							// Raising the quantity when nothing would remain requires the
 							// stock-override right; the quantity is applied or cancelled through

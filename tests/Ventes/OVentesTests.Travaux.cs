@@ -127,36 +127,44 @@ namespace Tests.Ventes
         }
 
         /// <summary>
-        /// A cashier who may sell (Vente_Fast, Vente_Force) but not below zero stock multiplies a
-        /// line whose count comes to zero or less (a return of one: the ticket's -1 of the article
-        /// plus the line's -1): the supervisor's password is asked and the quantity stays until it
-        /// is given.
+        /// A cashier who may sell (Vente_Fast, Vente_Force), even an article out of stock
+        /// (STOCK_INSUFFISNT), but not below zero stock sells one of an article whose stock is 0:
+        /// raising its quantity in the quantity cell (AlerteStockNegatif), then by a factor
+        /// (Vente_Fast_Stock_Negatif), asks the supervisor's password each time, and the quantity
+        /// stays until it is given.
         /// </summary>
         [Fact]
-        public void FactorOnALineWithNoStockLeftNeedsTheNegativeStockRight()
+        public void QuantityOrFactorOnALineWithNoStockLeftNeedsTheNegativeStockRight()
         {
             string g = Guid.NewGuid().ToString("N").Substring(0, 12);
-            Tests.Screens.Essai.Profil("caissier-" + g, "c", "Connexion;Vente_Fast;Vente_Force", new Random().Next(100000, 900000), "Mag caissier " + g);
-            Tests.Screens.Essai.Profil("chef-" + g, "chef", "Connexion;Vente_Fast_Stock_Negatif;Vente_Force_Stock_Negatif", new Random().Next(100000, 900000), "Mag chef " + g);
+            Tests.Screens.Essai.Profil("caissier-" + g, "c", "Connexion;Vente_Fast;Vente_Force;STOCK_INSUFFISNT;STOCK_INSUFFISNT_NO", new Random().Next(100000, 900000), "Mag caissier " + g);
+            Tests.Screens.Essai.Profil("chef-" + g, "chef", "Connexion;AlerteStockNegatif;Vente_Fast_Stock_Negatif;Vente_Force_Stock_Negatif", new Random().Next(100000, 900000), "Mag chef " + g);
             SGBDM.Replicateur = new ReplicateurLocal(SGBDM.ListeConnexions, "caissier-" + g);
             Caisse c = null;
             try
             {
                 c = Ouvrir();
                 long a;
-                Lire(c, Article(c, "Ceinture", 25m, out a));
+                string code = Article(c, "Ceinture", 25m, out a);
+                BaseEssai.Sql("UPDATE article SET stock = 0 WHERE no_article = @p0", a);
+                Lire(c, code);
                 TDetVte ligne = c.Debit.DetVtes[0];
-                Saisir(c, 0, c.Fenetre.Qte, -1);
-                Assert.Equal(-1, ligne.QT_Vte);
 
                 _TypesAttendus.Add(typeof(VCtrlHotSpot));
-                c.Fenetre.ListDetvte.Selected = 0;
-                c.Vente.ChangeFactorisation(2);
-                FormPW pw = Fenetre<FormPW>("supervisor's password");
-                Assert.Equal(-1, ligne.QT_Vte);
+                Saisir(c, 0, c.Fenetre.Qte, 2);
+                FormPW pw = Fenetre<FormPW>("supervisor's password for the quantity");
+                Assert.Equal(1, ligne.QT_Vte);
                 pw.Saisir("chef-" + g, "chef");
                 Assert.True(pw.Valider());
                 Attendre(() => ligne.QT_Vte == 2, "quantity changed");
+
+                c.Fenetre.ListDetvte.Selected = 0;
+                c.Vente.ChangeFactorisation(3);
+                pw = Fenetre<FormPW>("supervisor's password for the factor");
+                Assert.Equal(2, ligne.QT_Vte);
+                pw.Saisir("chef-" + g, "chef");
+                Assert.True(pw.Valider());
+                Attendre(() => ligne.QT_Vte == 3, "factor applied");
             }
             finally
             {
